@@ -1,0 +1,13 @@
+using System;
+
+namespace CommonClass
+{
+        // Enum defines the supported database flavors
+    public enum DatabaseType
+    {
+        Access,
+        SQLServer,
+        Oracle,
+        Excel
+    }
+}

@@ -1,0 +1,8 @@
+namespace FormProc.Models
+{
+    public interface IFormsAuthenticationService
+    {
+        void SignIn(string userName, bool createPersistentCookie);
+        void SignOut();
+    }
+}

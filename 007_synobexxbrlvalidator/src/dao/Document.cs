@@ -1,0 +1,437 @@
+#pragma warning disable 109, 1591
+
+namespace synobex.xbrl.validator.dao
+{
+  /// <summary>
+  /// Serializable data holder for one filing document, identified by a key compared without regard
+  /// to case; most list fields start empty rather than null.
+  /// </summary>
+  [global::System.Serializable]
+  public class Document : global::java.lang.Object, global::java.io.Serializable.__Interface
+  {
+    private bool dirty;
+    private bool locked;
+    private bool readOnly;
+    private bool enabled;
+    private global::java.util.List entries;
+    private bool valid;
+    private bool resolved;
+    private bool loaded;
+    private string key;
+    private global::synobex.xbrl.validator.dao.ElementCollection parent;
+    private global::java.util.List items;
+    private global::java.util.List links;
+    private global::java.util.List arcs;
+    private global::java.util.List locators;
+    private global::java.util.List resources;
+    private global::java.util.List footnotes;
+    private global::java.util.List refs;
+    private global::java.util.List extensions;
+    private global::java.util.List roles;
+    private string title;
+    private string prefix;
+    private bool nested;
+    private bool isDefault;
+    private bool isAbstract;
+    private string href;
+    private string type;
+    private string role;
+    private string arcrole;
+    private string language;
+    private global::java.util.List pending;
+    private bool saved;
+    private bool isSealed;
+    private bool mixed;
+    private bool synced;
+
+    /// <summary>
+    /// Every list starts empty and the key and title start as empty strings, so callers can read
+    /// them before anything is set. The string fields other than key and title start null.
+    /// </summary>
+    public Document()
+    {
+      this.key = "";
+      this.items = new global::java.util.ArrayList();
+      this.links = new global::java.util.ArrayList();
+      this.arcs = new global::java.util.ArrayList();
+      this.locators = new global::java.util.ArrayList();
+      this.resources = new global::java.util.ArrayList();
+      this.footnotes = new global::java.util.ArrayList();
+      this.refs = new global::java.util.ArrayList();
+      this.extensions = new global::java.util.ArrayList();
+      this.roles = new global::java.util.ArrayList();
+      this.title = "";
+      this.nested = false;
+      this.isDefault = false;
+      this.isAbstract = false;
+      this.pending = new global::java.util.ArrayList();
+      this.isSealed = false;
+      this.mixed = false;
+      this.synced = false;
+      this.dirty = false;
+      this.locked = false;
+      this.readOnly = false;
+      this.enabled = true;
+      this.entries = new global::java.util.ArrayList();
+      this.valid = false;
+      this.resolved = false;
+      this.loaded = false;
+    }
+    
+    /// <summary>
+    /// Runs the same defaults as the no-argument constructor, then sets the key last so the given
+    /// value replaces the empty default.
+    /// </summary>
+    public Document(string str)
+      : base()
+    {
+      this.key = "";
+      this.items = new global::java.util.ArrayList();
+      this.links = new global::java.util.ArrayList();
+      this.arcs = new global::java.util.ArrayList();
+      this.locators = new global::java.util.ArrayList();
+      this.resources = new global::java.util.ArrayList();
+      this.footnotes = new global::java.util.ArrayList();
+      this.refs = new global::java.util.ArrayList();
+      this.extensions = new global::java.util.ArrayList();
+      this.roles = new global::java.util.ArrayList();
+      this.title = "";
+      this.nested = false;
+      this.isDefault = false;
+      this.isAbstract = false;
+      this.pending = new global::java.util.ArrayList();
+      this.isSealed = false;
+      this.mixed = false;
+      this.synced = false;
+      this.dirty = false;
+      this.locked = false;
+      this.readOnly = false;
+      this.enabled = true;
+      this.entries = new global::java.util.ArrayList();
+      this.valid = false;
+      this.resolved = false;
+      this.loaded = false;
+      key = str;
+    }
+
+    public virtual string Title()
+    {
+      return title;
+    }
+    
+    public virtual void Key2(string str)
+    {
+      key = str;
+    }
+    
+    public virtual string Key2()
+    {
+      return key;
+    }
+    
+    public virtual global::java.util.List Links()
+    {
+      return links;
+    }
+    
+    public virtual global::java.util.List Roles()
+    {
+      return roles;
+    }
+
+    public virtual void Prefix(string str)
+    {
+      prefix = str;
+    }
+    
+    public virtual bool IsEnabled2()
+    {
+      return enabled;
+    }
+    
+    public virtual void IsEnabled2(bool b)
+    {
+      enabled = b;
+    }
+    
+    public virtual bool IsReadOnly2()
+    {
+      return readOnly;
+    }
+    
+    public virtual void IsReadOnly2(bool b)
+    {
+      readOnly = b;
+    }
+    
+    public virtual bool IsValid2()
+    {
+      return valid;
+    }
+    
+    public virtual void IsValid2(bool b)
+    {
+      valid = b;
+    }
+    
+    public virtual bool IsResolved2()
+    {
+      return resolved;
+    }
+    
+    public virtual void IsResolved2(bool b)
+    {
+      resolved = b;
+    }
+    
+    public virtual bool IsLoaded2()
+    {
+      return loaded;
+    }
+    
+    public virtual void IsLoaded2(bool b)
+    {
+      loaded = b;
+    }
+    
+    public virtual bool IsLocked2()
+    {
+      return locked;
+    }
+    
+    public virtual void IsLocked2(bool b)
+    {
+      locked = b;
+    }
+    
+    public virtual bool IsDirty2()
+    {
+      return dirty;
+    }
+    
+    public virtual void IsDirty2(bool b)
+    {
+      dirty = b;
+    }
+    
+    public virtual void IsSynced2(bool b)
+    {
+      synced = b;
+    }
+    
+    public virtual global::synobex.xbrl.validator.dao.ElementCollection Parent()
+    {
+      return parent;
+    }
+    
+    public virtual void Parent(global::synobex.xbrl.validator.dao.ElementCollection collection)
+    {
+      parent = collection;
+    }
+    
+    /// <summary>
+    /// Replaces the list reference itself; a null argument makes Links() return null afterwards.
+    /// </summary>
+    public virtual void Links(global::java.util.List l)
+    {
+      links = l;
+    }
+    
+    public virtual global::java.util.List Arcs2()
+    {
+      return arcs;
+    }
+    
+    public virtual void Arcs2(global::java.util.List l)
+    {
+      arcs = l;
+    }
+    
+    public virtual global::java.util.List Locators2()
+    {
+      return locators;
+    }
+    
+    public virtual void Locators2(global::java.util.List l)
+    {
+      locators = l;
+    }
+    
+    public virtual global::java.util.List Resources2()
+    {
+      return resources;
+    }
+    
+    public virtual void Resources2(global::java.util.List l)
+    {
+      resources = l;
+    }
+    
+    public virtual global::java.util.List Footnotes2()
+    {
+      return footnotes;
+    }
+    
+    public virtual void Footnotes2(global::java.util.List l)
+    {
+      footnotes = l;
+    }
+    
+    public virtual global::java.util.List Extensions2()
+    {
+      return extensions;
+    }
+    
+    public virtual void Extensions2(global::java.util.List l)
+    {
+      extensions = l;
+    }
+    
+    public virtual bool IsSaved2()
+    {
+      return saved;
+    }
+    
+    /// <summary>
+    /// Marks the document saved and, when set to true, registers it in the shared hash under its
+    /// current key.
+    /// </summary>
+    public virtual void IsSaved2(bool b)
+    {
+      saved = b;
+      if (b)
+      {
+        // Only a true flag writes to the shared hash, keyed by this document's key; a later change
+        // of key leaves the old entry in place, and setting false removes nothing.
+        global::synobex.xbrl.validator.dao.SharedDAO.getSharedHash().put(key, (object) this);
+      }
+    }
+    
+    /// <summary>
+    /// Returns the key, so a display or log shows the same text that equality compares.
+    /// </summary>
+    public override string toString()
+    {
+      return key;
+    }
+    
+    public virtual bool IsNested2()
+    {
+      return nested;
+    }
+    
+    public virtual void IsNested2(bool b)
+    {
+      nested = b;
+    }
+    
+    public virtual bool IsDefault()
+    {
+      return isDefault;
+    }
+    
+    public virtual void IsDefault(bool b)
+    {
+      isDefault = b;
+    }
+    
+    public virtual string Href2()
+    {
+      return href;
+    }
+    
+    public virtual string Type2()
+    {
+      return type;
+    }
+    
+    public virtual string Role2()
+    {
+      return role;
+    }
+    
+    public virtual string Arcrole2()
+    {
+      return arcrole;
+    }
+    
+    public virtual string Language2()
+    {
+      return language;
+    }
+    
+    public virtual global::java.util.List Pending2()
+    {
+      return pending;
+    }
+    
+    public virtual void Pending2(global::java.util.List l)
+    {
+      pending = l;
+    }
+    
+    public virtual bool IsSealed2()
+    {
+      return isSealed;
+    }
+    
+    public virtual void IsSealed2(bool b)
+    {
+      isSealed = b;
+    }
+    
+    public virtual void IsAbstract2(bool b)
+    {
+      isAbstract = b;
+    }
+    
+    public virtual bool IsMixed()
+    {
+      return mixed;
+    }
+    
+    public virtual void IsMixed(bool b)
+    {
+      mixed = b;
+    }
+    
+    /// <summary>
+    /// Two documents are equal when their keys match ignoring case, so "A.xsd" equals "a.xsd".
+    /// hashCode is not overridden here, so hashed collections may not treat such documents as
+    /// equal.
+    /// </summary>
+    public override bool equals(object obj)
+    {
+      // A null key on either side makes the case-insensitive comparison false, so such a document
+      // equals nothing.
+      if (obj is global::synobex.xbrl.validator.dao.Document && global::java.lang.String.instancehelper_equalsIgnoreCase(((global::synobex.xbrl.validator.dao.Document) obj).Key2(), this.Key2()))
+      {
+        return true;
+      }
+      return false;
+    }
+    
+    public virtual global::java.util.List Refs()
+    {
+      return refs;
+    }
+    
+    public virtual void Refs(global::java.util.List l)
+    {
+      refs = l;
+    }
+    
+    public virtual void Title(string str)
+    {
+      title = str;
+    }
+    
+    /// <summary>
+    /// Entries has no getter in this class; this only replaces the stored list.
+    /// </summary>
+    public virtual void Entries2(global::java.util.List l)
+    {
+      entries = l;
+    }
+  }
+}

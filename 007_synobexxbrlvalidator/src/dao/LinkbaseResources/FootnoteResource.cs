@@ -1,0 +1,107 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace synobex.xbrl.validator.dao.LinkbaseResources
+{
+	[global::System.Serializable]
+	[global::IKVM.Attributes.SourceFile(null)]
+	[global::IKVM.Attributes.Implements(new string[]
+	{
+		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+	})]
+	public class FootnoteResource : LinkResource, global::synobex.xbrl.validator.dao.a.f.ElementValueSink
+	{
+		private string language;
+
+		private string prefix;
+
+		private string schemaLocation;
+
+		private string id;
+
+		private string value;
+
+		private string textValue;
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public FootnoteResource()
+		{
+		}
+
+		public virtual void SetLanguage(string str)
+		{
+			language = str;
+		}
+
+		public override string Prefix()
+		{
+			return prefix;
+		}
+
+		public override void Prefix(string str)
+		{
+			prefix = str;
+		}
+
+		public override string SchemaLocation()
+		{
+			return schemaLocation;
+		}
+
+		public override void SchemaLocation(string str)
+		{
+			schemaLocation = str;
+		}
+
+		// Id is stored in this class's own field, not in the role field of LinkResource.
+		public override string Id()
+		{
+			return id;
+		}
+
+		public override void Id(string str)
+		{
+			id = str;
+		}
+
+		public override string Value()
+		{
+			return value;
+		}
+
+		public override void Value(string str)
+		{
+			value = str;
+		}
+
+		public override string Text()
+		{
+			return textValue;
+		}
+
+		public override void Text(string str)
+		{
+			textValue = str;
+		}
+
+		public virtual void SetSequence(int number)
+		{
+			sequence = number;
+		}
+
+		public override string NamespaceUri()
+		{
+			return text;
+		}
+
+		public override void NamespaceUri(string str)
+		{
+			text = str;
+		}
+
+		[global::IKVM.Attributes.HideFromJava]
+		protected FootnoteResource(SerializationInfo serializationInfo, StreamingContext streamingContext) : base(serializationInfo, streamingContext)
+		{
+		}
+	}
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace synobex.xbrl.validator.dao.LinkbaseResources
+{
+	[global::System.Serializable]
+	[global::IKVM.Attributes.SourceFile(null)]
+	[global::IKVM.Attributes.Implements(new string[]
+	{
+		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+	})]
+	public class LocatorResource : LinkResource, global::synobex.xbrl.validator.dao.a.f.ElementValueSink
+	{
+		private global::javax.xml.@namespace.QName reference;
+
+		private string href;
+
+		private bool used;
+
+		private global::javax.xml.@namespace.QName target;
+
+		private string prefix;
+
+		private string schemaLocation;
+
+		private string id;
+
+		private string value;
+
+		private string textValue;
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public LocatorResource()
+		{
+		}
+
+		public virtual void SetReference(global::javax.xml.@namespace.QName qName)
+		{
+			reference = qName;
+		}
+
+		public virtual void SetHref(string str)
+		{
+			href = str;
+		}
+
+		// A true argument maps to 1 and back to true, so the stored value always equals the
+		// argument.
+		public virtual void SetUsed(bool state)
+		{
+			int num = (!state) ? 0 : 1;
+			used = ((num != 0) ? true : false);
+		}
+
+		public virtual void SetTarget(global::javax.xml.@namespace.QName qName)
+		{
+			target = qName;
+		}
+
+		public override string Prefix()
+		{
+			return prefix;
+		}
+
+		public override void Prefix(string str)
+		{
+			prefix = str;
+		}
+
+		public override string SchemaLocation()
+		{
+			return schemaLocation;
+		}
+
+		public override void SchemaLocation(string str)
+		{
+			schemaLocation = str;
+		}
+
+		public override string Id()
+		{
+			return id;
+		}
+
+		public override void Id(string str)
+		{
+			id = str;
+		}
+
+		public override string Value()
+		{
+			return value;
+		}
+
+		public override void Value(string str)
+		{
+			value = str;
+		}
+
+		// Text reads textValue; NamespaceUri reads the inherited text field.
+		public override string Text()
+		{
+			return textValue;
+		}
+
+		public override void Text(string str)
+		{
+			textValue = str;
+		}
+
+		public virtual void SetSequence(int number)
+		{
+			sequence = number;
+		}
+
+		public override string NamespaceUri()
+		{
+			return text;
+		}
+
+		public override void NamespaceUri(string str)
+		{
+			text = str;
+		}
+
+		[global::IKVM.Attributes.HideFromJava]
+		protected LocatorResource(SerializationInfo serializationInfo, StreamingContext streamingContext) : base(serializationInfo, streamingContext)
+		{
+		}
+	}
+}

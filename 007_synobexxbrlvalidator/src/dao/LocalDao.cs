@@ -1,0 +1,532 @@
+#pragma warning disable 109, 1591
+
+namespace synobex.xbrl.validator.dao
+{
+  /// <summary>
+  /// Serializable holder for one validation run: candidate documents, known concept definitions,
+  /// the query context, lookup tables and output writers.
+  /// </summary>
+  [global::System.Serializable]
+  public class LocalDao : global::java.lang.Object, global::java.io.Serializable.__Interface
+  {
+    private global::java.util.List documents;
+    private global::java.util.List groups;
+    private global::java.util.Hashtable lookup;
+    private global::java.util.ArrayList batches;
+    private global::java.util.HashMap attributes;
+    private string schemaName;
+    private global::net.sf.saxon.xqj.SaxonXQExpression expression;
+    private global::java.util.List labels;
+    private global::java.util.List references;
+    private global::java.util.List footnoteList;
+    private global::java.util.List locatorList;
+    private global::java.util.List resourceList;
+    private bool resolved;
+    private bool pending;
+    private bool marked;
+    private bool saved;
+    private bool validated;
+    private bool isFinal;
+    private bool restricted;
+    private bool hidden;
+    private bool dirty;
+    private global::java.util.Hashtable index;
+    public int ProcessedCount;
+    public int Depth2;
+    public int Level2;
+    private bool open;
+    private bool ready;
+    private bool stale;
+    private bool initialized;
+    private bool complete;
+    private string mode;
+    private global::java.util.List pendingList;
+    private global::java.util.List queue;
+    private global::java.io.BufferedWriter writer;
+    private bool tracing;
+    private global::java.io.BufferedWriter secondWriter;
+    private global::java.io.BufferedWriter thirdWriter;
+    private bool verbose;
+    private global::java.util.List extraList;
+    private global::synobex.xbrl.validator.dao.Containers.ContextBuffer contextBuffer;
+    private global::java.util.HashMap registry;
+    private bool filtered;
+    private bool finished;
+    private bool strictMode;
+    private global::javax.xml.xquery.XQResultSequence resultSequence;
+    private global::synobex.xbrl.validator.dao.QueryContext context;
+    private global::java.util.List candidates;
+
+    public virtual int Depth()
+    {
+      return Depth2;
+    }
+    
+    public virtual global::java.io.BufferedWriter Writer()
+    {
+      return writer;
+    }
+    
+    public virtual global::java.util.List Queue()
+    {
+      return queue;
+    }
+    
+    public virtual void Depth(int i)
+    {
+      Depth2 = i;
+    }
+
+    public virtual void Writer(global::java.io.BufferedWriter bw)
+    {
+      writer = bw;
+    }
+    
+    public virtual global::java.util.List Pending2()
+    {
+      return pendingList;
+    }
+    
+    public virtual bool IsReady2()
+    {
+      return ready;
+    }
+
+    public virtual void IsComplete(bool b)
+    {
+      complete = b;
+    }
+    
+    public virtual global::java.util.List Candidates2()
+    {
+      return candidates;
+    }
+    
+    public virtual global::synobex.xbrl.validator.dao.QueryContext Context()
+    {
+      return context;
+    }
+    
+    public virtual string SchemaName2()
+    {
+      return schemaName;
+    }
+
+    public virtual global::java.util.List Documents2()
+    {
+      return documents;
+    }
+
+    private static global::org.apache.log4j.Logger logger = global::org.apache.log4j.Logger.getLogger(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.LocalDao>.Value);
+    
+    public virtual string Mode()
+    {
+      return mode;
+    }
+
+    public virtual void Mode(string str)
+    {
+      mode = str;
+    }
+    
+    public virtual void IsInitialized(bool b)
+    {
+      initialized = b;
+    }
+
+    public virtual void IsFiltered2(bool b)
+    {
+      filtered = b;
+    }
+    
+    public virtual bool IsFinished2()
+    {
+      return finished;
+    }
+    
+    public virtual void IsFinished2(bool b)
+    {
+      finished = b;
+    }
+    
+    public virtual void IsStale2(bool b)
+    {
+      stale = b;
+    }
+    
+    public virtual void IsReady2(bool b)
+    {
+      ready = b;
+    }
+    
+    public virtual bool IsOpen2()
+    {
+      return open;
+    }
+    
+    public virtual void IsOpen2(bool b)
+    {
+      open = b;
+    }
+    
+    public virtual bool IsStrictMode2()
+    {
+      return strictMode;
+    }
+    
+    public virtual void IsStrictMode2(bool b)
+    {
+      strictMode = b;
+    }
+    
+    public virtual global::java.util.Hashtable Index2()
+    {
+      return index;
+    }
+    
+    /// <summary>
+    /// Schema name starts as the text "NULL" rather than null; groups, mode and the context stay
+    /// null until set.
+    /// </summary>
+    public LocalDao()
+    {
+      this.pendingList = new global::java.util.ArrayList();
+      this.queue = new global::java.util.ArrayList();
+      this.writer = null;
+      this.secondWriter = null;
+      this.thirdWriter = null;
+      this.ProcessedCount = 0;
+      this.extraList = new global::java.util.ArrayList();
+      this.contextBuffer = new global::synobex.xbrl.validator.dao.Containers.ContextBuffer();
+      this.registry = new global::java.util.HashMap();
+      this.resultSequence = null;
+      this.lookup = new global::java.util.Hashtable();
+      this.batches = new global::java.util.ArrayList();
+      this.attributes = new global::java.util.HashMap();
+      this.schemaName = "NULL";
+      this.expression = null;
+      this.labels = new global::java.util.ArrayList();
+      this.references = new global::java.util.ArrayList();
+      this.footnoteList = new global::java.util.ArrayList();
+      this.locatorList = new global::java.util.ArrayList();
+      this.resourceList = new global::java.util.ArrayList();
+      this.resolved = false;
+      this.pending = false;
+      this.marked = false;
+      this.saved = false;
+      this.validated = false;
+      this.isFinal = false;
+      this.restricted = false;
+      this.hidden = false;
+      this.dirty = false;
+      this.index = new global::java.util.Hashtable();
+      this.Depth2 = 0;
+      this.Level2 = 0;
+      this.candidates = new global::java.util.ArrayList();
+      this.documents = new global::java.util.ArrayList();
+    }
+    
+    public virtual global::java.util.List Groups()
+    {
+      return groups;
+    }
+    
+    public virtual void Groups(global::java.util.List l)
+    {
+      groups = l;
+    }
+    
+    public virtual global::java.util.List Labels2()
+    {
+      return labels;
+    }
+    
+    public virtual global::java.util.List References2()
+    {
+      return references;
+    }
+    
+    public virtual global::java.util.List FootnoteList2()
+    {
+      return footnoteList;
+    }
+    
+    public virtual global::java.util.List LocatorList2()
+    {
+      return locatorList;
+    }
+    
+    public virtual global::java.util.List ResourceList2()
+    {
+      return resourceList;
+    }
+    
+    public virtual bool IsValidated2()
+    {
+      return validated;
+    }
+    
+    public virtual void IsValidated2(bool b)
+    {
+      validated = b;
+    }
+    
+    public virtual bool IsSaved2()
+    {
+      return saved;
+    }
+    
+    public virtual void IsSaved2(bool b)
+    {
+      saved = b;
+    }
+    
+    public virtual void IsRestricted2(bool b)
+    {
+      restricted = b;
+    }
+    
+    public virtual void IsHidden2(bool b)
+    {
+      hidden = b;
+    }
+    
+    public virtual void Context(global::synobex.xbrl.validator.dao.QueryContext queryContext)
+    {
+      context = queryContext;
+    }
+    
+    /// <summary>
+    /// Drops the context and empties and nulls documents and candidates; after this, Documents2 and
+    /// Candidates2 return null and LoadDocument fails on this instance.
+    /// </summary>
+    public virtual void Release()
+    {
+      context = null;
+      documents.clear();
+      documents = null;
+      candidates.clear();
+      candidates = null;
+    }
+    
+    /// <summary>
+    /// Empties and nulls the lookup table, so a later Lookup2 returns null.
+    /// </summary>
+    public virtual void ClearLookup()
+    {
+      lookup.clear();
+      lookup = null;
+    }
+    
+    public virtual global::java.util.Hashtable Lookup2()
+    {
+      return lookup;
+    }
+    
+    public virtual global::java.util.ArrayList Batches2()
+    {
+      return batches;
+    }
+    
+    public virtual void SchemaName2(string str)
+    {
+      schemaName = str;
+    }
+    
+    public virtual bool IsFinal2()
+    {
+      return isFinal;
+    }
+    
+    public virtual void IsFinal2(bool b)
+    {
+      isFinal = b;
+    }
+    
+    public virtual bool IsResolved2()
+    {
+      return resolved;
+    }
+    
+    public virtual void IsResolved2(bool b)
+    {
+      resolved = b;
+    }
+    
+    public virtual bool IsPending()
+    {
+      return pending;
+    }
+    
+    public virtual void IsPending(bool b)
+    {
+      pending = b;
+    }
+    
+    public virtual bool IsDirty()
+    {
+      return dirty;
+    }
+    
+    public virtual void IsDirty(bool b)
+    {
+      dirty = b;
+    }
+    
+    public virtual int Level()
+    {
+      return Level2;
+    }
+    
+    public virtual void Level(int i)
+    {
+      Level2 = i;
+    }
+    
+    /// <summary>
+    /// Collects the file names of every definition linkbase that the candidates, the context
+    /// imports and the known definitions refer to, and returns the known definitions that match
+    /// those names, each one once.
+    /// </summary>
+    public virtual global::java.util.List LoadDocument(global::synobex.xbrl.validator.dao.LocalDao dao)
+    {
+      logger.log((global::org.apache.log4j.Priority) global::org.apache.log4j.Level.INFO, (object) "Entering loadDocument method, of LocalDAO");
+      global::java.util.ArrayList arList = new global::java.util.ArrayList();
+      // Reads from the dao argument, not from this instance, so a call may work on another
+      // object's lists.
+      global::java.util.List list = dao.Candidates2();
+      global::java.util.List arList1 = dao.Documents2();
+      // A set, so a name reached by several routes is matched only once.
+      global::java.util.HashSet hashSet = new global::java.util.HashSet();
+      global::synobex.xbrl.validator.dao.ConceptDefinition definition = new global::synobex.xbrl.validator.dao.ConceptDefinition();
+      int i = 0;
+      global::java.util.List list1;
+      int j;
+      string str;
+      // Keeps only the part after the last backslash; otherwise after the last slash; otherwise
+      // the whole href. For "a\b/c.xml" the backslash wins and gives "b/c.xml".
+      for (; i < list.size(); i++)
+      {
+        list1 = ((global::synobex.xbrl.validator.dao.Document) list.@get(i)).Links();
+        for (j = 0; j < list1.size(); j++)
+        {
+          if (global::java.lang.String.instancehelper_equals(((global::synobex.xbrl.validator.dao.LinkArc) list1.@get(j)).Role(), (object) "http://www.xbrl.org/2003/role/definitionLinkbaseRef"))
+          {
+            str = ((global::synobex.xbrl.validator.dao.LinkArc) list1.@get(j)).Href();
+            if (global::java.lang.String.instancehelper_contains(str, (global::java.lang.CharSequence) "\\"))
+            {
+              hashSet.add((object) global::java.lang.String.instancehelper_substring(str, global::java.lang.String.instancehelper_lastIndexOf(str, "\\") + 1));
+            }
+            else
+            {
+              if (global::java.lang.String.instancehelper_contains(str, (global::java.lang.CharSequence) "/"))
+              {
+                hashSet.add((object) global::java.lang.String.instancehelper_substring(str, global::java.lang.String.instancehelper_lastIndexOf(str, "/") + 1));
+              }
+              else
+              {
+                hashSet.add((object) str);
+              }
+            }
+          }
+        }
+      }
+      // A Java exception here, including a null context, is logged and the imports are skipped, so
+      // names found so far are still matched.
+      try
+      {
+        list1 = dao.Context().Imports2();
+        i = 0;
+        for (; i < list1.size(); i++)
+        {
+          if (global::java.lang.String.instancehelper_equals(((global::synobex.xbrl.validator.dao.LinkArc) list1.@get(i)).Role(), (object) "http://www.xbrl.org/2003/role/definitionLinkbaseRef"))
+          {
+            str = ((global::synobex.xbrl.validator.dao.LinkArc) list1.@get(i)).Href();
+            if (global::java.lang.String.instancehelper_contains(str, (global::java.lang.CharSequence) "\\"))
+            {
+              hashSet.add((object) global::java.lang.String.instancehelper_substring(str, global::java.lang.String.instancehelper_lastIndexOf(str, "\\") + 1));
+            }
+            else
+            {
+              if (global::java.lang.String.instancehelper_contains(str, (global::java.lang.CharSequence) "/"))
+              {
+                hashSet.add((object) global::java.lang.String.instancehelper_substring(str, global::java.lang.String.instancehelper_lastIndexOf(str, "/") + 1));
+              }
+              else
+              {
+                hashSet.add((object) str);
+              }
+            }
+          }
+        }
+      }
+      catch (global::System.Exception ex)
+      {
+        global::java.lang.Exception exception = global::ikvm.runtime.Util.mapException(ex) as global::java.lang.Exception;
+        if (exception == null)
+        {
+          // Anything that does not map to a Java exception is rethrown unchanged.
+          throw;
+        }
+        logger.log((global::org.apache.log4j.Priority) global::org.apache.log4j.Level.ERROR, (object) "Error in loadDocument method of LocalDAO:", exception);
+      }
+      i = 0;
+      for (; i < dao.Documents2().size(); i++)
+      {
+        try
+        {
+          // A definition counts only when its first parent's h() text contains "definition"; one
+          // with no parents is skipped.
+          if (((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().size() > 0 && global::java.lang.String.instancehelper_contains(((global::synobex.xbrl.validator.dao.ExtendedLink) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().@get(0)).h(), (global::java.lang.CharSequence) "definition"))
+          {
+            hashSet.add((object) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetKey());
+          }
+        }
+        catch (global::System.Exception ex)
+        {
+          // Java exceptions, such as a list entry that is not a ConceptDefinition, are swallowed
+          // and that entry is skipped.
+          if (!(global::ikvm.runtime.Util.mapException(ex) is global::java.lang.Exception))
+          {
+            throw;
+          }
+        }
+      }
+      global::java.util.Iterator iterator = hashSet.iterator();
+      while (iterator.hasNext())
+      {
+        // One probe object is reused, with only its key changed, for the contains and indexOf
+        // searches; this relies on ConceptDefinition equality following its key.
+        definition.SetKey((string) iterator.next());
+        if (arList1.contains((object) definition))
+        {
+          // Takes the first equal definition in the documents list, so a duplicate further down is
+          // never returned.
+          arList.add((object) (global::synobex.xbrl.validator.dao.ConceptDefinition) arList1.@get(arList1.indexOf((object) definition)));
+        }
+      }
+      logger.log((global::org.apache.log4j.Priority) global::org.apache.log4j.Level.INFO, (object) "Exiting loadDocument method, of LocalDAO");
+      return (global::java.util.List) arList;
+    }
+    
+    public virtual bool IsComplete()
+    {
+      return complete;
+    }
+    
+    public virtual void IsTracing2(bool b)
+    {
+      tracing = b;
+    }
+    
+    public virtual void IsVerbose2(bool b)
+    {
+      verbose = b;
+    }
+    
+    public virtual global::java.util.HashMap Registry()
+    {
+      return registry;
+    }
+  }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using synobex.xbrl.validator.dao.a.f;
+using IKVM.Attributes;
+
+namespace synobex.xbrl.validator.dao.Modes
+{
+	/// <summary>
+	/// Reported entry carrying a key, a label and a required flag in addition to the EntityBase
+	/// fields.
+	/// </summary>
+	[Serializable]
+	[Implements(new string[]
+	{
+		"synobex.xbrl.validator.dao.a.f.ArcOptionsTarget",
+		"java.io.Serializable"
+	})]
+	public class ReferenceEntity : EntityBase, java.io.Serializable.__Interface, ArcOptionsTarget
+	{
+		private string key;
+
+		private string label;
+
+		private bool required;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ReferenceEntity()
+		{
+			// Key and label start as null, not empty, unlike the inherited strings.
+			this.key = null;
+			this.label = null;
+		}
+
+		public virtual void Key5(string value)
+		{
+			this.key = value;
+		}
+
+		public virtual void Label(string value)
+		{
+			this.label = value;
+		}
+
+		public virtual void Required(bool value)
+		{
+			int num = value ? 1 : 0;
+			this.required = (num != 0);
+		}
+
+		// Wraps the entity in the java.io.Serializable value type so it can be passed where the
+		// Java interface type is expected.
+		public static implicit operator java.io.Serializable(ReferenceEntity entity)
+		{
+			java.io.Serializable result;
+			result.__n419d09ce27d40ccf8a2fb2a7 = entity;
+			return result;
+		}
+
+		[HideFromJava]
+		protected ReferenceEntity(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+	}
+}

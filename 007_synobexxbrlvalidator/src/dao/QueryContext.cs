@@ -1,0 +1,320 @@
+#pragma warning disable 109, 1591
+
+namespace synobex.xbrl.validator.dao
+{
+  /// <summary>
+  /// Serializable holder for one query's settings, its XQuery expression and the lists and maps
+  /// built while running it.
+  /// </summary>
+  [global::System.Serializable]
+  public class QueryContext : global::java.lang.Object, global::java.io.Serializable.__Interface
+  {
+    private string name;
+    private string path;
+    private string encoding;
+    private global::java.util.List rules;
+    private global::java.util.List bindings;
+    private global::java.util.List variables;
+    private global::java.util.List functions;
+    private global::java.util.List imports;
+    private global::java.util.List constants;
+    private global::java.util.List warnings;
+    private global::java.util.List messages;
+    private global::net.sf.saxon.xqj.SaxonXQExpression expression;
+    private global::java.util.List results;
+    private global::java.util.List sources;
+    private global::java.util.HashMap namedCache;
+    private global::java.util.List records;
+    private global::java.util.HashMap index;
+    private global::java.util.Set keys;
+    private bool strict;
+    private bool open;
+    private bool closed;
+    private bool cached;
+    private bool trusted;
+    private bool compiled;
+    private global::java.util.List nodes;
+
+    public virtual global::java.util.HashMap Index2()
+    {
+      return index;
+    }
+    
+    public virtual string Name()
+    {
+      return name;
+    }
+    
+    public virtual global::java.util.List Imports2()
+    {
+      return imports;
+    }
+
+    /// <summary>
+    /// Name and path are assigned twice with the same empty value, which has no further effect.
+    /// Results, records and keys stay null until set, unlike the other lists.
+    /// </summary>
+    public QueryContext()
+    {
+      this.name = "";
+      this.path = "";
+      this.encoding = "";
+      this.namedCache = new global::java.util.HashMap();
+      this.index = new global::java.util.HashMap();
+      this.strict = false;
+      this.open = false;
+      this.closed = false;
+      this.cached = false;
+      this.trusted = false;
+      this.compiled = false;
+      this.nodes = new global::java.util.ArrayList();
+      this.name = "";
+      this.path = "";
+      this.rules = new global::java.util.ArrayList();
+      this.bindings = new global::java.util.ArrayList();
+      this.variables = new global::java.util.ArrayList();
+      this.functions = new global::java.util.ArrayList();
+      this.imports = new global::java.util.ArrayList();
+      this.constants = new global::java.util.ArrayList();
+      this.warnings = new global::java.util.ArrayList();
+      this.messages = new global::java.util.ArrayList();
+      this.sources = new global::java.util.ArrayList();
+    }
+    
+    public virtual global::java.util.List Sources()
+    {
+      return sources;
+    }
+    
+    /// <summary>
+    /// Null until Results(List) is called, so callers must check before iterating.
+    /// </summary>
+    public virtual global::java.util.List Results()
+    {
+      return results;
+    }
+    
+    public virtual void Results(global::java.util.List l)
+    {
+      results = l;
+    }
+    
+    public virtual global::java.util.List Nodes()
+    {
+      return nodes;
+    }
+    
+    public virtual void Nodes(global::java.util.List l)
+    {
+      nodes = l;
+    }
+    
+    public virtual void Name(string str)
+    {
+      name = str;
+    }
+    
+    public virtual global::java.util.List Rules2()
+    {
+      return rules;
+    }
+    
+    public virtual void Rules2(global::java.util.List l)
+    {
+      rules = l;
+    }
+    
+    public virtual global::java.util.List Bindings2()
+    {
+      return bindings;
+    }
+    
+    public virtual void Bindings2(global::java.util.List l)
+    {
+      bindings = l;
+    }
+    
+    public virtual global::java.util.List Variables2()
+    {
+      return variables;
+    }
+    
+    public virtual void Variables2(global::java.util.List l)
+    {
+      variables = l;
+    }
+    
+    public virtual global::java.util.List Functions2()
+    {
+      return functions;
+    }
+    
+    public virtual void Functions2(global::java.util.List l)
+    {
+      functions = l;
+    }
+    
+    public virtual global::java.util.List Constants2()
+    {
+      return constants;
+    }
+    
+    public virtual void Constants2(global::java.util.List l)
+    {
+      constants = l;
+    }
+    
+    public virtual void Imports2(global::java.util.List l)
+    {
+      imports = l;
+    }
+    
+    public virtual global::java.util.List Warnings2()
+    {
+      return warnings;
+    }
+    
+    public virtual void Warnings2(global::java.util.List l)
+    {
+      warnings = l;
+    }
+    
+    public virtual global::java.util.List Messages2()
+    {
+      return messages;
+    }
+    
+    public virtual void Messages2(global::java.util.List l)
+    {
+      messages = l;
+    }
+    
+    /// <summary>
+    /// Returns the name, which is the empty string until Name(string) is called.
+    /// </summary>
+    public override string toString()
+    {
+      return name;
+    }
+
+    /// <summary>
+    /// Null until Keys(Set) is called.
+    /// </summary>
+    public virtual global::java.util.Set Keys()
+    {
+      return keys;
+    }
+    
+    public virtual void Keys(global::java.util.Set s)
+    {
+      keys = s;
+    }
+    
+    public virtual bool IsStrict()
+    {
+      return strict;
+    }
+    
+    public virtual void IsStrict(bool b)
+    {
+      strict = b;
+    }
+    
+    public virtual bool IsOpen2()
+    {
+      return open;
+    }
+    
+    public virtual void IsOpen2(bool b)
+    {
+      open = b;
+    }
+    
+    public virtual bool IsClosed2()
+    {
+      return closed;
+    }
+    
+    public virtual void IsClosed2(bool b)
+    {
+      closed = b;
+    }
+    
+    public virtual bool IsCached2()
+    {
+      return cached;
+    }
+    
+    public virtual void IsCached2(bool b)
+    {
+      cached = b;
+    }
+    
+    public virtual bool IsTrusted2()
+    {
+      return trusted;
+    }
+    
+    public virtual void IsTrusted2(bool b)
+    {
+      trusted = b;
+    }
+    
+    public virtual bool IsCompiled2()
+    {
+      return compiled;
+    }
+    
+    public virtual void IsCompiled2(bool b)
+    {
+      compiled = b;
+    }
+    
+    public virtual void Path2(string str)
+    {
+      path = str;
+    }
+    
+    public virtual string Path2()
+    {
+      return path;
+    }
+    
+    public virtual void Encoding2(string str)
+    {
+      encoding = str;
+    }
+    
+    public virtual string Encoding2()
+    {
+      return encoding;
+    }
+    
+    /// <summary>
+    /// Created empty in the constructor and never replaced here, so callers share and fill the same
+    /// map.
+    /// </summary>
+    public virtual global::java.util.HashMap NamedCache2()
+    {
+      return namedCache;
+    }
+    
+    /// <summary>
+    /// Stores the expression; this class offers no getter for it.
+    /// </summary>
+    public virtual void Expression(global::net.sf.saxon.xqj.SaxonXQExpression sxqe)
+    {
+      expression = sxqe;
+    }
+
+    public virtual global::java.util.List Records2()
+    {
+      return records;
+    }
+    
+    public virtual void Records2(global::java.util.List l)
+    {
+      records = l;
+    }
+  }
+}

@@ -1,0 +1,140 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using synobex.xbrl.validator.dao.a.f;
+using IKVM.Attributes;
+
+namespace synobex.xbrl.validator.dao.a.c
+{
+	/// <summary>
+	/// Attribute declaration from a schema, with an optional QName binding and a usage string.
+	/// </summary>
+	[Serializable]
+	[Implements(new string[]
+	{
+		"synobex.xbrl.validator.dao.a.f.BaseModel",
+		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+	})]
+	public class AttributeDeclaration : RecordBase, ElementValueSink, BaseModel
+	{
+		internal QNameBinding binding;
+
+		protected internal string usage;
+
+		private bool reservedFlag;
+
+		private bool reservedFlag2;
+
+		private string declaredPrefix;
+
+		private string schemaLocation;
+
+		private string id;
+
+		private string value;
+
+		private string text;
+
+		private bool reservedFlag3;
+
+		private string reservedText;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public AttributeDeclaration()
+		{
+			this.reservedFlag = false;
+			this.reservedFlag2 = false;
+			this.reservedFlag3 = false;
+			this.reservedText = null;
+		}
+
+		// Stores the reference as given; the binding object is shared with the caller.
+		public virtual void Binding(QNameBinding value)
+		{
+			this.binding = value;
+		}
+
+		public virtual void Usage(string value)
+		{
+			this.usage = value;
+		}
+
+		public virtual void Ordinal(int value)
+		{
+			this.ordinal = value;
+		}
+
+		// Reads the inherited prefix field. The declared prefix is kept separately in
+		// declaredPrefix.
+		public override string NamespaceUri()
+		{
+			return this.prefix;
+		}
+
+		// Stores into RecordBase.prefix, which is also a different field from declaredPrefix.
+		public override void NamespaceUri(string value)
+		{
+			this.prefix = value;
+		}
+
+		public virtual void Identifier(string value)
+		{
+			this.identifier = value;
+		}
+
+		public override string Prefix()
+		{
+			return this.declaredPrefix;
+		}
+
+		public override void Prefix(string value)
+		{
+			this.declaredPrefix = value;
+		}
+
+		public override string SchemaLocation()
+		{
+			return this.schemaLocation;
+		}
+
+		public override void SchemaLocation(string value)
+		{
+			this.schemaLocation = value;
+		}
+
+		public override string Id()
+		{
+			return this.id;
+		}
+
+		public override void Id(string value)
+		{
+			this.id = value;
+		}
+
+		public override string Value()
+		{
+			return this.value;
+		}
+
+		public override void Value(string value)
+		{
+			this.value = value;
+		}
+
+		public override string Text()
+		{
+			return this.text;
+		}
+
+		public override void Text(string value)
+		{
+			this.text = value;
+		}
+
+		[HideFromJava]
+		protected AttributeDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+	}
+}

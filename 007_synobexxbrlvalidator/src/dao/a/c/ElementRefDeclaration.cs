@@ -1,0 +1,138 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using synobex.xbrl.validator.dao.a.f;
+using IKVM.Attributes;
+
+namespace synobex.xbrl.validator.dao.a.c
+{
+	/// <summary>
+	/// Element reference: the referenced QName and the element QName are kept separately.
+	/// </summary>
+	[Serializable]
+	[Implements(new string[]
+	{
+		"synobex.xbrl.validator.dao.a.f.BaseModel",
+		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+	})]
+	public class ElementRefDeclaration : RecordBase, ElementValueSink, BaseModel
+	{
+		protected internal javax.xml.@namespace.QName refName;
+
+		protected internal javax.xml.@namespace.QName elementName;
+
+		private bool reservedFlag;
+
+		private bool reservedFlag2;
+
+		private string declaredPrefix;
+
+		private string schemaLocation;
+
+		private string id;
+
+		private string value;
+
+		private string text;
+
+		private bool reservedFlag3;
+
+		private string reservedText;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ElementRefDeclaration()
+		{
+			this.reservedFlag = false;
+			this.reservedFlag2 = false;
+			this.reservedFlag3 = false;
+			this.reservedText = null;
+		}
+
+		public virtual void RefName(javax.xml.@namespace.QName value)
+		{
+			this.refName = value;
+		}
+
+		public virtual void ElementName(javax.xml.@namespace.QName value)
+		{
+			this.elementName = value;
+		}
+
+		public virtual void Ordinal(int value)
+		{
+			this.ordinal = value;
+		}
+
+		// Returns the inherited prefix field.
+		public override string NamespaceUri()
+		{
+			return this.prefix;
+		}
+
+		// Stores into RecordBase.prefix, which is a different field from declaredPrefix.
+		public override void NamespaceUri(string value)
+		{
+			this.prefix = value;
+		}
+
+		public virtual void Identifier(string value)
+		{
+			this.identifier = value;
+		}
+
+		public override string Prefix()
+		{
+			return this.declaredPrefix;
+		}
+
+		public override void Prefix(string value)
+		{
+			this.declaredPrefix = value;
+		}
+
+		public override string SchemaLocation()
+		{
+			return this.schemaLocation;
+		}
+
+		public override void SchemaLocation(string value)
+		{
+			this.schemaLocation = value;
+		}
+
+		public override string Id()
+		{
+			return this.id;
+		}
+
+		public override void Id(string value)
+		{
+			this.id = value;
+		}
+
+		public override string Value()
+		{
+			return this.value;
+		}
+
+		public override void Value(string value)
+		{
+			this.value = value;
+		}
+
+		public override string Text()
+		{
+			return this.text;
+		}
+
+		public override void Text(string value)
+		{
+			this.text = value;
+		}
+
+		[HideFromJava]
+		protected ElementRefDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+	}
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using synobex.xbrl.validator.dao.a.f;
+using IKVM.Attributes;
+
+namespace synobex.xbrl.validator.dao.a.c
+{
+	/// <summary>
+	/// Sequence declaration with separate start and end bindings.
+	/// </summary>
+	[Serializable]
+	[Implements(new string[]
+	{
+		"synobex.xbrl.validator.dao.a.f.BaseModel",
+		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+	})]
+	public class SequenceDeclaration : RecordBase, ElementValueSink, BaseModel
+	{
+		// The two bindings are independent, and either may stay null if it is never set.
+		internal QNameBinding startBinding;
+
+		internal QNameBinding endBinding;
+
+		protected internal string namespaceUri;
+
+		protected internal string localName;
+
+		private bool reservedFlag;
+
+		private bool reservedFlag2;
+
+		private string declaredPrefix;
+
+		private string schemaLocation;
+
+		private string id;
+
+		private string value;
+
+		private string text;
+
+		private bool reservedFlag3;
+
+		private string reservedText;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public SequenceDeclaration()
+		{
+			this.reservedFlag = false;
+			this.reservedFlag2 = false;
+			this.reservedFlag3 = false;
+			this.reservedText = null;
+		}
+
+		public virtual void StartBinding(QNameBinding value)
+		{
+			this.startBinding = value;
+		}
+
+		public virtual void EndBinding(QNameBinding value)
+		{
+			this.endBinding = value;
+		}
+
+		// Sets the sequence's own namespaceUri. NamespaceUri(string) writes the inherited prefix
+		// instead.
+		public virtual void NamespaceUri5(string value)
+		{
+			this.namespaceUri = value;
+		}
+
+		public virtual void LocalName(string value)
+		{
+			this.localName = value;
+		}
+
+		public virtual void Ordinal(int value)
+		{
+			this.ordinal = value;
+		}
+
+		// Returns RecordBase.prefix.
+		public override string NamespaceUri()
+		{
+			return this.prefix;
+		}
+
+		public override void NamespaceUri(string value)
+		{
+			this.prefix = value;
+		}
+
+		public virtual void Identifier(string value)
+		{
+			this.identifier = value;
+		}
+
+		public override string Prefix()
+		{
+			return this.declaredPrefix;
+		}
+
+		public override void Prefix(string value)
+		{
+			this.declaredPrefix = value;
+		}
+
+		public override string SchemaLocation()
+		{
+			return this.schemaLocation;
+		}
+
+		public override void SchemaLocation(string value)
+		{
+			this.schemaLocation = value;
+		}
+
+		public override string Id()
+		{
+			return this.id;
+		}
+
+		public override void Id(string value)
+		{
+			this.id = value;
+		}
+
+		public override string Value()
+		{
+			return this.value;
+		}
+
+		public override void Value(string value)
+		{
+			this.value = value;
+		}
+
+		public override string Text()
+		{
+			return this.text;
+		}
+
+		public override void Text(string value)
+		{
+			this.text = value;
+		}
+
+		[HideFromJava]
+		protected SequenceDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+	}
+}
