@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using System.Windows.Forms;
-using FormulaConverter;
 
 namespace TaxonomyLoader
 {
@@ -315,6 +314,14 @@ namespace TaxonomyLoader
             }
             insd.insEls = ins_ele;
             insd.TplTnst = tpl_tnst;
+            foreach (InstanceFootNote fn in insd.insFns)
+            {
+                if (!insd.FnLocators.Exists(l => l.Label == fn.FromFootnoteId))
+                    insd.FnLocators.Add(new Locator() { Href = "#" + fn.Id, Label = fn.FromFootnoteId });
+                insd.FnArcs.Add(new FootNoteArc() { FromFootnote = fn.FromFootnoteId, ToFootnote = fn.ToFootnoteId });
+                if (!insd.FnNotes.Exists(n => n.label == fn.ToFootnoteId))
+                    insd.FnNotes.Add(new FootNote() { label = fn.ToFootnoteId, value = fn.FootnoteText });
+            }
 
             #region resolve footnotes
             List<ResolveFootNote> ResFootNote = new List<ResolveFootNote>();
@@ -573,9 +580,7 @@ namespace TaxonomyLoader
                 for (int k = 0; k < insCtxs.Count; k++)
                 {
                     ExplicitMember em = null;
-                    // Context members are found by prefixDimension and compared with DimensionHref
-                    // values, so the two must hold values in the same form for any order to be
-                    // set.
+                    // Context members are found by their DimensionHref.
                     if ((em = insCtxs[k].explicitMembers.Find(p => p.prefixDimension == dmns[i])) != null)
                     {
                         em.DimensionOrder = i;      //assigning the dimension order

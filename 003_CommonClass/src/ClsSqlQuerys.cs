@@ -28,7 +28,7 @@ namespace CommonClass {
             try {
                 XDocument xd = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_Providers.xml");
                 var query = xd.Descendants("Row").Where(xml2 => xml2.Attribute("ProviderId").Value == ProviderId.ToString()).FirstOrDefault();
-                return new string[3] { EncryptDecrypt.Decrypt(query.Element("ConnectionString").Value, "CONNECTION_STRING_KEY_PLACEHOLDER"), query.Attribute("ProviderType").Value, query.Attribute("IsActive").Value };
+                return new string[3] { EncryptDecrypt.Decrypt(query.Element("ConnectionString").Value, "YOUR_CONNECTION_STRING_KEY"), query.Attribute("ProviderType").Value, query.Attribute("IsActive").Value };
             } catch (Exception ex) {
                 throw new Exception(ex.Message + ex.StackTrace);
             }
@@ -705,8 +705,10 @@ namespace CommonClass {
                     dma.Fill(ObjLocCDS);
                     if (ObjLocCDS.Tables[0].Rows.Count > 0) {
                         Ret.Add(new ClsConditionalReturn { PropPubStrQueryId = ObjLocClsConditionalQuery.PropPubStrQueryId, PropPubIntQueryStatus = -1, PropPubIntNoOfRowsAffected = null });
+                        continue;
                     }
-                } else {
+                }
+                {
                     List<int> ObjLocLstAffectedRows = new List<int>();
                     if (ObjBoolInsertSatisfiedQueries) {
                         foreach (string ObjStrLocQueries in ObjLocClsConditionalQuery.PropPubStrExeQuery) {
@@ -715,6 +717,7 @@ namespace CommonClass {
                                 ObjLocConnection.Open();
                             ObjLocLstAffectedRows.Add(ObjLocCommand.ExecuteNonQuery());
                         }
+                        Ret.Add(new ClsConditionalReturn { PropPubStrQueryId = ObjLocClsConditionalQuery.PropPubStrQueryId, PropPubIntQueryStatus = 1, PropPubIntNoOfRowsAffected = ObjLocLstAffectedRows });
                     } else {
                         Ret.Add(new ClsConditionalReturn { PropPubStrQueryId = ObjLocClsConditionalQuery.PropPubStrQueryId, PropPubIntQueryStatus = 0, PropPubIntNoOfRowsAffected = ObjLocLstAffectedRows });
                     }

@@ -97,7 +97,7 @@ namespace CommonClass
                 // Parameter:    No Other Parameter Is Required     
                 case 9:
                     {
-                        Match m = Regex.Match(sValue, @"^(?=.*[a-z])(?=.*[A-Z])(?=.*\d)(?=.*[$@$!%*#?&^])[A-Za-z\d$@$!%*#?&^]{8,15}$", RegexOptions.IgnoreCase);
+                        Match m = Regex.Match(sValue, @"^(?=.*[a-z])(?=.*[A-Z])(?=.*\d)(?=.*[$@$!%*#?&^])[A-Za-z\d$@$!%*#?&^]{8,15}$");
                         while (!m.Success)
                         {
                             return false;
@@ -110,7 +110,7 @@ namespace CommonClass
                 // Parameter:    No Other Parameter Is Required     
                 case 10:
                     {
-                        Match m = Regex.Match(sValue, @"^([A-Za-z0-9.-_ ]*)$", RegexOptions.IgnoreCase);
+                        Match m = Regex.Match(sValue, @"^([A-Za-z0-9.\-_ ]*)$", RegexOptions.IgnoreCase);
                         while (!m.Success)
                         {
                             return false;

@@ -35,7 +35,7 @@ namespace CommonClass
                 if (sData.Substring(0, 3) == "xxx")
                 {
                     bEncypt = false;
-                    sData = sData.Substring(7, sData.Length - 6);
+                    sData = sData.Substring(3, sData.Length - 3);
                 }
                 else
                 {

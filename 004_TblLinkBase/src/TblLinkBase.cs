@@ -393,22 +393,22 @@ namespace TblLinkBase
             // they were.
             XDocument ObjXDocument = XDocument.Load(StrTblLnkBasePath);
             // Table elements
-            IEnumerable<XElement> LstXEleTable = ObjXDocument.Root.Elements().First().Elements().Where(a => a.Name.LocalName == "table");
+            IEnumerable<XElement> LstXEleTable = ObjXDocument.Root.Elements().First(e => e.Name.LocalName == "link").Elements().Where(a => a.Name.LocalName == "table");
             FunPriLoadTables(LstXEleTable);
             // tableBreakdown elements
-            IEnumerable<XElement> LstXEleTblBreakDown = ObjXDocument.Root.Elements().First().Elements().Where(a => a.Name.LocalName == "tableBreakdownArc");
+            IEnumerable<XElement> LstXEleTblBreakDown = ObjXDocument.Root.Elements().First(e => e.Name.LocalName == "link").Elements().Where(a => a.Name.LocalName == "tableBreakdownArc");
             FunPriLoadTblBreakDown(LstXEleTblBreakDown);
             // definitionNodeSubtreeArc elements
-            IEnumerable<XElement> LstXEleDefNodeSubTrees = ObjXDocument.Root.Elements().First().Elements().Where(a => a.Name.LocalName == "definitionNodeSubtreeArc");
+            IEnumerable<XElement> LstXEleDefNodeSubTrees = ObjXDocument.Root.Elements().First(e => e.Name.LocalName == "link").Elements().Where(a => a.Name.LocalName == "definitionNodeSubtreeArc");
             FunPriLoadDefNodeSubTree(LstXEleDefNodeSubTrees);
             // ruleNode elements
-            IEnumerable<XElement> LstRuleNode= ObjXDocument.Root.Elements().First().Elements().Where(a => a.Name.LocalName == "ruleNode");
+            IEnumerable<XElement> LstRuleNode= ObjXDocument.Root.Elements().First(e => e.Name.LocalName == "link").Elements().Where(a => a.Name.LocalName == "ruleNode");
             FunPriLoadRuleNode(LstRuleNode);
             // labels elements if glabel is part of the table linkbase
             if (StrTblLnkBaseGLPath != null)
             {
                 XDocument ObjXDocumentGL = XDocument.Load(StrTblLnkBaseGLPath);
-                // Unlike the table file, the label file is searched in the first child named
+                // As in the table file, the label file is searched in the first child named
                 // "link", so leading non-link elements there are skipped. A file with no link
                 // element throws.
                 IEnumerable<XElement> LstXEleLabelLoc = ObjXDocumentGL.Root.Elements().First(e => e.Name.LocalName == "link").Elements().Where(d => d.Name.LocalName == "loc");

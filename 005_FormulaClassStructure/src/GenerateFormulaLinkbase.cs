@@ -47,9 +47,9 @@ namespace FormulaClassStructure
                 string fileNameEx = "";
                 // This strips the folder and the extension from the schema path, for example
                 // "C:\tax\mytax.xsd" becomes "mytax". It needs at least one '.' after the last
-                // '\'; without one, LastIndexOf returns -1 and Remove throws, which lands in the
+                // '\' or '/'; without one, LastIndexOf returns -1 and Remove throws, which lands in the
                 // catch below.
-                xsdFileBrows = xsdFileBrows.Remove(0, xsdFileBrows.LastIndexOf('\\') + 1);
+                xsdFileBrows = xsdFileBrows.Remove(0, xsdFileBrows.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                 xsdFileBrows = xsdFileBrows.Remove(xsdFileBrows.LastIndexOf('.'), xsdFileBrows.Length - xsdFileBrows.LastIndexOf('.'));
                 // If a '/' survived the backslash cut, the leftover relative part is turned into a
                 // Windows path so that it can be used as a subfolder name.
@@ -62,9 +62,9 @@ namespace FormulaClassStructure
                     fileNameEx = xsdFileBrows;
                 }
                 // The output folder sits beside Constant.fullPath, not necessarily beside the
-                // browsed schema. directoryPath keeps its trailing '\', so the joined path
+                // browsed schema. directoryPath keeps its trailing '\' or '/', so the joined path
                 // contains a doubled separator, which Windows accepts.
-                string directoryPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOf("\\") + 1);
+                string directoryPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                 if (!Directory.Exists(directoryPath + "\\" + fileNameEx + "_formula"))
                 {
                     Directory.CreateDirectory(directoryPath + "\\" + fileNameEx + "_formula");
@@ -959,19 +959,18 @@ namespace FormulaClassStructure
                                         {
                                             if (!temp.Contains(unitFilter.label + unitFilter.fileName))
                                             {
-                                                unitFilter.qname = replaceUnderscore(unitFilter.qname);
                                                 XDocument xd = XDocument.Load(filepath + unitFilter.fileName);
                                                 XElement child = xd.Descendants(Constant.genericNamespace + "link").FirstOrDefault();
                                                 // The text value is element content here, and the
-                                                // qname is written as the test attribute, not as a
-                                                // child qname element.
+                                                // test read by the reader is written as the test
+                                                // attribute.
                                                 child.Add(new XElement(Constant.unitFilter + "generalMeasures",
                                                     unitFilter.textValue,
                                                     new XAttribute(Constant.xlinknamespace + "type", unitFilter.type),
                                                     new XAttribute(Constant.xlinknamespace + "label", unitFilter.label),
                                                     unitFilter.title == null ? null : new XAttribute(Constant.xlinknamespace + "title", unitFilter.title),
                                                     unitFilter.id == null ? null : new XAttribute("id", unitFilter.id),
-                                                    unitFilter.qname == null ? null : new XAttribute("test", unitFilter.qname)
+                                                    unitFilter.test == null ? null : new XAttribute("test", unitFilter.test)
                                                         ));
                                                 xd.Save(filepath + unitFilter.fileName);
                                                 temp.Add(unitFilter.label + unitFilter.fileName);
@@ -1452,7 +1451,6 @@ namespace FormulaClassStructure
                                         {
                                             if (!temp.Contains(entityFilter.label + entityFilter.fileName))
                                             {
-                                                entityFilter.qname = replaceUnderscore(entityFilter.qname);
                                                 XDocument xd = XDocument.Load(filepath + entityFilter.fileName);
                                                 XElement child = xd.Descendants(Constant.genericNamespace + "link").FirstOrDefault();
                                                 child.Add(new XElement(Constant.tupleFilter + entityFilter.typeoftuple,
@@ -1461,7 +1459,7 @@ namespace FormulaClassStructure
                                                     new XAttribute(Constant.xlinknamespace + "label", entityFilter.label),
                                                     entityFilter.title == null ? null : new XAttribute(Constant.xlinknamespace + "title", entityFilter.title),
                                                     entityFilter.id == null ? null : new XAttribute("id", entityFilter.id),
-                                                    entityFilter.qname == null ? null : new XAttribute("variable", entityFilter.qname)
+                                                    entityFilter.variable == null ? null : new XAttribute("variable", entityFilter.variable)
                                                     ));
                                                 xd.Save(filepath + entityFilter.fileName);
                                                 temp.Add(entityFilter.label + entityFilter.fileName);

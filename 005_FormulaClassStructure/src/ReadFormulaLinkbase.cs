@@ -185,9 +185,9 @@ namespace FormulaClassStructure
                                 replaceFileName = defaultFileName;
                             }
 
-                            // The folder of Constant.fullPath, including its trailing backslash.
+                            // The folder of Constant.fullPath, including its trailing '\' or '/'.
                             // All linkbase paths in this class are resolved relative to it.
-                            string formulaPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOf("\\") + 1);
+                            string formulaPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                             Constant.formulaPath = formulaPath;
                             if (replaceFileName.Contains('.'))
                             {
@@ -412,7 +412,7 @@ namespace FormulaClassStructure
                 string replaceFileName = "";
                 foreach (var getName in xmlFileList)
                 {
-                    string formulaPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOf("\\") + 1);
+                    string formulaPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                     if (getName.Contains("/"))
                     {
                         replaceFileName = getName.Replace("/", "\\");
@@ -481,7 +481,7 @@ namespace FormulaClassStructure
                     {
                         fileName = getFileName;
                     }
-                    string formulaPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOf("\\") + 1);
+                    string formulaPath = Constant.fullPath.Substring(0, Constant.fullPath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                     var getDocSchema = loadXmlDocument(formulaPath + fileName);
 
                     // Takes the direct children of every generic link. Variable sets, variables,
@@ -1268,7 +1268,7 @@ namespace FormulaClassStructure
 
                                     #region Tuple Filter
                                     // For a tuple filter, typeoftuple is the element name, such as
-                                    // parent, ancestorFilter, siblingFilter or location.
+                                    // parent, ancestorFilter, siblingFilter or locationFilter.
                                     case "tf":
                                         {
                                           
@@ -1292,7 +1292,7 @@ namespace FormulaClassStructure
                                                 objtupleFilter.id = getFilterNodes.Attribute("id").Value;
                                             }
 
-                                            if (getFilterNodes.Name.LocalName == "location")
+                                            if (getFilterNodes.Name.LocalName == "locationFilter")
                                             {
                                                 if (getFilterNodes.Attribute("location") != null)
                                                 {

@@ -139,12 +139,13 @@ namespace TaxonomyLoader.Render
                 {
                     if (pr.Role == prsLink)
                     {
-                        foreach (PresentationArc pr3 in pr.PresArcs)
+                        List<PresentationArc> arcs = GetFlatArcs(pr.PresArcs, a => a.Children, a => a.FromLabel + "|" + a.ToLabel);
+                        foreach (PresentationArc pr3 in arcs)
                         {
                             if (from == "")
                             {
                                 bool flag = true;
-                                foreach (PresentationArc pr5 in pr.PresArcs)
+                                foreach (PresentationArc pr5 in arcs)
                                 {
                                     if (pr5.ToHref == pr3.FromHref)
                                         flag = false;
@@ -175,7 +176,7 @@ namespace TaxonomyLoader.Render
         private void GetPresentationTreeRecursive(PresentationArc prArc, ref TreeNode trn)
         {
             TreeNode trn3 = new TreeNode();
-            SetDefCalLabelArc(ref trn3, prArc.ToHref, prArc.PreferredLabel);
+            SetDefCalLabelArc(ref trn3, prArc.ToHref, prArc.PreferredLabel ?? "http://www.xbrl.org/2003/role/label");
             trn3.Tag = prArc;
             XsdElement xe = txm.GetElementDetailByHref(prArc.ToHref);
             // Tuples stop the descent here and their node is never added to the tree; their child
@@ -290,12 +291,13 @@ namespace TaxonomyLoader.Render
                 {
                     if (df.Role == dfLink)
                     {
-                        foreach (DefinitionArc pr3 in df.DefArcs)
+                        List<DefinitionArc> arcs = GetFlatArcs(df.DefArcs, a => a.Children, a => a.FromLabel + "|" + a.ToLabel);
+                        foreach (DefinitionArc pr3 in arcs)
                         {
                             if (from == "")
                             {
                                 bool flag = true;
-                                foreach (DefinitionArc pr5 in df.DefArcs)
+                                foreach (DefinitionArc pr5 in arcs)
                                 {
                                     if (pr5.ToHref == pr3.FromHref)
                                         flag = false;
@@ -313,6 +315,28 @@ namespace TaxonomyLoader.Render
                 }
             }
             return trs;
+        }
+
+        /// <summary>
+        /// The arcs of a link's trees as one flat list, each from/to pair once; the synthetic roots
+        /// the loader puts on top of each tree are left out.
+        /// </summary>
+        private static List<T> GetFlatArcs<T>(List<T> roots, Func<T, List<T>> children, Func<T, string> key)
+        {
+            List<T> arcs = new List<T>();
+            List<string> keys = new List<string>();
+            Stack<T> open = new Stack<T>(roots.SelectMany(children).Reverse());
+            while (open.Count > 0)
+            {
+                T arc = open.Pop();
+                if (keys.Contains(key(arc)))
+                    continue;
+                keys.Add(key(arc));
+                arcs.Add(arc);
+                foreach (T child in Enumerable.Reverse(children(arc)))
+                    open.Push(child);
+            }
+            return arcs;
         }
 
         private void GetDefinitionTreeRecursive(DefinitionArc dfArc, ref TreeNode trn)

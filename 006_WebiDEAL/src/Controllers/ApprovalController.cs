@@ -30,7 +30,7 @@ namespace WebiDEAL.Controllers
             else
                 ClsFormListModelObj = new ClsUserModel().FunPubSelectAllActiveFormsByLoginId(Session["LoginId"].ToString());
 
-            ModObj.PropPubEnInstanceLogMod = new ClsInstanceLog().Select().AsEnumerable().Where(dr => ClsFormListModelObj.Any(f => f.IntFormId.Equals(dr.FormId)) && dr.Status != (int)ClsInstanceLog.Status.Approved && dr.Status > (int)ClsInstanceLog.Status.Validated);
+            ModObj.PropPubEnInstanceLogMod = new ClsInstanceLog().Select().AsEnumerable().Where(dr => ClsFormListModelObj.Any(f => f.IntFormId.Equals(dr.FormId)) && dr.Status != 12 && dr.Status > 5); // 12 approved, 9 rejected, above 5 created (the codes Home and Audit count by)
 
             ModObj.PropPubEnOptions = new ClsOptionsModel().FunPubGetMenus(Session["LoginId"].ToString());
             return View(ModObj);
@@ -44,9 +44,9 @@ namespace WebiDEAL.Controllers
             try
             {
                 ClsInstanceLog ObjInstanceLog = new ClsInstanceLog().Select(FormId).Where(dr => dr.InstanceDocPath == InstName).First();
-                ObjInstanceLog.FunPubUpdateStatus((int)ClsInstanceLog.Status.Approved, FormId, ObjInstanceLog.DTC);
+                ObjInstanceLog.FunPubUpdateStatus(12, FormId, ObjInstanceLog.DTC, null);
 
-                new ClsAudit(ControllerContext.RouteData.Values["Controller"].ToString(), ClsAudit.auditType.Update, Session["LoginId"].ToString(), "Instance Approved").FunPubInsertAudit();
+                new ClsAudit(ControllerContext.RouteData.Values["Controller"].ToString(), ClsAudit.auditType.Update, Session["LoginId"].ToString(), "Instance Approved", null, null).FunPubInsertAudit();
                 return Json(new List<object> { true, "" }, JsonRequestBehavior.AllowGet);
             }
 
@@ -64,9 +64,9 @@ namespace WebiDEAL.Controllers
             try
             {
                 ClsInstanceLog ObjInstanceLog = new ClsInstanceLog().Select(FormId).Where(dr => dr.InstanceDocPath == InstName).First();
-                new ClsInstanceLog().FunPubUpdateRejectionComment((int)ClsInstanceLog.Status.Rejected, FormId, ObjInstanceLog.DTC, Comment);
+                new ClsInstanceLog().FunPubUpdateRejectionComment(9, FormId, ObjInstanceLog.DTC, Comment);
 
-                new ClsAudit(ControllerContext.RouteData.Values["Controller"].ToString(), ClsAudit.auditType.Update, Session["LoginId"].ToString(), "Instance Rejected").FunPubInsertAudit();
+                new ClsAudit(ControllerContext.RouteData.Values["Controller"].ToString(), ClsAudit.auditType.Update, Session["LoginId"].ToString(), "Instance Rejected", null, null).FunPubInsertAudit();
                 return Json(new List<object> { true, "" }, JsonRequestBehavior.AllowGet);
             }
 

@@ -342,7 +342,7 @@ namespace WebiDEAL.Controllers
                 {
                     //generating encrypted file
 
-                    fileData = File.ReadAllText(strPath + fileNam);
+                    fileData = System.IO.File.ReadAllText(strPath + fileNam);
                     encryptedFile = Path.GetFileNameWithoutExtension(InstanceFile);
                     if (encryptedFile.Contains("Instance"))
                         encryptedFile = encryptedFile.Replace("Instance", "Encrypt");
@@ -576,9 +576,9 @@ namespace WebiDEAL.Controllers
 
                     //Save the file
 
-                    if (File.Exists(strFileNm))
+                    if (System.IO.File.Exists(strFileNm))
                     {
-                        File.Delete(strFileNm);
+                        System.IO.File.Delete(strFileNm);
                     }
                     StagingFullDoc.Save(strFileNm);
 

@@ -1166,7 +1166,7 @@ namespace WebiDEAL.Controllers
             {
                 String StrConcatenatedDimDoms = string.Empty;
 
-                foreach (ClsDimDom ObjDimDom in ObjCurrRuleNode.PropPubDimDoms)
+                foreach (TblLinkBase.ClsDimDom ObjDimDom in ObjCurrRuleNode.PropPubDimDoms)
                 {
                     if (ObjDimDom.PropPubStrDimension != null && ObjDimDom.PropPubStrDimension != string.Empty)
                     {

@@ -111,16 +111,16 @@ namespace WebiDEAL.Models
                 if (xlWorkBook != null)
                 {
                     xlWorkBook.Close(false, Type.Missing, Type.Missing);
-                    Marshal.ReleaseComObject(xlWorkBook);
+                    if (Marshal.IsComObject(xlWorkBook)) Marshal.ReleaseComObject(xlWorkBook);
                     xlWorkBook = null;
                 }
-                if (excelApp != null)
+                if (excelApp != null && Marshal.IsComObject(excelApp)) // no COM object, no Excel process: nothing to end or release
                 {
                     // Ends the Excel process started above by matching the process id of its main
                     // window, so no instance is left running after the COM release.
                     ExcelKiller(excelApp);
                 }
-                if (excelApp != null)
+                if (excelApp != null && Marshal.IsComObject(excelApp))
                 {
                     Marshal.ReleaseComObject(excelApp);
                     excelApp = null;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using WebiDEAL.Models.Common;
 using System.Web.Mvc;
 
 namespace WebiDEAL.Models

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Web;
-using WebiDEAL.Models.Common;
 using System.ComponentModel.DataAnnotations;
 
 namespace WebiDEAL.Models

@@ -11,13 +11,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using TaxonomyLoader;
 using TblLinkBase;
-using WebiDEAL.BusinessLogic;
-using WebiDEAL.BusinessLogic.CommonClass;
-using WebiDEAL.Common;
-using WebiDEAL.XbrlCreation;
-using XbrlParser;
 using CommonClass;
-using WebiDEAL.Models.Common;
 using System.Configuration;
 
 namespace WebiDEAL.Models

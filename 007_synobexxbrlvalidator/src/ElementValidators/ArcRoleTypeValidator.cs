@@ -36,7 +36,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering chkArcRoleURI, with an ArcRoleType parameter, of ArcRoleTypeValidator.");
 			// The literal text "NULL" counts as missing along with the empty string; a null Name
 			// throws here.
-			if (arcRoleType.Name.Equals("NULL") || arcRoleType.Name.Equals(""))
+			if (arcRoleType.Name().Equals("NULL") || arcRoleType.Name().Equals(""))
 			{
 				logger.log(Level.INFO, "Exiting chkArcRoleURI, with an ArcRoleType parameter, from if condition of ArcRoleTypeValidator.");
 				return 1;
@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int index = 0; index < ((Document)documents.@get(docIndex)).Resources2.size(); index++)
 				{
-					if (arcRoleType.Id.Equals(((Context)((Document)documents.@get(docIndex)).Resources2.@get(index)).GetIdentifier()))
+					if (arcRoleType.Id().Equals(((Context)((Document)documents.@get(docIndex)).Resources2.@get(index)).GetIdentifier()))
 					{
 						count++;
 					}
@@ -213,7 +213,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int index = 0; index < other.Extensions2.size(); index++)
 				{
 					LinkGroup2 otherType = (LinkGroup2)other.Extensions2.@get(index);
-					if (otherType.Name != null && arcRoleType.Name.Equals(otherType.Name))
+					if (otherType.Name() != null && arcRoleType.Name().Equals(otherType.Name()))
 					{
 						matchCount++;
 						matchInDocument++;
@@ -336,8 +336,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			int index = attributeNames.indexOf("targetNamespace");
 			string targetNamespace = (string)document.Parent.GetAttributeValues().@get(index);
 			string expectedUri = targetNamespace.Substring(0, targetNamespace.LastIndexOf('/'));
-			expectedUri = expectedUri + "/arcrole/" + arcRoleType.Name.Substring(arcRoleType.Name.LastIndexOf('/') + 1);
-			if (arcRoleType.Name.Equals(expectedUri))
+			expectedUri = expectedUri + "/arcrole/" + arcRoleType.Name().Substring(arcRoleType.Name().LastIndexOf('/') + 1);
+			if (arcRoleType.Name().Equals(expectedUri))
 			{
 				logger.log(Level.INFO, "Exiting chkUSGAAParcroleURI, of ArcRoleTypeValidator.");
 				return 0;
@@ -359,7 +359,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int index = 0; index < ((Document)documents.@get(docIndex)).Extensions2.size(); index++)
 				{
 					LinkGroup2 otherType = (LinkGroup2)((Document)documents.@get(docIndex)).Extensions2.@get(index);
-					if (otherType.Name != null && arcRoleType.Name.Equals(otherType.Name))
+					if (otherType.Name() != null && arcRoleType.Name().Equals(otherType.Name()))
 					{
 						count++;
 					}
@@ -420,7 +420,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			forbiddenChars.add(java.lang.Character.valueOf('}'));
 			forbiddenChars.add(java.lang.Character.valueOf('['));
 			forbiddenChars.add(java.lang.Character.valueOf(']'));
-			string id = arcRoleType.Id;
+			string id = arcRoleType.Id();
 			try
 			{
 				// The first character passes when it is '_' or has a code point of 65 or more.
@@ -459,13 +459,13 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleTypeForCommonValidator method of ArcRoleTypeValidator");
 			try
 			{
-				List documents = localDao.Candidates2;
+				List documents = localDao.Candidates2();
 				for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 				{
 					Document document = (Document)documents.@get(docIndex);
 					// Saved documents are skipped unless the run is final, so they are checked
 					// only on the final pass.
-					if (document.IsSaved2 && !localDao.IsFinal2)
+					if (document.IsSaved2() && !localDao.IsFinal2())
 					{
 						continue;
 					}
@@ -476,14 +476,14 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						if (ChkArcRoleType((LinkGroup2)arcRoleTypes.@get(index), documents) == 1)
 						{
-							if (localDao.IsOpen2)
+							if (localDao.IsOpen2())
 							{
 								// Resources2 is read at the Extensions2 index, so both lists are
 								// assumed parallel; if Resources2 is shorter, get throws and the
 								// catch below ends the run.
-								ErrorModel.AddErrorCode("frta_arcroletype_1", frtaErrors, ((Context)document.Resources2.@get(index)).GetIdentifier() + "!!" + ((Context)document.Resources2.@get(index)).GetLine());
+								ErrorModel.AddErrorCode("frta_arcroletype_1", frtaErrors, ((Context)document.Resources2().@get(index)).GetIdentifier() + "!!" + ((Context)document.Resources2().@get(index)).GetLine());
 							}
-							if (localDao.IsResolved2)
+							if (localDao.IsResolved2())
 							{
 								ErrorModel.AddErrorCode("xbrl_arcroletype_1", xbrlErrors, ((LinkGroup2)arcRoleTypes.@get(index)).Id + "!!" + ((LinkGroup2)arcRoleTypes.@get(index)).Order);
 							}
@@ -504,10 +504,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleTypeForXBRL method of ArcRoleTypeValidator");
 			try
 			{
-				for (int docIndex = 0; docIndex < localDao.Candidates2.size(); docIndex++)
+				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
 				{
-					Document document = (Document)localDao.Candidates2.@get(docIndex);
-					if (document.IsSaved2 && !localDao.IsFinal2)
+					Document document = (Document)localDao.Candidates2().@get(docIndex);
+					if (document.IsSaved2() && !localDao.IsFinal2())
 					{
 						continue;
 					}
@@ -518,25 +518,25 @@ namespace synobex.xbrl.validator.ElementValidators
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);
 						// Overload with the current document: duplicates inside the same file, or
 						// differing redefinitions in other files.
-						if (ChkUsgaapArcRoleType(arcRoleType, localDao.Candidates2, document) == 1)
+						if (ChkUsgaapArcRoleType(arcRoleType, localDao.Candidates2(), document) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroletype_duplicate", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("xbrl_arcroletype_duplicate", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						if (ChkArcRoleUri(arcRoleType) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroletype_2", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("xbrl_arcroletype_2", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						if (ChkUsedOn(arcRoleType, document) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroletype_3", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("xbrl_arcroletype_3", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						if (ChkDefinition(arcRoleType) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroletype_4", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("xbrl_arcroletype_4", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						if (ChkNcName(arcRoleType) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroletype_6", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("xbrl_arcroletype_6", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						// Title holds the cycle value here; only any, undirected, or none pass,
 						// case-insensitively, and a null Title throws.
@@ -546,9 +546,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						// The empty-name case is reported by the "NULL"/empty check above, so the
 						// URI format is checked only for non-empty names.
-						if (arcRoleType.Name.Length != 0 && ChkUriFormat(arcRoleType.Name))
+						if (arcRoleType.Name().Length != 0 && ChkUriFormat(arcRoleType.Name()))
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroletype_9", errors, arcRoleType.Name + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("xbrl_arcroletype_9", errors, arcRoleType.Name() + "!!" + arcRoleType.Order);
 						}
 					}
 				}
@@ -566,10 +566,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleTypeForUSGAAP method of ArcRoleTypeValidator");
 			try
 			{
-				for (int docIndex = 0; docIndex < localDao.Candidates2.size(); docIndex++)
+				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
 				{
-					Document document = (Document)localDao.Candidates2.@get(docIndex);
-					if (document.IsSaved2 && !localDao.IsFinal2)
+					Document document = (Document)localDao.Candidates2().@get(docIndex);
+					if (document.IsSaved2() && !localDao.IsFinal2())
 					{
 						continue;
 					}
@@ -580,18 +580,18 @@ namespace synobex.xbrl.validator.ElementValidators
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);
 						if (ChkUsgaapArcRoleUri(arcRoleType, document) == 1)
 						{
-							ErrorModel.AddErrorCode("60713", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("60713", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						if (ChkUsgaapArcRoleTypeDefinition(arcRoleType) == 1)
 						{
-							ErrorModel.AddErrorCode("60715", errors, arcRoleType.Id + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("60715", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
 						// The null test comes first because ChkUsgaapArcRoleType dereferences
 						// Name; ChkUsgaapArcRoleUri above has already used Name without such a
 						// test.
-						if (arcRoleType.Name != null && ChkUsgaapArcRoleType(arcRoleType, localDao.Candidates2) == 1)
+						if (arcRoleType.Name() != null && ChkUsgaapArcRoleType(arcRoleType, localDao.Candidates2()) == 1)
 						{
-							ErrorModel.AddErrorCode("60714", errors, arcRoleType.Name + "!!" + arcRoleType.Order);
+							ErrorModel.AddErrorCode("60714", errors, arcRoleType.Name() + "!!" + arcRoleType.Order);
 						}
 						for (int defIndex = 0; defIndex < arcRoleType.Arcs.size(); defIndex++)
 						{

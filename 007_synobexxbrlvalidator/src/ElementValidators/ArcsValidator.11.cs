@@ -21,8 +21,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			Locator locator = new Locator();
 			try
 			{
-				List concepts = arcDao.Documents2;
-				List candidates = arcDao.Candidates2;
+				List concepts = arcDao.Documents2();
+				List candidates = arcDao.Candidates2();
 				for (int conceptIndex = 0; conceptIndex < concepts.size(); conceptIndex++)
 				{
 					ConceptDefinition concept = (ConceptDefinition)concepts.get(conceptIndex);
@@ -188,10 +188,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			ConceptRef attributes = null;
 			try
 			{
-				for (int conceptIndex = 0; conceptIndex < arcDao.Documents2.size(); conceptIndex++)
+				for (int conceptIndex = 0; conceptIndex < arcDao.Documents2().size(); conceptIndex++)
 				{
-					ConceptDefinition concept = (ConceptDefinition)arcDao.Documents2.get(conceptIndex);
-					if (concept.IsRegistered() && !arcDao.IsFinal2)
+					ConceptDefinition concept = (ConceptDefinition)arcDao.Documents2().get(conceptIndex);
+					if (concept.IsRegistered() && !arcDao.IsFinal2())
 					{
 						continue;
 					}

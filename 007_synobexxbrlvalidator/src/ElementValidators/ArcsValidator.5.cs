@@ -9,7 +9,7 @@ using synobex.xbrl.validator.datamodel;
 
 namespace synobex.xbrl.validator.ElementValidators
 {
-	public partial class ArcsValidator : object
+	public partial class ArcsValidator : java.lang.Object
 	{
 		/// <summary>
 		/// Returns 0 when the weight is consistent or cannot be judged, 2 when the weight

@@ -44,7 +44,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckFrtaParentChildRelationship(Locator from, Locator to, Arc2 arc, ExtendedLink link)
 		{
 			logger.log(Level.INFO, "Entering chkFRTAParentChildRelationShip method of ArcsValidator.");
-			List definitions = arcDao.Documents2;
+			List definitions = arcDao.Documents2();
 			ArrayList locators = new ArrayList();
 			ArrayList arcs = new ArrayList();
 			for (int i = 0; i < definitions.size(); i++)
@@ -105,12 +105,12 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckFrtaDistinctPriorityValue(Locator from, Locator to, Arc2 arc, ExtendedLink link, string roleUri)
 		{
 			logger.log(Level.INFO, "Entering chkFRTADistinctPriorityValue method of ArcsValidator.");
-			List definitions = arcDao.Documents2;
+			List definitions = arcDao.Documents2();
 			ArrayList locators = new ArrayList();
 			HashSet toLabels = new HashSet();
 			HashSet fromLabels = new HashSet();
 			ArrayList arcs = new ArrayList();
-			List documents = arcDao.Candidates2;
+			List documents = arcDao.Candidates2();
 			for (int i = 0; i < documents.size(); i++)
 			{
 				List linkArcs = ((Document)documents.get(i)).Links;
@@ -225,9 +225,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				string name = (string)it.next();
 				ConceptItem concept = null;
-				for (int i = 0; i < arcDao.Candidates2.size(); i++)
+				for (int i = 0; i < arcDao.Candidates2().size(); i++)
 				{
-					concept = InsElementValidator.GetXsdElement(name, (Document)arcDao.Candidates2.get(i));
+					concept = InsElementValidator.GetXsdElement(name, (Document)arcDao.Candidates2().get(i));
 					if (concept != null)
 					{
 						break;
@@ -254,7 +254,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				definitionChildren.remove(it.next());
 			}
-			List definitions = arcDao.Documents2;
+			List definitions = arcDao.Documents2();
 			for (int i = 0; i < definitions.size(); i++)
 			{
 				ArrayList links = ((ConceptDefinition)definitions.get(i)).GetParents();
@@ -485,10 +485,10 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < documents.size(); i++)
 				{
 					Document document = (Document)documents.get(i);
-					if (schemaName.Equals(document.Key2) && document.Locators2.contains(concept))
+					if (schemaName.Equals(document.Key2()) && document.Locators2().contains(concept))
 					{
-						int index = document.Locators2.indexOf(concept);
-						concept = (ConceptItem)document.Locators2.get(index);
+						int index = document.Locators2().indexOf(concept);
+						concept = (ConceptItem)document.Locators2().get(index);
 						// Returns 0 only for a matched concept with empty or null documentation.
 						// Errors caught below and the no-match case return 1.
 						if (concept.GetDocumentation() == null || concept.GetDocumentation().Length == 0)

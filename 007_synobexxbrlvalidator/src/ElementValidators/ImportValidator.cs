@@ -26,7 +26,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			object obj = "Entering chkImportNamespace,  of ImportValidator.";
 
 			logger.log(level, obj);
-			ElementCollection collection = document.Parent();
+			ElementCollection collection = document.Parent;
 			if (collection.GetLinks().contains(reference.GetName()))
 			{
 				Logger logger2 = log;
@@ -165,9 +165,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						continue;
 					}
 					TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hashMap);
-					for (int j = 0; j < document.Arcs2().size(); j++)
+					for (int j = 0; j < document.Arcs2.size(); j++)
 					{
-						LinkReference2 reference = (LinkReference2)document.Arcs2().get(j);
+						LinkReference2 reference = (LinkReference2)document.Arcs2.get(j);
 						if (reference.GetValue() == null)
 						{
 							ErrorModel.AddErrorCode("60306", treeMap, java.lang.String.valueOf((object)reference.GetValue()) + "!!" + reference.GetDepth());

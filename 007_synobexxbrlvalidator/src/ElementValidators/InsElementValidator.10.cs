@@ -82,9 +82,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			this.Precision = "";
 			this.Decimals = "";
 			// Each error category gets its own map built from the same lookup data.
-			this.elementMap = ErrorModel.AddErrorType("BestPractice", dao.Lookup2);
-			this.ContextMap = ErrorModel.AddErrorType("MCA", dao.Lookup2);
-			this.labelMap = ErrorModel.AddErrorType("USGAAP", dao.Lookup2);
+			this.elementMap = ErrorModel.AddErrorType("BestPractice", dao.Lookup2());
+			this.ContextMap = ErrorModel.AddErrorType("MCA", dao.Lookup2());
+			this.labelMap = ErrorModel.AddErrorType("USGAAP", dao.Lookup2());
 			logger.log(Level.INFO, "Exiting Constructor method of InsElementValidator");
 			// The lists are filled only after the exit log line, so the constructor is not
 			// complete until these calls return.
@@ -222,7 +222,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// Concept names are stored with '_' in place of the prefix colon, so
 				// "us-gaap:Assets" is looked up as "us-gaap_Assets".
 				factName = factName.Replace(':', '_');
-				List documents = this.dataAccess.Documents2;
+				List documents = this.dataAccess.Documents2();
 				Locator locatorKey = new Locator();
 				for (int documentIndex = 0; documentIndex < documents.size(); documentIndex++)
 				{
@@ -296,7 +296,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering chkUSGAAPPreferredlabel method of InsElementValidator.");
 			ArrayList presentationLinks = new ArrayList();
 			factName = factName.Replace(':', '_');
-			List documents = this.dataAccess.Documents2;
+			List documents = this.dataAccess.Documents2();
 			int index = 0;
 			for (; index < documents.size(); index++)
 			{
@@ -390,15 +390,15 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckDeprecated(string elementName)
 		{
 			logger.log(Level.INFO, "Entering chkDepricated method of InsElementValidator.");
-			List documents = this.dataAccess.Candidates2;
+			List documents = this.dataAccess.Candidates2();
 			for (int index = 0; index < documents.size(); index++)
 			{
 				Document document = (Document)documents.get(index);
-				List concepts = document.Locators2;
+				List concepts = document.Locators2();
 				int conceptIndex = concepts.indexOf(new ConceptItem(elementName.Replace(':', '_')));
 				if (conceptIndex != -1 && !((ConceptItem)concepts.get(conceptIndex)).GetValue().Equals(""))
 				{
-					string schemaDate = ResourcesValidator.GetXsdDate(document.Key2);
+					string schemaDate = ResourcesValidator.GetXsdDate(document.Key2());
 					string deprecatedDate = ((ConceptItem)concepts.get(conceptIndex)).GetValue();
 					logger.log(Level.INFO, "Exiting chkDepricated method of InsElementValidator.");
 					return this.CheckDate(schemaDate, deprecatedDate);
@@ -419,10 +419,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int index = 0; index < documents.size(); index++)
 			{
 				Document document = (Document)documents.get(index);
-				if (document.Locators2.size() > 0 && document.Locators2.contains(key))
+				if (document.Locators2().size() > 0 && document.Locators2().contains(key))
 				{
-					int conceptIndex = document.Locators2.indexOf(key);
-					return (ConceptItem)document.Locators2.get(conceptIndex);
+					int conceptIndex = document.Locators2().indexOf(key);
+					return (ConceptItem)document.Locators2().get(conceptIndex);
 				}
 			}
 			// Null when no document holds the concept.

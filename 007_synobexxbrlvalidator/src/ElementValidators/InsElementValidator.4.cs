@@ -147,7 +147,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckElementPeriod(string elementName, List elements, TreeMap errors)
 		{
 			logger.log(Level.INFO, "Entering USGAAPchkElementPeriod method which takes InsElement arrayList & String as parameter,of InsElementValidator");
-			List contexts = dataAccess.Context.Rules2;
+			List contexts = dataAccess.Context().Rules2();
 			int num = 0;
 			for (int i = 0; i < elements.size(); i++)
 			{
@@ -194,7 +194,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ArrayList labels = new ArrayList();
 				Locator locator = new Locator();
 				elementName = elementName.Replace(':', '_');
-				List documents = dataAccess.Documents2;
+				List documents = dataAccess.Documents2();
 				for (int i = 0; i < documents.size(); i++)
 				{
 					for (int j = 0; j < ((ConceptDefinition)documents.get(i)).GetParents().size(); j++)
@@ -288,7 +288,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				try
 				{
-					List documents = dataAccess.Documents2;
+					List documents = dataAccess.Documents2();
 					for (int i = 0; i < documents.size(); i++)
 					{
 						for (int j = 0; j < ((ConceptDefinition)documents.get(i)).GetParents().size(); j++)

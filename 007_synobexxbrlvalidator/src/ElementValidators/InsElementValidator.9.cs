@@ -355,13 +355,13 @@ namespace synobex.xbrl.validator.ElementValidators
                 return false;
             }
             java.util.Iterator af;
-            af = ab.Index2().keySet().iterator();
+            af = ab.Index2.keySet().iterator();
             for (; af.hasNext(); )
             {
                 string ag;
                 ag = (string)af.next();
                 string ah;
-                ah = (string)ab.Index2().get(ag);
+                ah = (string)ab.Index2.get(ag);
                 // The part before the colon in the value must equal the part after the colon in
                 // some entry of the index map. Any one match is enough.
                 if (ah.Substring(ah.IndexOf(':') + 1).Equals(aa.GetText().Substring(0, aa.GetText().IndexOf(':'))))

@@ -89,8 +89,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateLinkBaseForCommonValidator(HashMap hm1, HashMap hm2)
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering validateLinkBaseForCommonValidator method of InstLinkBaseRefValidator");
-			QueryContext context = this.localDao.Context;
-			List list = context.Imports2;
+			QueryContext context = this.localDao.Context();
+			List list = context.Imports2();
 			new InstLinkBaseRefValidator();
 			// Both error maps are keyed by the HTML-escaped context name, so hm1 and hm2 each gain
 			// or reuse an entry for this file.
@@ -101,7 +101,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int index = 0; index < list.size(); ++index)
 				{
 					int num1 = this.CheckHref((LinkArc) list.get(index));
-					if (num1 == 1 && this.localDao.IsResolved2)
+					if (num1 == 1 && this.localDao.IsResolved2())
 					{
 						// Code 1 means an empty href; it is reported only when the DAO says
 						// IsResolved2, so the same empty href yields nothing otherwise.
@@ -112,11 +112,11 @@ namespace synobex.xbrl.validator.ElementValidators
 						// Code 2 can raise two independent errors: one into treeMap2 when
 						// IsResolved2, one into treeMap1 when IsPending. Both, either or neither
 						// may fire.
-						if (this.localDao.IsResolved2)
+						if (this.localDao.IsResolved2())
 						{
 							ErrorModel.AddErrorCode("xbrl_linkbaseref_2", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line).toString());
 						}
-						if (this.localDao.IsPending)
+						if (this.localDao.IsPending())
 						{
 							// This key starts with the href rather than "linkbaseRef", e.g.
 							// "a.xml!!12" for href "a.xml" on line 12.
@@ -132,8 +132,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateInstanceLinkbaseRefForXBRL(HashMap hm)
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering validateInstanceLinkbaseRefForXBRL,of InstLinkBaseRefValidator.");
-			List list = this.localDao.Context.Imports2;
-			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context.Name), hm);
+			List list = this.localDao.Context().Imports2();
+			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name), hm);
 			try
 			{
 				if (list != null)

@@ -42,7 +42,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateLocatorForInconsistency(HashMap hm)
         {
             logger.log(Level.INFO, "Entering validateLocatorForInconsistency method of LocatorValidator.");
-            List documents = this.localDao.Documents2;
+            List documents = this.localDao.Documents2();
             try
             {
                 // documents is the same list that CheckHrefUri can append to, and its size is
@@ -156,11 +156,11 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 // The size is read on every pass. Files that CheckHrefUri appends to Documents2
                 // during this loop are therefore validated too.
-                for (int i = 0; i < this.localDao.Documents2.size(); i++)
+                for (int i = 0; i < this.localDao.Documents2().size(); i++)
                 {
-                    ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2.get(i);
+                    ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(i);
                     // Registered documents are validated only when IsFinal2 is set.
-                    if (document.IsRegistered() && !this.localDao.IsFinal2)
+                    if (document.IsRegistered() && !this.localDao.IsFinal2())
                     {
                         continue;
                     }
@@ -238,10 +238,10 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateFootNoteForUSGAAP method, of LocatorValidator.");
             try
             {
-                TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context.e()), hm);
-                for (int i = 0; i < this.localDao.Context.j().size(); i++)
+                TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().e()), hm);
+                for (int i = 0; i < this.localDao.Context().j().size(); i++)
                 {
-                    ArrayList arcs = ((FootNoteLink)this.localDao.Context.j().get(i)).GetArcs();
+                    ArrayList arcs = ((FootNoteLink)this.localDao.Context().j().get(i)).GetArcs();
                     for (int j = 0; j < arcs.size(); j++)
                     {
                         if (this.CheckFootNoteRole((Locator)arcs.get(j)) == 1)
@@ -485,21 +485,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         lookup.SetKey(fileName);
                         // contains and indexOf match on the key set here, so an already loaded
                         // linkbase is reused instead of being read again.
-                        if (this.localDao.Documents2.contains(lookup))
+                        if (this.localDao.Documents2().contains(lookup))
                         {
-                            index = this.localDao.Documents2.indexOf(lookup);
+                            index = this.localDao.Documents2().indexOf(lookup);
                         }
                         // An unloaded linkbase is read and appended. Its index is then the last
                         // slot of the list.
                         if (index == -1)
                         {
-                            this.localDao.Documents2.add(DiscoverFiles.ReadLinkbaseFile(fileName, this.localDao.SchemaName2, this.localDao));
-                            index = this.localDao.Documents2.size() - 1;
+                            this.localDao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(fileName, this.localDao.SchemaName2(), this.localDao));
+                            index = this.localDao.Documents2().size() - 1;
                         }
                         if (index != -1)
                         {
                             ArrayList references = new ArrayList();
-                            ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2.get(index);
+                            ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(index);
                             for (int i = 0; i < document.GetParents().size(); i++)
                             {
                                 references.addAll(((ExtendedLink)document.GetParents().get(i)).i());
@@ -531,30 +531,30 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         index = -1;
                         Document lookup = new Document();
-                        lookup.Key2 = fileName;
+                        lookup.Key2(fileName);
                         // The lookup matches a loaded schema through Key2, the same way as the
                         // linkbase lookup above.
-                        if (this.localDao.Candidates2.contains(lookup))
+                        if (this.localDao.Candidates2().contains(lookup))
                         {
-                            index = this.localDao.Candidates2.indexOf(lookup);
+                            index = this.localDao.Candidates2().indexOf(lookup);
                         }
                         if (index == -1)
                         {
                             try
                             {
-                                this.localDao.Candidates2.add(DiscoverFiles.ReadSchemaFile(fileName, this.localDao.SchemaName2, this.localDao));
+                                this.localDao.Candidates2().add(DiscoverFiles.ReadSchemaFile(fileName, this.localDao.SchemaName2(), this.localDao));
                             }
                             catch (XQException ex)
                             {
                                 ex.printStackTrace();
                             }
-                            index = this.localDao.Candidates2.size() - 1;
+                            index = this.localDao.Candidates2().size() - 1;
                         }
                         if (index != -1)
                         {
-                            Document schema = (Document)this.localDao.Candidates2.get(index);
-                            List concepts = schema.Locators2;
-                            List contexts = schema.Resources2;
+                            Document schema = (Document)this.localDao.Candidates2().get(index);
+                            List concepts = schema.Locators2();
+                            List contexts = schema.Resources2();
                             List groups = schema.Extensions2;
                             ConceptItem probe = new ConceptItem();
                             probe.SetCode(id);

@@ -2339,7 +2339,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             }
                             if (this.chkUSGAAPError(rec) == 1)
                                 ErrorModel.AddErrorCode("60304", messageCode, new StringBuilder(String.valueOf((object) rec.Id())).append("!!").append(rec.Line()).toString());
-                            if (!rec.IsNil())
+                            if (!rec.IsNil)
                                 ErrorModel.AddErrorCode("60904", messageCode, new StringBuilder(String.valueOf((object) rec.SchemaLocation())).append("!!").append(rec.Line()).toString());
                             if (String.instancehelper_contains(rec.NamespaceUri(), CharSequence.Cast("label")) && this.chkEGDAARwhitespaces(rec) == 1)
                                 ErrorModel.AddErrorCode("61008", messageCode, new StringBuilder(String.valueOf((object) rec.Id())).append("!!").append(rec.Line()).toString());

@@ -39,14 +39,14 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckSchemaRef(SchemaRef schemaRef)
         {
             logger.log(Level.INFO, "Entering chkSchemaRef method,which takes SchemaRef as parameter, of SchemaRefValidator");
-            if (schemaRef.Href.Equals(""))
+            if (schemaRef.Href().Equals(""))
             {
                 logger.log(Level.INFO, "Exiting for if statement chkSchemaRef method,which takes SchemaRef as parameter, of SchemaRefValidator,return 1");
                 return 1;
             }
             // The ".xsd" test is ordinal and case-sensitive and may match anywhere in the Href.
             // "a.xsd?x" passes, while "a.XSD" returns 2.
-            int index = schemaRef.Href.IndexOf(".xsd", StringComparison.Ordinal);
+            int index = schemaRef.Href().IndexOf(".xsd", StringComparison.Ordinal);
             if (index == -1)
             {
                 logger.log(Level.INFO, "Exiting for if statement chkSchemaRef method,which takes SchemaRef as parameter, of SchemaRefValidator,return 2");
@@ -59,11 +59,11 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckFileType(SchemaRef schemaRef, LocalDao dao, Document document)
 		{
 			logger.log(Level.INFO, "Entering chkFileType method,  of SchemaRefValidator.");
-			List candidates = dao.Candidates2;
+			List candidates = dao.Candidates2();
 			// Only the text after the last '/' is compared, so a reference to "a/b/x.xsd" matches
 			// a candidate keyed "x.xsd". With no '/', LastIndexOf gives -1 and the whole Href is
 			// used.
-			document.Key2 = schemaRef.Href.Substring(schemaRef.Href.LastIndexOf("/", StringComparison.Ordinal) + 1);
+			document.Key2(schemaRef.Href().Substring(schemaRef.Href().LastIndexOf("/", StringComparison.Ordinal) + 1));
 			// Matching goes through Document's equals, so the key set just above decides which
 			// candidate is found. The same Document is reused across the loop, and each call
 			// overwrites its key.
@@ -89,14 +89,14 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckType(SchemaRef schemaRef)
         {
             logger.log(Level.INFO, "Entering chkType method,which takes SchemaRef as parameter, of SchemaRefValidator");
-            if (schemaRef.Type.Equals(""))
+            if (schemaRef.Type().Equals(""))
             {
                 logger.log(Level.INFO, "Exiting for if statement chkType method,which takes SchemaRef as parameter, of SchemaRefValidator,return 1");
                 return 1;
             }
             // This is an ordinal, case-sensitive substring test, so any Type containing "simple"
             // passes.
-            int index = schemaRef.Type.IndexOf("simple", StringComparison.Ordinal);
+            int index = schemaRef.Type().IndexOf("simple", StringComparison.Ordinal);
             if (index == -1)
             {
                 logger.log(Level.INFO, "Exiting for if statement chkType method,which takes SchemaRef as parameter, of SchemaRefValidator,return 2");
@@ -111,7 +111,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering chkRole method,  of SchemaRefValidator.");
             // A role is required only when a title is present. A null Title skips the check,
             // however the Role is set.
-            if (schemaRef.Title != null && (schemaRef.Role == null || schemaRef.Role.Equals("")))
+            if (schemaRef.Title != null && (schemaRef.Role() == null || schemaRef.Role().Equals("")))
             {
                 logger.log(Level.INFO, "Exiting chkRole method,  of SchemaRefValidator.");
                 return 1;
@@ -129,8 +129,8 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             logger.log(Level.INFO, "Entering validateSchemaRefForXBRL method of SchemaRefValidator...");
             Document document = new Document();
-            List list = localDao.Context.Bindings2;
-            TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context.Name), hashMap);
+            List list = localDao.Context().Bindings2;
+            TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().Name), hashMap);
             try
             {
                 if (list == null || list.size() == 0)
@@ -180,7 +180,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateSchemaRefForCommonValidator(HashMap hashMap1, HashMap hashMap2)
         {
             logger.log(Level.INFO, "Entering validateSchemaRefForCommonValidator method of SchemaRefValidator...");
-            QueryContext context = localDao.Context;
+            QueryContext context = localDao.Context();
             try
             {
                 List list = context.Bindings2;
@@ -193,11 +193,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     int num = CheckSchemaRef((SchemaRef)list.get(i));
                     if (num == 1)
                     {
-                        if (localDao.IsResolved2)
+                        if (localDao.IsResolved2())
                         {
                             ErrorModel.AddErrorCode("xbrl_schemaref_1", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
                         }
-                        if (localDao.IsPending)
+                        if (localDao.IsPending())
                         {
                             // This detail carries the Href itself rather than "schemaRef". For an
                             // empty Href, the detail starts with "!!".
@@ -206,11 +206,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     else if (num == 2)
                     {
-                        if (localDao.IsResolved2)
+                        if (localDao.IsResolved2())
                         {
                             ErrorModel.AddErrorCode("xbrl_schemaref_2", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
                         }
-                        if (localDao.IsPending)
+                        if (localDao.IsPending())
                         {
                             // Empty and non-".xsd" references share this same code, so hashMap1
                             // cannot tell the two cases apart.

@@ -190,7 +190,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private bool CheckDefaultNamespace(QueryContext queryContext)
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering chkDefaultNameSpace,  of UnitValidator.");
-			Iterator prefixes = queryContext.Index2().keySet().iterator();
+			Iterator prefixes = queryContext.Index2.keySet().iterator();
 			while (true)
 			{
 				if (!prefixes.hasNext())
@@ -199,7 +199,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					return false;
 				}
 				string prefix = (string) prefixes.next();
-				string namespaceUri = (string) queryContext.Index2().@get((object) prefix);
+				string namespaceUri = (string) queryContext.Index2.@get((object) prefix);
 				if (String.instancehelper_equals(prefix, (object) "xmlns") && String.instancehelper_equals(namespaceUri, (object) "http://www.xbrl.org/2003/instance"))
 				{
 					break;

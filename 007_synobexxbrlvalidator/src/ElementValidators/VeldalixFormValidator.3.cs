@@ -200,7 +200,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                                 // elementName is overwritten with the label. Later
                                                 // locator comparisons in the loops therefore test
                                                 // against this label rather than the original name.
-                                                elementName = resource.Key;
+                                                elementName = resource.Key();
                                                 // This break leaves only the resource loop. The arc,
                                                 // locator and link loops carry on.
                                                 break;

@@ -8,7 +8,7 @@ using net.sf.saxon.xqj;
 
 namespace synobex.xbrl.validator.ElementValidators
 {
-	public partial class VeldalixFormValidator : Object
+	public partial class VeldalixFormValidator : java.lang.Object
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ValidateAcuDollarFunds()
@@ -22,7 +22,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// Only CreditBalancesinACUAccount facts that have an ACUDollarFunds fact in the
 				// same context are compared. A mismatch returns the ACUDollarFunds fact first and
 				// then the CreditBalances fact, so the loop below reads the items in pairs.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $CreditBalancesinACUAccount := $ele[ends-with(name(),'CreditBalancesinACUAccount')] \nfor $i in $CreditBalancesinACUAccount \nlet $ACUDollarFunds := $ele[ends-with(name(),'ACUDollarFunds') and @contextRef = $i/@contextRef] \nreturn if(not(empty($ACUDollarFunds)) and not($i/xs:decimal(text()) = $ACUDollarFunds/xs:decimal(text()))) \nthen($ACUDollarFunds,$i)else()");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $CreditBalancesinACUAccount := $ele[ends-with(name(),'CreditBalancesinACUAccount')] \nfor $i in $CreditBalancesinACUAccount \nlet $ACUDollarFunds := $ele[ends-with(name(),'ACUDollarFunds') and @contextRef = $i/@contextRef] \nreturn if(not(empty($ACUDollarFunds)) and not($i/xs:decimal(text()) = $ACUDollarFunds/xs:decimal(text()))) \nthen($ACUDollarFunds,$i)else()");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -88,7 +88,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// ExternalLiabilitiesFullySubjectToCRRPrescription is returned first and used as
 				// the expected value, and the OverseasBorrowings fact is returned second as the
 				// reported one.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $OverseasBorrowings := $ele[ends-with(name(),'OverseasBorrowings')] \nfor $i in $OverseasBorrowings \nlet $ExternalLiabilitiesFullySubjectToCRRPrescription := $ele[ends-with(name(),'ExternalLiabilitiesFullySubjectToCRRPrescription') and @contextRef = $i/@contextRef] \nreturn if(not(empty($ExternalLiabilitiesFullySubjectToCRRPrescription)) and not($i/xs:decimal(text()) = $ExternalLiabilitiesFullySubjectToCRRPrescription/xs:decimal(text()))) \nthen($ExternalLiabilitiesFullySubjectToCRRPrescription,$i)else()");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $OverseasBorrowings := $ele[ends-with(name(),'OverseasBorrowings')] \nfor $i in $OverseasBorrowings \nlet $ExternalLiabilitiesFullySubjectToCRRPrescription := $ele[ends-with(name(),'ExternalLiabilitiesFullySubjectToCRRPrescription') and @contextRef = $i/@contextRef] \nreturn if(not(empty($ExternalLiabilitiesFullySubjectToCRRPrescription)) and not($i/xs:decimal(text()) = $ExternalLiabilitiesFullySubjectToCRRPrescription/xs:decimal(text()))) \nthen($ExternalLiabilitiesFullySubjectToCRRPrescription,$i)else()");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -147,7 +147,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			string arg = "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $in-veldalix-rep_NetLiabilitiesForSection42OfVELDALIXAct :=$ele[name()='in-veldalix-rep:NetLiabilitiesForSection42OfVELDALIXAct']  \nlet $in-veldalix-rep_LiabilitiesToBankingSystemInIndia :=$ele[name()='in-veldalix-rep:LiabilitiesToBankingSystemInIndia']  \nlet $in-veldalix-rep_AssetsWithBankingSystemInIndia :=$ele[name()='in-veldalix-rep:AssetsWithBankingSystemInIndia']  \nlet $in-veldalix-rep_LiabilitiesToOthersInIndia :=$ele[name()='in-veldalix-rep:LiabilitiesToOthersInIndia']  \nfor $i in $in-veldalix-rep_NetLiabilitiesForSection42OfVELDALIXAct \nlet $temp:= \nif(($in-veldalix-rep_LiabilitiesToBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text())-$in-veldalix-rep_AssetsWithBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text()))>0) \nthen \n($in-veldalix-rep_LiabilitiesToOthersInIndia[@contextRef=$i/@contextRef]/xs:decimal(text())+($in-veldalix-rep_LiabilitiesToBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text())-xs:decimal($in-veldalix-rep_AssetsWithBankingSystemInIndia[@contextRef=$i/@contextRef]/text())))  \nelse($in-veldalix-rep_LiabilitiesToOthersInIndia[@contextRef=$i/@contextRef]/xs:decimal(text())) \nreturn if(xs:decimal($i/text())=$temp) \nthen() \nelse(<r>{$temp}</r>,$i) ";
 			try
 			{
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + arg);
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + arg);
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -204,7 +204,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			string arg = "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $in-veldalix-rep_NetInterBankLiabilities:=$ele[name()='in-veldalix-rep:NetInterBankLiabilities']  \nlet $in-veldalix-rep_LiabilitiesToBankingSystemInIndia :=$ele[name()='in-veldalix-rep:LiabilitiesToBankingSystemInIndia']  \nlet $in-veldalix-rep_AssetsWithBankingSystemInIndia :=$ele[name()='in-veldalix-rep:AssetsWithBankingSystemInIndia']  \nfor $i in $in-veldalix-rep_NetInterBankLiabilities \nlet $temp:=if($in-veldalix-rep_LiabilitiesToBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text()) >        $in-veldalix-rep_AssetsWithBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text())) \nthen($in-veldalix-rep_LiabilitiesToBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text()) - $in-veldalix-rep_AssetsWithBankingSystemInIndia[@contextRef=$i/@contextRef]/xs:decimal(text())) \nelse(0) \n return if(xs:decimal($i/text())=$temp) \nthen() \nelse(<r>{$temp}</r>,$i) ";
 			try
 			{
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + arg);
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + arg);
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -256,7 +256,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// element whose name includes it counts. A field is reported when no such element
 				// exists, or when every matching element has no text. The template element itself
 				// is returned, so only its bare name reaches the log.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $temp := <temp><ForeignCurrencyBalances/> \n<NetOpenExchangePosition/> \n<NetOpenExchangePositionDomesticCurrency/> \n<AggregateGapLimitMaintained/> \n<ValueatRiskMaintained/> \n</temp> \nfor $i in $temp/* \nlet $temp_ele := $ele[contains(name(),$i/name())] \nreturn if($temp_ele)then( \nif($temp_ele[not(empty(text()))])then()else($i) \n)else($i)");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $temp := <temp><ForeignCurrencyBalances/> \n<NetOpenExchangePosition/> \n<NetOpenExchangePositionDomesticCurrency/> \n<AggregateGapLimitMaintained/> \n<ValueatRiskMaintained/> \n</temp> \nfor $i in $temp/* \nlet $temp_ele := $ele[contains(name(),$i/name())] \nreturn if($temp_ele)then( \nif($temp_ele[not(empty(text()))])then()else($i) \n)else($i)");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -281,7 +281,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// ForeignCurrencyMaturityMismatch fact, with or without the prefix. Because this
 				// is a substring test, a context containing ExceedingSixMonths also satisfies the
 				// SixMonths bucket.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \n" + "let $ele := validator:getInstaceElementTag($cdocs) \n" + "let $temp := <temp><OneMonth/> \n" + "<TwoMonths/> \n" + "<ThreeMonths/> \n" + "<FourMonths/> \n" + "<FiveMonths/> \n" + "<SixMonths/> \n" + "<ExceedingSixMonths/> \n" + "</temp> \n" + "for $i in $temp/* \n" + "let $target_ele := $ele[(name() = 'in-veldalix-rep:ForeignCurrencyMaturityMismatch' or name() = 'ForeignCurrencyMaturityMismatch') and contains(@contextRef,$i/name())] \n" + "return if($target_ele) \n" + "then() \n" + "else($i) ");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \n" + "let $ele := validator:getInstaceElementTag($cdocs) \n" + "let $temp := <temp><OneMonth/> \n" + "<TwoMonths/> \n" + "<ThreeMonths/> \n" + "<FourMonths/> \n" + "<FiveMonths/> \n" + "<SixMonths/> \n" + "<ExceedingSixMonths/> \n" + "</temp> \n" + "for $i in $temp/* \n" + "let $target_ele := $ele[(name() = 'in-veldalix-rep:ForeignCurrencyMaturityMismatch' or name() = 'ForeignCurrencyMaturityMismatch') and contains(@contextRef,$i/name())] \n" + "return if($target_ele) \n" + "then() \n" + "else($i) ");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -308,7 +308,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// becomes 0. Both sides are rounded before comparing, so 25 / 100 = 0.25 rounds to
 				// 0 and matches a reported 0.3. The name test uses contains(), so longer names
 				// that begin with in-veldalix-rep:Advances also match.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $context := $cdocs/(xbrli:xbrl | xbrl)/(xbrli:context | context) \nlet $PercentageOfCleanAdvances := $ele[contains(name(),'in-veldalix-rep:PercentageOfCleanAdvances')] \nfor $i in $PercentageOfCleanAdvances \nlet $advances := $ele[contains(name(),'in-veldalix-rep:Advances') and @contextRef = $i/@contextRef] \nlet $unsecured_advances := $ele[contains(name(),'in-veldalix-rep:UnsecuredAdvances') and @contextRef = $i/@contextRef] \nlet $ans :=  if(not($advances) or empty($advances/text()) or $advances/xs:decimal(text()) = xs:decimal(0)) \nthen('0') \nelse($unsecured_advances/xs:decimal(text()) div $advances/xs:decimal(text())) \nreturn if(round($i/xs:decimal(text())) = round(xs:decimal($ans)))then()else(<r total='{xs:decimal($ans)}'/>,$i)");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $context := $cdocs/(xbrli:xbrl | xbrl)/(xbrli:context | context) \nlet $PercentageOfCleanAdvances := $ele[contains(name(),'in-veldalix-rep:PercentageOfCleanAdvances')] \nfor $i in $PercentageOfCleanAdvances \nlet $advances := $ele[contains(name(),'in-veldalix-rep:Advances') and @contextRef = $i/@contextRef] \nlet $unsecured_advances := $ele[contains(name(),'in-veldalix-rep:UnsecuredAdvances') and @contextRef = $i/@contextRef] \nlet $ans :=  if(not($advances) or empty($advances/text()) or $advances/xs:decimal(text()) = xs:decimal(0)) \nthen('0') \nelse($unsecured_advances/xs:decimal(text()) div $advances/xs:decimal(text())) \nreturn if(round($i/xs:decimal(text())) = round(xs:decimal($ans)))then()else(<r total='{xs:decimal($ans)}'/>,$i)");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -373,7 +373,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// The ratio is Advances / Deposits in the same context, unscaled and compared
 				// after rounding. A missing, empty or zero Deposits value gives an expected value
 				// of 0. For example, 800 / 1000 = 0.8 rounds to 1.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $context := $cdocs/(xbrli:xbrl | xbrl)/(xbrli:context | context) \nlet $PercentageOfAdvancesToDeposits := $ele[contains(name(),'in-veldalix-rep:PercentageOfAdvancesToDeposits')] \nfor $i in $PercentageOfAdvancesToDeposits \nlet $advances := $ele[contains(name(),'in-veldalix-rep:Advances') and @contextRef = $i/@contextRef] \nlet $Deposits := $ele[contains(name(),'in-veldalix-rep:Deposits') and @contextRef = $i/@contextRef] \nlet $ans :=  if(not($Deposits) or empty($Deposits/text()) or $Deposits/xs:decimal(text()) = xs:decimal(0)) \nthen('0') \nelse($advances/xs:decimal(text()) div $Deposits/xs:decimal(text())) \nreturn if(round($i/xs:decimal(text())) = round(xs:decimal($ans)))then()else(<r total='{xs:decimal($ans)}'/>,$i)");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $context := $cdocs/(xbrli:xbrl | xbrl)/(xbrli:context | context) \nlet $PercentageOfAdvancesToDeposits := $ele[contains(name(),'in-veldalix-rep:PercentageOfAdvancesToDeposits')] \nfor $i in $PercentageOfAdvancesToDeposits \nlet $advances := $ele[contains(name(),'in-veldalix-rep:Advances') and @contextRef = $i/@contextRef] \nlet $Deposits := $ele[contains(name(),'in-veldalix-rep:Deposits') and @contextRef = $i/@contextRef] \nlet $ans :=  if(not($Deposits) or empty($Deposits/text()) or $Deposits/xs:decimal(text()) = xs:decimal(0)) \nthen('0') \nelse($advances/xs:decimal(text()) div $Deposits/xs:decimal(text())) \nreturn if(round($i/xs:decimal(text())) = round(xs:decimal($ans)))then()else(<r total='{xs:decimal($ans)}'/>,$i)");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();
@@ -437,7 +437,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// context, and both sides are rounded before comparing. For example, 1000 gives
 				// 750, and a reported 750.4 passes. If the liability fact is absent, the product
 				// is empty, the comparison is false, and the fact is reported with an empty total.
-				XQResultSequence xqresultSequence = this.expression.executeQuery(this.CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $context := $cdocs/(xbrli:xbrl | xbrl)/(xbrli:context | context) \nlet $MinimumAssetsAcquiredInIndiaUnderSection25OfBankingRegulationAct := $ele[contains(name(),'MinimumAssetsAcquiredInIndiaUnderSection25OfBankingRegulationAct')] \nfor $i in $MinimumAssetsAcquiredInIndiaUnderSection25OfBankingRegulationAct \nlet $temp := $ele[contains(name(),'NetDemandTimeLiabilitiesAfterDeductionOfZeroReservePrescriptions') and @contextRef = $i/@contextRef]/xs:decimal(text()) * xs:decimal(0.75) \nreturn if($i/round(xs:decimal(text())) = round($temp)) \nthen() \nelse(<r total='{$temp}'/>,$i)");
+				XQResultSequence xqresultSequence = this.expression.executeQuery(CreateModuleImport() + "declare variable $cdocs external; \nlet $ele := validator:getInstaceElementTag($cdocs) \nlet $context := $cdocs/(xbrli:xbrl | xbrl)/(xbrli:context | context) \nlet $MinimumAssetsAcquiredInIndiaUnderSection25OfBankingRegulationAct := $ele[contains(name(),'MinimumAssetsAcquiredInIndiaUnderSection25OfBankingRegulationAct')] \nfor $i in $MinimumAssetsAcquiredInIndiaUnderSection25OfBankingRegulationAct \nlet $temp := $ele[contains(name(),'NetDemandTimeLiabilitiesAfterDeductionOfZeroReservePrescriptions') and @contextRef = $i/@contextRef]/xs:decimal(text()) * xs:decimal(0.75) \nreturn if($i/round(xs:decimal(text())) = round($temp)) \nthen() \nelse(<r total='{$temp}'/>,$i)");
 				while (xqresultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xqresultSequence.getItem();

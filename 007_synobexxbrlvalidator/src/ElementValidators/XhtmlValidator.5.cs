@@ -11,7 +11,7 @@ using org.apache.log4j;
 
 namespace synobex.xbrl.validator.ElementValidators
 {
-	public partial class XhtmlValidator : Object
+	public partial class XhtmlValidator : java.lang.Object
 	{
 		/// <summary>
 		/// Collects each ix:nonNumeric, ix:fraction and ix:nonFraction fact that has no tupleRef

@@ -9,7 +9,7 @@ using net.sf.saxon.xqj;
 
 namespace synobex.xbrl.validator.ElementValidators
 {
-	public partial class XhtmlValidator : object
+	public partial class XhtmlValidator : java.lang.Object
 	{
 		/// <summary>
 		/// Runs once per type: sets up the logger and fills SharedMap with the ixt format patterns,
@@ -60,7 +60,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// starts-with(text(),'-') looks only at a single direct text node; leading spaces
 				// before the sign, or a sign inside a child element, are not caught.
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $numerator := $cdocs//*[name() = 'ix:numerator'] \n").append("let $not_format:= $numerator[not(attribute::*[name() = 'format'])] \n").append("return $not_format[(starts-with(text(),'-'))]").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $numerator := $cdocs//*[name() = 'ix:numerator'] \n").append("let $not_format:= $numerator[not(attribute::*[name() = 'format'])] \n").append("return $not_format[(starts-with(text(),'-'))]").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -86,7 +86,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// count($tag_with_same_id) includes the fraction itself, so ">1" means at least
 				// one other element shares the id. $rest_of_the_id is never used in the return.
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_fraction_id := $cdocs//*[name() = 'ix:fraction' and attribute::*[name()='id']] \n").append("let $rest_of_the_id := $ix_fraction_id[attribute::*[name()='id']] \n").append("for $i in $ix_fraction_id \n").append("let $tag_with_same_id := $cdocs//*[attribute::*[name() = 'id'] = $i/attribute::*[name() = 'id']] \n").append("return if(count($tag_with_same_id)>1)then($i)else()").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_fraction_id := $cdocs//*[name() = 'ix:fraction' and attribute::*[name()='id']] \n").append("let $rest_of_the_id := $ix_fraction_id[attribute::*[name()='id']] \n").append("for $i in $ix_fraction_id \n").append("let $tag_with_same_id := $cdocs//*[attribute::*[name() = 'id'] = $i/attribute::*[name() = 'id']] \n").append("return if(count($tag_with_same_id)>1)then($i)else()").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -111,7 +111,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// The whole attribute value is compared as one string, so a footnoteRefs listing
 				// several ids separated by spaces fails unless some footnoteID equals that whole
 				// string.
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("return $footnoteRefs[not(attribute::*[name()='footnoteRefs'] = $footnote/attribute::*[name()='footnoteID'])] ").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("return $footnoteRefs[not(attribute::*[name()='footnoteRefs'] = $footnote/attribute::*[name()='footnoteID'])] ").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -133,7 +133,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering checkIXBRL_7_1_1_1 method of XHTMLValidator.");
 			try
 			{
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name()='ix:header'] \n").append("return $ix_header/ancestor::*[name() = 'head']").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name()='ix:header'] \n").append("return $ix_header/ancestor::*[name() = 'head']").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -155,7 +155,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering checkIXBRL_7_1_1_2 method of XHTMLValidator.");
 			try
 			{
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name() = 'ix:header'] \n").append("return $ix_header[not(count(child::*[name()='ix:hidden'])=1)]").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name() = 'ix:header'] \n").append("return $ix_header[not(count(child::*[name()='ix:hidden'])=1)]").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -177,7 +177,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering checkIXBRL_7_1_1_3 method of XHTMLValidator.");
 			try
 			{
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name() = 'ix:header'] \n").append("return $ix_header[not(count(child::*[name()='ix:resources'])=1)] ").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name() = 'ix:header'] \n").append("return $ix_header[not(count(child::*[name()='ix:resources'])=1)] ").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -206,7 +206,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// The style is lower-cased and normalize-space trims it, so "DISPLAY:NONE" passes;
 				// but only exactly "display:none" or "display: none" pass, so a trailing ';' or
 				// any other style property is reported.
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name()='ix:header'] \n").append("return if($ix_header/parent::*[not(name()='div')]) \n").append("then($ix_header/parent::*[not(name()='div')]) \n").append("else( \n").append(" if($ix_header/parent::*[name()='div']/normalize-space(lower-case(data(@style)))='display:none' or $ix_header/parent::*[name()='div']/normalize-space(lower-case(data(@style)))='display: none') \n").append("then() \n").append("else($ix_header/parent::*[name()='div']) \n").append(" ) \n").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name()='ix:header'] \n").append("return if($ix_header/parent::*[not(name()='div')]) \n").append("then($ix_header/parent::*[not(name()='div')]) \n").append("else( \n").append(" if($ix_header/parent::*[name()='div']/normalize-space(lower-case(data(@style)))='display:none' or $ix_header/parent::*[name()='div']/normalize-space(lower-case(data(@style)))='display: none') \n").append("then() \n").append("else($ix_header/parent::*[name()='div']) \n").append(" ) \n").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
@@ -232,7 +232,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering checkIXBRL_7_1_3 method of XHTMLValidator.");
 			try
 			{
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(this.GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name() = 'ix:header'] \n").append("return if(count($ix_header)>=1) \n").append("then() \n").append("else('error') ").toString());
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $ix_header := $cdocs//*[name() = 'ix:header'] \n").append("return if(count($ix_header)>=1) \n").append("then() \n").append("else('error') ").toString());
 				// The query returns the literal 'error' only when the header count is zero;
 				// otherwise the sequence is empty and no error is added.
 				if (xQResultSequence.getSequenceAsString(null).Equals("error"))
@@ -273,12 +273,12 @@ namespace synobex.xbrl.validator.ElementValidators
 		public static void StartIxbrlValidation(string str, synobex.xbrl.validator.dao.LocalDao at, TreeMap tm1, TreeMap tm2)
 		{
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering startIXBRLValidation,  of XHTMLValidator.");
-			java.util.List list = at.Candidates2;
+			java.util.List list = at.Candidates2();
 			XhtmlValidator validator = new XhtmlValidator();
 			long num = java.lang.System.currentTimeMillis();
 			// IsPending chooses the tuple-aware path, which also receives tm2; otherwise tm2 is
 			// not used.
-			if (at.IsPending)
+			if (at.IsPending())
 			{
 				validator.ValidateIxbrlWithTuples(str, tm1, tm2, list, at);
 			}

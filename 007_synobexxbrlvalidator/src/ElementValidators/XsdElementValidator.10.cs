@@ -68,13 +68,13 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						ErrorModel.AddErrorCode("60311", treeMap, "");
 					}
-					java.util.ArrayList list = schema.Parent().GetAttributeNames();
+					java.util.ArrayList list = schema.Parent.GetAttributeNames();
 					// num4 stays -1 when the schema has no targetNamespace attribute; the later
 					// version-date checks still read index num4.
 					int num4 = list.indexOf("targetNamespace");
 					if (num4 != -1)
 					{
-						string text = (string)schema.Parent().GetAttributeValues().get(num4);
+						string text = (string)schema.Parent.GetAttributeValues().get(num4);
 						// Namespaces longer than 255 characters are flagged, and the
 						// known-namespace check still runs on them.
 						if (text.Length > 255)
@@ -87,7 +87,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 					}
 					java.util.List list2 = schema.Locators2();
-					java.util.List list3 = schema.Footnotes2();
+					java.util.List list3 = schema.Footnotes2;
 					java.util.List list4 = schema.Refs();
 					if (!list3.isEmpty())
 					{
@@ -190,13 +190,13 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("domainAbstract", treeMap2, FormatDetail(concept.GetCode(), concept.GetOrder()));
 						}
 					}
-					if (this.CheckUsGaapVersionDate2(schema.Parent()) == 1)
+					if (this.CheckUsGaapVersionDate2(schema.Parent) == 1)
 					{
 						// When num4 is -1, get throws and the catch records both 60706 and 60704
 						// with "targetNamespace not Found" instead of a namespace.
 						try
 						{
-							ErrorModel.AddErrorCode("60706", treeMap, (string)schema.Parent().GetAttributeValues().get(num4));
+							ErrorModel.AddErrorCode("60706", treeMap, (string)schema.Parent.GetAttributeValues().get(num4));
 						}
 						catch (java.lang.Exception)
 						{
@@ -206,11 +206,11 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// Any exception here is swallowed, so a missing namespace adds nothing for
 					// 60704 on this path.
-					if (this.CheckUsGaapVersionDate(schema.Parent()) == 2)
+					if (this.CheckUsGaapVersionDate(schema.Parent) == 2)
 					{
 						try
 						{
-							ErrorModel.AddErrorCode("60704", treeMap, (string)schema.Parent().GetAttributeValues().get(num4));
+							ErrorModel.AddErrorCode("60704", treeMap, (string)schema.Parent.GetAttributeValues().get(num4));
 						}
 						catch (java.lang.Exception)
 						{

@@ -21,7 +21,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			loc.SetNamespaceUri(element.GetCode());
 			try
 			{
-				java.util.List extLinks = linkbase.Documents2;
+				java.util.List extLinks = linkbase.Documents2();
 				for (int i = 0; i < extLinks.size(); i++)
 				{
 					for (int j = 0; j < ((ConceptDefinition)extLinks.get(i)).GetParents().size(); j++)

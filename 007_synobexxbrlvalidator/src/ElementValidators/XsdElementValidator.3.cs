@@ -273,7 +273,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								// The lookup uses indexOf, which relies on ConceptRef equality.
 								// The "label_" prefix on the href has to match how labels are
 								// keyed.
-								label.SchemaLocation = "label_" + ((Locator) arrLoc.get(k)).GetHref();
+								label.SchemaLocation("label_" + ((Locator) arrLoc.get(k)).GetHref());
 								int index1 = arrLabel.indexOf(label);
 								if (index1 != -1) {
 									// A label ending in "Abstract]" passes; any other found label

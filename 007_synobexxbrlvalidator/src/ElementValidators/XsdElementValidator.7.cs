@@ -60,7 +60,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         // CheckPrefix returns 1 or 2 for two different faults, and any other value
                         // means no fault. Only the 2 case has a numeric saved-report code.
-                        int num = this.CheckPrefix(doc.Parent(), item);
+                        int num = this.CheckPrefix(doc.Parent, item);
                         if (num == 1)
                         {
                             if (document.IsOpen2())

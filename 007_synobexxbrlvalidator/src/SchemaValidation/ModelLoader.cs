@@ -82,7 +82,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 
 		private static void ReportNamespacesWithSpaces(global::synobex.xbrl.validator.dao.LocalDao dao)
 		{
-			global::java.util.Iterator iterator = dao.Context.NamespaceAttributes.keySet().iterator();
+			global::java.util.Iterator iterator = dao.Context().NamespaceAttributes.keySet().iterator();
 			int num = 0;
 			while (iterator.hasNext())
 			{
@@ -91,7 +91,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// attribute name. Entries mapped to xsi:schemaLocation or schemaLocation are
 				// skipped because, under XML Schema, that attribute holds whitespace-separated
 				// namespace and location pairs, so a space there is expected.
-				if (text.Contains(" ") && !global::java.lang.String.instancehelper_equalsIgnoreCase((string)dao.Context.NamespaceAttributes.get(text), "xsi:schemaLocation") && !global::java.lang.String.instancehelper_equalsIgnoreCase((string)dao.Context.NamespaceAttributes.get(text), "schemaLocation"))
+				if (text.Contains(" ") && !global::java.lang.String.instancehelper_equalsIgnoreCase((string)dao.Context().NamespaceAttributes.get(text), "xsi:schemaLocation") && !global::java.lang.String.instancehelper_equalsIgnoreCase((string)dao.Context().NamespaceAttributes.get(text), "schemaLocation"))
 				{
 					num++;
 					try
@@ -99,7 +99,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 						// Depth rises once per offending namespace, not once per file, so the
 						// three namespaces above add three to ErrorCount.
 						dao.Depth = dao.Depth + 1;
-						dao.IsComplete = true;
+						dao.IsComplete(true);
 						// Only the first offending entry opens the filename and Error elements.
 						// Each later one adds an ElementName inside the same Error, so three
 						// namespaces with spaces give one Error with three ElementName children.
@@ -107,7 +107,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 						{
 							// The file name is shown with %20 turned back into spaces and then
 							// HTML-escaped for the attribute.
-							dao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(dao.Context.FileName.Replace("%20", " "))).append("'>").toString());
+							dao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(dao.Context().FileName.Replace("%20", " "))).append("'>").toString());
 							dao.Writer.write("<Error code = 'cvc-complex-type.2.4.a_1' Type = 'error'><ErrorDescription><Description>Namespace should not contain space</Description>");
 						}
 						// No line number is known for a namespace attribute, so linenumber is left
@@ -168,7 +168,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				{
 					// Depth counts report entries and becomes the ErrorCount when the run ends.
 					localDao.Depth = localDao.Depth + 1;
-					localDao.IsComplete = true;
+					localDao.IsComplete(true);
 					localDao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(str.Replace("%20", " "))).append("'>").toString());
 					// The SAX message is split at its first ':'. The part before it is written as
 					// both the error code and the description, and the rest is escaped into
@@ -482,7 +482,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// themselves come from Pending2. With no candidates, newSchema() with no sources
 				// yields a schema that takes its components from the schemaLocation hints in each
 				// validated document.
-				if (dao.Candidates2 != null && dao.Candidates2.size() > 0)
+				if (dao.Candidates2() != null && dao.Candidates2().size() > 0)
 				{
 					// List.remove(null) drops only the first null entry. The remaining entries are
 					// passed to newSchema as the schema sources.
@@ -565,7 +565,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 					}
 					// Runs once after all filings against the single dao.Context, so namespace
 					// entries are filed under Context.FileName.
-					if (dao.IsReady2)
+					if (dao.IsReady2())
 					{
 						ReportNamespacesWithSpaces(dao);
 					}
@@ -658,8 +658,8 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// starting with "http" means the local copy under SchemaName2 is used.
 				try
 				{
-					lookup.Key2 = global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1);
-					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2.get(localDao.Candidates2.indexOf(lookup));
+					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1));
+					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
 						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2).toString()));
@@ -679,8 +679,8 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// Same lookup for backslash-separated references.
 				try
 				{
-					lookup.Key2 = global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1);
-					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2.get(localDao.Candidates2.indexOf(lookup));
+					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
+					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
 						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2).toString()));
@@ -701,14 +701,14 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// whole systemId as the lookup name.
 				try
 				{
-					lookup.Key2 = global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1);
-					if (global::java.lang.String.instancehelper_startsWith(((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2.get(localDao.Candidates2.indexOf(lookup))).Title, "http"))
+					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
+					if (global::java.lang.String.instancehelper_startsWith(((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup))).Title, "http"))
 					{
 						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2)));
 					}
 					else
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(systemId, ((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2.get(localDao.Candidates2.indexOf(new global::synobex.xbrl.validator.dao.Document(systemId)))).Title)));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(systemId, ((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(new global::synobex.xbrl.validator.dao.Document(systemId)))).Title)));
 					}
 				}
 				catch (global::java.io.FileNotFoundException ex4)
@@ -728,7 +728,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 			{
 				return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2, global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1))));
 			}
-			return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2, systemId)));
+			return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2(), systemId)));
 		}
 	}
 }

@@ -46,6 +46,12 @@ namespace synobex.xbrl.validator.dao
 			return id;
 		}
 
+		// The id by which an arc of the same link refers to this resource.
+		public virtual string d()
+		{
+			return Id();
+		}
+
 		public virtual string Value()
 		{
 			return value;
@@ -190,16 +196,13 @@ namespace synobex.xbrl.validator.dao
 			this.href = href;
 		}
 
-		public virtual void IsNil(bool nil)
+		public virtual bool IsNil
 		{
-			int num = nil ? 1 : 0;
-			isNil = num != 0;
+			get { return isNil; }
+			set { int num = value ? 1 : 0;
+			isNil = num != 0; }
 		}
 
-		public virtual bool IsNil()
-		{
-			return isNil;
-		}
 
 		public static implicit operator java.io.Serializable(ConceptRef conceptRef)
 		{

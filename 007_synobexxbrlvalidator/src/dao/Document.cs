@@ -114,9 +114,10 @@ namespace synobex.xbrl.validator.dao
       key = str;
     }
 
-    public virtual string Title()
+    public virtual string Title
     {
-      return title;
+      get { return title; }
+      set { title = value; }
     }
     
     public virtual void Key2(string str)
@@ -129,14 +130,15 @@ namespace synobex.xbrl.validator.dao
       return key;
     }
     
-    public virtual global::java.util.List Links()
+    public virtual global::java.util.List Links
     {
-      return links;
+      get { return links; }
+      set { links = value; }
     }
     
-    public virtual global::java.util.List Roles()
+    public virtual global::java.util.List Roles
     {
-      return roles;
+      get { return roles; }
     }
 
     public virtual void Prefix(string str)
@@ -144,35 +146,26 @@ namespace synobex.xbrl.validator.dao
       prefix = str;
     }
     
-    public virtual bool IsEnabled2()
+    public virtual bool IsEnabled2
     {
-      return enabled;
+      get { return enabled; }
+      set { enabled = value; }
     }
     
-    public virtual void IsEnabled2(bool b)
+    
+    public virtual bool IsReadOnly2
     {
-      enabled = b;
+      get { return readOnly; }
+      set { readOnly = value; }
     }
     
-    public virtual bool IsReadOnly2()
+    
+    public virtual bool IsValid2
     {
-      return readOnly;
+      get { return valid; }
+      set { valid = value; }
     }
     
-    public virtual void IsReadOnly2(bool b)
-    {
-      readOnly = b;
-    }
-    
-    public virtual bool IsValid2()
-    {
-      return valid;
-    }
-    
-    public virtual void IsValid2(bool b)
-    {
-      valid = b;
-    }
     
     public virtual bool IsResolved2()
     {
@@ -214,38 +207,28 @@ namespace synobex.xbrl.validator.dao
       dirty = b;
     }
     
-    public virtual void IsSynced2(bool b)
+    public virtual bool IsSynced2
     {
-      synced = b;
+      set { synced = value; }
     }
     
-    public virtual global::synobex.xbrl.validator.dao.ElementCollection Parent()
+    public virtual global::synobex.xbrl.validator.dao.ElementCollection Parent
     {
-      return parent;
+      get { return parent; }
+      set { parent = value; }
     }
     
-    public virtual void Parent(global::synobex.xbrl.validator.dao.ElementCollection collection)
-    {
-      parent = collection;
-    }
     
     /// <summary>
     /// Replaces the list reference itself; a null argument makes Links() return null afterwards.
     /// </summary>
-    public virtual void Links(global::java.util.List l)
+    
+    public virtual global::java.util.List Arcs2
     {
-      links = l;
+      get { return arcs; }
+      set { arcs = value; }
     }
     
-    public virtual global::java.util.List Arcs2()
-    {
-      return arcs;
-    }
-    
-    public virtual void Arcs2(global::java.util.List l)
-    {
-      arcs = l;
-    }
     
     public virtual global::java.util.List Locators2()
     {
@@ -267,25 +250,19 @@ namespace synobex.xbrl.validator.dao
       resources = l;
     }
     
-    public virtual global::java.util.List Footnotes2()
+    public virtual global::java.util.List Footnotes2
     {
-      return footnotes;
+      get { return footnotes; }
+      set { footnotes = value; }
     }
     
-    public virtual void Footnotes2(global::java.util.List l)
+    
+    public virtual global::java.util.List Extensions2
     {
-      footnotes = l;
+      get { return extensions; }
+      set { extensions = value; }
     }
     
-    public virtual global::java.util.List Extensions2()
-    {
-      return extensions;
-    }
-    
-    public virtual void Extensions2(global::java.util.List l)
-    {
-      extensions = l;
-    }
     
     public virtual bool IsSaved2()
     {
@@ -380,20 +357,17 @@ namespace synobex.xbrl.validator.dao
       isSealed = b;
     }
     
-    public virtual void IsAbstract2(bool b)
+    public virtual bool IsAbstract2
     {
-      isAbstract = b;
+      set { isAbstract = value; }
     }
     
-    public virtual bool IsMixed()
+    public virtual bool IsMixed
     {
-      return mixed;
+      get { return mixed; }
+      set { mixed = value; }
     }
     
-    public virtual void IsMixed(bool b)
-    {
-      mixed = b;
-    }
     
     /// <summary>
     /// Two documents are equal when their keys match ignoring case, so "A.xsd" equals "a.xsd".
@@ -421,17 +395,13 @@ namespace synobex.xbrl.validator.dao
       refs = l;
     }
     
-    public virtual void Title(string str)
-    {
-      title = str;
-    }
     
     /// <summary>
     /// Entries has no getter in this class; this only replaces the stored list.
     /// </summary>
-    public virtual void Entries2(global::java.util.List l)
+    public virtual global::java.util.List Entries2
     {
-      entries = l;
+      set { entries = value; }
     }
   }
 }

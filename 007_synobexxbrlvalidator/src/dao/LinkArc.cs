@@ -103,15 +103,12 @@ namespace synobex.xbrl.validator.dao
 			return Href();
 		}
 
-		public virtual void Label(string label)
+		public virtual string Label
 		{
-			this.label = label;
+			get { return label; }
+			set { this.label = value; }
 		}
 
-		public virtual string Label()
-		{
-			return label;
-		}
 
 		// Lets an arc be passed where a java.io.Serializable is expected, by wrapping this object.
 		public static implicit operator Serializable(LinkArc arc)

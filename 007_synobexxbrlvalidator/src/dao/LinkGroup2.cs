@@ -66,25 +66,22 @@ namespace synobex.xbrl.validator.dao
 			this.name = name;
 		}
 
-		public virtual ArrayList Locators()
+		public virtual ArrayList Locators
 		{
-			return locators;
+			get { return locators; }
 		}
 
-		public virtual ArrayList Arcs()
+		public virtual ArrayList Arcs
 		{
-			return arcs;
+			get { return arcs; }
 		}
 
-		public virtual string Title()
+		public virtual string Title
 		{
-			return title;
+			get { return title; }
+			set { this.title = value; }
 		}
 
-		public virtual void Title(string title)
-		{
-			this.title = title;
-		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override int hashCode()
@@ -98,19 +95,16 @@ namespace synobex.xbrl.validator.dao
 			return 31 * num + ((locators != null) ? locators.hashCode() : 0);
 		}
 
-		public virtual int Order()
+		public virtual int Order
 		{
-			return order;
+			get { return order; }
+			set { this.order = value; }
 		}
 
-		public virtual void Order(int order)
-		{
-			this.order = order;
-		}
 
-		public virtual List Items()
+		public virtual List Items
 		{
-			return items;
+			get { return items; }
 		}
 
 		public static implicit operator Serializable(LinkGroup2 group)

@@ -57,34 +57,28 @@ namespace synobex.xbrl.validator.dao
     private global::synobex.xbrl.validator.dao.QueryContext context;
     private global::java.util.List candidates;
 
-    public virtual int Depth()
+    public virtual int Depth
     {
-      return Depth2;
+      get { return Depth2; }
+      set { Depth2 = value; }
     }
     
-    public virtual global::java.io.BufferedWriter Writer()
+    public virtual global::java.io.BufferedWriter Writer
     {
-      return writer;
+      get { return writer; }
+      set { writer = value; }
     }
     
-    public virtual global::java.util.List Queue()
+    public virtual global::java.util.List Queue
     {
-      return queue;
+      get { return queue; }
     }
     
-    public virtual void Depth(int i)
-    {
-      Depth2 = i;
-    }
 
-    public virtual void Writer(global::java.io.BufferedWriter bw)
-    {
-      writer = bw;
-    }
     
-    public virtual global::java.util.List Pending2()
+    public virtual global::java.util.List Pending2
     {
-      return pendingList;
+      get { return pendingList; }
     }
     
     public virtual bool IsReady2()
@@ -129,9 +123,9 @@ namespace synobex.xbrl.validator.dao
       mode = str;
     }
     
-    public virtual void IsInitialized(bool b)
+    public virtual bool IsInitialized
     {
-      initialized = b;
+      set { initialized = value; }
     }
 
     public virtual void IsFiltered2(bool b)
@@ -149,9 +143,9 @@ namespace synobex.xbrl.validator.dao
       finished = b;
     }
     
-    public virtual void IsStale2(bool b)
+    public virtual bool IsStale2
     {
-      stale = b;
+      set { stale = value; }
     }
     
     public virtual void IsReady2(bool b)
@@ -236,29 +230,29 @@ namespace synobex.xbrl.validator.dao
       groups = l;
     }
     
-    public virtual global::java.util.List Labels2()
+    public virtual global::java.util.List Labels2
     {
-      return labels;
+      get { return labels; }
     }
     
-    public virtual global::java.util.List References2()
+    public virtual global::java.util.List References2
     {
-      return references;
+      get { return references; }
     }
     
-    public virtual global::java.util.List FootnoteList2()
+    public virtual global::java.util.List FootnoteList2
     {
-      return footnoteList;
+      get { return footnoteList; }
     }
     
-    public virtual global::java.util.List LocatorList2()
+    public virtual global::java.util.List LocatorList2
     {
-      return locatorList;
+      get { return locatorList; }
     }
     
-    public virtual global::java.util.List ResourceList2()
+    public virtual global::java.util.List ResourceList2
     {
-      return resourceList;
+      get { return resourceList; }
     }
     
     public virtual bool IsValidated2()
@@ -286,9 +280,9 @@ namespace synobex.xbrl.validator.dao
       restricted = b;
     }
     
-    public virtual void IsHidden2(bool b)
+    public virtual bool IsHidden2
     {
-      hidden = b;
+      set { hidden = value; }
     }
     
     public virtual void Context(global::synobex.xbrl.validator.dao.QueryContext queryContext)
@@ -514,9 +508,9 @@ namespace synobex.xbrl.validator.dao
       return complete;
     }
     
-    public virtual void IsTracing2(bool b)
+    public virtual bool IsTracing2
     {
-      tracing = b;
+      set { tracing = value; }
     }
     
     public virtual void IsVerbose2(bool b)
@@ -524,9 +518,9 @@ namespace synobex.xbrl.validator.dao
       verbose = b;
     }
     
-    public virtual global::java.util.HashMap Registry()
+    public virtual global::java.util.HashMap Registry
     {
-      return registry;
+      get { return registry; }
     }
   }
 }

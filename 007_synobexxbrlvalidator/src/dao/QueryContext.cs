@@ -35,9 +35,9 @@ namespace synobex.xbrl.validator.dao
     private bool compiled;
     private global::java.util.List nodes;
 
-    public virtual global::java.util.HashMap Index2()
+    public virtual global::java.util.HashMap Index2
     {
-      return index;
+      get { return index; }
     }
     
     public virtual string Name()
@@ -81,9 +81,9 @@ namespace synobex.xbrl.validator.dao
       this.sources = new global::java.util.ArrayList();
     }
     
-    public virtual global::java.util.List Sources()
+    public virtual global::java.util.List Sources
     {
-      return sources;
+      get { return sources; }
     }
     
     /// <summary>
@@ -124,15 +124,12 @@ namespace synobex.xbrl.validator.dao
       rules = l;
     }
     
-    public virtual global::java.util.List Bindings2()
+    public virtual global::java.util.List Bindings2
     {
-      return bindings;
+      get { return bindings; }
+      set { bindings = value; }
     }
     
-    public virtual void Bindings2(global::java.util.List l)
-    {
-      bindings = l;
-    }
     
     public virtual global::java.util.List Variables2()
     {
@@ -200,15 +197,12 @@ namespace synobex.xbrl.validator.dao
     /// <summary>
     /// Null until Keys(Set) is called.
     /// </summary>
-    public virtual global::java.util.Set Keys()
+    public virtual global::java.util.Set Keys
     {
-      return keys;
+      get { return keys; }
+      set { keys = value; }
     }
     
-    public virtual void Keys(global::java.util.Set s)
-    {
-      keys = s;
-    }
     
     public virtual bool IsStrict()
     {

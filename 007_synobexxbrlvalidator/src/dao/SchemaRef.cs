@@ -62,15 +62,12 @@ namespace synobex.xbrl.validator.dao
 			this.role = role;
 		}
 
-		public virtual string Title()
+		public virtual string Title
 		{
-			return title;
+			get { return title; }
+			set { this.title = value; }
 		}
 
-		public virtual void Title(string title)
-		{
-			this.title = title;
-		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SchemaRef()
@@ -103,15 +100,12 @@ namespace synobex.xbrl.validator.dao
 			return new java.lang.StringBuilder("link:schemaRef - type: ").append(Type()).append(" - href: ").append(Href()).append(" - Line: ").append(Line()).append(" - Column: ").append(Column()).toString();
 		}
 
-		public virtual string Label()
+		public virtual string Label
 		{
-			return label;
+			get { return label; }
+			set { this.label = value; }
 		}
 
-		public virtual void Label(string label)
-		{
-			this.label = label;
-		}
 
 		public static implicit operator Serializable(SchemaRef schemaRef)
 		{

@@ -68,8 +68,8 @@ namespace synobex.xbrl.validator.datamodel
 			DiscoverFiles.log.log(Level.INFO, "Entering loadiXBRL method, of DiscoverFiles");
 			this.dafXBRL = new LocalDao();
 			DiscoverFiles.setPath(inXBRL, this.dafXBRL);
-			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Lookup2);
-			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Lookup2);
+			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Lookup2());
+			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Lookup2());
 			string message;
 			if (inXBRL.Contains("/"))
 			{
@@ -93,13 +93,13 @@ namespace synobex.xbrl.validator.datamodel
 					this.loadLinkbase();
 					this.loadImport();
 					this.loadInclude();
-					this.dafXBRL.Context = this.pdm.CreateLabelModel(xQItem, inXBRL, this.dafXBRL);
-					this.dafXBRL.Context.incLinkBaseRef(schemaList);
+					this.dafXBRL.Context(this.pdm.CreateLabelModel(xQItem, inXBRL, this.dafXBRL));
+					this.dafXBRL.Context().incLinkBaseRef(schemaList);
 				}
 				else if (fileType.Equals("xsd"))
 				{
 					this.processedFiles.add(FileStructure.GetFileName(inXBRL).ToLower());
-					this.dafXBRL.Candidates2.add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
+					this.dafXBRL.Candidates2().add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
 					this.loadLinkbase();
 					this.loadImport();
 					this.loadInclude();
@@ -125,8 +125,8 @@ namespace synobex.xbrl.validator.datamodel
 			DiscoverFiles.log.log(Level.INFO, "Entering load method, of DiscoverFiles");
 			this.dafXBRL = new LocalDao();
 			DiscoverFiles.setPath(inXBRL, this.dafXBRL);
-			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Lookup2);
-			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Lookup2);
+			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Lookup2());
+			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Lookup2());
 			string message;
 			if (inXBRL.Contains("/"))
 			{
@@ -150,13 +150,13 @@ namespace synobex.xbrl.validator.datamodel
 					this.loadLinkbase();
 					this.loadImport();
 					this.loadInclude();
-					this.dafXBRL.Context = this.pdm.CreateLabelModel(xQItem, inXBRL, this.dafXBRL);
-					this.dafXBRL.Context.incLinkBaseRef(schemaList);
+					this.dafXBRL.Context(this.pdm.CreateLabelModel(xQItem, inXBRL, this.dafXBRL));
+					this.dafXBRL.Context().incLinkBaseRef(schemaList);
 				}
 				else if (fileType.Equals("xsd"))
 				{
 					this.processedFiles.add(FileStructure.GetFileName(inXBRL).ToLower());
-					this.dafXBRL.Candidates2.add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
+					this.dafXBRL.Candidates2().add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
 					this.loadLinkbase();
 					this.loadImport();
 					this.loadInclude();
@@ -195,11 +195,11 @@ namespace synobex.xbrl.validator.datamodel
 			DiscoverFiles.log.log(Level.INFO, "Entering setPath method, of DiscoverFiles");
 			if (inFileName.Contains("\\"))
 			{
-				dmXBRL.SchemaName2 = inFileName.Substring(0, inFileName.LastIndexOf('\\') + 1);
+				dmXBRL.SchemaName2(inFileName.Substring(0, inFileName.LastIndexOf('\\') + 1));
 			}
 			else if (inFileName.Contains("/"))
 			{
-				dmXBRL.SchemaName2 = inFileName.Substring(0, inFileName.LastIndexOf('/') + 1);
+				dmXBRL.SchemaName2(inFileName.Substring(0, inFileName.LastIndexOf('/') + 1));
 			}
 			else
 			{
@@ -279,7 +279,7 @@ namespace synobex.xbrl.validator.datamodel
 		private void loadPreSchema(List inSchemaList, string inFileName)
 		{
 			DiscoverFiles.log.log(Level.INFO, "Entering loadPreSchema method, of DiscoverFiles");
-			HashMap hashMap = ErrorModel.AddErrorType("USGAAP", this.dafXBRL.Lookup2);
+			HashMap hashMap = ErrorModel.AddErrorType("USGAAP", this.dafXBRL.Lookup2());
 			TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(inFileName), hashMap);
 			string text = null;
 			try
@@ -287,7 +287,7 @@ namespace synobex.xbrl.validator.datamodel
 				for (int i = 0; i < inSchemaList.size(); i++)
 				{
 					SchemaRef schemaRef = (SchemaRef)inSchemaList.get(i);
-					string text2 = schemaRef.Href;
+					string text2 = schemaRef.Href();
 					if (text2.Contains("http"))
 					{
 						if (text2.Contains("\\"))
@@ -306,7 +306,7 @@ namespace synobex.xbrl.validator.datamodel
 					}
 					else
 					{
-						text = this.dafXBRL.SchemaName2;
+						text = this.dafXBRL.SchemaName2();
 					}
 					if (schemaRef.Label != null)
 					{
@@ -328,32 +328,32 @@ namespace synobex.xbrl.validator.datamodel
 						Document document = new Document();
 						if (filePath.Contains("\\"))
 						{
-							document.Key2 = filePath.Substring(filePath.LastIndexOf('\\') + 1);
+							document.Key2(filePath.Substring(filePath.LastIndexOf('\\') + 1));
 						}
 						else if (filePath.Contains("/"))
 						{
-							document.Key2 = filePath.Substring(filePath.LastIndexOf('/') + 1);
+							document.Key2(filePath.Substring(filePath.LastIndexOf('/') + 1));
 						}
 						else
 						{
-							document.Key2 = filePath;
+							document.Key2(filePath);
 						}
-						if (!this.dafXBRL.Candidates2.contains(document))
+						if (!this.dafXBRL.Candidates2().contains(document))
 						{
 							this.processedFiles.add(FileStructure.GetFileName(filePath).ToLower());
-							this.dafXBRL.Candidates2.add(this.pdm.CreateTaxonomyModel(filePath, this.dafXBRL, text));
+							this.dafXBRL.Candidates2().add(this.pdm.CreateTaxonomyModel(filePath, this.dafXBRL, text));
 						}
 					}
 					else
 					{
-						this.dafXBRL.Batches2.add(FileStructure.GetFileName(text2).ToLower());
+						this.dafXBRL.Batches2().add(FileStructure.GetFileName(text2).ToLower());
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadPreSchema method of DiscoverFiles:", ex);
-				HashMap hashMap2 = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2);
+				HashMap hashMap2 = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
 				TreeMap entryLine2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(inFileName), hashMap2);
 				ErrorModel.AddErrorCode("invalid_file", entryLine2, StringEscapeUtils.escapeHtml(inFileName));
 			}
@@ -443,12 +443,12 @@ namespace synobex.xbrl.validator.datamodel
 					{
 						string text2 = note.GetText();
 						text = FileStructure.GetFileName(note.GetText());
-						if (!this.processedFiles.contains(text.ToLower()) && !this.dafXBRL.Batches2.contains(text.ToLower()))
+						if (!this.processedFiles.contains(text.ToLower()) && !this.dafXBRL.Batches2().contains(text.ToLower()))
 						{
 							if (SharedDAO.getSharedHash().containsKey(text))
 							{
 								Document document = (Document)SharedDAO.getSharedHash().get(text);
-								this.dafXBRL.Candidates2.add(document);
+								this.dafXBRL.Candidates2().add(document);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 								this.loadIncludeSchema(document.Roles, document.Title);
 							}
@@ -461,7 +461,7 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else if (text3.Equals("NULL"))
 								{
-									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2);
+									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2());
 								}
 								if (!text3.Equals("NULL"))
 								{
@@ -478,20 +478,20 @@ namespace synobex.xbrl.validator.datamodel
 									Document key = new Document();
 									if (text.Contains("\\"))
 									{
-										key.Key2 = text.Substring(text.LastIndexOf('\\') + 1);
+										key.Key2(text.Substring(text.LastIndexOf('\\') + 1));
 									}
 									else if (text.Contains("/"))
 									{
-										key.Key2 = text.Substring(text.LastIndexOf('/') + 1);
+										key.Key2(text.Substring(text.LastIndexOf('/') + 1));
 									}
 									else
 									{
-										key.Key2 = text;
+										key.Key2(text);
 									}
-									if (!this.dafXBRL.Candidates2.contains(key))
+									if (!this.dafXBRL.Candidates2().contains(key))
 									{
 										Document document = this.pdm.CreateTaxonomyModel(text3.Split('|')[0], this.dafXBRL, defaultPath);
-										this.dafXBRL.Candidates2.add(document);
+										this.dafXBRL.Candidates2().add(document);
 										this.loadImportLinkbase(document.Links, document.Title);
 										this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 										this.loadIncludeSchema(document.Roles, document.Title);
@@ -499,7 +499,7 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else
 								{
-									this.dafXBRL.Batches2.add(FileStructure.GetFileName(text).ToLower());
+									this.dafXBRL.Batches2().add(FileStructure.GetFileName(text).ToLower());
 								}
 							}
 						}
@@ -510,7 +510,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadIncludeSchema method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2);
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -525,25 +525,25 @@ namespace synobex.xbrl.validator.datamodel
 			ConceptDefinition linkbaseKey = new ConceptDefinition();
 			try
 			{
-				if (this.dafXBRL.Context != null)
+				if (this.dafXBRL.Context() != null)
 				{
-					for (int i = 0; i < this.dafXBRL.Context.getSchemaList().size(); i++)
+					for (int i = 0; i < this.dafXBRL.Context().getSchemaList().size(); i++)
 					{
-						text = ((LinkArc)this.dafXBRL.Context.getSchemaList().get(i)).Href;
-						text = DiscoverFiles.FindFile(text, this.dafXBRL.SchemaName2);
+						text = ((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href;
+						text = DiscoverFiles.FindFile(text, this.dafXBRL.SchemaName2());
 						if (!text.Equals("NULL"))
 						{
 							arrayList.add(text);
 						}
 						else
 						{
-							this.dafXBRL.Batches2.add(((LinkArc)this.dafXBRL.Context.getSchemaList().get(i)).Href.ToLower());
+							this.dafXBRL.Batches2().add(((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href.ToLower());
 						}
 					}
 				}
-				for (int j = 0; j < this.dafXBRL.Candidates2.size(); j++)
+				for (int j = 0; j < this.dafXBRL.Candidates2().size(); j++)
 				{
-					Document document = (Document)this.dafXBRL.Candidates2.get(j);
+					Document document = (Document)this.dafXBRL.Candidates2().get(j);
 					for (int k = 0; k < document.Links.size(); k++)
 					{
 						LinkArc linkArc = (LinkArc)document.Links.get(k);
@@ -554,18 +554,18 @@ namespace synobex.xbrl.validator.datamodel
 								if (linkArc.Label.Contains("/"))
 								{
 									text = linkArc.Label.Substring(0, linkArc.Label.LastIndexOf('/') + 1);
-									text += linkArc.Href;
+									text += linkArc.Href();
 								}
 							}
 							else
 							{
 								text = linkArc.Label;
-								text += linkArc.Href;
+								text += linkArc.Href();
 							}
 						}
 						else
 						{
-							text = linkArc.Href;
+							text = linkArc.Href();
 						}
 						text = DiscoverFiles.FindFile(text, document.Title);
 						if (!text.Equals("NULL"))
@@ -582,15 +582,15 @@ namespace synobex.xbrl.validator.datamodel
 							text = text.Split('|')[0];
 							this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 							linkbaseKey.SetKey(text.Substring(text.LastIndexOf('/') + 1));
-							if (!this.dafXBRL.Documents2.contains(linkbaseKey))
+							if (!this.dafXBRL.Documents2().contains(linkbaseKey))
 							{
 								ConceptDefinition value = this.pdm.CreateSchemaModel(text.Split('|')[0], this.dafXBRL, defaultPath);
-								this.dafXBRL.Documents2.add(value);
+								this.dafXBRL.Documents2().add(value);
 							}
 						}
 						else
 						{
-							this.dafXBRL.Batches2.add(linkArc.Href.ToLower());
+							this.dafXBRL.Batches2().add(linkArc.Href().ToLower());
 						}
 					}
 				}
@@ -598,10 +598,10 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					text = (string)arrayList.get(l);
 					this.processedFiles.add(FileStructure.GetFileName(text.Split('|')[0]).ToLower());
-					if (!this.dafXBRL.Documents2.contains(linkbaseKey))
+					if (!this.dafXBRL.Documents2().contains(linkbaseKey))
 					{
 						ConceptDefinition value2 = this.pdm.CreateSchemaModel(text.Split('|')[0], this.dafXBRL, text.Split(new string[] { "~!@#" }, StringSplitOptions.None)[1]);
-						this.dafXBRL.Documents2.add(value2);
+						this.dafXBRL.Documents2().add(value2);
 					}
 				}
 			}
@@ -609,7 +609,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadLinkbase method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2);
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -626,12 +626,12 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					string text2 = ((LinkArc)importLinkbaseRef.get(i)).ToString().Trim();
 					text = FileStructure.GetFileName(((LinkArc)importLinkbaseRef.get(i)).ToString());
-					if (!this.processedFiles.contains(text.ToLower()) && !this.dafXBRL.Batches2.contains(text.ToLower()))
+					if (!this.processedFiles.contains(text.ToLower()) && !this.dafXBRL.Batches2().contains(text.ToLower()))
 					{
 						if (SharedDAO.getSharedHash().containsKey(text))
 						{
 							ConceptDefinition conceptDefinition = (ConceptDefinition)SharedDAO.getSharedHash().get(text);
-							this.dafXBRL.Documents2.add(conceptDefinition);
+							this.dafXBRL.Documents2().add(conceptDefinition);
 							this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 						}
 						else
@@ -643,7 +643,7 @@ namespace synobex.xbrl.validator.datamodel
 							}
 							else if (text3.Equals("NULL"))
 							{
-								text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2);
+								text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2());
 							}
 							if (!text3.Equals("NULL"))
 							{
@@ -657,12 +657,12 @@ namespace synobex.xbrl.validator.datamodel
 									defaultPath = DiscoverFiles.GetDirectory(text3.Split('|')[0]);
 								}
 								ConceptDefinition conceptDefinition = this.pdm.CreateSchemaModel(text3.Split('|')[0], this.dafXBRL, defaultPath);
-								this.dafXBRL.Documents2.add(conceptDefinition);
+								this.dafXBRL.Documents2().add(conceptDefinition);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 							}
 							else
 							{
-								this.dafXBRL.Batches2.add(FileStructure.GetFileName(text).ToLower());
+								this.dafXBRL.Batches2().add(FileStructure.GetFileName(text).ToLower());
 							}
 						}
 					}
@@ -672,7 +672,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadImportLinkbase method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2);
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -702,9 +702,9 @@ namespace synobex.xbrl.validator.datamodel
 		private void loadImport()
 		{
 			DiscoverFiles.log.log(Level.INFO, "Entering loadImport method, of DiscoverFiles");
-			for (int i = 0; i < this.dafXBRL.Candidates2.size(); i++)
+			for (int i = 0; i < this.dafXBRL.Candidates2().size(); i++)
 			{
-				Document document = (Document)this.dafXBRL.Candidates2.get(i);
+				Document document = (Document)this.dafXBRL.Candidates2().get(i);
 				this.loadImportSchema(document.Arcs2, document.Title);
 				this.loadImportLinkbase(document.Links, document.Title);
 			}
@@ -736,15 +736,15 @@ namespace synobex.xbrl.validator.datamodel
 							if (nodeInfo2.getDisplayName().Contains("role"))
 							{
 								schemaRef.Title = nodeInfo2.getDisplayName();
-								schemaRef.Role = nodeInfo2.getStringValue();
+								schemaRef.Role(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("type"))
 							{
-								schemaRef.Type = nodeInfo2.getStringValue();
+								schemaRef.Type(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("href"))
 							{
-								schemaRef.Href = nodeInfo2.getStringValue();
+								schemaRef.Href(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("base"))
 							{
@@ -752,7 +752,7 @@ namespace synobex.xbrl.validator.datamodel
 							}
 						}
 						axisIterator.close();
-						schemaRef.Line = nodeInfo.getLineNumber();
+						schemaRef.Line(nodeInfo.getLineNumber());
 					}
 					arrayList.add(schemaRef);
 				}
@@ -779,12 +779,12 @@ namespace synobex.xbrl.validator.datamodel
 					{
 						string text2 = ((LinkReference2)importSchemaRef.get(i)).ToString().Trim();
 						text = FileStructure.GetFileName(((LinkReference2)importSchemaRef.get(i)).ToString());
-						if (!this.processedFiles.contains(text.ToLower()) && !this.dafXBRL.Batches2.contains(text.ToLower()))
+						if (!this.processedFiles.contains(text.ToLower()) && !this.dafXBRL.Batches2().contains(text.ToLower()))
 						{
 							if (SharedDAO.getSharedHash().containsKey(text))
 							{
 								Document document = (Document)SharedDAO.getSharedHash().get(text);
-								this.dafXBRL.Candidates2.add(document);
+								this.dafXBRL.Candidates2().add(document);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 								this.loadImportSchema(document.Arcs2, document.Title);
 							}
@@ -797,7 +797,7 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else if (text3.Equals("NULL"))
 								{
-									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2);
+									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2());
 								}
 								if (!text3.Equals("NULL"))
 								{
@@ -813,20 +813,20 @@ namespace synobex.xbrl.validator.datamodel
 									Document key = new Document();
 									if (text.Contains("\\"))
 									{
-										key.Key2 = text.Substring(text.LastIndexOf('\\') + 1);
+										key.Key2(text.Substring(text.LastIndexOf('\\') + 1));
 									}
 									else if (text.Contains("/"))
 									{
-										key.Key2 = text.Substring(text.LastIndexOf('/') + 1);
+										key.Key2(text.Substring(text.LastIndexOf('/') + 1));
 									}
 									else
 									{
-										key.Key2 = text;
+										key.Key2(text);
 									}
-									if (!this.dafXBRL.Candidates2.contains(key))
+									if (!this.dafXBRL.Candidates2().contains(key))
 									{
 										Document document = this.pdm.CreateTaxonomyModel(text3.Split('|')[0], this.dafXBRL, defaultPath);
-										this.dafXBRL.Candidates2.add(document);
+										this.dafXBRL.Candidates2().add(document);
 										this.loadImportLinkbase(document.Links, document.Title);
 										this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 										this.loadImportSchema(document.Arcs2, document.Title);
@@ -834,7 +834,7 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else
 								{
-									this.dafXBRL.Batches2.add(FileStructure.GetFileName(text).ToLower());
+									this.dafXBRL.Batches2().add(FileStructure.GetFileName(text).ToLower());
 								}
 							}
 						}
@@ -845,7 +845,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadImportSchema method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2);
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -855,9 +855,9 @@ namespace synobex.xbrl.validator.datamodel
 		private void loadInclude()
 		{
 			DiscoverFiles.log.log(Level.INFO, "Entering loadInclude method, of DiscoverFiles");
-			for (int i = 0; i < this.dafXBRL.Candidates2.size(); i++)
+			for (int i = 0; i < this.dafXBRL.Candidates2().size(); i++)
 			{
-				Document document = (Document)this.dafXBRL.Candidates2.get(i);
+				Document document = (Document)this.dafXBRL.Candidates2().get(i);
 				this.loadIncludeSchema(document.Roles, document.Title);
 			}
 			DiscoverFiles.log.log(Level.INFO, "Exiting loadInclude method, of DiscoverFiles");

@@ -185,7 +185,7 @@ namespace synobex.xbrl.validator.datamodel
                                         string messageType = messageTypeArr.Substring(messageTypeArr.LastIndexOf('#') + 1).Trim();
                                         if (messageType.Equals("error", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            instance.Depth(instance.Depth() + 1);
+                                            instance.Depth = instance.Depth + 1;
                                         }
                                         else if (messageType.Equals("warning", StringComparison.OrdinalIgnoreCase))
                                         {
@@ -256,7 +256,7 @@ namespace synobex.xbrl.validator.datamodel
                         errorXML.append("</" + outerKey + ">");
                     }
                 }
-                errorXML.append("<ErrorCount>" + instance.Depth() + "</ErrorCount>");
+                errorXML.append("<ErrorCount>" + instance.Depth + "</ErrorCount>");
                 errorXML.append("<WarningCount>" + instance.Level() + "</WarningCount>");
                 errorXML.append("</ErrorDetail>");
             }
@@ -316,7 +316,7 @@ namespace synobex.xbrl.validator.datamodel
                                         string messageType = messageTypeArr.Substring(messageTypeArr.LastIndexOf('#') + 1).Trim();
                                         if (messageType.Equals("error", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            instance.Depth(instance.Depth() + 1);
+                                            instance.Depth = instance.Depth + 1;
                                         }
                                         else if (messageType.Equals("warning", StringComparison.OrdinalIgnoreCase))
                                         {
@@ -363,7 +363,7 @@ namespace synobex.xbrl.validator.datamodel
                         fostream.write(ToBytes("</" + outerKey + ">"));
                     }
                 }
-                fostream.write(ToBytes("<ErrorCount>" + instance.Depth() + "</ErrorCount>"));
+                fostream.write(ToBytes("<ErrorCount>" + instance.Depth + "</ErrorCount>"));
                 fostream.write(ToBytes("<WarningCount>" + instance.Level() + "</WarningCount>"));
                 fostream.write(ToBytes("</ErrorDetail>"));
                 fostream.close();
@@ -460,7 +460,7 @@ namespace synobex.xbrl.validator.datamodel
                                         string messageType = messageTypeArr.Substring(messageTypeArr.LastIndexOf('#') + 1).Trim();
                                         if (messageType.Equals("error", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            instance.Depth(instance.Depth() + 1);
+                                            instance.Depth = instance.Depth + 1;
                                         }
                                         else if (messageType.Equals("warning", StringComparison.OrdinalIgnoreCase))
                                         {
@@ -531,7 +531,7 @@ namespace synobex.xbrl.validator.datamodel
                         fostream.write(ToBytes("</" + outerKey + ">"));
                     }
                 }
-                fostream.write(ToBytes("<ErrorCount>" + instance.Depth() + "</ErrorCount>"));
+                fostream.write(ToBytes("<ErrorCount>" + instance.Depth + "</ErrorCount>"));
                 fostream.write(ToBytes("<WarningCount>" + instance.Level() + "</WarningCount>"));
                 fostream.write(ToBytes("</ErrorDetail>"));
                 fostream.close();
@@ -591,7 +591,7 @@ namespace synobex.xbrl.validator.datamodel
                                         string messageType = splitLine.Trim();
                                         if (messageType.Equals("error", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            instance.Depth(instance.Depth() + 1);
+                                            instance.Depth = instance.Depth + 1;
                                         }
                                         else if (messageType.Equals("warning", StringComparison.OrdinalIgnoreCase))
                                         {
@@ -649,7 +649,7 @@ namespace synobex.xbrl.validator.datamodel
                         fostream.write(ToBytes("</" + outerKey + ">"));
                     }
                 }
-                fostream.write(ToBytes("<ErrorCount>" + instance.Depth() + "</ErrorCount>"));
+                fostream.write(ToBytes("<ErrorCount>" + instance.Depth + "</ErrorCount>"));
                 fostream.write(ToBytes("<WarningCount>" + instance.Level() + "</WarningCount>"));
                 fostream.write(ToBytes("</ErrorDetail>"));
                 fostream.close();
@@ -667,8 +667,8 @@ namespace synobex.xbrl.validator.datamodel
         {
             try
             {
-                instance.Writer().flush();
-                instance.Writer().close();
+                instance.Writer.flush();
+                instance.Writer.close();
             }
             catch (java.io.IOException)
             {

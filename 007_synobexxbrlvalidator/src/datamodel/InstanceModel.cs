@@ -47,7 +47,7 @@ namespace synobex.xbrl.validator.datamodel
             QueryContext context = null;
             // The path is queued on the dao before any parsing, so it is recorded even if loading
             // later fails.
-            dao.Queue().add(str);
+            dao.Queue.add(str);
             try
             {
                 logger.log(Level.INFO, "Entering loadDocument method,which takes Document as parameter, of InstanceModel");
@@ -106,7 +106,7 @@ namespace synobex.xbrl.validator.datamodel
                 // ReadNameSpaceList relies on usedPrefixes being complete. Every reader above must
                 // already have called AddPrefix, and IsRoot must already have filled
                 // context.Index2() with the root attributes.
-                context.Keys(this.ReadNameSpaceList(context, dao));
+                context.Keys = this.ReadNameSpaceList(context, dao);
                 // Unit namespaces are merged only after the unused-prefix list has been computed,
                 // so they never count toward that list.
                 this.AddUnitNameSpaceList(context);
@@ -381,10 +381,10 @@ namespace synobex.xbrl.validator.datamodel
                 }
                 // Index2 maps a namespace URI to the attribute name that declared it, such as
                 // "xmlns:foo". The prefix after the colon becomes a candidate unused prefix.
-                java.util.Iterator keys = context.Index2().keySet().iterator();
+                java.util.Iterator keys = context.Index2.keySet().iterator();
                 while (keys.hasNext())
                 {
-                    string attributeName = (string)context.Index2().get(keys.next());
+                    string attributeName = (string)context.Index2.get(keys.next());
                     // Names ending in ":xml", ":xmlns", ":link" or ":xlink" are never reported as
                     // unused.
                     if (!attributeName.EndsWith(":xml", StringComparison.Ordinal) && !attributeName.EndsWith(":xmlns", StringComparison.Ordinal) && !attributeName.EndsWith(":link", StringComparison.Ordinal) && !attributeName.EndsWith(":xlink", StringComparison.Ordinal))
@@ -473,7 +473,7 @@ namespace synobex.xbrl.validator.datamodel
                             }
                             else if (name.Contains("base"))
                             {
-                                arc.Label(attribute.getStringValue());
+                                arc.Label = attribute.getStringValue();
                             }
                         }
                         attributes.close();
@@ -504,7 +504,7 @@ namespace synobex.xbrl.validator.datamodel
                                     string root = dao.Context() != null
                                         ? java.lang.String.valueOf((object)dao.Context().Path2())
                                         : java.lang.String.valueOf((object)dao.SchemaName2());
-                                    string basePath = root + java.lang.String.valueOf((object)context.Encoding2()) + java.lang.String.valueOf((object)arc.Label());
+                                    string basePath = root + java.lang.String.valueOf((object)context.Encoding2()) + java.lang.String.valueOf((object)arc.Label);
                                     // Only ".xsd" and ".xml" endings are loaded. Other hrefs are
                                     // kept in the returned list but not read.
                                     if (fileName.EndsWith(".xsd", StringComparison.Ordinal))
@@ -1557,7 +1557,7 @@ namespace synobex.xbrl.validator.datamodel
                                     // Namespaces in scope on a simple measure go straight into
                                     // Index2, while the other unit namespaces are merged later
                                     // only when their URI is not already present.
-                                    context.Index2().put(ns.getStringValue(), ns.getDisplayName());
+                                    context.Index2.put(ns.getStringValue(), ns.getDisplayName());
                                 }
                                 this.AddPrefix(child.getStringValue());
                                 unit.GetMeasure1().add(child.getStringValue());
@@ -1779,7 +1779,7 @@ namespace synobex.xbrl.validator.datamodel
                             {
                                 // Keyed by value, so two attributes with the same value keep only
                                 // the last name.
-                                context.Index2().put(attributes.item(index).getNodeValue(), attributes.item(index).getNodeName());
+                                context.Index2.put(attributes.item(index).getNodeValue(), attributes.item(index).getNodeName());
                             }
                             return true;
                         }
@@ -1845,9 +1845,9 @@ namespace synobex.xbrl.validator.datamodel
             {
                 string uri = (string)keys.next();
                 // Existing Index2 entries take precedence over unit namespaces.
-                if (!context.Index2().containsKey(uri))
+                if (!context.Index2.containsKey(uri))
                 {
-                    context.Index2().put(uri, (string)this.unitNamespaces.get(uri));
+                    context.Index2.put(uri, (string)this.unitNamespaces.get(uri));
                 }
             }
             logger.log(Level.INFO, "Exiting addUnitNameSpaceList method, of InstanceModel");

@@ -11,6 +11,7 @@ using javax.xml.xquery;
 using net.sf.saxon.om;
 using net.sf.saxon.xqj;
 using org.apache.log4j;
+using QName = javax.xml.@namespace.QName;
 
 
 namespace synobex.xbrl.validator.datamodel

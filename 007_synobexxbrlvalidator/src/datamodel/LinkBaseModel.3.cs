@@ -5,6 +5,9 @@ using javax.xml.xquery;
 using net.sf.saxon.om;
 using org.apache.log4j;
 using System.Runtime.CompilerServices;
+using QName = javax.xml.@namespace.QName;
+using SchemaRef = synobex.xbrl.validator.dao.Linkbase.SchemaRef;
+using ExtendedLink = synobex.xbrl.validator.dao.Linkbase.ExtendedLink;
 
 namespace synobex.xbrl.validator.datamodel
 {

@@ -7,6 +7,7 @@ using javax.xml.xquery;
 using net.sf.saxon.om;
 using net.sf.saxon.xqj;
 using org.apache.log4j;
+using QName = javax.xml.@namespace.QName;
 
 namespace synobex.xbrl.validator.datamodel
 {
@@ -227,41 +228,41 @@ namespace synobex.xbrl.validator.datamodel
 				NodeInfo attribute = (NodeInfo)attributes.current();
 				if (attribute.getDisplayName().Contains("type"))
 				{
-					resource.Prefix = attribute.getStringValue();
+					resource.Prefix(attribute.getStringValue());
 				}
 				else if (attribute.getDisplayName().Equals("id") || attribute.getDisplayName().Equals("xlink:id"))
 				{
 					if (attribute.getStringValue().Equals(""))
 					{
-						resource.SchemaLocation = "NULL";
+						resource.SchemaLocation("NULL");
 					}
 					else
 					{
-						resource.SchemaLocation = attribute.getStringValue();
+						resource.SchemaLocation(attribute.getStringValue());
 					}
 				}
 				else if (attribute.getDisplayName().Equals("label") || attribute.getDisplayName().Equals("xlink:label"))
 				{
-					resource.Id = attribute.getStringValue();
+					resource.Id(attribute.getStringValue());
 				}
 				else if (attribute.getDisplayName().Equals("lang") || attribute.getDisplayName().Equals("xml:lang"))
 				{
 					if (attribute.getStringValue().Equals(""))
 					{
-						resource.Unit = "NULL";
+						resource.Unit("NULL");
 					}
 					else
 					{
-						resource.Unit = attribute.getStringValue();
+						resource.Unit(attribute.getStringValue());
 					}
 				}
 				else if (attribute.getDisplayName().Equals("title") || attribute.getDisplayName().Equals("xlink:title"))
 				{
-					resource.Text = attribute.getStringValue();
+					resource.Text(attribute.getStringValue());
 				}
 				else if (attribute.getDisplayName().Equals("role") || attribute.getDisplayName().Equals("xlink:role"))
 				{
-					resource.Value = attribute.getStringValue();
+					resource.Value(attribute.getStringValue());
 					// IsNil records that an explicit role was given. It is cleared again below
 					// when that role is empty.
 					resource.IsNil = true;
@@ -270,15 +271,15 @@ namespace synobex.xbrl.validator.datamodel
 			attributes.close();
 			// When the role is absent or empty, the standard XBRL label role is used and IsNil is
 			// false.
-			if (resource.Value.Equals(""))
+			if (resource.Value().Equals(""))
 			{
-				resource.Value = "http://www.xbrl.org/2003/role/label";
+				resource.Value("http://www.xbrl.org/2003/role/label");
 				resource.IsNil = false;
 			}
-			resource.Href = currentDir;
-			resource.Key = node.getStringValue();
-			resource.NamespaceUri = node.getDisplayName();
-			resource.Line = node.getLineNumber();
+			resource.Href(currentDir);
+			resource.Key(node.getStringValue());
+			resource.NamespaceUri(node.getDisplayName());
+			resource.Line(node.getLineNumber());
 			logger.log(Level.INFO, "Exiting readResources method of LinkBaseModel");
 			return resource;
 		}
@@ -332,17 +333,17 @@ namespace synobex.xbrl.validator.datamodel
 							NodeInfo attribute = (NodeInfo)CHILD_ARC_ROLE_REF_ELEMENTS.current();
 							if (attribute.getDisplayName().Contains("type"))
 							{
-								arcroleRef.Type = attribute.getStringValue();
+								arcroleRef.Type(attribute.getStringValue());
 							}
 							else if (attribute.getDisplayName().Contains("href"))
 							{
-								arcroleRef.Href = attribute.getStringValue();
+								arcroleRef.Href(attribute.getStringValue());
 								// The href must contain '#'. For "../a/b.xsd#r" the path is
 								// "../a/b.xsd" and FILE_NAME is "b.xsd".
-								global::System.String TEMP_FILE_URL_STRING = arcroleRef.Href.Substring(0, arcroleRef.Href.IndexOf("#"));
+								global::System.String TEMP_FILE_URL_STRING = arcroleRef.Href().Substring(0, arcroleRef.Href().IndexOf("#"));
 								global::System.String FILE_NAME = (TEMP_FILE_URL_STRING.Contains("/") ? TEMP_FILE_URL_STRING.Substring(TEMP_FILE_URL_STRING.LastIndexOf("/") + 1) : TEMP_FILE_URL_STRING);
-								document.Key2 = FILE_NAME;
-								if (!dao.Candidates2.contains(document) && !dao.Documents2.contains(definition))
+								document.Key2(FILE_NAME);
+								if (!dao.Candidates2().contains(document) && !dao.Documents2().contains(definition))
 								{
 									try
 									{
@@ -354,22 +355,22 @@ namespace synobex.xbrl.validator.datamodel
 											// plus source, and any other file against title alone.
 											if (file.IsFrozen())
 											{
-												dao.Candidates2.add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
+												dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
 											}
 											else
 											{
-												dao.Candidates2.add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
+												dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
 											}
 										}
 										else if (FILE_NAME.EndsWith(".xml"))
 										{
 											if (file.IsFrozen())
 											{
-												dao.Documents2.add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
+												dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
 											}
 											else
 											{
-												dao.Documents2.add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
+												dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
 											}
 										}
 									}
@@ -381,15 +382,15 @@ namespace synobex.xbrl.validator.datamodel
 							}
 							else if (attribute.getDisplayName().Equals("role") || attribute.getDisplayName().Equals("xlink:role"))
 							{
-								arcroleRef.Role = attribute.getStringValue();
+								arcroleRef.Role(attribute.getStringValue());
 							}
 							else if (attribute.getDisplayName().Contains("arcroleURI"))
 							{
-								arcroleRef.ArcRoleUri = attribute.getStringValue();
+								arcroleRef.ArcRoleUri(attribute.getStringValue());
 							}
 							// This is set on every attribute pass. An arcroleRef element with no
 							// attributes keeps the default line.
-							arcroleRef.Line = ARC_ROLE_REF.getLineNumber();
+							arcroleRef.Line(ARC_ROLE_REF.getLineNumber());
 						}
 						CHILD_ARC_ROLE_REF_ELEMENTS.close();
 					}
@@ -422,13 +423,13 @@ namespace synobex.xbrl.validator.datamodel
 						NodeInfo ARTIFACT_NODE = (NodeInfo)children.current();
 						if (ARTIFACT_NODE.getDisplayName().Equals("df:qname"))
 						{
-							QN_00.QualifiedName = new QName(ARTIFACT_NODE.getStringValue());
-							((ChoiceDeclaration)REFERENCE).Binding = QN_00;
+							QN_00.QualifiedName(new QName(ARTIFACT_NODE.getStringValue()));
+							((ChoiceDeclaration)REFERENCE).Binding(QN_00);
 						}
 						else if (ARTIFACT_NODE.getDisplayName().Equals("df:qnameExpression"))
 						{
-							QN_00.Value = ARTIFACT_NODE.getStringValue();
-							((ChoiceDeclaration)REFERENCE).Binding = QN_00;
+							QN_00.Value(ARTIFACT_NODE.getStringValue());
+							((ChoiceDeclaration)REFERENCE).Binding(QN_00);
 						}
 					}
 				}
@@ -465,25 +466,25 @@ namespace synobex.xbrl.validator.datamodel
 							switch (BuildGOrdinalMap()[kind.ordinal()])
 							{
 							case 6:
-								member.TypeName = ARTIFACT_NODE.getStringValue();
+								member.TypeName(ARTIFACT_NODE.getStringValue());
 								break;
 							case 7:
-								member.Documentation = ARTIFACT_NODE.getStringValue();
+								member.Documentation(ARTIFACT_NODE.getStringValue());
 								break;
 							case 2:
-								qn_.QualifiedName = new QName(ARTIFACT_NODE.getStringValue());
-								member.Binding = qn_;
+								qn_.QualifiedName(new QName(ARTIFACT_NODE.getStringValue()));
+								member.Binding(qn_);
 								break;
 							case 3:
-								qn_.Value = ARTIFACT_NODE.getStringValue();
-								member.Binding = qn_;
+								qn_.Value(ARTIFACT_NODE.getStringValue());
+								member.Binding(qn_);
 								((ChoiceDeclaration)REFERENCE).Nillable = true;
 								break;
 							case 4:
-								member.LocalName = ARTIFACT_NODE.getStringValue();
+								member.LocalName(ARTIFACT_NODE.getStringValue());
 								break;
 							case 8:
-								member.NamespaceUri = ARTIFACT_NODE.getStringValue();
+								member.NamespaceUri(ARTIFACT_NODE.getStringValue());
 								((ChoiceDeclaration)REFERENCE).Nillable = true;
 								break;
 							}
@@ -514,9 +515,9 @@ namespace synobex.xbrl.validator.datamodel
 				entity = new ReferenceEntity();
 				break;
 			}
-			entity.NamespaceUri = table.getDisplayName();
-			entity.Line = table.getLineNumber();
-			entity.Href = baseUri;
+			entity.NamespaceUri(table.getDisplayName());
+			entity.Line(table.getLineNumber());
+			entity.Href(baseUri);
 			AxisIterator axisIterator = table.iterateAxis(Axis.ATTRIBUTE);
 			int required = 0;
 			// Leaf values are read before the attribute loop. Arc flags are read only for value
@@ -561,7 +562,7 @@ namespace synobex.xbrl.validator.datamodel
 					{
 						required = 1;
 					}
-					((PlainEntity)entity).Required = required != 0;
+					((PlainEntity)entity).Required(required != 0);
 					break;
 				case 3:
 					((PlainEntity)entity).Key3 = burstingVariable.getStringValue();

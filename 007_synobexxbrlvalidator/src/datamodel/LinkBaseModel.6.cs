@@ -419,12 +419,12 @@ namespace synobex.xbrl.validator.datamodel {
                     // The QName is built from the raw text content, so a prefixed value like
                     // "p:name" is kept whole as the local part, with no namespace resolved.
                     var qualifiedName = new javax.xml.@namespace.QName(node.getStringValue());
-                    binding.QualifiedName = qualifiedName;
+                    binding.QualifiedName(qualifiedName);
                     ((synobex.xbrl.validator.dao.a.c.ComplexDeclaration)model).Children.add(binding);
                 }
                 if (node.getDisplayName().Equals("cf:qnameExpression")) {
                     var binding = new synobex.xbrl.validator.dao.a.c.QNameBinding();
-                    binding.Value = node.getStringValue();
+                    binding.Value(node.getStringValue());
                     ((synobex.xbrl.validator.dao.a.c.ComplexDeclaration)model).Children.add(binding);
                 }
             }

@@ -5,6 +5,7 @@ using javax.xml.@namespace;
 using net.sf.saxon.om;
 using org.apache.log4j;
 using System;
+using QName = javax.xml.@namespace.QName;
 
 namespace synobex.xbrl.validator.datamodel
 {

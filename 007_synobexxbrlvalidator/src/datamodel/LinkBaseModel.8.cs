@@ -9,6 +9,7 @@ using net.sf.saxon.dom;
 using net.sf.saxon.om;
 using net.sf.saxon.xqj;
 using org.apache.log4j;
+using QName = javax.xml.@namespace.QName;
 
 namespace synobex.xbrl.validator.datamodel
 {

@@ -11,6 +11,7 @@ using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.dao.a.c;
 using synobex.xbrl.validator.dao.a.f;
 using synobex.xbrl.validator.dao.LinkbaseResources;
+using QName = javax.xml.@namespace.QName;
 
 namespace synobex.xbrl.validator.datamodel
 {

@@ -42,7 +42,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Entering loadDocument method , of SchemaModel");
 			// The error type map is rebuilt on each load, and the file's error table is keyed by
 			// the HTML-escaped path so that the path can be shown safely in reports.
-			this.errorTypes = ErrorModel.AddErrorType("FRIS", localDao.Lookup2);
+			this.errorTypes = ErrorModel.AddErrorType("FRIS", localDao.Lookup2());
 			java.util.TreeMap errorFile = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(path), this.errorTypes);
 			XQItem xqi = XQueryFunctions.getXQItem(path, errorFile);
 			logger.log(org.apache.log4j.Level.INFO, "Exiting loadDocument method , of SchemaModel");
@@ -78,7 +78,7 @@ namespace synobex.xbrl.validator.datamodel
 				// line and the close below.
 				this.expression = (SaxonXQExpression)XQueryConnection.getConnection().createExpression();
 				this.expression.bindItem(XQConstants.CONTEXT_ITEM, xqi);
-				document.Key2 = FileStructure.GetFileName(path);
+				document.Key2(FileStructure.GetFileName(path));
 				document.Title = title;
 				// IsRoot runs first so that document.IsEnabled2 is cleared when the root element
 				// is not a schema element, before any reader looks at the content.
@@ -86,33 +86,33 @@ namespace synobex.xbrl.validator.datamodel
 				document.Parent = this.ReadRoot(path, localDao, document);
 				// CheckImportFlag looks up the "namespace~fileName" key that ReadRoot has just put
 				// into localDao.Index2 for this file, so it must come after ReadRoot.
-				document.IsSaved2 = this.CheckImportFlag(FileStructure.GetFileName(path), localDao);
-				document.IsSealed2 = this.CheckBaseAttribute();
+				document.IsSaved2(this.CheckImportFlag(FileStructure.GetFileName(path), localDao));
+				document.IsSealed2(this.CheckBaseAttribute());
 				document.Footnotes2 = this.ReadComplexTypeData();
-				document.Refs = this.ReadSimpleElementTypeData();
+				document.Refs(this.ReadSimpleElementTypeData());
 				document.Arcs2 = this.ReadNameSpaceData();
 				document.Links = this.ReadLinkBaseRef();
 				// The role type and arcrole type readers compare usedOn namespace prefixes against
 				// document.Parent, so ReadRoot must already have run.
-				document.Resources2 = this.ReadRoleTypeData(document);
+				document.Resources2(this.ReadRoleTypeData(document));
 				document.Extensions2 = this.ReadArcRoleTypeData(document);
 				// ReadElementData reads document.Extensions2 and document.Resources2 to set
 				// IsSynced2, so it must run after the role type and arcrole type readers have
 				// filled them.
-				document.Locators2 = this.ReadElementData(document);
+				document.Locators2(this.ReadElementData(document));
 				document.Entries2 = this.ReadAttributeData(document);
-				document.Pending2 = this.GetEmbeddedLink();
-				document.IsNested2 = this.IsRedefine();
+				document.Pending2(this.GetEmbeddedLink());
+				document.IsNested2(this.IsRedefine());
 				document.IsAbstract2 = this.IsInvalidElement();
-				document.IsDirty2 = this.CheckFormAttribute();
-				document.IsLocked2 = this.CheckSchemaElement();
+				document.IsDirty2(this.CheckFormAttribute());
+				document.IsLocked2(this.CheckSchemaElement());
 				// ReadIncludeElement must run before the Roles size check below, because it is
 				// what adds one Note per include to document.Roles.
 				this.ReadIncludeElement(localDao, document);
 				// A schema that has at least one include is marked as default.
 				if (document.Roles.size() > 0)
 				{
-					document.IsDefault = true;
+					document.IsDefault(true);
 				}
 				// The expression is closed only when every step succeeds. On an exception the
 				// catch closes the input item instead, and the Document is returned with whatever
@@ -1070,7 +1070,7 @@ namespace synobex.xbrl.validator.datamodel
 		private bool CheckImportFlag(string fileName, LocalDao localDao)
 		{
 			logger.log(org.apache.log4j.Level.INFO, "Entering checkImportFlag method of SchemaModel");
-			java.util.Iterator iterator = localDao.Index2.keySet().iterator();
+			java.util.Iterator iterator = localDao.Index2().keySet().iterator();
 			int num = 0;
 			// A file whose name ends any shared href counts as imported right away, and the
 			// per-file flags from Index2 are skipped.
@@ -1087,7 +1087,7 @@ namespace synobex.xbrl.validator.datamodel
 				string text = (string)iterator.next();
 				if (String.instancehelper_equals(String.instancehelper_substring(text, String.instancehelper_indexOf(text, "~") + 1), fileName))
 				{
-					num = ((java.lang.Boolean)localDao.Index2.get(text)).booleanValue() ? 1 : 0;
+					num = ((java.lang.Boolean)localDao.Index2().get(text)).booleanValue() ? 1 : 0;
 				}
 			}
 			logger.log(org.apache.log4j.Level.INFO, "Exiting checkImportFlag method of SchemaModel");
@@ -1121,11 +1121,11 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							if (String.instancehelper_equals((string)hashMap.get(nodeValue), "targetNamespace"))
 							{
-								document.Prefix = nodeName;
+								document.Prefix(nodeName);
 							}
 							else
 							{
-								document.Prefix = (string)hashMap.get(nodeValue);
+								document.Prefix((string)hashMap.get(nodeValue));
 							}
 						}
 						else
@@ -1136,7 +1136,7 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							// Records whether this file's target namespace is known, under the key
 							// "namespace~fileName" that CheckImportFlag later splits on "~".
-							localDao.Index2.put(nodeValue + "~" + FileStructure.GetFileName(path), java.lang.Boolean.valueOf(this.CheckTargetNamespace(attributes.item(i).getNodeValue())));
+							localDao.Index2().put(nodeValue + "~" + FileStructure.GetFileName(path), java.lang.Boolean.valueOf(this.CheckTargetNamespace(attributes.item(i).getNodeValue())));
 						}
 					}
 				}
@@ -1273,7 +1273,7 @@ namespace synobex.xbrl.validator.datamodel
 			// Any roleType at all sets IsResolved2.
 			if (arrayList.size() > 0)
 			{
-				document.IsResolved2 = true;
+				document.IsResolved2(true);
 			}
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readRoleTypeData method of SchemaModel");
 			return arrayList;
@@ -1324,11 +1324,11 @@ namespace synobex.xbrl.validator.datamodel
 							NodeInfo nodeInfo2 = (NodeInfo)axisIterator.current();
 							if (nodeInfo2.getDisplayName().Contains("id"))
 							{
-								linkGroup.Id = nodeInfo2.getStringValue();
+								linkGroup.Id(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("roleURI"))
 							{
-								linkGroup.Name = nodeInfo2.getStringValue();
+								linkGroup.Name(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("cyclesAllowed"))
 							{
@@ -1395,7 +1395,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readArcRoleTypeData method of SchemaModel");
 			if (arrayList.size() > 0)
 			{
-				document.IsLoaded2 = true;
+				document.IsLoaded2(true);
 			}
 			return arrayList;
 		}
@@ -1582,7 +1582,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readElementData method of SchemaModel");
 			// IsSynced2 marks a schema that declares role or arcrole types but no top-level
 			// elements.
-			if (document.Extensions2.size() > 0 || document.Resources2.size() > 0)
+			if (document.Extensions2.size() > 0 || document.Resources2().size() > 0)
 			{
 				if (arrayList.size() == 0)
 				{
@@ -1621,19 +1621,19 @@ namespace synobex.xbrl.validator.datamodel
 							// "arcRole" substring test.
 							if (nodeInfo2.getDisplayName().Contains("type"))
 							{
-								linkArc.ArcRole = nodeInfo2.getStringValue();
+								linkArc.ArcRole(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("href"))
 							{
-								linkArc.Href = nodeInfo2.getStringValue();
+								linkArc.Href(nodeInfo2.getStringValue());
 							}
 							else if (String.instancehelper_equals(nodeInfo2.getDisplayName(), "role") || String.instancehelper_equals(nodeInfo2.getDisplayName(), "xlink:role"))
 							{
-								linkArc.Role = nodeInfo2.getStringValue();
+								linkArc.Role(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("arcRole"))
 							{
-								linkArc.Type = nodeInfo2.getStringValue();
+								linkArc.Type(nodeInfo2.getStringValue());
 							}
 							else if (nodeInfo2.getDisplayName().Contains("base"))
 							{
@@ -1646,7 +1646,7 @@ namespace synobex.xbrl.validator.datamodel
 									linkArc.Label = nodeInfo2.getStringValue();
 								}
 							}
-							linkArc.Line = nodeInfo.getLineNumber();
+							linkArc.Line(nodeInfo.getLineNumber());
 						}
 						axisIterator.close();
 					}

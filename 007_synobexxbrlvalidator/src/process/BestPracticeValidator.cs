@@ -36,11 +36,11 @@ namespace synobex.xbrl.validator.process
             this.documents = null;
             this.context = null;
             this.validationData = bpvData;
-            this.documents = bpvData.Documents2;
-            this.candidates = bpvData.Candidates2;
-            this.context = bpvData.Context;
+            this.documents = bpvData.Documents2();
+            this.candidates = bpvData.Candidates2();
+            this.context = bpvData.Context();
 
-            this.bestPracticeErrors = ErrorModel.AddErrorType("BestPractice", bpvData.Lookup2);
+            this.bestPracticeErrors = ErrorModel.AddErrorType("BestPractice", bpvData.Lookup2());
         }
 
         public virtual void ValidateBestPractices()

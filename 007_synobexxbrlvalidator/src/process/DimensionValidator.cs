@@ -45,11 +45,11 @@ namespace synobex.xbrl.validator.process
 			allDimensionsDefaulted = false;
 			dao = k;
 			logger.log(Level.INFO, "Entering Constructor method for DimensionValidator");
-			candidates = k.Candidates2;
-			groups = k.Groups;
-			documents = k.Documents2;
-			queryContext = k.Context;
-			errorMap = ErrorModel.AddErrorType("Dimension", k.Lookup2);
+			candidates = k.Candidates2();
+			groups = k.Groups();
+			documents = k.Documents2();
+			queryContext = k.Context();
+			errorMap = ErrorModel.AddErrorType("Dimension", k.Lookup2());
 			logger.log(Level.INFO, "Exiting Constructor method for DimensionValidator");
 		}
 
@@ -58,10 +58,10 @@ namespace synobex.xbrl.validator.process
 			logger.log(Level.INFO, "Entering startValidation method of DimensionValidator.");
 			// A null entry in the document list would break the validators that run next, so it is
 			// removed first.
-			dao.Documents2.remove((object)null);
+			dao.Documents2().remove((object)null);
 			// A dirty dao is limited to context and fact checks. Arc and schema checks run only
 			// when the dao is clean and IsReady2 is false.
-			if (dao.IsDirty)
+			if (dao.IsDirty())
 			{
 				ValidateContext();
 				ValidateInsElement();
@@ -73,7 +73,7 @@ namespace synobex.xbrl.validator.process
 					ValidateContext();
 					ValidateInsElement();
 				}
-				if (!dao.IsReady2)
+				if (!dao.IsReady2())
 				{
 					java.lang.System.@out.println(new java.lang.StringBuilder().append("Arcs Validaion start: ").append(java.lang.System.currentTimeMillis() / 1000L).toString());
 					ValidateArcs();
@@ -87,7 +87,7 @@ namespace synobex.xbrl.validator.process
 		private ConceptItem GetDefaultFlag(string k)
 		{
 			logger.log(Level.INFO, "Entering getDefaultFlag method of InsElementValidator.");
-			List list = dao.Groups;
+			List list = dao.Groups();
 			int num = 0;
 			while (num < list.size())
 			{
@@ -536,7 +536,7 @@ namespace synobex.xbrl.validator.process
 		private int CheckDimensionType(string k)
 		{
 			logger.log(Level.INFO, "Entering chkDimensionType method which takes String as parameter,of InsElementValidator");
-			List list = dao.Candidates2;
+			List list = dao.Candidates2();
 			string text = k.Contains(":")
 				? k.Substring(k.IndexOf(':') + 1)
 				: k.Contains("_")
@@ -592,9 +592,9 @@ namespace synobex.xbrl.validator.process
 		private void ValidateInsElements()
 		{
 			HashMap hashMap = dao.Registry;
-			List list = dao.Context.Variables2;
+			List list = dao.Context().Variables2();
 			bool valid = false;
-			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(dao.Context.Name), errorMap);
+			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(dao.Context().Name), errorMap);
 			for (int i = 0; i < list.size(); i++)
 			{
 				Element t = (Element)list.get(i);

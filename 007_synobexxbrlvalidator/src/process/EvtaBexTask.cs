@@ -17,8 +17,8 @@ namespace synobex.xbrl.validator.process
         public EvtaBexTask(LocalDao validationData)
         {
             this.validationData = validationData;
-            this.context = validationData.Context;
-            this.errorTypes = ErrorModel.AddErrorType("VELDALIX", validationData.Lookup2);
+            this.context = validationData.Context();
+            this.errorTypes = ErrorModel.AddErrorType("VELDALIX", validationData.Lookup2());
         }
 
         public virtual void run()
@@ -27,7 +27,7 @@ namespace synobex.xbrl.validator.process
             {
                 // There is no separator in the join: "abc" and "def.xml" give "abcdef.xml". A null
                 // context throws here and ends up in the catch below.
-                string objVELDALIX = validationData.SchemaName2 + context.Name;
+                string objVELDALIX = validationData.SchemaName2() + context.Name();
                 VeldalixFormValidator.RunValidation(objVELDALIX, errorTypes, validationData);
             }
             catch (System.Exception ex)

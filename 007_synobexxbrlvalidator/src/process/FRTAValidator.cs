@@ -30,10 +30,10 @@ namespace synobex.xbrl.validator.process
             this.validationData = fv;
             log.log(Level.INFO, "Entering constructor method of FRTAValidator.");
 
-            this.candidates = fv.Candidates2;
-            this.documents = fv.Documents2;
-            this.frtaErrors = (ErrorModel.AddErrorType("FRTA", fv.Lookup2));
-            this.inconsistencyErrors = (ErrorModel.AddErrorType("Inconsistency", fv.Lookup2));
+            this.candidates = fv.Candidates2();
+            this.documents = fv.Documents2();
+            this.frtaErrors = (ErrorModel.AddErrorType("FRTA", fv.Lookup2()));
+            this.inconsistencyErrors = (ErrorModel.AddErrorType("Inconsistency", fv.Lookup2()));
 
             log.log(Level.INFO, "Exiting constructor method of FRTAValidator.");
         }
@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.process
                 {
                     // Saved documents are skipped unless the run is final. Skipped documents get
                     // no file entry in the error map.
-                    if (((Document)(candidates.get(i))).IsSaved2 && !validationData.IsFinal2)
+                    if (((Document)(candidates.get(i))).IsSaved2 && !validationData.IsFinal2())
                     {
                         continue;
                     }

@@ -20,7 +20,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         logger.log(org.apache.log4j.Level.INFO, "Entering startValidation method of FRISValidator.");
         if (context != null)
         {
-            CheckFrisFileName(context.Name);
+            CheckFrisFileName(context.Name());
             ValidateSchemaLocation();
             CheckNamespacePrefix();
             ValidateContext();
@@ -130,17 +130,17 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             {
                 string href = ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href;
                 if (java.lang.String.instancehelper_contains(href, "/")) {
-                    schemaDocument.Key2 = java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "/") + 1);
+                    schemaDocument.Key2(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "/") + 1));
                 }
                 else {
                     if (java.lang.String.instancehelper_contains(href, "\\")) {
-                        schemaDocument.Key2 = java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "\\") + 1);
+                        schemaDocument.Key2(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "\\") + 1));
                     }
                     else {
-                        schemaDocument.Key2 = href;
+                        schemaDocument.Key2(href);
                     }
                 }
-                linkCollections.add(((synobex.xbrl.validator.dao.Document) localDao.Candidates2.get(localDao.Candidates2.indexOf(schemaDocument))).Parent);
+                linkCollections.add(((synobex.xbrl.validator.dao.Document) localDao.Candidates2().get(localDao.Candidates2().indexOf(schemaDocument))).Parent);
             }
             // Even-numbered tokens are namespaces and odd-numbered ones are locations. A namespace
             // that none of the referenced schemas declares is reported with its location. A null
@@ -240,7 +240,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering validateSchemaLocation method of FRISValidator.");
         java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name), errorTypes);
-        java.util.List documents = localDao.Candidates2;
+        java.util.List documents = localDao.Candidates2();
         synobex.xbrl.validator.dao.ResourceRef taxonomyRef = new synobex.xbrl.validator.dao.ResourceRef();
         for (int refIndex = 0; refIndex < context.Bindings2.size(); refIndex++)
         {
@@ -339,7 +339,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering chkNameSapcePrefix method of FRISValidator...");
         java.util.List schemaRefs = context.Bindings2;
-        java.util.List documents = localDao.Candidates2;
+        java.util.List documents = localDao.Candidates2();
         java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name), errorTypes);
         for (int refIndex = 0; refIndex < schemaRefs.size(); refIndex++)
         {
@@ -381,7 +381,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     private int CheckDocumentContentModel()
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering chkDocumentContentModel method of FRISValidator...");
-        java.util.List nodeNames = context.Results;
+        java.util.List nodeNames = context.Results();
         java.util.ArrayList seenElements = new java.util.ArrayList();
         java.util.ArrayList expectedOrder = new java.util.ArrayList();
         expectedOrder.add("schemaRef");
@@ -445,8 +445,8 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     {
         this.localDao = localDao;
         logger.log(org.apache.log4j.Level.INFO, "Entering Constructor method for FRISValidator");
-        context = localDao.Context;
-        errorTypes = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("FRIS", localDao.Lookup2);
+        context = localDao.Context();
+        errorTypes = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("FRIS", localDao.Lookup2());
         logger.log(org.apache.log4j.Level.INFO, "Exiting Constructor method for FRISValidator");
     }
 

@@ -32,13 +32,13 @@ namespace synobex.xbrl.validator.process
             this.resultMap = new HashMap();
 
             this.validationData = validationData;
-            this.candidates = validationData.Candidates2;
-            this.context = validationData.Context;
-            this.documents = validationData.Documents2;
+            this.candidates = validationData.Candidates2();
+            this.context = validationData.Context();
+            this.documents = validationData.Documents2();
             // Both error maps are registered against the shared lookup, so one instance per run is
             // expected.
-            this.ixbrlErrors = ErrorModel.AddErrorType("IXBRL", validationData.Lookup2);
-            this.frisErrors = ErrorModel.AddErrorType("FRIS", validationData.Lookup2);
+            this.ixbrlErrors = ErrorModel.AddErrorType("IXBRL", validationData.Lookup2());
+            this.frisErrors = ErrorModel.AddErrorType("FRIS", validationData.Lookup2());
         }
 
         private void startValidation()
@@ -48,7 +48,7 @@ namespace synobex.xbrl.validator.process
             java.lang.System.@out.println("IXBRL Validation start " + java.lang.System.currentTimeMillis() / 1000);
             // Any exception from the XHTML step is swallowed here, so a failure there never stops
             // the ins-element step below.
-            if (validationData.Mode != null)
+            if (validationData.Mode() != null)
             {
                 try
                 {
@@ -94,17 +94,17 @@ namespace synobex.xbrl.validator.process
             log.log(Level.INFO, "Entering validateXHTML method of IxbrlValidator.");
             // context is dereferenced here without the null check used in startValidation, so a
             // null context throws. The exception is caught by the caller when a mode is set.
-            string str1 = context.Name;
+            string str1 = context.Name();
             string str2 = ".xml";
             string str3 = ".xhtml";
             // The XHTML error entry is keyed by the escaped name with ".xml" replaced by ".xhtml".
             // For example "report.xml" becomes "report.xhtml". The FRIS entry keeps the raw
             // context name.
             TreeMap objIndexMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(str1.Replace(str2, str3)), ixbrlErrors);
-            TreeMap objIndexMapFRIS = ErrorModel.AddFile(context.Name, frisErrors);
+            TreeMap objIndexMapFRIS = ErrorModel.AddFile(context.Name(), frisErrors);
             try
             {
-                XhtmlValidator.StartIxbrlValidation(validationData.Mode, validationData, objIndexMap, objIndexMapFRIS);
+                XhtmlValidator.StartIxbrlValidation(validationData.Mode(), validationData, objIndexMap, objIndexMapFRIS);
             }
             catch (System.Exception e)
             {
@@ -124,12 +124,12 @@ namespace synobex.xbrl.validator.process
             {
                 log.log(Level.INFO, "Entering run method of IxbrlValidator.");
                 startValidation();
-                validationData.IsFiltered2 = true;
+                validationData.IsFiltered2(true);
                 log.log(Level.INFO, "Exiting run method of IxbrlValidator.");
             }
             catch (System.Exception)
             {
-                validationData.IsFiltered2 = true;
+                validationData.IsFiltered2(true);
             }
         }
     }

@@ -289,9 +289,9 @@ namespace synobex.xbrl.validator.process
                     synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("50101", map, ((synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i)).GetKey() + "!!");
                 }
             }
-            for (int i = 0; i < this.schemaRef.Bindings2().size(); i++)
+            for (int i = 0; i < this.schemaRef.Bindings2.size(); i++)
             {
-                string filename = ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2().get(i)).Href();
+                string filename = ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Href();
                 if (filename.Contains(@"\"))
                 {
                     if (!synobex.xbrl.validator.process.CommonValidator.IsValidFileName(filename.Substring(filename.LastIndexOf('\\') + 1)))
@@ -303,9 +303,9 @@ namespace synobex.xbrl.validator.process
                 {
                     synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("50101", map, filename + "!!");
                 }
-                if (this.chkUSGAAPhref(((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2().get(i)).Href()) == 1)
+                if (this.chkUSGAAPhref(((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Href()) == 1)
                 {
-                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60306", map, ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2().get(i)).Href() + "!!" + ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2().get(i)).Line());
+                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60306", map, ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Href() + "!!" + ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Line());
                 }
             }
             if (this.schemaRef.Imports2() != null)
@@ -564,7 +564,7 @@ namespace synobex.xbrl.validator.process
                     }
                     synobex.xbrl.validator.dao.Document referena = (synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i);
                     java.util.TreeMap tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(referena.Key2()), this.tupleMap);
-                    java.util.List linkbaseElements = referena.Links();
+                    java.util.List linkbaseElements = referena.Links;
                     for (int j = 0; j < linkbaseElements.size(); j++)
                     {
                         synobex.xbrl.validator.dao.LinkArc linkbaseRef = (synobex.xbrl.validator.dao.LinkArc) linkbaseElements.get(j);

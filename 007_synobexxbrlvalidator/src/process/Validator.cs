@@ -504,16 +504,16 @@ namespace synobex.xbrl.validator.process
             // inline XBRL ("-ixbrl") the lists are left untouched.
             if (!list.contains("-ixbrl"))
             {
-                this.removeProhibitedRelationship(document.Labels2(), document);
-                this.removeProhibitedRelationship(document.References2(), document);
-                this.removeProhibitedRelationship(document.LocatorList2(), document);
-                this.removeProhibitedRelationship(document.FootnoteList2(), document);
-                this.removeProhibitedRelationship(document.ResourceList2(), document);
-                document.Labels2().clear();
-                document.References2().clear();
-                document.LocatorList2().clear();
-                document.FootnoteList2().clear();
-                document.ResourceList2().clear();
+                this.removeProhibitedRelationship(document.Labels2, document);
+                this.removeProhibitedRelationship(document.References2, document);
+                this.removeProhibitedRelationship(document.LocatorList2, document);
+                this.removeProhibitedRelationship(document.FootnoteList2, document);
+                this.removeProhibitedRelationship(document.ResourceList2, document);
+                document.Labels2.clear();
+                document.References2.clear();
+                document.LocatorList2.clear();
+                document.FootnoteList2.clear();
+                document.ResourceList2.clear();
             }
             // "-all" turns on every check group except ixbrl, instance, veldalix and formula, and
             // it also loads the US GAAP labels.
@@ -939,8 +939,8 @@ namespace synobex.xbrl.validator.process
                 document.ClearLookup();
                 // The writer is flushed and closed after release. Any failure is swallowed, so the
                 // last report bytes may not be written.
-                document.Writer().flush();
-                document.Writer().close();
+                document.Writer.flush();
+                document.Writer.close();
             }
             catch (Exception)
             {
@@ -1199,8 +1199,8 @@ namespace synobex.xbrl.validator.process
             {
                 try
                 {
-                    document.Writer().flush();
-                    document.Writer().close();
+                    document.Writer.flush();
+                    document.Writer.close();
                 }
                 catch (Exception closeError)
                 {
@@ -1444,8 +1444,8 @@ namespace synobex.xbrl.validator.process
                 }
                 try
                 {
-                    document.Writer().flush();
-                    document.Writer().close();
+                    document.Writer.flush();
+                    document.Writer.close();
                 }
                 catch (Exception closeError)
                 {
@@ -1622,8 +1622,8 @@ namespace synobex.xbrl.validator.process
             }
             try
             {
-                document.Writer().flush();
-                document.Writer().close();
+                document.Writer.flush();
+                document.Writer.close();
             }
             catch (Exception closeError)
             {
@@ -1720,8 +1720,8 @@ namespace synobex.xbrl.validator.process
             }
             try
             {
-                document.Writer().flush();
-                document.Writer().close();
+                document.Writer.flush();
+                document.Writer.close();
             }
             catch (Exception closeError)
             {

@@ -58,6 +58,16 @@ namespace synobex.xbrl.validator.dao.Linkbase
 			priority = str;
 		}
 
+		void global::synobex.xbrl.validator.dao.a.f.ArcOptionsTarget.k(string str)
+		{
+			SetPriority(str);
+		}
+
+		void global::synobex.xbrl.validator.dao.a.f.ArcOptionsTarget.b(bool state)
+		{
+			SetComplement(state);
+		}
+
 		public virtual void SetComplement(bool state)
 		{
 			// A true argument maps to 1 and back to true, so the stored flag always equals the

@@ -27,9 +27,9 @@ namespace synobex.xbrl.validator.dao.Modes
 			this.required = false;
 		}
 
-		public virtual void Key3(string value)
+		public virtual string Key3
 		{
-			this.key = value;
+			set { this.key = value; }
 		}
 
 		public virtual void Required(bool value)
@@ -38,9 +38,9 @@ namespace synobex.xbrl.validator.dao.Modes
 			this.required = (num != 0);
 		}
 
-		public virtual void Note(string value)
+		public virtual string Note
 		{
-			this.note = value;
+			set { this.note = value; }
 		}
 
 		[HideFromJava]

@@ -32,14 +32,24 @@ namespace synobex.xbrl.validator.dao.Modes
 			this.label = null;
 		}
 
-		public virtual void Key5(string value)
+		public virtual string Key5
 		{
-			this.key = value;
+			set { this.key = value; }
 		}
 
 		public virtual void Label(string value)
 		{
 			this.label = value;
+		}
+
+		void ArcOptionsTarget.k(string value)
+		{
+			Label(value);
+		}
+
+		void ArcOptionsTarget.b(bool value)
+		{
+			Required(value);
 		}
 
 		public virtual void Required(bool value)

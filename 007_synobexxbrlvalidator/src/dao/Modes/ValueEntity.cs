@@ -32,14 +32,24 @@ namespace synobex.xbrl.validator.dao.Modes
 			this.hint = null;
 		}
 
-		public virtual void Key4(string value)
+		public virtual string Key4
 		{
-			this.key = value;
+			set { this.key = value; }
 		}
 
 		public virtual void Hint(string value)
 		{
 			this.hint = value;
+		}
+
+		void ArcOptionsTarget.k(string value)
+		{
+			Hint(value);
+		}
+
+		void ArcOptionsTarget.b(bool value)
+		{
+			Required(value);
 		}
 
 		public virtual void Required(bool value)

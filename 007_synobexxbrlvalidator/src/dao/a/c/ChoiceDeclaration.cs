@@ -48,10 +48,10 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string reservedText;
 
-		public virtual void Nillable(bool value)
+		public virtual bool Nillable
 		{
-			int num = value ? 1 : 0;
-			this.isNillable = (num != 0);
+			set { int num = value ? 1 : 0;
+			this.isNillable = (num != 0); }
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -71,9 +71,9 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.binding = value;
 		}
 
-		public virtual List Choices()
+		public virtual List Choices
 		{
-			return this.choices;
+			get { return this.choices; }
 		}
 
 		public virtual void Ordinal(int value)

@@ -73,9 +73,9 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		// Returns the live list rather than a copy; changes made by the caller change this
 		// declaration.
-		public virtual List Children()
+		public virtual List Children
 		{
-			return this.children;
+			get { return this.children; }
 		}
 
 		public virtual void ContentModel(string value)

@@ -1,0 +1,13 @@
+namespace synobex.xbrl.validator.dao.a.f
+{
+	/// <summary>
+	/// A resource that takes the filter options of FilterMode: k the aspect model, b the
+	/// implicit filtering flag.
+	/// </summary>
+	public interface ArcOptionsTarget
+	{
+		void k(string aspectModel);
+
+		void b(bool implicitFiltering);
+	}
+}

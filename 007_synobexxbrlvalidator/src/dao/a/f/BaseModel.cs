@@ -1,0 +1,12 @@
+namespace synobex.xbrl.validator.dao.a.f
+{
+	/// <summary>
+	/// A schema declaration model that takes its schema location and text.
+	/// </summary>
+	public interface BaseModel
+	{
+		void SchemaLocation(string value);
+
+		void Text(string value);
+	}
+}
