@@ -581,7 +581,7 @@ namespace TaxonomyLoader
                 {
                     ExplicitMember em = null;
                     // Context members are found by their DimensionHref.
-                    if ((em = insCtxs[k].explicitMembers.Find(p => p.prefixDimension == dmns[i])) != null)
+                    if ((em = insCtxs[k].explicitMembers.Find(p => p.DimensionHref == dmns[i])) != null)
                     {
                         em.DimensionOrder = i;      //assigning the dimension order
                         for (int l = 0; l < mbrs.Count; l++)

@@ -435,7 +435,7 @@ namespace TaxonomyLoader
             set { val = value; }
         }
 
-        List<string> footnotes;
+        List<string> footnotes = new List<string>();
         public List<string> FootNotes
         {
             get { return footnotes; }

@@ -656,7 +656,7 @@ namespace TaxonomyLoader
             {
                 if (prefix_ns.ContainsKey(xsdSchm.Prefix))
                 {
-                    if (prefix_ns[xsdSchm.Prefix] != xsdSchm.TargetNamespace)
+                    if (prefix_ns[xsdSchm.Prefix] != xsdSchm.TargetNamespace && !prefix_ns.ContainsValue(xsdSchm.TargetNamespace))
                         prefix_ns.Add(xsdSchm.Prefix + "_" + prefix_ns.Count, xsdSchm.TargetNamespace);
                 }
                 else

@@ -204,7 +204,7 @@ namespace TaxonomyLoader.Render
             TreeNode trn = new TreeNode();
             trn.Text = calLink;
 
-            List<CalculationArc> trs = txm.GetCalculationArcs(calLink, "");
+            List<CalculationArc> trs = txm.GetCalculationArcs(calLink).SelectMany(r => r.Children).ToList();
             foreach (CalculationArc pr in trs)
             {
                 TreeNode trn2 = new TreeNode();

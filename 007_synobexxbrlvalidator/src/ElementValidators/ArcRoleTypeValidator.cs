@@ -221,7 +221,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						// check on every match. Two same-named types in the document under
 						// validation (keys compared ignoring case) are a duplicate right away,
 						// whatever their content.
-						if (matchInDocument > 1 & other.Key2.Equals(document.Key2, StringComparison.OrdinalIgnoreCase))
+						if (matchInDocument > 1 & other.Key2().Equals(document.Key2(), StringComparison.OrdinalIgnoreCase))
 						{
 							return 1;
 						}
