@@ -11,6 +11,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public class ArcRoleTypeValidator
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void InitializeClass()
+		{
+		}
+
 		private static Logger logger;
 
 		private LocalDao localDao;

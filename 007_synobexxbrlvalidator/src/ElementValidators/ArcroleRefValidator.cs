@@ -17,6 +17,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public class ArcroleRefValidator : java.lang.Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void InitializeStatics()
+		{
+		}
+
 		private static Logger logger;
 
 		private LocalDao localDao;

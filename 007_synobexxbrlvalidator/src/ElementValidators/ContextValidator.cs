@@ -13,6 +13,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public class ContextValidator : Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void Initialize()
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ContextValidator()
 		{

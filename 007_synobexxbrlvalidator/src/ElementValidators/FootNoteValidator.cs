@@ -16,6 +16,11 @@ namespace synobex.xbrl.validator.ElementValidators
 	/// </summary>
 	public class FootNoteValidator : global::java.lang.Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void Initialize()
+		{
+		}
+
 		internal string ContextRef;
 		internal string UnitRef;
 		internal string LabelText;

@@ -11,6 +11,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public partial class InsElementValidator
     {
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void InitializeStatics()
+        {
+        }
+
         internal  string ElementName;
         internal  string ElementId;
         internal  string ElementType;

@@ -11,6 +11,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public class InstLinkBaseRefValidator : java.lang.Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void InitializeStatics()
+		{
+		}
+
 		private static org.apache.log4j.Logger logger;
 		private LocalDao localDao;
 

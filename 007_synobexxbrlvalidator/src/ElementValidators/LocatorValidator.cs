@@ -15,6 +15,11 @@ namespace synobex.xbrl.validator.ElementValidators
     /// </summary>
     public class LocatorValidator : java.lang.Object
     {
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void Initialize()
+        {
+        }
+
         internal string CachedHref;
         internal string CachedRole;
         internal string CachedTitle;

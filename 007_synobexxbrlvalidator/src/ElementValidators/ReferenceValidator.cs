@@ -8,6 +8,11 @@ namespace synobex.xbrl.validator.ElementValidators
 	/// </summary>
 	public class ReferenceValidator : global::java.lang.Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void InitializeStatics()
+		{
+		}
+
 		private static global::org.apache.log4j.Logger logger;
 
 		private global::synobex.xbrl.validator.dao.LocalDao localDao;

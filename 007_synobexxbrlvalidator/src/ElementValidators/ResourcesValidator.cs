@@ -11,6 +11,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public class ResourcesValidator : Object
     {
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void EnsureInitialized()
+        {
+        }
+
         internal string FirstText;
         internal string SecondText;
         internal string ThirdText;

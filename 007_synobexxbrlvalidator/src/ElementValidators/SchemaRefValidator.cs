@@ -10,6 +10,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public class SchemaRefValidator : java.lang.Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void StaticInitialize()
+		{
+		}
+
 		internal string FirstSchemaRefText;
 
 		internal string SecondSchemaRefText;

@@ -11,6 +11,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public class SegmentValidator : Object
     {
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void PrepareStatics()
+        {
+        }
+
         internal string lastValue;
         internal ArrayList errors;
         internal ArrayList warnings;

@@ -10,6 +10,11 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public class TupleValidator
     {
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void Initialize()
+        {
+        }
+
         internal string ElementName = "";
         internal ArrayList Items = new ArrayList();
         internal LocalDao Context;

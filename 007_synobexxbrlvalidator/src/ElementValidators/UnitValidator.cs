@@ -19,6 +19,11 @@ namespace synobex.xbrl.validator.ElementValidators
 	[SourceFile("UnitValidator.java")]
 	public class UnitValidator : Object
 	{
+		// The static fields are set by the static constructor, which runs before this call.
+		public static void RunStaticInit()
+		{
+		}
+
 		public UnitValidator()
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering constructor method of UnitValidator");

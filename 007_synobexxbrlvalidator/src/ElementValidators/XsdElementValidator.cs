@@ -2,6 +2,16 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public partial class XsdElementValidator : java.lang.Object
     {
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void bvs()
+        {
+        }
+
+        // The static fields are set by the static constructor, which runs before this call.
+        public static void InitializeStatics()
+        {
+        }
+
         /// <summary>
         /// Returns 1 when an abstract concept is the source or target of an arc in any reference
         /// link among the definitions, and 0 otherwise. 0 is also returned when an error is logged.

@@ -9,6 +9,62 @@ namespace synobex.xbrl.validator.dao
   [global::System.Serializable]
   public class QueryContext : global::java.lang.Object, global::java.io.Serializable.__Interface
   {
+    // The validators read the instance under these names as well: the file name, the contexts
+    // (Rules2), the facts (Variables2), the units (Functions2), the footnote links (Constants2),
+    // the tuples (Records2), the duplicate facts (Nodes), the root attributes (Index2), the
+    // arcroleRefs (Warnings2), the roleRefs (Messages2) and the schemaRefs (Sources).
+    public virtual string GetFileName() { return Name(); }
+
+    public virtual string GetEntityName() { return Name(); }
+
+    public virtual string e() { return Name(); }
+
+    public virtual string FileName
+    {
+        get { return Name(); }
+    }
+
+    public virtual global::java.util.List f() { return Rules2(); }
+
+    public virtual global::java.util.List h() { return Variables2(); }
+
+    public virtual global::java.util.List GetElementList() { return Variables2(); }
+
+    public virtual global::java.util.List GetFacts() { return Variables2(); }
+
+    public virtual global::java.util.List i() { return Functions2(); }
+
+    public virtual global::java.util.List j() { return Constants2(); }
+
+    public virtual global::java.util.List x() { return Records2(); }
+
+    public virtual global::java.util.List d() { return Nodes(); }
+
+    public virtual global::java.util.HashMap c() { return Index2; }
+
+    public virtual global::java.util.HashMap NamespaceAttributes
+    {
+        get { return Index2; }
+    }
+
+    public virtual global::java.util.List l() { return Warnings2(); }
+
+    public virtual global::java.util.List m() { return Messages2(); }
+
+    public virtual global::java.util.List g() { return Sources; }
+
+    public virtual global::java.util.List getSchemaList() { return Sources; }
+
+    public virtual void incLinkBaseRef(global::java.util.List schemaRefs) { sources.addAll(schemaRefs); }
+
+    public virtual global::java.util.List GetLocatorList() { return Imports2(); }
+
+    public virtual global::java.util.List GetCikList() { return ciks; }
+
+    public virtual bool ContainsInvalidCharacters() { return IsCached2(); }
+
+    private global::java.util.List ciks = new global::java.util.ArrayList();
+
     private string name;
     private string path;
     private string encoding;
