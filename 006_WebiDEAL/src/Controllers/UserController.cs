@@ -386,7 +386,7 @@ namespace WebiDEAL.Controllers
                 {
                     if (ObjLocUsrMod.First().PropPubStrPassword != null)
                     {
-                        fpObj.PropPubStrMessage = EncryptDecrypt.Decrypt(ObjLocUsrMod.First().PropPubStrPassword, "ENCRYPTION_KEY_PLACEHOLDER");
+                        fpObj.PropPubStrMessage = EncryptDecrypt.Decrypt(ObjLocUsrMod.First().PropPubStrPassword, "<ENCRYPTION_KEY>");
                     }
                     else
                     {

@@ -53,7 +53,7 @@ namespace WebiDEAL.Models
         {
             XDocument ObjXdoc = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_User.xml");
             int Count = ObjXdoc.Descendants("Row").Where(xml2 => xml2.Attribute("LoginId").Value == LoginId
-                            && xml2.Attribute("Password").Value == EncryptDecrypt.Encrypt(Password.Trim(), "ENCRYPTION_KEY_PLACEHOLDER")
+                            && xml2.Attribute("Password").Value == EncryptDecrypt.Encrypt(Password.Trim(), "<ENCRYPTION_KEY>")
                             && Boolean.Parse(xml2.Attribute("Status").Value)).Count();
 
             if (Count > 0)

@@ -345,7 +345,7 @@ namespace synobex.xbrl.validator.ElementValidators
             ArcsValidator.logger.log(Level.INFO, "Entering Constructor, with no parameters, of ArcsValidator.");
             // ErrorsByCode is loaded before arcDao is set, so this line must use localDao directly
             // and not the field.
-            ErrorsByCode = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(("BestPractice") , localDao.Lookup2());
+            ErrorsByCode = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType(("BestPractice") , localDao.Lookup2());
             arcDao = localDao;
             ArcsValidator.logger.log(Level.INFO, "Exiting Constructor, with no parameters, of ArcsValidator.");
         }

@@ -8,6 +8,15 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public partial class ArcsValidator : java.lang.Object
 	{
+		/// <summary>
+		/// Binds the validator to the loaded document. The arc checks themselves run later, from the
+		/// validator threads (ValidateArcsForXBRL, ValidateArcForFRTA, ...), once the flags are set.
+		/// </summary>
+		public virtual void Validate(LocalDao document)
+		{
+			arcDao = document;
+		}
+
 		// The static fields are set by the static constructor, which runs before this call.
 		public static void InitializeStatics()
 		{

@@ -15,6 +15,9 @@ namespace synobex.xbrl.validator.ElementValidators
 
 	public partial class InsElementValidator : Object
 	{
+		// Prohibited tag values, filled by the constructor from ProhibitedTagValues.
+		private java.util.ArrayList btn;
+
 		/// <summary>
 		/// Entries are literal tag strings, so both the open and the self-closing forms are listed.
 		/// </summary>

@@ -24,6 +24,8 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public partial class VeldalixFormValidator : java.lang.Object
 	{
+		private static CallerID callerId;
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ValidateDemandAndTimeLiabilities()
 		{

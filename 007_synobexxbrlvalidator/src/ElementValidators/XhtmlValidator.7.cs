@@ -4,6 +4,27 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	public partial class XhtmlValidator : java.lang.@Object
 	{
+		private static global::ikvm.@internal.CallerID callerId;
+
+		/// <summary>
+		/// The caller id is created on the first call and then reused.
+		/// </summary>
+		private static global::ikvm.@internal.CallerID GetCallerId()
+		{
+			if (XhtmlValidator.callerId == null)
+			{
+				XhtmlValidator.callerId = new DefaultCallerId();
+			}
+			return XhtmlValidator.callerId;
+		}
+
+		private sealed class DefaultCallerId : global::ikvm.@internal.CallerID
+		{
+			internal DefaultCallerId()
+			{
+			}
+		}
+
 		/// <summary>
 		/// Reports every p, h, table or div element that carries an align attribute under
 		/// "xhtml_align". Each finding is stored in m as "name!!line", for example "table!!42". An

@@ -206,7 +206,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// Any exception here is swallowed, so a missing namespace adds nothing for
 					// 60704 on this path.
-					if (this.CheckUsGaapVersionDate(schema.Parent) == 2)
+					if (this.CheckUsGaapVersionDate2(schema.Parent) == 2)
 					{
 						try
 						{

@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			// statement and has neither "credit" nor "debit" in GetUnit. GetUnit must not be null,
 			// or Equals throws.
 			if (baseType != null && baseType.Equals("monetaryItemType")
-					&& IsPresentInBalanceSheetOrIncome(xsdElement.GetCode(), document.Documents2)
+					&& IsPresentInBalanceSheetOrIncome(xsdElement.GetCode(), document.Documents2())
 					&& !(xsdElement.GetUnit().Equals("credit") || xsdElement.GetUnit().Equals("debit"))) {
 				logger.log(Level.INFO, "Exiting chkEDGARBalance method of XsdELementValidator.");
 				return 1;
@@ -386,7 +386,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			int matchCustomLabelfound = 0;
 			int labelLinkFound = 0;
 			HashSet href1 = new HashSet();
-			List refList = document.Documents2;
+			List refList = document.Documents2();
 
 			for (int i = 0; i < refList.size(); i++) {
 				ArrayList arrLoc = ((ConceptDefinition) refList.get(i)).GetParents();
@@ -492,20 +492,20 @@ namespace synobex.xbrl.validator.ElementValidators
 			// A missing standard label is reported only when some label link exists at all.
 			// IsOpen2 and IsFinished2 choose which map gets the error, and both may apply.
 			if (labelLinkFound != 0 && matchCustomLabelfound == 0) {
-				if (document.IsOpen2) {
+				if (document.IsOpen2()) {
 					ErrorModel.AddErrorCode("frta_xsd_element_6", frtaTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
 				}
 
-				if (document.IsFinished2) {
+				if (document.IsFinished2()) {
 					ErrorModel.AddErrorCode("inconsistency_200-0005", inconTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
 				}
 			}
 
-			if (inValidAbs != 0 && document.IsFinished2) {
+			if (inValidAbs() != 0 && document.IsFinished2) {
 				ErrorModel.AddErrorCode("inconsistency_200-0006", inconTreeMap, xsdElement.GetCode() + "!!" + xsdElement.GetOrder());
 			}
 			if (multipleLink > 1 && href1.size() == 1) {
-				if (document.IsOpen2) {
+				if (document.IsOpen2()) {
 					ErrorModel.AddErrorCode("frta_2.1.18", frtaTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
 				}
 			}

@@ -647,8 +647,8 @@ namespace synobex.xbrl.validator.ElementValidators
             validator.ItemType = "";
             validator.ElementName = "";
             validator.ElementId = "";
-            // Registers a "BestPractice" error file for the taxonomy named by Lookup2.
-            validator.bestPractices = synobex.xbrl.validator.datamodel.ErrorModel.AddFile("BestPractice", taxonomy.Lookup2());
+            // Registers the "BestPractice" error type in the taxonomy's Lookup2 table.
+            validator.bestPractices = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("BestPractice", taxonomy.Lookup2());
             logger.log(global::org.apache.log4j.Level.INFO, "Exiting Constructor method of XsdELementValidator");
         }
     }

@@ -291,12 +291,12 @@ namespace synobex.xbrl.validator.ElementValidators
                         // CheckPeriodType is called twice, once to test for result 1 and once for
                         // result 2. At most one of the two codes can come from a single call's
                         // value.
-                        int result = this.CheckPeriodType(val);
+                        int result = this.CheckPeriodType2(val);
                         if (result == 1)
                         {
                             global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_2.2.6a", treeMap, "" + val.GetCode() + "!!" + val.GetOrder());
                         }
-                        result = this.CheckPeriodType(val);
+                        result = this.CheckPeriodType2(val);
                         if (result == 2)
                         {
                             global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_2.2.6", treeMap, "" + val.GetCode() + "!!" + val.GetOrder());

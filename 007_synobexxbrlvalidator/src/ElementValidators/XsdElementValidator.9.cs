@@ -90,7 +90,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						// CheckPeriodType returns 1, 2 or 3 for the three period errors; any other
 						// value adds nothing.
-						var num = CheckPeriodType(element);
+						var num = CheckPeriodType2(element);
 						if (num == 1)
 						{
 							synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("xbrl_xsd_element_1", map, element.GetCode() + "!!" + element.GetOrder());

@@ -2,6 +2,160 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public partial class XsdElementValidator : java.lang.Object
     {
+        private static org.apache.log4j.Logger logger;
+
+        // The taxonomy being checked, set by the constructor.
+        private synobex.xbrl.validator.dao.LocalDao document;
+
+        // Advisory codes, filed under the "BestPractice" type.
+        private java.util.HashMap bestPractices;
+
+        // Descriptive fields of the element being checked; the constructor sets them to "".
+        internal string Prefix;
+
+        internal string Namespace;
+
+        internal string TypeName;
+
+        internal string SubstitutionGroup;
+
+        internal string PeriodType;
+
+        internal string Balance;
+
+        internal string Label;
+
+        internal string Reference;
+
+        internal string ItemType;
+
+        internal string ElementName;
+
+        internal string ElementId;
+
+        /// <summary>
+        /// The prefix the schema root declares for its target namespace, or "" when there is none.
+        /// </summary>
+        private string GetNamespacePrefix(synobex.xbrl.validator.dao.Document schema, java.util.TreeMap errors)
+        {
+            java.util.ArrayList names = schema.Parent.GetAttributeNames();
+            java.util.ArrayList values = schema.Parent.GetAttributeValues();
+            int index = names.indexOf("targetNamespace");
+            if (index == -1)
+            {
+                return "";
+            }
+            string targetNamespace = (string)values.get(index);
+            for (int i = 0; i < names.size(); i++)
+            {
+                string name = (string)names.get(i);
+                if (name.StartsWith("xmlns:") && targetNamespace.Equals(values.get(i)))
+                {
+                    return name.Substring(6);
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Returns 1 when the schema root declares no prefix for its target namespace, 2 when the
+        /// element's code does not start with that prefix and an underscore, and 0 otherwise.
+        /// </summary>
+        private int CheckPrefix(synobex.xbrl.validator.dao.ElementCollection root, synobex.xbrl.validator.dao.ConceptItem item)
+        {
+            synobex.xbrl.validator.dao.Document schema = new synobex.xbrl.validator.dao.Document();
+            schema.Parent = root;
+            string prefix = GetNamespacePrefix(schema, null);
+            if (prefix.Equals(""))
+            {
+                return 1;
+            }
+            if (item.GetCode() != null && !item.GetCode().StartsWith(prefix + "_"))
+            {
+                return 2;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Returns 1 when the element's xbrldt:typedDomainRef does not point, by its fragment, at an
+        /// element declared in the schema, and 0 otherwise (also when there is no such attribute).
+        /// </summary>
+        private int CheckTypedDimensionError(synobex.xbrl.validator.dao.ConceptItem item, synobex.xbrl.validator.dao.Document schema)
+        {
+            string typedDomainRef = GetAttribute(item.GetNode(), "typedDomainRef");
+            if (typedDomainRef == null)
+            {
+                return 0;
+            }
+            if (typedDomainRef.IndexOf('#') == -1)
+            {
+                return 1;
+            }
+            string id = typedDomainRef.Substring(typedDomainRef.IndexOf('#') + 1);
+            for (int i = 0; i < schema.Locators2().size(); i++)
+            {
+                if (id.Equals(GetAttribute(((synobex.xbrl.validator.dao.ConceptItem)schema.Locators2().get(i)).GetNode(), "id")))
+                {
+                    return 0;
+                }
+            }
+            return 1;
+        }
+
+        /// <summary>
+        /// For a tuple: returns 2 when its complex type is declared mixed="true", 1 when the complex
+        /// type declares an attribute of the xbrli namespace, and 0 otherwise.
+        /// </summary>
+        private int CheckComplexAttribute(synobex.xbrl.validator.dao.Document schema, synobex.xbrl.validator.dao.ConceptItem item)
+        {
+            net.sf.saxon.om.NodeInfo node = item.GetNode();
+            if (node == null)
+            {
+                return 0;
+            }
+            net.sf.saxon.om.AxisIterator descendants = node.iterateAxis(net.sf.saxon.om.Axis.DESCENDANT);
+            int result = 0;
+            while (descendants.moveNext())
+            {
+                net.sf.saxon.om.NodeInfo child = (net.sf.saxon.om.NodeInfo)descendants.current();
+                string name = child.getDisplayName();
+                if (name.EndsWith("complexType") && "true".Equals(GetAttribute(child, "mixed")))
+                {
+                    result = 2;
+                    break;
+                }
+                if (name.EndsWith("attribute") && ((GetAttribute(child, "ref") ?? "").StartsWith("xbrli:") || (GetAttribute(child, "name") ?? "").StartsWith("xbrli:")))
+                {
+                    result = 1;
+                }
+            }
+            descendants.close();
+            return result;
+        }
+
+        // The value of the attribute whose local name is given, or null.
+        private static string GetAttribute(net.sf.saxon.om.NodeInfo node, string localName)
+        {
+            if (node == null)
+            {
+                return null;
+            }
+            net.sf.saxon.om.AxisIterator attributes = node.iterateAxis(net.sf.saxon.om.Axis.ATTRIBUTE);
+            string value = null;
+            while (attributes.moveNext())
+            {
+                net.sf.saxon.om.NodeInfo attribute = (net.sf.saxon.om.NodeInfo)attributes.current();
+                string name = attribute.getDisplayName();
+                if (name.Substring(name.IndexOf(':') + 1).Equals(localName))
+                {
+                    value = attribute.getStringValue();
+                }
+            }
+            attributes.close();
+            return value;
+        }
+
         // The static fields are set by the static constructor, which runs before this call.
         public static void bvs()
         {

@@ -23,6 +23,16 @@ namespace synobex.xbrl.validator.dao
 	})]
 	public class ContextAnalyzer : java.lang.Object, Serializable.__Interface, ISerializable
 	{
+		// Short names the validators use: b the segment, c the period, d the entity, a the
+		// dimension map of segment and entity.
+		public virtual Segment b() { return GetSegment(); }
+
+		public virtual Period c() { return GetPeriod(); }
+
+		public virtual Entity d() { return GetContext(); }
+
+		public virtual HashMap a(Segment segment, Entity entity, HashMap dimensionMap, List periods) { return BuildDimensionMap(segment, entity, dimensionMap, periods); }
+
 		private static Logger log;
 
 		private XQItem item;

@@ -15,6 +15,11 @@ namespace synobex.xbrl.validator.dao
 	[SourceFile(null)]
 	public class ElementCollection : java.lang.Object, java.io.Serializable.__Interface, ISerializable
 	{
+		// The root attributes: names in GetNodes, values at the same index in GetLinks.
+		public virtual java.util.ArrayList GetAttributeNames() { return GetNodes(); }
+
+		public virtual java.util.ArrayList GetAttributeValues() { return GetLinks(); }
+
 		// Both lists are created here, so the getters never return null for a normally built
 		// object.
 		public ElementCollection()

@@ -47,7 +47,13 @@ namespace synobex.xbrl.validator.dao
 
 		private ArrayList titles = new ArrayList();
 
-		private HashMap arcsByName = new HashMap();
+		private HashMap variableArcsByFrom = new HashMap();
+
+		private HashMap filterArcsByFrom = new HashMap();
+
+		private HashMap setFilterArcsByFrom = new HashMap();
+
+		private HashMap genericArcsByFrom = new HashMap();
 
 		public ExtendedLink()
 		{
@@ -230,8 +236,29 @@ namespace synobex.xbrl.validator.dao
 
 		public virtual ArrayList GetNodes() { return this.referenceNodes; }
 
-		// Variable arcs filed by their arc name.
-		public virtual HashMap n() { return this.arcsByName; }
+		// Formula parts: t the formulas, r the assertions, u the variables, s the filters, j the
+		// parsed references, m the variable arcs.
+		public virtual ArrayList t() { return this.formulas; }
+
+		public virtual ArrayList r() { return this.assertions; }
+
+		public virtual ArrayList u() { return this.variables; }
+
+		public virtual ArrayList s() { return this.filters; }
+
+		public virtual ArrayList j() { return this.references; }
+
+		public virtual ArrayList m() { return this.variableArcs; }
+
+		// Arcs filed by the label they start from: n variable arcs, o variable-filter arcs,
+		// p variable-set-filter arcs, q generic arcs.
+		public virtual HashMap n() { return this.variableArcsByFrom; }
+
+		public virtual HashMap o() { return this.filterArcsByFrom; }
+
+		public virtual HashMap p() { return this.setFilterArcsByFrom; }
+
+		public virtual HashMap q() { return this.genericArcsByFrom; }
 
 		// Two links are the same link when element name and role agree, whichever file they
 		// came from; LinkBaseModel merges such links into one.

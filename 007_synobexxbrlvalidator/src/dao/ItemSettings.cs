@@ -6,6 +6,15 @@ namespace synobex.xbrl.validator.dao
 	/// </summary>
 	public class ItemSettings
 	{
+		// The last unrecognised attribute of an element declaration.
+		private System.String name;
+
+		private System.String value;
+
+		public virtual void SetName(System.String str) { this.name = str; }
+
+		public virtual void SetValue(System.String str) { this.value = str; }
+
 		private System.String AxisXML_Data;
 		private System.String XML_DataV;
 

@@ -9,6 +9,20 @@ namespace synobex.xbrl.validator.dao
   [global::System.Serializable]
   public class LocalDao : global::java.lang.Object, global::java.io.Serializable.__Interface
   {
+    // The linkbase documents (Documents2) and the -import flag (IsFinal2) under the names
+    // ArcsValidator uses.
+    public virtual global::java.util.List GetSchemas() { return Documents2(); }
+
+    public virtual bool IsValidateRegistered() { return IsFinal2(); }
+
+    // The schema documents (Candidates2), the linkbase documents (Documents2) and the -import flag
+    // under the names XsdElementValidator uses.
+    public virtual global::java.util.List getElementList() { return Candidates2(); }
+
+    public virtual global::java.util.List getConceptList() { return Documents2(); }
+
+    public virtual bool shouldValidateStandardCollection() { return IsFinal2(); }
+
     private global::java.util.List documents;
     private global::java.util.List groups;
     private global::java.util.Hashtable lookup;

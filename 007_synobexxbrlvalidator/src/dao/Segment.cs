@@ -8,6 +8,16 @@ namespace synobex.xbrl.validator.dao
 	/// </summary>
 	public class Segment
 	{
+		// Short names the validators use: e the explicit members, f the segment type,
+		// a whether the segment is valid.
+		public virtual java.util.List e() { return GetExplicitMembers(); }
+
+		public virtual java.util.List GetMembers() { return GetExplicitMembers(); }
+
+		public virtual System.String f() { return GetSegmentType(); }
+
+		public virtual bool a() { return IsValid(); }
+
 		private System.String NameV;
 		private java.util.List ExplicitMembersV;
 		private java.util.List TypedMembersV;

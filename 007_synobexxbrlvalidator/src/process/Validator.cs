@@ -4,6 +4,7 @@ using synobex.xbrl.validator.b;
 using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.datamodel;
 using synobex.xbrl.validator.ElementValidators;
+using synobex.xbrl.validator.SchemaValidation;
 using synobex.xbrl.validator.util;
 using ikvm.extensions;
 using java.io;
@@ -758,7 +759,7 @@ namespace synobex.xbrl.validator.process
                     // This schema check uses the raw first argument, not the parsed path.
                     // IsComplete() set afterwards means the outcome was already written, and that
                     // file is read back at the else branch below.
-                    ModelLoader.ValidateSchema(document, (string)list.get(0));
+                    ModelLoader.ValidateSchemaFromPath(document, (string)list.get(0));
                     if (!document.IsComplete())
                     {
                         string transformed = DocumentTransformer.Transform(path, stylesheet);
@@ -772,7 +773,7 @@ namespace synobex.xbrl.validator.process
                         {
                             document.IsReady2(true);
                         }
-                        ModelLoader.ValidateSchema(document);
+                        ModelLoader.ValidateSchemaSet(document);
                         if (!document.IsComplete())
                         {
                             try
@@ -924,7 +925,7 @@ namespace synobex.xbrl.validator.process
                 // loading set.
                 if (!filePath.contains("-schemaDisable"))
                 {
-                    ModelLoader.ValidateSchema(document);
+                    ModelLoader.ValidateSchemaSet(document);
                 }
                 if (!document.IsComplete())
                 {
@@ -1107,7 +1108,7 @@ namespace synobex.xbrl.validator.process
                     {
                         document = new LocalDao();
                         document.SchemaName2(directory);
-                        ModelLoader.ValidateSchema(document, args[0]);
+                        ModelLoader.ValidateSchemaFromPath(document, args[0]);
                         if (!document.IsComplete())
                         {
                             string transformed = DocumentTransformer.Transform(path, stylesheet);
@@ -1115,7 +1116,7 @@ namespace synobex.xbrl.validator.process
                             document.Groups(document.LoadDocument(document));
                             ArcsValidator arcsValidator = new ArcsValidator(document);
                             arcsValidator.Validate(document);
-                            ModelLoader.ValidateSchema(document);
+                            ModelLoader.ValidateSchemaSet(document);
                             if (!document.IsComplete())
                             {
                                 try
@@ -1285,7 +1286,7 @@ namespace synobex.xbrl.validator.process
             {
                 if (!list.contains("-schemaDisable"))
                 {
-                    ModelLoader.ValidateSchema(document);
+                    ModelLoader.ValidateSchemaSet(document);
                 }
                 if (!document.IsComplete())
                 {
@@ -1358,7 +1359,7 @@ namespace synobex.xbrl.validator.process
             {
                 if (!filePath.contains("-schemaDisable"))
                 {
-                    ModelLoader.ValidateSchema(document);
+                    ModelLoader.ValidateSchemaSet(document);
                 }
                 if (!document.IsComplete())
                 {
@@ -1430,7 +1431,7 @@ namespace synobex.xbrl.validator.process
             {
                 if (!list.contains("-schemaDisable"))
                 {
-                    ModelLoader.ValidateSchema(document);
+                    ModelLoader.ValidateSchemaSet(document);
                 }
                 if (!document.IsComplete())
                 {
@@ -1610,7 +1611,7 @@ namespace synobex.xbrl.validator.process
             {
                 if (!list.contains("-schemaDisable"))
                 {
-                    ModelLoader.ValidateSchema(document);
+                    ModelLoader.ValidateSchemaSet(document);
                 }
                 if (!document.IsComplete())
                 {
@@ -1708,7 +1709,7 @@ namespace synobex.xbrl.validator.process
             {
                 if (!filePath.contains("-schemaDisable"))
                 {
-                    ModelLoader.ValidateSchema(document);
+                    ModelLoader.ValidateSchemaSet(document);
                 }
                 if (!document.IsComplete())
                 {

@@ -5,7 +5,7 @@
     <% using (Html.BeginForm()) { %>
     <%: Html.ValidationSummary(true) %>
     <p><%: Html.LabelFor(m => m.PropPubStrName) %> <%: Html.TextBoxFor(m => m.PropPubStrName) %> <%: Html.ValidationMessageFor(m => m.PropPubStrName) %></p>
-    <p><%: Html.LabelFor(m => m.PropPubBoolIsActive) %> <%: Html.CheckBoxFor(m => m.PropPubBoolIsActive) %></p>
+    <p><%: Html.LabelFor(m => m.PropPubBoolIsActive) %> <%: Html.CheckBox("PropPubBoolIsActive", true) %></p>
     <p>Returns in this category: <%: Html.ValidationMessageFor(m => m.RequestedSelected) %></p>
     <table id="tblForms">
         <% foreach (var f in Model.PropPubIESelForms) { %>

@@ -7,7 +7,7 @@
     <%: Html.ValidationSummary(true) %>
     <%: Html.Hidden("PropPubIntRoleId", 0) %>
     <p><%: Html.LabelFor(m => m.PropPubStrRoleStrName) %> <%: Html.TextBoxFor(m => m.PropPubStrRoleStrName) %> <%: Html.ValidationMessageFor(m => m.PropPubStrRoleStrName) %></p>
-    <p><%: Html.LabelFor(m => m.PropPubBoolIsActive) %> <%: Html.CheckBoxFor(m => m.PropPubBoolIsActive) %></p>
+    <p><%: Html.LabelFor(m => m.PropPubBoolIsActive) %> <%: Html.CheckBox("PropPubBoolIsActive", true) %></p>
     <table id="tblRights" border="1" cellpadding="3">
         <tr><th>Option</th><th>New</th><th>Edit</th><th>View</th><th>Approve</th></tr>
         <% int i = 0;

@@ -11,16 +11,16 @@
         <tr><td><%: Html.LabelFor(m => m.PropPubStrEmail) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrEmail) %></td></tr>
         <tr><td><%: Html.LabelFor(m => m.PropPubStrPassword) %></td><td><%: Html.PasswordFor(m => m.PropPubStrPassword) %></td></tr>
         <tr><td><%: Html.LabelFor(m => m.PropPubStrConfirmPassword) %></td><td><%: Html.PasswordFor(m => m.PropPubStrConfirmPassword) %> <span id="spnPwdMatch"></span></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubEnSelLstItmRoles) %></td><td><%: Html.DropDownListFor(m => m.PropPubIntRoleId, Model.PropPubEnSelLstItmRoles) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubEnClsCategoryModel) %></td><td><%: Html.DropDownListFor(m => m.PropPubIntCategoryId, Model.PropPubEnClsCategoryModel) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubBoolIsActive) %></td><td><%: Html.CheckBoxFor(m => m.PropPubBoolIsActive) %></td></tr>
+        <tr><td><label for="PropPubIntRoleId">Role</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntRoleId, Model.PropPubEnSelLstItmRoles) %></td></tr>
+        <tr><td><label for="PropPubIntCategoryId">Category</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntCategoryId, Model.PropPubEnClsCategoryModel) %></td></tr>
+        <tr><td><%: Html.LabelFor(m => m.PropPubBoolIsActive) %></td><td><%: Html.CheckBox("PropPubBoolIsActive", true) %></td></tr>
     </table>
     <input type="submit" value="Save" /> <%: Html.ActionLink("Back to List", "Index", "User") %>
     <% } %>
     <script type="text/javascript">
         $(document).ready(function () {
             $("#PropPubStrLoginId").change(function () {
-                $.getJSON('<%= Url.Action("CheckLoginAvailability", "User") %>', { LoginId: $(this).val(), Id: -1 }, function (taken) {
+                $.getJSON('<%= Url.Action("CheckLoginAvailability", "User", new { id = -1 }) %>', { LoginId: $(this).val() }, function (taken) {
                     $("#spnLoginAvail").text(taken ? "Already Exists" : "Available");
                 });
             });

@@ -6,7 +6,7 @@
     <%: Html.ValidationSummary(true) %>
     <table>
         <tr><td><%: Html.LabelFor(m => m.loginId) %></td><td><%: Html.TextBoxFor(m => m.loginId) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubEnClsQuestionModel) %></td><td><%: Html.DropDownListFor(m => m.PropPubIntQuestionId, Model.PropPubEnClsQuestionModel) %></td></tr>
+        <tr><td><label for="PropPubIntQuestionId">Question</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntQuestionId, Model.PropPubEnClsQuestionModel) %></td></tr>
         <tr><td><%: Html.LabelFor(m => m.PropPubStrAnswer) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrAnswer) %></td></tr>
     </table>
     <input type="submit" value="Submit" />

@@ -11,6 +11,13 @@ namespace synobex.xbrl.validator.dao.LinkbaseResources
 	})]
 	public class LocatorResource : LinkResource, global::synobex.xbrl.validator.dao.a.f.ElementValueSink
 	{
+		private string baseUri;
+
+		public virtual void SetBaseUri(string str)
+		{
+			this.baseUri = str;
+		}
+
 		private global::javax.xml.@namespace.QName reference;
 
 		private string href;
