@@ -77,6 +77,7 @@ namespace WebiDEAL.Controllers
                 ObjBankDetailMod.PropPubHasView = ObjClsRoleAccess.PropPubIntHasView;
                 // The save comes before the audit, so a failed save reaches the catch with nothing
                 // audited, while a failed audit after a good save still ends on the error page.
+                if (!ModelState.IsValid) return View(ObjBankDetailMod);
                 ObjBankDetailMod.FunPubUpdate();
                 ObjBankDetailMod.PropPubStatusMessage = "Records updated successfully";
                 

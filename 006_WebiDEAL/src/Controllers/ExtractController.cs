@@ -202,8 +202,8 @@ namespace WebiDEAL.Controllers
                         .FunPubInsertAudit();
                     return RedirectToAction("Index", new
                                                          {
-                                                             id1 = ObjExtrMod.PropPubIntReturnId,
-                                                             id2 = ObjExtrMod.PropPubIntTemplateId
+                                                             FormId = ObjExtrMod.PropPubIntReturnId,
+                                                             TemplateId = ObjExtrMod.PropPubIntTemplateId
                                                          });
                 }
             }
@@ -367,8 +367,8 @@ namespace WebiDEAL.Controllers
                     .FunPubInsertAudit();
                     return RedirectToAction("Index", new
                                                          {
-                                                             id1 = ObjExtrMod.PropPubIntReturnId,
-                                                             id2 = ObjExtrMod.PropPubIntTemplateId
+                                                             FormId = ObjExtrMod.PropPubIntReturnId,
+                                                             TemplateId = ObjExtrMod.PropPubIntTemplateId
                                                          });
                 }
             }

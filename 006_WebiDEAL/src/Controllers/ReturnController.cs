@@ -273,14 +273,14 @@ namespace WebiDEAL.Controllers
                             Directory.CreateDirectory(path);
 
                         String StrZipFileName = Path.GetFileName(UploadedTaxOnFile.FileName);
-                        UploadedTaxOnFile.SaveAs(path + "\\" + StrZipFileName);
+                        UploadedTaxOnFile.SaveAs(Path.Combine(path, StrZipFileName));
                         List<string> LstZipEntries = new List<string>();
                         foreach (string file in ZipUtil.GetZipFileNames("", UploadedTaxOnFile.InputStream))
                         {
                             FunPriGetPathInFolder(path, file);
                             LstZipEntries.Add(file);
                         }
-                        ZipUtil.UnZipFiles(path + "\\" + StrZipFileName, path, "", true);
+                        ZipUtil.UnZipFiles(Path.Combine(path, StrZipFileName), path, "", true);
 
                         List<SelectListItem> LstXSD = new List<SelectListItem>();
                         foreach (string file in LstZipEntries)
@@ -1066,14 +1066,14 @@ namespace WebiDEAL.Controllers
                                 Directory.CreateDirectory(path);
 
                             String StrZipFileName = Path.GetFileName(UploadedTaxOnFile.FileName);
-                            UploadedTaxOnFile.SaveAs(path + "\\" + StrZipFileName);
+                            UploadedTaxOnFile.SaveAs(Path.Combine(path, StrZipFileName));
                             List<string> LstZipEntries = new List<string>();
                             foreach (string file in ZipUtil.GetZipFileNames("", UploadedTaxOnFile.InputStream))
                             {
                                 FunPriGetPathInFolder(path, file);
                                 LstZipEntries.Add(file);
                             }
-                            ZipUtil.UnZipFiles(path + "\\" + StrZipFileName, path, "", true);
+                            ZipUtil.UnZipFiles(Path.Combine(path, StrZipFileName), path, "", true);
 
                             List<SelectListItem> LstXSD = new List<SelectListItem>();
                             foreach (string file in LstZipEntries)
@@ -1090,7 +1090,7 @@ namespace WebiDEAL.Controllers
                     {
                         String newPath = System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + System.Configuration.ConfigurationSettings.AppSettings["XmlDataBasePath"] + objReturn.PropPubIntId;
                         System.IO.Directory.Delete(newPath, true);
-                        objReturn = new ClsReturn { PropPubIntId = objReturn.PropPubIntId, PropPubStrName = objReturn.PropPubStrName };
+                        objReturn.PropPubStrXSDPath = string.Empty; objReturn.PropPubLstPreLnkBase = null;
                         objReturn.FunPubUpdate();
                     }
 
@@ -1250,8 +1250,8 @@ namespace WebiDEAL.Controllers
 
         private static string FunPriGetPathInFolder(string StrBasePath, string StrRelPath)
         {
-            string StrFullBase = Path.GetFullPath(StrBasePath.Replace("/", "\\")).TrimEnd('\\') + "\\";
-            string StrFullPath = Path.GetFullPath(Path.Combine(StrFullBase, StrRelPath.Replace("/", "\\")));
+            string StrFullBase = Path.GetFullPath(Path.Combine(StrBasePath.Replace('/', Path.DirectorySeparatorChar), ".")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string StrFullPath = Path.GetFullPath(Path.Combine(StrFullBase, StrRelPath.Replace('/', Path.DirectorySeparatorChar)));
             if (!StrFullPath.StartsWith(StrFullBase, StringComparison.OrdinalIgnoreCase))
             {
                 throw new ArgumentException("The path is outside the taxonomy folder: " + StrRelPath);

@@ -517,7 +517,7 @@ namespace WebiDEAL.Controllers
                 }
                 ClsReqForPasswordLst ObjLocPswdLst = new ClsReqForPasswordLst();
                 ObjLocPswdLst.PropPubEnOptions = new ClsOptionsModel().FunPubGetMenus(Session["LoginId"].ToString());
-                ObjLocPswdLst.PropPubEnReqForPassword = new ClsReqForPassword().SelectAllReq();
+                ObjLocPswdLst.PropPubEnReqForPassword = new ClsReqForPassword().SelectAllReq().Where((dr) => dr.PropPubBoolIsReq);
                 foreach (ClsReqForPassword item in ObjLocPswdLst.PropPubEnReqForPassword)
                 {
                     ClsUserModel ObjUsrMod = new ClsUserModel();

@@ -859,7 +859,7 @@ namespace WebiDEAL.Models
         {
             // Returns null when the file is missing or has no set for this role URI. Callers must
             // handle null separately from an empty sequence.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             if (!File.Exists(_StrPath))
             {
                 return null;
@@ -902,7 +902,7 @@ namespace WebiDEAL.Models
         {
             // Same lookup as FunPubSelPri, but for the member combinations. PropPubStrPri is
             // always null for these entries.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             if (!File.Exists(_StrPath))
             {
                 return null;
@@ -944,7 +944,7 @@ namespace WebiDEAL.Models
             // The entry is matched on Pri, Doms, Order and Dim. Order is compared as the text of
             // the decimal, and an entry with no Dim matches any StrDim. First throws when nothing
             // matches, and the file is then not saved.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             var _XDoc = XDocument.Load(_StrPath);
             XElement _Ele = _XDoc.Root.Elements("ContViewSet").Where(a => a.Attribute("Id").Value == StrPreLnkRoleURI).First()
                 .Element("PriCombs").Elements("PriComb").First(a => a.Attribute("Pri").Value == StrPriEle
@@ -966,7 +966,7 @@ namespace WebiDEAL.Models
         {
             // Matches on Doms, Dim and Order in the same way as FunPubDeletePri. Only the first
             // matching entry is removed.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             var _XDoc = XDocument.Load(_StrPath);
             XElement _Ele = _XDoc.Root.Elements("ContViewSet").Where(a => a.Attribute("Id").Value == StrPreLnkRoleURI).First()
                 .Element("DomCombs").Elements("DomComb").First(a => a.Attribute("Doms").Value == StrDimDoms
@@ -994,7 +994,7 @@ namespace WebiDEAL.Models
             // Return codes: 2 means a member is already used by a member combination (mixed
             // dimensions), -1 means the target is a duplicate, and 1 means the change was saved.
             // The file is written only on 1.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             var _XDoc = XDocument.Load(_StrPath);
             var _XEleCont = _XDoc.Root.Elements("ContViewSet").First(a => a.Attribute("Id").Value == StrPreLnkRoleURI);
             var _XElePris = _XEleCont.Element("PriCombs");
@@ -1056,7 +1056,7 @@ namespace WebiDEAL.Models
         {
             // Return codes match FunPubUpdatePri: 2 for mixed dimensions, -1 for a duplicate, 1
             // for saved.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             var _XDoc = XDocument.Load(_StrPath);
             var _XEleCont = _XDoc.Root.Elements("ContViewSet").First(a => a.Attribute("Id").Value == StrPreLnkRoleURI);
             var _XElePris = _XEleCont.Element("PriCombs");
@@ -1114,7 +1114,7 @@ namespace WebiDEAL.Models
         {
             // Adds line-item entries, creating the file and the role's set when they are missing.
             // Returns 2 for mixed dimensions, -1 for a duplicate, and 1 after saving.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             XDocument _XDoc;
             XElement _EleCont;
             XElement _ElePris;
@@ -1240,7 +1240,7 @@ namespace WebiDEAL.Models
         {
             // Adds a member combination, creating the file and the role's set when they are
             // missing. Returns 2 for mixed dimensions, -1 for a duplicate, and 1 after saving.
-            string _StrPath = PriConstStrDataRepoPath + "\\" + IntReturnId + "\\ContentViewSet.xml";
+            string _StrPath = Path.Combine(PriConstStrDataRepoPath, IntReturnId.ToString(), "ContentViewSet.xml");
             XDocument _XDoc;
             XElement _EleCont;
             XElement _ElePris;

@@ -113,7 +113,7 @@ namespace WebiDEAL.Models
                     foreach (ClsDoms objTmpDoms in objDimDoms.PropPubLstDoms)
                     {
                         objDoms = objTmpDoms;
-                        objNewDimDoms.Add(new XElement("DimDom"
+                        objNewDimDoms.Add(new XElement("DimDom", new XAttribute("Id", objDoms.PropPubIntId)
                             , new XAttribute("DimOrder", objDimDoms.PropPubDecDimOrder)
                             , new XAttribute("Dim", objDimDoms.PropPubStrDim)
                             , new XAttribute("DimText", objDimDoms.PropPubStrDimText)
@@ -128,7 +128,7 @@ namespace WebiDEAL.Models
                     foreach (ClsDoms objTmpDoms in (from a in objDimDoms.PropPubLstDoms where (a.PropPubBoolIsSelected == true) select a))
                     {
                         objDoms = objTmpDoms;
-                        objNewDimDoms.Add(new XElement("DimDom"
+                        objNewDimDoms.Add(new XElement("DimDom", new XAttribute("Id", objDoms.PropPubIntId)
                             , new XAttribute("DimOrder", objDimDoms.PropPubDecDimOrder)
                             , new XAttribute("Dim", objDimDoms.PropPubStrDim)
                             , new XAttribute("DimText", objDimDoms.PropPubStrDimText)
@@ -212,7 +212,7 @@ namespace WebiDEAL.Models
             {
                 foreach (ClsDoms objDoms in objDimDoms.PropPubLstDoms)
                 {
-                    NewDimDoms.Add(new XElement("DimDom"
+                    NewDimDoms.Add(new XElement("DimDom", new XAttribute("Id", objDoms.PropPubIntId)
                         , new XAttribute("DimOrder", objDimDoms.PropPubDecDimOrder)
                         , new XAttribute("Dim", objDimDoms.PropPubStrDim)
                         , new XAttribute("DimText", objDimDoms.PropPubStrDimText)

@@ -190,9 +190,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			int count = 0;
 			for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 			{
-				for (int index = 0; index < ((Document)documents.@get(docIndex)).Resources2.size(); index++)
+				for (int index = 0; index < ((Document)documents.@get(docIndex)).Resources2().size(); index++)
 				{
-					if (arcRoleType.Id().Equals(((Context)((Document)documents.@get(docIndex)).Resources2.@get(index)).GetIdentifier()))
+					if (arcRoleType.Id().Equals(((Context)((Document)documents.@get(docIndex)).Resources2().@get(index)).GetIdentifier()))
 					{
 						count++;
 					}
@@ -474,8 +474,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					TreeMap frtaErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2), hm1);
-					TreeMap xbrlErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2), hm2);
+					TreeMap frtaErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm1);
+					TreeMap xbrlErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm2);
 					List arcRoleTypes = document.Extensions2;
 					for (int index = 0; index < arcRoleTypes.size(); index++)
 					{
@@ -490,7 +490,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							}
 							if (localDao.IsResolved2())
 							{
-								ErrorModel.AddErrorCode("xbrl_arcroletype_1", xbrlErrors, ((LinkGroup2)arcRoleTypes.@get(index)).Id + "!!" + ((LinkGroup2)arcRoleTypes.@get(index)).Order);
+								ErrorModel.AddErrorCode("xbrl_arcroletype_1", xbrlErrors, ((LinkGroup2)arcRoleTypes.@get(index)).Id() + "!!" + ((LinkGroup2)arcRoleTypes.@get(index)).Order);
 							}
 						}
 					}
@@ -517,7 +517,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						continue;
 					}
 					List arcRoleTypes = document.Extensions2;
-					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2), hm);
+					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm);
 					for (int index = 0; index < arcRoleTypes.size(); index++)
 					{
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);
@@ -579,7 +579,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						continue;
 					}
 					List arcRoleTypes = document.Extensions2;
-					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2), hm);
+					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm);
 					for (int index = 0; index < arcRoleTypes.size(); index++)
 					{
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);

@@ -51,7 +51,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			int j;
 			for (; i < localDao.Candidates2().size(); i++)
 			{
-				links = ((Document)localDao.Candidates2().get(i)).Links();
+				links = ((Document)localDao.Candidates2().get(i)).Links;
 				j = 0;
 				for (; j < links.size(); j++)
 				{
@@ -67,15 +67,15 @@ namespace synobex.xbrl.validator.ElementValidators
 			i = 0;
 			for (; i < localDao.Candidates2().size(); i++)
 			{
-				List groups = ((Document)localDao.Candidates2().get(i)).Extensions2();
+				List groups = ((Document)localDao.Candidates2().get(i)).Extensions2;
 				j = 0;
 				for (; j < groups.size(); j++)
 				{
 					if (arcroleRef.ArcRoleUri().Equals(((LinkGroup2)groups.get(j)).Name()))
 					{
-						for (int k = 0; k < ((LinkGroup2)groups.get(j)).Locators().size(); k++)
+						for (int k = 0; k < ((LinkGroup2)groups.get(j)).Locators.size(); k++)
 						{
-							string text = (string)((LinkGroup2)groups.get(j)).Locators().get(k);
+							string text = (string)((LinkGroup2)groups.get(j)).Locators.get(k);
 							if (text.Contains(linkbaseName))
 							{
 								logger.log(Level.INFO, "Exiting chkXBRLArcrole method of ArcroleRefValidator");

@@ -36,7 +36,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					// whose href ends with the key decide the role.
 					for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 					{
-						List links = ((Document)documents.get(docIndex)).Links();
+						List links = ((Document)documents.get(docIndex)).Links;
 						if (links.size() > 0)
 						{
 							for (int linkIndex = 0; linkIndex < links.size(); linkIndex++)

@@ -255,7 +255,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							int found = 0;
 							for (int refIndex = 0; refIndex < concept.GetReferences().size(); refIndex++)
 							{
-								if (((ArcroleRef)concept.GetReferences().get(refIndex)).ArcRoleUri.Equals(arc.GetType()))
+								if (((ArcroleRef)concept.GetReferences().get(refIndex)).ArcRoleUri().Equals(arc.GetType()))
 								{
 									found = 1;
 									break;

@@ -321,7 +321,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         for (int j = 0; j < arcDao.Documents2().size(); j++)
                         {
-                            if (((ConceptDefinition)arcDao.Documents2().get(j)).toString().Equals(fileName))
+                            if (((ConceptDefinition)arcDao.Documents2().get(j)).ToString().Equals(fileName))
                             {
                                 documentIndex = j;
                             }

@@ -130,7 +130,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				List linkArcs = ((Document)documents.get(i)).Links;
 				for (int j = 0; j < linkArcs.size(); j++)
 				{
-					if (!((LinkArc)linkArcs.get(j)).Href.EndsWith(roleUri, StringComparison.Ordinal))
+					if (!((LinkArc)linkArcs.get(j)).Href().EndsWith(roleUri, StringComparison.Ordinal))
 					{
 						continue;
 					}
@@ -139,7 +139,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						for (int m = 0; m < documents.size(); m++)
 						{
-							if (!((LinkReference2)references.get(k)).GetValue().EndsWith(((Document)documents.get(m)).Key2, StringComparison.Ordinal))
+							if (!((LinkReference2)references.get(k)).GetValue().EndsWith(((Document)documents.get(m)).Key2(), StringComparison.Ordinal))
 							{
 								continue;
 							}
@@ -149,7 +149,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								ConceptDefinition definition = (ConceptDefinition)definitions.get(n);
 								for (int p = 0; p < linkArcs.size(); p++)
 								{
-									if (!((LinkArc)linkArcs.get(p)).Href.EndsWith(definition.GetKey(), StringComparison.Ordinal))
+									if (!((LinkArc)linkArcs.get(p)).Href().EndsWith(definition.GetKey(), StringComparison.Ordinal))
 									{
 										continue;
 									}

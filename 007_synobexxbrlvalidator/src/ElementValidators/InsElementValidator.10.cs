@@ -253,7 +253,7 @@ namespace synobex.xbrl.validator.ElementValidators
 										string labelId = ((Arc2)arcs.get(arcIndex)).GetHref();
 										for (int resourceIndex = 0; resourceIndex < resources.size(); resourceIndex++)
 										{
-											if (((ConceptRef)resources.get(resourceIndex)).Id.Equals(labelId))
+											if (((ConceptRef)resources.get(resourceIndex)).Id().Equals(labelId))
 											{
 												labels.add((ConceptRef)resources.get(resourceIndex));
 											}

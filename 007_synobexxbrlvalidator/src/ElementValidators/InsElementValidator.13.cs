@@ -206,7 +206,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key2()), hm);
                         ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key2()), this.elementMap);
                         java.util.List list = ((Document)this.dataAccess.Candidates2().get(i)).Locators2();
-                        ((Document)this.dataAccess.Candidates2().get(i)).Footnotes2();
+                        _ = ((Document)this.dataAccess.Candidates2().get(i)).Footnotes2;
                         ((Document)this.dataAccess.Candidates2().get(i)).Refs();
                         for (int j = 0; j < list.size(); j++)
                         {

@@ -348,7 +348,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				for (int i = 0; i < candidates.size(); i++)
 				{
-					ElementCollection collection = ((Document)candidates.get(i)).Parent();
+					ElementCollection collection = ((Document)candidates.get(i)).Parent;
 					// Only candidate documents whose collection lists the chosen link are
 					// searched. The first matching concept ends the search and supplies the code
 					// passed to CheckPresentation.

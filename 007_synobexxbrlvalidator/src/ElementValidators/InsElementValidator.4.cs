@@ -95,7 +95,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						item.SetCode(text);
 						for (int k = 0; k < documents.size(); k++)
 						{
-							List documentLocators = ((Document)documents.get(k)).Locators2;
+							List documentLocators = ((Document)documents.get(k)).Locators2();
 							if (documentLocators.contains(item))
 							{
 								string substitutionGroup = ((ConceptItem)documentLocators.get(documentLocators.indexOf(item))).GetSubstitutionGroup();
@@ -230,24 +230,24 @@ namespace synobex.xbrl.validator.ElementValidators
 						for (int k = 0; k < resources.size(); k++)
 						{
 							int found = 0;
-							if (matched >= labels.size() || !labels.contains(((ConceptRef)resources.get(k)).Id))
+							if (matched >= labels.size() || !labels.contains(((ConceptRef)resources.get(k)).Id()))
 							{
 								continue;
 							}
 							matched++;
-							if (((ConceptRef)resources.get(k)).Unit.StartsWith("en-US", StringComparison.Ordinal))
+							if (((ConceptRef)resources.get(k)).Unit().StartsWith("en-US", StringComparison.Ordinal))
 							{
 								continue;
 							}
 							int counted = 0;
 							for (int l = 0; l < resources.size(); l++)
 							{
-								if (!labels.contains(((ConceptRef)resources.get(l)).Id))
+								if (!labels.contains(((ConceptRef)resources.get(l)).Id()))
 								{
 									continue;
 								}
 								counted++;
-								if (((ConceptRef)resources.get(k)).Value.Equals(((ConceptRef)resources.get(l)).Value) && ((ConceptRef)resources.get(k)).Prefix.Equals(((ConceptRef)resources.get(l)).Prefix) && ((ConceptRef)resources.get(l)).Unit.StartsWith("en-US", StringComparison.Ordinal))
+								if (((ConceptRef)resources.get(k)).Value().Equals(((ConceptRef)resources.get(l)).Value()) && ((ConceptRef)resources.get(k)).Prefix().Equals(((ConceptRef)resources.get(l)).Prefix()) && ((ConceptRef)resources.get(l)).Unit().StartsWith("en-US", StringComparison.Ordinal))
 								{
 									found = 1;
 									break;
@@ -304,7 +304,7 @@ namespace synobex.xbrl.validator.ElementValidators
 										string text = ((Arc2)arcs.get(k)).GetHref();
 										for (int l = 0; l < resources.size(); l++)
 										{
-											if (((ConceptRef)resources.get(l)).Id.Equals(text) && ((ConceptRef)resources.get(l)).Value.Equals("http://www.xbrl.org/2003/role/label") && ((ConceptRef)resources.get(l)).Unit.Equals("en-US"))
+											if (((ConceptRef)resources.get(l)).Id().Equals(text) && ((ConceptRef)resources.get(l)).Value().Equals("http://www.xbrl.org/2003/role/label") && ((ConceptRef)resources.get(l)).Unit().Equals("en-US"))
 											{
 												return 0;
 											}

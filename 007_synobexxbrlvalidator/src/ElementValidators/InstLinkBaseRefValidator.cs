@@ -30,12 +30,12 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckType(LinkArc arc)
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering chkType, with InstLinkBase parameter, of InstLinkBaseRefValidator.");
-			if (java.lang.String.instancehelper_equals(arc.ArcRole, (object) ""))
+			if (java.lang.String.instancehelper_equals(arc.ArcRole(), (object) ""))
 			{
 				logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Exiting chkType, with InstLinkBase parameter, from first if condition of InstLinkBaseRefValidator.");
 				return 1;
 			}
-			if (!java.lang.String.instancehelper_contains(arc.ArcRole, CharSequence.Cast("simple")))
+			if (!java.lang.String.instancehelper_contains(arc.ArcRole(), CharSequence.Cast("simple")))
 			{
 				logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Exiting chkType, with InstLinkBase parameter, from second if condition of InstLinkBaseRefValidator.");
 				return 2;
@@ -48,12 +48,12 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckHref(LinkArc arc)
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering chkHref, with InstLinkBase parameter, of InstLinkBaseRefValidator.");
-			if (java.lang.String.instancehelper_equals(arc.Href, (object) ""))
+			if (java.lang.String.instancehelper_equals(arc.Href(), (object) ""))
 			{
 				logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Exiting chkHref, with InstLinkBase parameter, from first if of InstLinkBaseRefValidator.");
 				return 1;
 			}
-			if (!java.lang.String.instancehelper_contains(arc.Href, CharSequence.Cast(".xml")))
+			if (!java.lang.String.instancehelper_contains(arc.Href(), CharSequence.Cast(".xml")))
 			{
 				logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Exiting chkHref, with InstLinkBase parameter, from second if of InstLinkBaseRefValidator.");
 				return 2;
@@ -66,7 +66,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckArcRole(LinkArc arc)
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering chkArcRole, with InstLinkBase parameter, of InstLinkBaseRefValidator.");
-			if (java.lang.String.instancehelper_equals(arc.Type, (object) "NULL"))
+			if (java.lang.String.instancehelper_equals(arc.Type(), (object) "NULL"))
 			{
 				logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Exiting chkArcRole, with InstLinkBase parameter, from first if of InstLinkBaseRefValidator.");
 				return 1;
@@ -99,8 +99,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			new InstLinkBaseRefValidator();
 			// Both error maps are keyed by the HTML-escaped context name, so hm1 and hm2 each gain
 			// or reuse an entry for this file.
-			TreeMap treeMap1 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name), hm1);
-			TreeMap treeMap2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name), hm2);
+			TreeMap treeMap1 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hm1);
+			TreeMap treeMap2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hm2);
 			if (list != null)
 			{
 				for (int index = 0; index < list.size(); ++index)
@@ -110,7 +110,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						// Code 1 means an empty href; it is reported only when the DAO says
 						// IsResolved2, so the same empty href yields nothing otherwise.
-						ErrorModel.AddErrorCode("xbrl_linkbaseref_1", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line).toString());
+						ErrorModel.AddErrorCode("xbrl_linkbaseref_1", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 					}
 					else if (num1 == 2)
 					{
@@ -119,13 +119,13 @@ namespace synobex.xbrl.validator.ElementValidators
 						// may fire.
 						if (this.localDao.IsResolved2())
 						{
-							ErrorModel.AddErrorCode("xbrl_linkbaseref_2", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line).toString());
+							ErrorModel.AddErrorCode("xbrl_linkbaseref_2", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 						}
 						if (this.localDao.IsPending())
 						{
 							// This key starts with the href rather than "linkbaseRef", e.g.
 							// "a.xml!!12" for href "a.xml" on line 12.
-							ErrorModel.AddErrorCode("fris_linkbase_1", treeMap1, new StringBuilder(java.lang.String.valueOf((object) ((LinkArc) list.get(index)).Href)).append("!!").append(((LinkArc) list.get(index)).Line).toString());
+							ErrorModel.AddErrorCode("fris_linkbase_1", treeMap1, new StringBuilder(java.lang.String.valueOf((object) ((LinkArc) list.get(index)).Href())).append("!!").append(((LinkArc) list.get(index)).Line()).toString());
 						}
 					}
 				}
@@ -138,7 +138,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering validateInstanceLinkbaseRefForXBRL,of InstLinkBaseRefValidator.");
 			List list = this.localDao.Context().Imports2();
-			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name), hm);
+			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name()), hm);
 			try
 			{
 				if (list != null)
@@ -150,15 +150,15 @@ namespace synobex.xbrl.validator.ElementValidators
 						{
 							// Error keys take the form "linkbaseRef!!" plus the reference's line,
 							// e.g. "linkbaseRef!!12".
-							ErrorModel.AddErrorCode("xbrl_linkbaseref_3", treeMap, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line).toString());
+							ErrorModel.AddErrorCode("xbrl_linkbaseref_3", treeMap, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 						}
 						else if (num1 == 2)
 						{
-							ErrorModel.AddErrorCode("xbrl_linkbaseref_4", treeMap, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line).toString());
+							ErrorModel.AddErrorCode("xbrl_linkbaseref_4", treeMap, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 						}
 						if (this.CheckArcRole((LinkArc) list.get(index)) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_linkbaseref_5", treeMap, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line).toString());
+							ErrorModel.AddErrorCode("xbrl_linkbaseref_5", treeMap, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 						}
 					}
 				}

@@ -57,11 +57,11 @@ namespace synobex.xbrl.validator.ElementValidators
 					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key2()), hm1);
 					// This registers the file in hm2 without ever adding an error code to it.
 					ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key2()), hm2);
-					for (i = 0; i < ((Document)list.get(i2)).Links().size(); i++)
+					for (i = 0; i < ((Document)list.get(i2)).Links.size(); i++)
 					{
 						// The missing-role error is reported only while IsOpen2() holds. The role
 						// is checked for every link regardless.
-						if (this.CheckRole((LinkArc)((Document)list.get(i2)).Links().get(i)) == 1 && this.dataAccess.IsOpen2())
+						if (this.CheckRole((LinkArc)((Document)list.get(i2)).Links.get(i)) == 1 && this.dataAccess.IsOpen2())
 						{
 							ErrorModel.AddErrorCode("frta_linkbaseref_1", treeMap, "");
 						}
@@ -93,7 +93,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					java.util.List list = ((Document)this.dataAccess.Candidates2().get(i2)).Links();
+					java.util.List list = ((Document)this.dataAccess.Candidates2().get(i2)).Links;
 					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i2)).Key2()), hm);
 					// A document whose Links() is null gets a file entry with no errors.
 					if (list != null)

@@ -515,7 +515,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             {
                                 for (int i = 0; i < references.size(); i++)
                                 {
-                                    if (position == ((ConceptRef)references.get(i)).Line)
+                                    if (position == ((ConceptRef)references.get(i)).Line())
                                     {
                                         result = 1;
                                         break;
@@ -524,7 +524,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             }
                             for (int i = 0; i < references.size(); i++)
                             {
-                                if (id != null && id.Equals(((ConceptRef)references.get(i)).SchemaLocation))
+                                if (id != null && id.Equals(((ConceptRef)references.get(i)).SchemaLocation()))
                                 {
                                     result = 1;
                                     break;
@@ -606,7 +606,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     {
                                         for (int i = 0; i < groups.size(); i++)
                                         {
-                                            if (((LinkGroup2)groups.get(i)).Id.Equals(id))
+                                            if (((LinkGroup2)groups.get(i)).Id().Equals(id))
                                             {
                                                 result = 1;
                                                 break;

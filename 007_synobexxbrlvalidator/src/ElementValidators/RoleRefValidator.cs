@@ -532,7 +532,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     // chosen.
                     for (int k = 0; k < this.localDao.Documents2().size(); ++k)
                     {
-                        if (java.lang.String.instancehelper_equals(((ConceptDefinition) this.localDao.Documents2().get(k)).toString(), (object) fileName))
+                        if (java.lang.String.instancehelper_equals(((ConceptDefinition) this.localDao.Documents2().get(k)).ToString(), (object) fileName))
                         {
                             index = k;
                         }

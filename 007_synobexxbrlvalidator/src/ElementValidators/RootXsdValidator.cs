@@ -134,7 +134,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 // skip rule as the callers.
                 if (!((Document)this.schemaDoc.Candidates2().get(k)).Key2().Equals(text))
                 {
-                    sr2 = ((Document)this.schemaDoc.Candidates2().get(k)).Parent();
+                    sr2 = ((Document)this.schemaDoc.Candidates2().get(k)).Parent;
                     j = -1;
                     int l = 0;
                     for (; l < sr2.GetNodes().size(); l++)
@@ -290,9 +290,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     map2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key2()), hm2);
                     // Only enabled documents have their target namespace checked, but a file entry
                     // is still added to both maps.
-                    if (((Document)list.get(i)).IsEnabled2())
+                    if (((Document)list.get(i)).IsEnabled2)
                     {
-                        int num = this.chk_targetnamespace(((Document)list.get(i)).Parent());
+                        int num = this.chk_targetnamespace(((Document)list.get(i)).Parent);
                         if (num == 1)
                         {
                             if (this.schemaDoc.IsOpen2())
@@ -338,15 +338,15 @@ namespace synobex.xbrl.validator.ElementValidators
                     // The calls run in order on the same map. The return values of check_emblb and
                     // chknamespacelength are ignored, so a prefix breach does not stop the later
                     // checks.
-                    this.check_emblb(((Document)list.get(i)).Parent(), (Document)list.get(i), map);
-                    this.chknamespacelength(((Document)list.get(i)).Parent(), ((Document)list.get(i)).Key2(), map);
-                    if (this.chkTargetNamespaceDuplicate(((Document)list.get(i)).Parent()) == 1)
+                    this.check_emblb(((Document)list.get(i)).Parent, (Document)list.get(i), map);
+                    this.chknamespacelength(((Document)list.get(i)).Parent, ((Document)list.get(i)).Key2(), map);
+                    if (this.chkTargetNamespaceDuplicate(((Document)list.get(i)).Parent) == 1)
                     {
                         ErrorModel.AddErrorCode("frta_root_3", map, "");
                     }
                     // Raises frta_4.2.1 when the document is valid and also read-only, loaded or
                     // resolved.
-                    if (((Document)list.get(i)).IsReadOnly2() && ((Document)list.get(i)).IsValid2() || (((Document)list.get(i)).IsLoaded2() && ((Document)list.get(i)).IsValid2() || ((Document)list.get(i)).IsResolved2() && ((Document)list.get(i)).IsValid2()))
+                    if (((Document)list.get(i)).IsReadOnly2 && ((Document)list.get(i)).IsValid2 || (((Document)list.get(i)).IsLoaded2() && ((Document)list.get(i)).IsValid2 || ((Document)list.get(i)).IsResolved2() && ((Document)list.get(i)).IsValid2))
                     {
                         ErrorModel.AddErrorCode("frta_4.2.1", map, "");
                     }
@@ -378,7 +378,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key2()), hm);
                     // Each candidate gets a file entry even when no underscore prefix is found.
-                    if (USGAAPchkTargetNamespace(((Document)this.schemaDoc.Candidates2().get(i)).Parent()) == 1)
+                    if (USGAAPchkTargetNamespace(((Document)this.schemaDoc.Candidates2().get(i)).Parent) == 1)
                     {
                         ErrorModel.AddErrorCode("60707", map, "");
                     }

@@ -135,7 +135,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateSchemaRefForXBRL method of SchemaRefValidator...");
             Document document = new Document();
             List list = localDao.Context().Bindings2;
-            TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().Name), hashMap);
+            TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().Name()), hashMap);
             try
             {
                 if (list == null || list.size() == 0)
@@ -149,21 +149,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         int num = CheckType((SchemaRef)list.get(i));
                         if (num == 1)
                         {
-                            ErrorModel.AddErrorCode("xbrl_schemaref_3", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("xbrl_schemaref_3", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
                         else if (num == 2)
                         {
-                            ErrorModel.AddErrorCode("xbrl_schemaref_4", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("xbrl_schemaref_4", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
                         num = CheckRole((SchemaRef)list.get(i));
                         if (num == 1)
                         {
-                            ErrorModel.AddErrorCode("xbrl_2.1_4.2.4", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("xbrl_2.1_4.2.4", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
                         num = CheckFileType((SchemaRef)list.get(i), localDao, document);
                         if (num == 1)
                         {
-                            ErrorModel.AddErrorCode("xbrl_schemaref_5", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("xbrl_schemaref_5", tm, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
                     }
                 }
@@ -189,8 +189,8 @@ namespace synobex.xbrl.validator.ElementValidators
             try
             {
                 List list = context.Bindings2;
-                TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name), hashMap1);
-                TreeMap tm2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name), hashMap2);
+                TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hashMap1);
+                TreeMap tm2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hashMap2);
                 // Unlike the XBRL check, this loop has no null guard. A null list throws and ends
                 // up in the catch below.
                 for (int i = 0; i < list.size(); i++)
@@ -200,26 +200,26 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         if (localDao.IsResolved2())
                         {
-                            ErrorModel.AddErrorCode("xbrl_schemaref_1", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("xbrl_schemaref_1", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
                         if (localDao.IsPending())
                         {
                             // This detail carries the Href itself rather than "schemaRef". For an
                             // empty Href, the detail starts with "!!".
-                            ErrorModel.AddErrorCode("fris_schemaref_1", tm, ((SchemaRef)list.get(i)).Href + "!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("fris_schemaref_1", tm, ((SchemaRef)list.get(i)).Href() + "!!" + ((SchemaRef)list.get(i)).Line());
                         }
                     }
                     else if (num == 2)
                     {
                         if (localDao.IsResolved2())
                         {
-                            ErrorModel.AddErrorCode("xbrl_schemaref_2", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("xbrl_schemaref_2", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
                         if (localDao.IsPending())
                         {
                             // Empty and non-".xsd" references share this same code, so hashMap1
                             // cannot tell the two cases apart.
-                            ErrorModel.AddErrorCode("fris_schemaref_1", tm, ((SchemaRef)list.get(i)).Href + "!!" + ((SchemaRef)list.get(i)).Line);
+                            ErrorModel.AddErrorCode("fris_schemaref_1", tm, ((SchemaRef)list.get(i)).Href() + "!!" + ((SchemaRef)list.get(i)).Line());
                         }
                     }
                 }

@@ -49,7 +49,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			for (int i = 0; i < VELDALIXPrtQDimDaoObj.Candidates2().size(); i++)
 			{
-				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).Footnotes2();
+				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).Footnotes2;
 				for (int j = 0; j < list.size(); j++)
 				{
 					if (global::java.lang.String.instancehelper_equals(name, ((FactEntry)list.get(j)).GetConcept()))
@@ -110,7 +110,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			for (int i = 0; i < VELDALIXPrtQDimDaoObj.Candidates2().size(); i++)
 			{
-				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).Footnotes2();
+				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).Footnotes2;
 				for (int j = 0; j < list.size(); j++)
 				{
 					if (global::java.lang.String.instancehelper_equals(name, ((FactEntry)list.get(j)).GetConcept()))

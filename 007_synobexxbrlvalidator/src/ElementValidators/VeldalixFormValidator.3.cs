@@ -195,7 +195,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         for (int resourceIndex = 0; resourceIndex < resources.size(); resourceIndex++)
                                         {
                                             global::synobex.xbrl.validator.dao.ConceptRef resource = (global::synobex.xbrl.validator.dao.ConceptRef)resources.get(resourceIndex);
-                                            if (global::java.lang.String.instancehelper_equals(resource.Id, resourceLabel))
+                                            if (global::java.lang.String.instancehelper_equals(resource.Id(), resourceLabel))
                                             {
                                                 // elementName is overwritten with the label. Later
                                                 // locator comparisons in the loops therefore test

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using FormController;
 using ikvm.@internal;
 using ikvm.runtime;
 using synobex.xbrl.validator.dao;

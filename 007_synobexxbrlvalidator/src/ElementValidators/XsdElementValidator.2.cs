@@ -44,12 +44,12 @@ namespace synobex.xbrl.validator.ElementValidators
 									// first underscore, so "lab_Foo" matches a locator href of
 									// "Foo"; an id without an underscore is compared whole,
 									// because IndexOf returns -1 and the substring starts at 0.
-									if ((((Locator)labelLocList.get(locIndex)).GetHref()).Equals(((ConceptRef)labelArcList.get(k)).Id.Substring(((ConceptRef)labelArcList.get(k)).Id.IndexOf("_") + 1)) && ((ConceptRef)labelArcList.get(k)).Value.Equals("http://www.xbrl.org/2003/role/label") && ((ConceptRef)labelArcList.get(k)).Unit.Equals("en", StringComparison.OrdinalIgnoreCase) && !((ConceptRef)labelArcList.get(k)).Key.EndsWith("[Text Block]") && !((ConceptRef)labelArcList.get(k)).Key.EndsWith("[text block]"))
+									if ((((Locator)labelLocList.get(locIndex)).GetHref()).Equals(((ConceptRef)labelArcList.get(k)).Id().Substring(((ConceptRef)labelArcList.get(k)).Id().IndexOf("_") + 1)) && ((ConceptRef)labelArcList.get(k)).Value().Equals("http://www.xbrl.org/2003/role/label") && ((ConceptRef)labelArcList.get(k)).Unit().Equals("en", StringComparison.OrdinalIgnoreCase) && !((ConceptRef)labelArcList.get(k)).Key().EndsWith("[Text Block]") && !((ConceptRef)labelArcList.get(k)).Key().EndsWith("[text block]"))
 									{
 										// The error detail is the escaped label text and its line
 										// joined by "!!", so the label itself must not be split on
 										// that separator downstream.
-										ErrorModel.AddErrorCode("inconsistency_200-0026", TempMap, StringEscapeUtils.escapeXml(((ConceptRef)labelArcList.get(k)).Key) + "!!" + ((ConceptRef)labelArcList.get(k)).Line);
+										ErrorModel.AddErrorCode("inconsistency_200-0026", TempMap, StringEscapeUtils.escapeXml(((ConceptRef)labelArcList.get(k)).Key()) + "!!" + ((ConceptRef)labelArcList.get(k)).Line());
 										logger.log(Level.INFO, "Exiting chkLabelFornonnumTextBlock method of XsdELementValidator.");
 										return 1;
 									}
@@ -416,9 +416,9 @@ namespace synobex.xbrl.validator.ElementValidators
 								{
 									for (int y = 0; y < labelArcs.size(); y++)
 									{
-										if ((((ConceptRef)labelArcs.get(y)).Value.Equals("http://www.xbrl.org/2003/role/label")) && (((ConceptRef)labelArcs.get(y)).Id.Equals(((Arc2)arcList.get(k)).GetHref())))
+										if ((((ConceptRef)labelArcs.get(y)).Value().Equals("http://www.xbrl.org/2003/role/label")) && (((ConceptRef)labelArcs.get(y)).Id().Equals(((Arc2)arcList.get(k)).GetHref())))
 										{
-											string actLabel = ((ConceptRef)labelArcs.get(y)).Key;
+											string actLabel = ((ConceptRef)labelArcs.get(y)).Key();
 											// The arguments are passed as element name first and
 											// label second, which is the order the checker
 											// expects.

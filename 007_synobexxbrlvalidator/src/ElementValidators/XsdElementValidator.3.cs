@@ -278,7 +278,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								if (index1 != -1) {
 									// A label ending in "Abstract]" passes; any other found label
 									// returns 1.
-									if ((((ConceptRef) arrLabel.get(arrLabel.indexOf(label))).Key.EndsWith("Abstract]", StringComparison.Ordinal))) {
+									if ((((ConceptRef) arrLabel.get(arrLabel.indexOf(label))).Key().EndsWith("Abstract]", StringComparison.Ordinal))) {
 										break;
 									}
 									logger.log(Level.INFO, "Exiting condition1000009A method of XsdELementValidator.");
@@ -330,13 +330,13 @@ namespace synobex.xbrl.validator.ElementValidators
 									// The label id is compared after its first '_' with the
 									// locator href. Only the standard label role is checked for
 									// the [Table] suffix.
-									if ((((ConceptRef) arrLabel.get(m)).Value).Equals("http://www.xbrl.org/2003/role/label")
-											&& (customLabel.Equals(((ConceptRef) arrLabel.get(m)).Id.Substring(
-													((ConceptRef) arrLabel.get(m)).Id.IndexOf('_') + 1))))
+									if ((((ConceptRef) arrLabel.get(m)).Value()).Equals("http://www.xbrl.org/2003/role/label")
+											&& (customLabel.Equals(((ConceptRef) arrLabel.get(m)).Id().Substring(
+													((ConceptRef) arrLabel.get(m)).Id().IndexOf('_') + 1))))
 									{
 										cont2 = 1;
-										if (!((ConceptRef) arrLabel.get(m)).Key.EndsWith("[Table]", StringComparison.Ordinal)
-												&& !((ConceptRef) arrLabel.get(m)).Key.EndsWith("[table]", StringComparison.Ordinal)) {
+										if (!((ConceptRef) arrLabel.get(m)).Key().EndsWith("[Table]", StringComparison.Ordinal)
+												&& !((ConceptRef) arrLabel.get(m)).Key().EndsWith("[table]", StringComparison.Ordinal)) {
 											// Any exception inside these loops is logged and
 											// swallowed, so a failure adds no error code.
 											ErrorModel.AddErrorCode("inconsistency_200-0013", inconTreeMap,
@@ -408,8 +408,8 @@ namespace synobex.xbrl.validator.ElementValidators
 								if (arrLabel1.size() > 0) {
 									ArrayList arrStdValidLabel = new ArrayList();
 									for (int l = 0; l < arrLabel1.size(); l++) {
-										String role = ((ConceptRef) arrLabel1.get(l)).Value;
-										if (arrCase.contains(((ConceptRef) arrLabel1.get(l)).Id)) {
+										String role = ((ConceptRef) arrLabel1.get(l)).Value();
+										if (arrCase.contains(((ConceptRef) arrLabel1.get(l)).Id())) {
 											// An empty role counts as the standard role and
 											// satisfies the standard-label requirement.
 											if (role.Equals("http://www.xbrl.org/2003/role/label") || role.Equals("")) {
@@ -423,7 +423,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
 										// Labels with other roles are collected too, so the
 										// duplicate count below compares every role.
-										if (arrCase.contains(((ConceptRef) arrLabel1.get(l)).Id)) {
+										if (arrCase.contains(((ConceptRef) arrLabel1.get(l)).Id())) {
 											logger.log(Level.INFO,
 													"Exiting if statement chkStandardLabel method, which takes XsdElement as parameter,of XsdELementValidator,return 0");
 											arrStdValidLabel.add((ConceptRef) arrLabel1.get(l));
@@ -437,13 +437,13 @@ namespace synobex.xbrl.validator.ElementValidators
 									// abstract.
 									if (!((xsdElement.GetNamespaceUri()).Equals("")) && (!xsdElement.GetNamespaceUri().Equals("false"))) {
 										for (int m = 0; m < arrStdValidLabel.size(); m++) {
-											if (((ConceptRef) arrStdValidLabel.get(m)).Value
+											if (((ConceptRef) arrStdValidLabel.get(m)).Value()
 													.Equals("http://www.xbrl.org/2003/role/label")) {
 												// The label is XML-escaped before the suffix check.
 												// The brackets are not escaped, so the check is
 												// unaffected.
 												String stdLabel = StringEscapeUtils
-														.escapeXml(((ConceptRef) arrStdValidLabel.get(m)).Key);
+														.escapeXml(((ConceptRef) arrStdValidLabel.get(m)).Key());
 
 												if (!stdLabel.Contains("[Line Items]")
 														&& !stdLabel.Contains("line items]")
@@ -470,11 +470,11 @@ namespace synobex.xbrl.validator.ElementValidators
 										// so 2.1.18 is raised only when all duplicates share one
 										// Unit.
 										for (int n = 0; n < arrStdValidLabel.size(); n++) {
-											if (((ConceptRef) arrStdValidLabel.get(m)).Value
-													.Equals(((ConceptRef) arrStdValidLabel.get(n)).Value)
-													&& arrCase.contains(((ConceptRef) arrStdValidLabel.get(n)).Id)) {
+											if (((ConceptRef) arrStdValidLabel.get(m)).Value()
+													.Equals(((ConceptRef) arrStdValidLabel.get(n)).Value())
+													&& arrCase.contains(((ConceptRef) arrStdValidLabel.get(n)).Id())) {
 												multipleLink++;
-												href1.add(((ConceptRef) arrStdValidLabel.get(n)).Unit);
+												href1.add(((ConceptRef) arrStdValidLabel.get(n)).Unit());
 											}
 										}
 
@@ -501,7 +501,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 			}
 
-			if (inValidAbs() != 0 && document.IsFinished2) {
+			if (inValidAbs != 0 && document.IsFinished2()) {
 				ErrorModel.AddErrorCode("inconsistency_200-0006", inconTreeMap, xsdElement.GetCode() + "!!" + xsdElement.GetOrder());
 			}
 			if (multipleLink > 1 && href1.size() == 1) {

@@ -132,9 +132,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				// found, itmTyp stays empty.
 				for (int i = 0; i < document.Candidates2().size(); i++)
 				{
-					if (((Document) document.Candidates2().get(i)).Locators2.contains(findElement))
+					if (((Document) document.Candidates2().get(i)).Locators2().contains(findElement))
 					{
-						ConceptItem element = ((ConceptItem) ((Document) document.Candidates2().get(i)).Locators2.get(((Document) document.Candidates2().get(i)).Locators2.indexOf(findElement)));
+						ConceptItem element = ((ConceptItem) ((Document) document.Candidates2().get(i)).Locators2().get(((Document) document.Candidates2().get(i)).Locators2().indexOf(findElement)));
 						// Only referenced elements whose period type ends in lower-case "item"
 						// supply a type. Others leave itmTyp unchanged.
 						if (java.lang.String.instancehelper_endsWith(element.GetPeriodType(), "item"))
@@ -258,8 +258,8 @@ namespace synobex.xbrl.validator.ElementValidators
 											// start of "label_". For "x_label_Foo" this is
 											// "abel_Foo". A match with a role other than the
 											// standard label role fails the element.
-											if (java.lang.String.instancehelper_equals(strlabel, (System.Object) java.lang.String.instancehelper_substring(((ConceptRef) arrLabels.get(k)).Id, (java.lang.String.instancehelper_indexOf(((ConceptRef) arrLabels.get(k)).Id, "label_") + 1)))
-												&& !java.lang.String.instancehelper_equals(((ConceptRef) arrLabels.get(k)).Value, (System.Object) "http://www.xbrl.org/2003/role/label"))
+											if (java.lang.String.instancehelper_equals(strlabel, (System.Object) java.lang.String.instancehelper_substring(((ConceptRef) arrLabels.get(k)).Id(), (java.lang.String.instancehelper_indexOf(((ConceptRef) arrLabels.get(k)).Id(), "label_") + 1)))
+												&& !java.lang.String.instancehelper_equals(((ConceptRef) arrLabels.get(k)).Value(), (System.Object) "http://www.xbrl.org/2003/role/label"))
 											{
 												logger.log((org.apache.log4j.Priority) Level.INFO, (System.Object) "Exiting chkLabelforEscapedItemType method of XsdELementValidator.");
 												return 1;
@@ -433,9 +433,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// The first candidate whose key ends the location decides alone. Later candidates
 				// are not tried, even if the element is absent from this one.
-				if (java.lang.String.instancehelper_endsWith(schemaLoc, ((Document)schRef.get(i)).Key2))
+				if (java.lang.String.instancehelper_endsWith(schemaLoc, ((Document)schRef.get(i)).Key2()))
 				{
-					if (((Document)schRef.get(i)).Locators2.contains(findElement))
+					if (((Document)schRef.get(i)).Locators2().contains(findElement))
 					{
 						logger.log((org.apache.log4j.Priority)Level.INFO, (System.Object)"Exiting chkOutOfDTSSchema method of XsdELementValidator,return 0.");
 						return 0;
@@ -516,7 +516,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ConceptItem fdElmt = new ConceptItem(preResult);
 				for (int i = 0; i < shemRef.size(); i++)
 				{
-					List arrElms = ((Document) shemRef.get(i)).Locators2;
+					List arrElms = ((Document) shemRef.get(i)).Locators2();
 					// Only the first entry equal to the key in each candidate is inspected. Its
 					// period type must end in "dimensionItem".
 					if (arrElms.contains(fdElmt) && java.lang.String.instancehelper_endsWith(((ConceptItem) arrElms.get(arrElms.indexOf(fdElmt))).GetPeriodType(), "dimensionItem"))

@@ -2,6 +2,51 @@ namespace synobex.xbrl.validator.ElementValidators
 {
     public partial class XsdElementValidator : java.lang.Object
     {
+        /// <summary>
+        /// Records "frta_xsd_element_6" when the concept a definition-link locator points at has no
+        /// label in the standard role (or with no role) in any label link of the DTS; label links are
+        /// matched as in CheckStandardLabel(ConceptItem, ...). Returns 1 when recorded, else 0.
+        /// </summary>
+        private int CheckStandardLabel(synobex.xbrl.validator.dao.Locator locator, java.util.TreeMap errors)
+        {
+            string href = locator.GetNamespaceUri() ?? "";
+            string concept = href.Substring(href.IndexOf('#') + 1);
+            java.util.List definitions = document.Documents2();
+            for (int i = 0; i < definitions.size(); i++)
+            {
+                java.util.ArrayList links = ((synobex.xbrl.validator.dao.ConceptDefinition)definitions.get(i)).GetParents();
+                for (int j = 0; j < links.size(); j++)
+                {
+                    synobex.xbrl.validator.dao.ExtendedLink link = (synobex.xbrl.validator.dao.ExtendedLink)links.get(j);
+                    if (!link.h().Contains("labelLink"))
+                    {
+                        continue;
+                    }
+                    for (int k = 0; k < link.g().size(); k++)
+                    {
+                        synobex.xbrl.validator.dao.Locator labelLocator = (synobex.xbrl.validator.dao.Locator)link.g().get(k);
+                        string labelHref = labelLocator.GetNamespaceUri() ?? "";
+                        if (!concept.Equals(labelHref.Substring(labelHref.IndexOf('#') + 1)))
+                        {
+                            continue;
+                        }
+                        java.util.ArrayList labelIds = GetArcLabelConcept(link, labelLocator);
+                        for (int l = 0; l < link.i().size(); l++)
+                        {
+                            synobex.xbrl.validator.dao.ConceptRef label = (synobex.xbrl.validator.dao.ConceptRef)link.i().get(l);
+                            string role = label.Value() ?? "";
+                            if (labelIds.contains(label.Id()) && (role.Equals("http://www.xbrl.org/2003/role/label") || role.Equals("")))
+                            {
+                                return 0;
+                            }
+                        }
+                    }
+                }
+            }
+            synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_xsd_element_6", errors, concept + "!!" + locator.GetLine());
+            return 1;
+        }
+
         private static org.apache.log4j.Logger logger;
 
         // The taxonomy being checked, set by the constructor.

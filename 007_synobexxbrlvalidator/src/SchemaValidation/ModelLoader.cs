@@ -36,7 +36,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 			// The report is created as Error.xml inside the SchemaName2 directory, replacing any
 			// existing file, and opened with the ErrorDetail root and a Schema element. Those two
 			// elements are closed only by the ValidateSchema methods.
-			file = new global::java.io.FileWriter(new global::java.lang.StringBuilder().append(dao.SchemaName2).append("/Error.xml").toString());
+			file = new global::java.io.FileWriter(new global::java.lang.StringBuilder().append(dao.SchemaName2()).append("/Error.xml").toString());
 			localDao.Writer = new global::java.io.BufferedWriter(file);
 			localDao.Writer.write("<?xml version=\'1.0\' encoding=\'utf-8\'?><ErrorDetail><Schema>");
 		}
@@ -631,7 +631,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// "core.xsd".
 				try
 				{
-					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.SchemaName2)));
+					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.SchemaName2())));
 				}
 				catch (global::java.io.FileNotFoundException)
 				{
@@ -642,7 +642,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// Same mapping for a URL written with backslashes.
 				try
 				{
-					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2)));
+					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));
 				}
 				catch (global::java.io.FileNotFoundException ex)
 				{
@@ -662,11 +662,11 @@ namespace synobex.xbrl.validator.SchemaValidation
 					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
-						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2).toString()));
+						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2()).toString()));
 					}
 					else
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.SchemaName2)));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.SchemaName2())));
 					}
 				}
 				catch (global::java.io.FileNotFoundException ex2)
@@ -683,11 +683,11 @@ namespace synobex.xbrl.validator.SchemaValidation
 					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
-						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2).toString()));
+						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2()).toString()));
 					}
 					else
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2)));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));
 					}
 				}
 				catch (global::java.io.FileNotFoundException ex3)
@@ -704,7 +704,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
 					if (global::java.lang.String.instancehelper_startsWith(((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup))).Title, "http"))
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2)));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));
 					}
 					else
 					{
@@ -726,7 +726,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 			// stream.
 			if (global::java.lang.String.instancehelper_startsWith(systemId, "http://"))
 			{
-				return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2, global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1))));
+				return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2(), global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1))));
 			}
 			return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2(), systemId)));
 		}

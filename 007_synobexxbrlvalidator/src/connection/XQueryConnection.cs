@@ -26,7 +26,7 @@ namespace synobex.xbrl.validator.connection
 					context.declareNamespace("xsi", "http://www.w3.org/2001/XMLSchema-instance");
 					context.declareNamespace("xsd", "http://www.w3.org/2001/XMLSchema");
 					context.declareNamespace("ix", "http://www.xbrl.org/2008/inlineXBRL");
-					context.declareNamespace("ixt", "http://www.xbrl.org/inlineXBRL/transformation/2010-04-20");
+					context.declareNamespace("ixt", "http://www.xbrl.org/2008/inlineXBRL/transformation");
 					context.declareNamespace("xbrldi", "http://xbrl.org/2006/xbrldi");
 					context.declareNamespace("xbrldt", "http://xbrl.org/2005/xbrldt");
 					created.setStaticContext(context);

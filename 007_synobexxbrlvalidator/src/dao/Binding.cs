@@ -27,6 +27,13 @@ namespace synobex.xbrl.validator.dao
 			return 31 * num + ((this.key != null) ? java.lang.String.instancehelper_hashCode(this.key) : 0);
 		}
 
+		// Two bindings are equal when their keys are, which is how a contextRef finds its context.
+		public override bool equals(object obj)
+		{
+			Binding other = obj as Binding;
+			return other != null && (this.key == null ? other.key == null : java.lang.String.instancehelper_equals(this.key, other.key));
+		}
+
 		public virtual void SetKey(string key)
 		{
 			this.key = key;

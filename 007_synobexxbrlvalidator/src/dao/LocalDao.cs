@@ -415,7 +415,7 @@ namespace synobex.xbrl.validator.dao
       // the whole href. For "a\b/c.xml" the backslash wins and gives "b/c.xml".
       for (; i < list.size(); i++)
       {
-        list1 = ((global::synobex.xbrl.validator.dao.Document) list.@get(i)).Links();
+        list1 = ((global::synobex.xbrl.validator.dao.Document) list.@get(i)).Links;
         for (j = 0; j < list1.size(); j++)
         {
           if (global::java.lang.String.instancehelper_equals(((global::synobex.xbrl.validator.dao.LinkArc) list1.@get(j)).Role(), (object) "http://www.xbrl.org/2003/role/definitionLinkbaseRef"))

@@ -12,7 +12,8 @@ namespace synobex.xbrl.validator.dao
     // The validators read the instance under these names as well: the file name, the contexts
     // (Rules2), the facts (Variables2), the units (Functions2), the footnote links (Constants2),
     // the tuples (Records2), the duplicate facts (Nodes), the root attributes (Index2), the
-    // arcroleRefs (Warnings2), the roleRefs (Messages2) and the schemaRefs (Sources).
+    // arcroleRefs (Warnings2), the roleRefs (Messages2), the linkbaseRefs (Imports2) and the
+    // schemaRefs (Bindings2).
     public virtual string GetFileName() { return Name(); }
 
     public virtual string GetEntityName() { return Name(); }
@@ -51,11 +52,11 @@ namespace synobex.xbrl.validator.dao
 
     public virtual global::java.util.List m() { return Messages2(); }
 
-    public virtual global::java.util.List g() { return Sources; }
+    public virtual global::java.util.List g() { return Bindings2; }
 
-    public virtual global::java.util.List getSchemaList() { return Sources; }
+    public virtual global::java.util.List getSchemaList() { return Imports2(); }
 
-    public virtual void incLinkBaseRef(global::java.util.List schemaRefs) { sources.addAll(schemaRefs); }
+    public virtual void incLinkBaseRef(global::java.util.List schemaRefs) { bindings.addAll(schemaRefs); }
 
     public virtual global::java.util.List GetLocatorList() { return Imports2(); }
 

@@ -298,7 +298,7 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							text = text2.Substring(0, text2.LastIndexOf('/') + 1);
 						}
-						if (!SharedDAO.getHrefList().contains(text2) && this.dafXBRL.IsSaved2)
+						if (!SharedDAO.getHrefList().contains(text2) && this.dafXBRL.IsSaved2())
 						{
 							ErrorModel.AddErrorCode("60309", entryLine, text2);
 							continue;
@@ -529,7 +529,7 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					for (int i = 0; i < this.dafXBRL.Context().getSchemaList().size(); i++)
 					{
-						text = ((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href;
+						text = ((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href();
 						text = DiscoverFiles.FindFile(text, this.dafXBRL.SchemaName2());
 						if (!text.Equals("NULL"))
 						{
@@ -537,7 +537,7 @@ namespace synobex.xbrl.validator.datamodel
 						}
 						else
 						{
-							this.dafXBRL.Batches2().add(((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href.ToLower());
+							this.dafXBRL.Batches2().add(((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href().ToLower());
 						}
 					}
 				}

@@ -189,13 +189,13 @@ namespace synobex.xbrl.validator.datamodel
 										for (int k = 0; k < text6.i().size(); k++)
 										{
 											ConceptRef label = (ConceptRef)text6.i().get(k);
-											if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(label.SchemaLocation).toString()))
+											if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(label.SchemaLocation()).toString()))
 											{
 												// Labels are keyed by their Value, so a later label
 												// with the same value replaces an earlier one on
 												// both the locator and the arc.
-												text0.GetAttributes().put(label.Value, label);
-												arc.GetProperties().put(label.Value, label);
+												text0.GetAttributes().put(label.Value(), label);
+												arc.GetProperties().put(label.Value(), label);
 											}
 										}
 									}
@@ -226,10 +226,10 @@ namespace synobex.xbrl.validator.datamodel
 						for (int j = 0; j < text1.i().size(); j++)
 						{
 							ConceptRef label = (ConceptRef)text1.i().get(j);
-							if (String.instancehelper_equals(label.Id, arc.GetHref()))
+							if (String.instancehelper_equals(label.Id(), arc.GetHref()))
 							{
-								text0.GetAttributes().put(label.Value, label);
-								arc.GetProperties().put(label.Value, label);
+								text0.GetAttributes().put(label.Value(), label);
+								arc.GetProperties().put(label.Value(), label);
 							}
 						}
 					}
@@ -279,10 +279,10 @@ namespace synobex.xbrl.validator.datamodel
 									for (int k = 0; k < text6.i().size(); k++)
 									{
 										ConceptRef label = (ConceptRef)text6.i().get(k);
-										if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(label.SchemaLocation).toString()))
+										if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(label.SchemaLocation()).toString()))
 										{
-											text0.GetAttributes().put(label.Value, label);
-											arc.GetProperties().put(label.Value, label);
+											text0.GetAttributes().put(label.Value(), label);
+											arc.GetProperties().put(label.Value(), label);
 										}
 									}
 								}
@@ -311,7 +311,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.t().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.t().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.t().get(text3)).Id()))
 					{
 						text0.SetAttributes((ConceptRef)text1.t().get(text3));
 						break;
@@ -325,7 +325,7 @@ namespace synobex.xbrl.validator.datamodel
 					text3 = 0;
 					while (text3 < text1.r().size())
 					{
-						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id))
+						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id()))
 						{
 							text0.SetAttributes((ConceptRef)text1.r().get(text3));
 							break;
@@ -336,7 +336,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.u().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id()))
 					{
 						text0.SetExtraAttributes((ConceptRef)text1.u().get(text3));
 						break;
@@ -350,7 +350,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.u().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.u().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.u().get(text3)).Id()))
 					{
 						text0.SetAttributes((ConceptRef)text1.u().get(text3));
 						break;
@@ -386,7 +386,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.u().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id()))
 					{
 						text0.SetExtraAttributes((ConceptRef)text1.u().get(text3));
 						break;
@@ -400,7 +400,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.u().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.u().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.u().get(text3)).Id()))
 					{
 						text0.SetAttributes((ConceptRef)text1.u().get(text3));
 						break;
@@ -424,7 +424,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.t().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.t().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.t().get(text3)).Id()))
 					{
 						text0.SetAttributes((ConceptRef)text1.t().get(text3));
 						break;
@@ -436,7 +436,7 @@ namespace synobex.xbrl.validator.datamodel
 					text3 = 0;
 					while (text3 < text1.r().size())
 					{
-						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id))
+						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id()))
 						{
 							text0.SetAttributes((ConceptRef)text1.r().get(text3));
 							break;
@@ -447,7 +447,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.u().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id()))
 					{
 						text0.SetExtraAttributes((ConceptRef)text1.u().get(text3));
 						break;
@@ -465,7 +465,7 @@ namespace synobex.xbrl.validator.datamodel
 			text3 = 0;
 			while (text3 < text1.r().size())
 			{
-				if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id))
+				if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id()))
 				{
 					text0.SetAttributes((ConceptRef)text1.r().get(text3));
 					break;
@@ -475,7 +475,7 @@ namespace synobex.xbrl.validator.datamodel
 			text3 = 0;
 			while (text3 < text1.t().size())
 			{
-				if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ArcElement)text1.t().get(text3)).Id))
+				if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ArcElement)text1.t().get(text3)).Id()))
 				{
 					text0.SetExtraAttributes((ConceptRef)text1.t().get(text3));
 					break;

@@ -548,11 +548,11 @@ namespace synobex.xbrl.validator.process
 			{
 				// The inner index j is not used. The same contains test simply repeats once for
 				// each locator.
-				for (int j = 0; j < ((Document)list.get(i)).Locators2.size(); j++)
+				for (int j = 0; j < ((Document)list.get(i)).Locators2().size(); j++)
 				{
-					if (((Document)list.get(i)).Locators2.contains(aq))
+					if (((Document)list.get(i)).Locators2().contains(aq))
 					{
-						ConceptItem aq2 = (ConceptItem)((Document)list.get(i)).Locators2.get(((Document)list.get(i)).Locators2.indexOf(aq));
+						ConceptItem aq2 = (ConceptItem)((Document)list.get(i)).Locators2().get(((Document)list.get(i)).Locators2().indexOf(aq));
 						if (aq2.GetPeriodType().Contains("dimensionItem"))
 						{
 							logger.log(Level.INFO, "Exiting chkDimensionType method which returns true,of InsElementValidator");
@@ -594,7 +594,7 @@ namespace synobex.xbrl.validator.process
 			HashMap hashMap = dao.Registry;
 			List list = dao.Context().Variables2();
 			bool valid = false;
-			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(dao.Context().Name), errorMap);
+			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(dao.Context().Name()), errorMap);
 			for (int i = 0; i < list.size(); i++)
 			{
 				Element t = (Element)list.get(i);

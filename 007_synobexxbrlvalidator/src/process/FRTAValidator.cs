@@ -187,11 +187,11 @@ namespace synobex.xbrl.validator.process
                 {
                     // Saved documents are skipped unless the run is final. Skipped documents get
                     // no file entry in the error map.
-                    if (((Document)(candidates.get(i))).IsSaved2 && !validationData.IsFinal2())
+                    if (((Document)(candidates.get(i))).IsSaved2() && !validationData.IsFinal2())
                     {
                         continue;
                     }
-                    TreeMap objIndex = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)(candidates.get(i))).Key2), this.frtaErrors);
+                    TreeMap objIndex = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)(candidates.get(i))).Key2()), this.frtaErrors);
                     // Documents that are not mixed are reported as frta_root_5.
                     if (!((Document)(candidates.get(i))).IsMixed)
                     {

@@ -38,7 +38,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         logger.log(org.apache.log4j.Level.INFO, "Entering chkFRISfileName method of FRISValidator...");
         // The file name is HTML-escaped before it becomes the key of this file's error map, since
         // the report may be rendered as HTML.
-        java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name), errorTypes);
+        java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
         synobex.xbrl.validator.dao.Document schemaDocument = new synobex.xbrl.validator.dao.Document();
         try
         {
@@ -128,7 +128,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             // indexOf returns -1, get throws, and the outer catch ends the checks that follow.
             for (int refIndex = 0; refIndex < context.Bindings2.size(); refIndex++)
             {
-                string href = ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href;
+                string href = ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href();
                 if (java.lang.String.instancehelper_contains(href, "/")) {
                     schemaDocument.Key2(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "/") + 1));
                 }
@@ -213,7 +213,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         }
         // The ixt prefix is excused only when IsReady2 is set. Every prefix still left in Keys at
         // this point is reported together as fris_2.1.7.
-        if (localDao.IsReady2 && context.Keys.contains("ixt"))
+        if (localDao.IsReady2() && context.Keys.contains("ixt"))
         {
             context.Keys.remove("ixt");
         }
@@ -239,14 +239,14 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     private void ValidateSchemaLocation()
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering validateSchemaLocation method of FRISValidator.");
-        java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name), errorTypes);
+        java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
         java.util.List documents = localDao.Candidates2();
         synobex.xbrl.validator.dao.ResourceRef taxonomyRef = new synobex.xbrl.validator.dao.ResourceRef();
         for (int refIndex = 0; refIndex < context.Bindings2.size(); refIndex++)
         {
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
-                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href, ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2))
+                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2()))
                 {
                     java.util.List arcs = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Arcs2;
                     // The targetNamespace value is at the same index in GetLinks as the name
@@ -255,9 +255,9 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
                     if (synobex.xbrl.validator.dao.SharedDAO.getTaxonomiesDetail().contains(taxonomyRef))
                     {
                         string location = ((synobex.xbrl.validator.dao.ResourceRef) synobex.xbrl.validator.dao.SharedDAO.getTaxonomiesDetail().get(synobex.xbrl.validator.dao.SharedDAO.getTaxonomiesDetail().indexOf(taxonomyRef))).GetArcRole();
-                        if (!java.lang.String.instancehelper_endsWith(location, ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href))
+                        if (!java.lang.String.instancehelper_endsWith(location, ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href()))
                         {
-                            synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.2.1", errors, new java.lang.StringBuilder().append(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href).append("!!").append(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Line).toString());
+                            synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.2.1", errors, new java.lang.StringBuilder().append(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href()).append("!!").append(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Line()).toString());
                         }
                     }
                     for (int arcIndex = 0; arcIndex < arcs.size(); arcIndex++)
@@ -340,12 +340,12 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         logger.log(org.apache.log4j.Level.INFO, "Entering chkNameSapcePrefix method of FRISValidator...");
         java.util.List schemaRefs = context.Bindings2;
         java.util.List documents = localDao.Candidates2();
-        java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name), errorTypes);
+        java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
         for (int refIndex = 0; refIndex < schemaRefs.size(); refIndex++)
         {
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
-                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) schemaRefs.get(refIndex)).Href, ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2))
+                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) schemaRefs.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2()))
                 {
                     synobex.xbrl.validator.dao.ElementCollection namespaces = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Parent;
                     for (int index = 0; index < namespaces.GetLinks().size(); index++)

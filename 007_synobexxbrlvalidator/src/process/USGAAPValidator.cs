@@ -713,7 +713,7 @@ namespace synobex.xbrl.validator.process
                         continue;
                     }
                     java.util.TreeMap tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).Key2()), this.tupleMap);
-                    if (!((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsMixed())
+                    if (!((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsMixed)
                     {
                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60302", tupleMap, "");
                     }

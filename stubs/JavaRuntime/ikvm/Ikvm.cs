@@ -174,13 +174,13 @@ namespace ikvm.runtime
 	{
 		/// <summary>
 		/// IKVM's exception mapping: .NET runtime exceptions become the Java exceptions they
-		/// stand for; Java exceptions and other exceptions are returned as they are.
+		/// stand for, Java exceptions are returned as they are, others are wrapped as a Throwable.
 		/// </summary>
-		public static System.Exception mapException(System.Exception x)
+		public static java.lang.Throwable mapException(System.Exception x)
 		{
 			if (x is java.lang.Throwable)
 			{
-				return x;
+				return (java.lang.Throwable)x;
 			}
 			if (x is NullReferenceException)
 			{
@@ -210,7 +210,23 @@ namespace ikvm.runtime
 			{
 				return new java.lang.InterruptedException(x.Message);
 			}
-			return x;
+			return new ClrException(x);
+		}
+
+		/// <summary>Any other .NET exception, seen from Java as a Throwable that is neither an Exception nor an Error (as IKVM shows cli.System.* exceptions).</summary>
+		private sealed class ClrException : java.lang.Throwable
+		{
+			private readonly System.Exception exception;
+
+			public ClrException(System.Exception exception) : base(exception.Message, exception)
+			{
+				this.exception = exception;
+			}
+
+			public override string toString()
+			{
+				return "cli." + exception.GetType().FullName + ": " + exception.Message;
+			}
 		}
 
 		public static java.lang.Class getClassFromTypeHandle(RuntimeTypeHandle handle)
@@ -274,11 +290,6 @@ namespace java.io
 			Serializable result;
 			result.__n419d09ce27d40ccf8a2fb2a7 = obj;
 			return result;
-		}
-
-		public object ToObject()
-		{
-			return __n419d09ce27d40ccf8a2fb2a7;
 		}
 	}
 }

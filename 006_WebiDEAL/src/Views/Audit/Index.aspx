@@ -64,7 +64,7 @@
             var t = $("#tblError").empty().append("<tr><th>Screen</th><th>Date</th><th>User</th><th>Remark</th><th>Error</th></tr>");
             if (!res[0]) { t.append("<tr><td colspan='5'>" + txt(res[1]) + "</td></tr>"); return; }
             $.each(res[1], function (i, r) {
-                t.append("<tr><td>" + txt(r.PropPubOptionName) + "</td><td>" + fmtDate(r.AuditDateTime) + "</td><td>" + txt(r.UserId) + "</td><td>" + txt(r.Remark) + "</td><td>" + txt(r.ErrorMassege) + "</td></tr>");
+                t.append("<tr><td>" + txt(r.PropPubOptionName) + "</td><td>" + fmtDate(r.AuditDateTime) + "</td><td>" + txt(r.UserId) + "</td><td>" + txt(r.Remark) + "</td><td>" + txt(r.SystemErrorMassege) + "</td></tr>");
             });
         }
         function filter(mode) {

@@ -6,7 +6,7 @@
     <% using (Html.BeginForm("Create", "SecurityMap")) { %>
     <%: Html.ValidationSummary(true) %>
     <%: Html.Hidden("PropPubIntRoleId", 0) %>
-    <p><%: Html.LabelFor(m => m.PropPubStrRoleStrName) %> <%: Html.TextBoxFor(m => m.PropPubStrRoleStrName) %> <%: Html.ValidationMessageFor(m => m.PropPubStrRoleStrName) %></p>
+    <p><%: Html.LabelFor(m => m.PropPubStrRoleStrName) %> <%: Html.TextBoxFor(m => m.PropPubStrRoleStrName, new { required = "required" }) %> <%: Html.ValidationMessageFor(m => m.PropPubStrRoleStrName) %></p>
     <p><%: Html.LabelFor(m => m.PropPubBoolIsActive) %> <%: Html.CheckBox("PropPubBoolIsActive", true) %></p>
     <table id="tblRights" border="1" cellpadding="3">
         <tr><th>Option</th><th>New</th><th>Edit</th><th>View</th><th>Approve</th></tr>

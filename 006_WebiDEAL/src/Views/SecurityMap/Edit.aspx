@@ -6,7 +6,7 @@
     <% using (Html.BeginForm()) { %>
     <%: Html.ValidationSummary(true) %>
     <%: Html.HiddenFor(m => m.PropPubIntRoleId) %>
-    <p><%: Html.LabelFor(m => m.PropPubStrRoleStrName) %> <%: Html.TextBoxFor(m => m.PropPubStrRoleStrName) %> <%: Html.ValidationMessageFor(m => m.PropPubStrRoleStrName) %></p>
+    <p><%: Html.LabelFor(m => m.PropPubStrRoleStrName) %> <%: Html.TextBoxFor(m => m.PropPubStrRoleStrName, new { required = "required" }) %> <%: Html.ValidationMessageFor(m => m.PropPubStrRoleStrName) %></p>
     <p><%: Html.LabelFor(m => m.PropPubBoolIsActive) %> <%: Html.CheckBoxFor(m => m.PropPubBoolIsActive) %></p>
     <table id="tblRights" border="1" cellpadding="3">
         <tr><th>Option</th><th>New</th><th>Edit</th><th>View</th><th>Approve</th></tr>

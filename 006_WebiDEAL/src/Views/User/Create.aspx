@@ -6,10 +6,10 @@
     <%: Html.ValidationSummary(true) %>
     <table>
         <tr><td><%: Html.LabelFor(m => m.PropPubStrLoginId) %></td>
-            <td><%: Html.TextBoxFor(m => m.PropPubStrLoginId) %> <%: Html.ValidationMessageFor(m => m.PropPubStrLoginId) %> <span id="spnLoginAvail"></span></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubStrName) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrName) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubStrEmail) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrEmail) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubStrPassword) %></td><td><%: Html.PasswordFor(m => m.PropPubStrPassword) %></td></tr>
+            <td><%: Html.TextBoxFor(m => m.PropPubStrLoginId, new { required = "required" }) %> <%: Html.ValidationMessageFor(m => m.PropPubStrLoginId) %> <span id="spnLoginAvail"></span></td></tr>
+        <tr><td><%: Html.LabelFor(m => m.PropPubStrName) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrName, new { required = "required" }) %></td></tr>
+        <tr><td><%: Html.LabelFor(m => m.PropPubStrEmail) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrEmail, new { required = "required" }) %></td></tr>
+        <tr><td><%: Html.LabelFor(m => m.PropPubStrPassword) %></td><td><%: Html.PasswordFor(m => m.PropPubStrPassword, new { required = "required" }) %></td></tr>
         <tr><td><%: Html.LabelFor(m => m.PropPubStrConfirmPassword) %></td><td><%: Html.PasswordFor(m => m.PropPubStrConfirmPassword) %> <span id="spnPwdMatch"></span></td></tr>
         <tr><td><label for="PropPubIntRoleId">Role</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntRoleId, Model.PropPubEnSelLstItmRoles) %></td></tr>
         <tr><td><label for="PropPubIntCategoryId">Category</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntCategoryId, Model.PropPubEnClsCategoryModel) %></td></tr>

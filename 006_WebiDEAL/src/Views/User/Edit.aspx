@@ -11,8 +11,8 @@
     <table>
         <tr><td><%: Html.LabelFor(m => m.PropPubStrLoginId) %></td>
             <td><%: Html.TextBoxFor(m => m.PropPubStrLoginId, new { @readonly = "readonly" }) %> <%: Html.ValidationMessageFor(m => m.PropPubStrLoginId) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubStrName) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrName) %></td></tr>
-        <tr><td><%: Html.LabelFor(m => m.PropPubStrEmail) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrEmail) %></td></tr>
+        <tr><td><%: Html.LabelFor(m => m.PropPubStrName) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrName, new { required = "required" }) %></td></tr>
+        <tr><td><%: Html.LabelFor(m => m.PropPubStrEmail) %></td><td><%: Html.TextBoxFor(m => m.PropPubStrEmail, new { required = "required" }) %></td></tr>
         <tr><td><label for="PropPubIntRoleId">Role</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntRoleId, Model.PropPubEnSelLstItmRoles) %></td></tr>
         <tr><td><label for="PropPubIntCategoryId">Category</label></td><td><%: Html.DropDownListFor(m => m.PropPubIntCategoryId, Model.PropPubEnClsCategoryModel) %></td></tr>
         <tr><td><%: Html.LabelFor(m => m.PropPubBoolIsActive) %></td><td><%: Html.CheckBoxFor(m => m.PropPubBoolIsActive) %></td></tr>

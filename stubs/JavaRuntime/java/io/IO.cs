@@ -62,7 +62,7 @@ namespace java.io
 			path = parent == null ? child : System.IO.Path.Combine(parent.path, child);
 		}
 
-		public string getPath()
+		internal string getPath()
 		{
 			return path;
 		}
@@ -78,12 +78,6 @@ namespace java.io
 			return System.IO.Path.GetFullPath(path.Length == 0 ? "." : path);
 		}
 
-		public string getParent()
-		{
-			int index = System.Math.Max(path.LastIndexOf('/'), path.LastIndexOf('\\'));
-			return index <= 0 ? null : path.Substring(0, index);
-		}
-
 		public bool exists()
 		{
 			return System.IO.File.Exists(path) || System.IO.Directory.Exists(path);
@@ -92,11 +86,6 @@ namespace java.io
 		public bool isDirectory()
 		{
 			return System.IO.Directory.Exists(path);
-		}
-
-		public bool isFile()
-		{
-			return System.IO.File.Exists(path);
 		}
 
 		public bool renameTo(File dest)
@@ -290,13 +279,16 @@ namespace java.io
 
 	public class FileInputStream : InputStream
 	{
+		/// <summary>Java opens files without locking them against other readers, writers or deletion.</summary>
+		internal const System.IO.FileShare Share = System.IO.FileShare.ReadWrite | System.IO.FileShare.Delete;
+
 		private readonly System.IO.FileStream stream;
 
 		public FileInputStream(string name)
 		{
 			try
 			{
-				stream = new System.IO.FileStream(name, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+				stream = new System.IO.FileStream(name, System.IO.FileMode.Open, System.IO.FileAccess.Read, Share);
 			}
 			catch (System.Exception e)
 			{
@@ -467,7 +459,7 @@ namespace java.io
 		{
 			try
 			{
-				stream = new System.IO.FileStream(name, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write);
+				stream = new System.IO.FileStream(name, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write, FileInputStream.Share);
 			}
 			catch (System.Exception e)
 			{
@@ -476,6 +468,10 @@ namespace java.io
 		}
 
 		public FileOutputStream(File file) : this(file.getPath(), false)
+		{
+		}
+
+		public FileOutputStream(File file, bool append) : this(file.getPath(), append)
 		{
 		}
 
@@ -631,7 +627,7 @@ namespace java.io
 		{
 			try
 			{
-				return new System.IO.StreamReader(fileName, System.Text.Encoding.UTF8);
+				return new System.IO.StreamReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileInputStream.Share), System.Text.Encoding.UTF8);
 			}
 			catch (System.Exception e)
 			{
@@ -699,7 +695,7 @@ namespace java.io
 		{
 			try
 			{
-				return new System.IO.StreamWriter(fileName, append, new System.Text.UTF8Encoding(false));
+				return new System.IO.StreamWriter(new System.IO.FileStream(fileName, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write, FileInputStream.Share), new System.Text.UTF8Encoding(false));
 			}
 			catch (System.Exception e)
 			{
@@ -712,11 +708,6 @@ namespace java.io
 	{
 		public BufferedWriter(Writer output) : base(output.writer)
 		{
-		}
-
-		public void newLine()
-		{
-			writer.Write(System.Environment.NewLine);
 		}
 	}
 }

@@ -84,14 +84,21 @@ namespace java.lang
 			}
 		}
 
+		/// <summary>As IKVM lets a System.Type stand where a Class is expected.</summary>
+		public static implicit operator Class(global::System.Type type)
+		{
+			return type == null ? null : forType(type);
+		}
+
 		public string getName()
 		{
 			return type.FullName;
 		}
 
-		public string getSimpleName()
+		/// <summary>Java assertions are off unless the VM is started with -ea, which this runtime never is.</summary>
+		public bool desiredAssertionStatus()
 		{
-			return type.Name;
+			return false;
 		}
 
 		public override string toString()
@@ -116,7 +123,7 @@ namespace java.lang
 			{
 				return null;
 			}
-			java.net.URL url = getClassLoader().getResource(name.StartsWith("/") ? name.Substring(1) : name);
+			java.net.URL url = ClassLoader.getSystemClassLoader().getResource(name.StartsWith("/") ? name.Substring(1) : name);
 			if (url == null && global::System.IO.File.Exists(name))
 			{
 				return new java.io.FileInputStream(name);
@@ -124,7 +131,7 @@ namespace java.lang
 			return url == null ? null : url.openStream();
 		}
 
-		public global::System.Type ToType()
+		internal global::System.Type ToType()
 		{
 			return type;
 		}
@@ -138,7 +145,7 @@ namespace java.lang
 	{
 		private static readonly ClassLoader system = new ClassLoader();
 
-		public static ClassLoader getSystemClassLoader()
+		internal static ClassLoader getSystemClassLoader()
 		{
 			return system;
 		}
@@ -170,11 +177,6 @@ namespace java.lang
 			return null;
 		}
 
-		public virtual java.io.InputStream getResourceAsStream(string name)
-		{
-			java.net.URL url = getResource(name);
-			return url == null ? null : url.openStream();
-		}
 	}
 
 	public interface Runnable

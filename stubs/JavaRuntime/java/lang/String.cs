@@ -256,11 +256,6 @@ namespace java.lang
 			return s.ToLowerInvariant();
 		}
 
-		public static string instancehelper_toUpperCase(string s)
-		{
-			return s.ToUpperInvariant();
-		}
-
 		public static byte[] instancehelper_getBytes(string s)
 		{
 			return global::System.Text.Encoding.UTF8.GetBytes(s);
@@ -313,11 +308,6 @@ namespace java.lang
 		public static implicit operator CharSequence(string s)
 		{
 			return Cast(s);
-		}
-
-		public object ToObject()
-		{
-			return __ref;
 		}
 
 		public char charAt(int index)

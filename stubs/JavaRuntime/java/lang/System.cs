@@ -175,10 +175,6 @@ namespace java.lang
 
 	public sealed class Integer : Number
 	{
-		public const int MAX_VALUE = int.MaxValue;
-
-		public const int MIN_VALUE = int.MinValue;
-
 		private readonly int value;
 
 		public Integer(int value)
@@ -211,7 +207,7 @@ namespace java.lang
 			return i.ToString(CultureInfo.InvariantCulture);
 		}
 
-		public static string toHexString(int i)
+		internal static string toHexString(int i)
 		{
 			return i.ToString("x", CultureInfo.InvariantCulture);
 		}
@@ -414,9 +410,9 @@ namespace java.lang
 
 	public sealed class Boolean : Object
 	{
-		public static readonly Boolean TRUE = new Boolean(true);
+		private static readonly Boolean TRUE = new Boolean(true);
 
-		public static readonly Boolean FALSE = new Boolean(false);
+		private static readonly Boolean FALSE = new Boolean(false);
 
 		private readonly bool value;
 
@@ -483,11 +479,6 @@ namespace java.lang
 		public static bool isDigit(char c)
 		{
 			return char.IsDigit(c);
-		}
-
-		public char charValue()
-		{
-			return value;
 		}
 
 		public override bool equals(object obj)

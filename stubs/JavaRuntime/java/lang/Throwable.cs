@@ -36,11 +36,6 @@ namespace java.lang
 			return getMessage();
 		}
 
-		public virtual global::System.Exception getCause()
-		{
-			return InnerException;
-		}
-
 		public virtual void printStackTrace()
 		{
 			instancehelper_printStackTrace(this);
@@ -95,11 +90,6 @@ namespace java.lang
 		public static string instancehelper_getMessage(global::System.Exception e)
 		{
 			return e is Throwable ? ((Throwable)e).getMessage() : e.Message;
-		}
-
-		public static string instancehelper_getLocalizedMessage(global::System.Exception e)
-		{
-			return instancehelper_getMessage(e);
 		}
 
 		public static string instancehelper_toString(global::System.Exception e)
@@ -226,28 +216,15 @@ namespace java.lang
 		public NoSuchFieldError(string message) : base(message) { }
 	}
 
-	public class VirtualMachineError : Error
+	public class OutOfMemoryError : Error
 	{
-		public VirtualMachineError() { }
-		public VirtualMachineError(string message) : base(message) { }
-	}
-
-	public class OutOfMemoryError : VirtualMachineError
-	{
-		public OutOfMemoryError() { }
 		public OutOfMemoryError(string message) : base(message) { }
-	}
-
-	public class StackOverflowError : VirtualMachineError
-	{
-		public StackOverflowError() { }
-		public StackOverflowError(string message) : base(message) { }
 	}
 }
 
 namespace ikvm.extensions
 {
-	/// <summary>Stand-in for IKVM's ikvm.extensions.ExtensionMethods: Throwable members on any global::System.Exception.</summary>
+	/// <summary>Stand-in for IKVM's ikvm.extensions.ExtensionMethods: Throwable members on any System.Exception, Java String members on System.String.</summary>
 	public static class ExtensionMethods
 	{
 		public static void printStackTrace(this global::System.Exception e)
@@ -260,9 +237,9 @@ namespace ikvm.extensions
 			return java.lang.Throwable.instancehelper_getMessage(e);
 		}
 
-		public static string getLocalizedMessage(this global::System.Exception e)
+		public static string trim(this string s)
 		{
-			return java.lang.Throwable.instancehelper_getLocalizedMessage(e);
+			return java.lang.String.instancehelper_trim(s);
 		}
 	}
 }

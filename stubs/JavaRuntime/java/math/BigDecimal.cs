@@ -8,14 +8,7 @@ namespace java.math
 {
 	public sealed class RoundingMode : Enum
 	{
-		public static readonly RoundingMode UP = new RoundingMode("UP", 0);
-		public static readonly RoundingMode DOWN = new RoundingMode("DOWN", 1);
-		public static readonly RoundingMode CEILING = new RoundingMode("CEILING", 2);
-		public static readonly RoundingMode FLOOR = new RoundingMode("FLOOR", 3);
-		public static readonly RoundingMode HALF_UP = new RoundingMode("HALF_UP", 4);
-		public static readonly RoundingMode HALF_DOWN = new RoundingMode("HALF_DOWN", 5);
 		public static readonly RoundingMode HALF_EVEN = new RoundingMode("HALF_EVEN", 6);
-		public static readonly RoundingMode UNNECESSARY = new RoundingMode("UNNECESSARY", 7);
 
 		private RoundingMode(string name, int ordinal) : base(name, ordinal)
 		{
@@ -172,15 +165,8 @@ namespace java.math
 			{
 				int sign = unscaled.Sign;
 				int half = (BigInteger.Abs(remainder) * 2).CompareTo(divisor);
-				bool up;
-				if (roundingMode == RoundingMode.UP) up = true;
-				else if (roundingMode == RoundingMode.DOWN) up = false;
-				else if (roundingMode == RoundingMode.CEILING) up = sign > 0;
-				else if (roundingMode == RoundingMode.FLOOR) up = sign < 0;
-				else if (roundingMode == RoundingMode.HALF_UP) up = half >= 0;
-				else if (roundingMode == RoundingMode.HALF_DOWN) up = half > 0;
-				else if (roundingMode == RoundingMode.HALF_EVEN) up = half > 0 || (half == 0 && !quotient.IsEven);
-				else throw new ArithmeticException("Rounding necessary");
+				// HALF_EVEN, the one mode the callers use; null means truncation (intValue/longValue)
+				bool up = roundingMode != null && (half > 0 || (half == 0 && !quotient.IsEven));
 				if (up)
 				{
 					quotient += sign;
@@ -196,12 +182,12 @@ namespace java.math
 
 		public override int intValue()
 		{
-			return (int)(long)setScale(0, RoundingMode.DOWN).unscaled;
+			return (int)(long)setScale(0, null).unscaled;
 		}
 
 		public override long longValue()
 		{
-			return (long)setScale(0, RoundingMode.DOWN).unscaled;
+			return (long)setScale(0, null).unscaled;
 		}
 
 		public override bool equals(object obj)

@@ -41,21 +41,6 @@ namespace java.net
 			return uri.LocalPath;
 		}
 
-		public string getProtocol()
-		{
-			return uri.Scheme;
-		}
-
-		public string getFile()
-		{
-			return uri.PathAndQuery;
-		}
-
-		public string getPath()
-		{
-			return uri.AbsolutePath;
-		}
-
 		public URLConnection openConnection()
 		{
 			if (uri.Scheme == "http" || uri.Scheme == "https")
@@ -65,7 +50,7 @@ namespace java.net
 			return new URLConnection(this);
 		}
 
-		public java.io.InputStream openStream()
+		internal java.io.InputStream openStream()
 		{
 			return openConnection().getInputStream();
 		}
@@ -147,11 +132,6 @@ namespace java.net
 			{
 				throw java.io.IOException.From(e);
 			}
-		}
-
-		public URL getURL()
-		{
-			return url;
 		}
 
 		internal sealed class StreamInput : java.io.InputStream

@@ -1,5 +1,5 @@
 // Stand-in for the java.util collection interfaces and classes 007 uses (Collection, List, Set,
-// Map, Map.Entry, Iterator, ArrayList, Vector, Arrays.asList, HashSet), raw (object-typed) as IKVM
+// Iterator, ArrayList, Arrays.asList, HashSet), raw (object-typed) as IKVM
 // exposes them, over System.Collections.Generic, with Java equality (equals/hashCode).
 using System.Collections.Generic;
 using java.lang;
@@ -36,6 +36,8 @@ namespace java.util
 		Iterator iterator();
 
 		object[] toArray();
+
+		object[] toArray(object[] a);
 	}
 
 	public interface List : Collection
@@ -122,6 +124,19 @@ namespace java.util
 		public abstract void clear();
 
 		public abstract object[] toArray();
+
+		/// <summary>Java's toArray(T[]): fills the given array when it is large enough (null after the last element), else a new array of its element type.</summary>
+		public virtual object[] toArray(object[] a)
+		{
+			object[] items = toArray();
+			object[] result = a.Length >= items.Length ? a : (object[])System.Array.CreateInstance(a.GetType().GetElementType(), items.Length);
+			System.Array.Copy(items, result, items.Length);
+			if (result.Length > items.Length)
+			{
+				result[items.Length] = null;
+			}
+			return result;
+		}
 
 		public virtual bool isEmpty()
 		{
@@ -321,10 +336,19 @@ namespace java.util
 	}
 
 	[System.Serializable]
-	public class ArrayList : AbstractList
+	public class ArrayList : AbstractList, System.Runtime.Serialization.ISerializable
 	{
 		public ArrayList() : base(new List<object>())
 		{
+		}
+
+		protected ArrayList(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(new List<object>((object[])info.GetValue("elementData", typeof(object[]))))
+		{
+		}
+
+		public virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+			info.AddValue("elementData", items.ToArray(), typeof(object[]));
 		}
 
 		public ArrayList(int initialCapacity) : base(new List<object>(initialCapacity))
@@ -333,27 +357,6 @@ namespace java.util
 
 		public ArrayList(Collection c) : base(new List<object>(c.toArray()))
 		{
-		}
-	}
-
-	[System.Serializable]
-	public class Vector : AbstractList
-	{
-		public Vector() : base(new List<object>())
-		{
-		}
-
-		public Vector(Collection c) : base(new List<object>(c.toArray()))
-		{
-		}
-
-		public object elementAt(int index)
-		{
-			if (index < 0 || index >= items.Count)
-			{
-				throw new IndexOutOfBoundsException(index + " >= " + items.Count);
-			}
-			return items[index];
 		}
 	}
 

@@ -35,8 +35,6 @@ namespace java.util
 			object getKey();
 
 			object getValue();
-
-			object setValue(object value);
 		}
 	}
 
@@ -233,21 +231,18 @@ namespace java.util
 
 			public override object[] toArray()
 			{
-				return map.Entries().ConvertAll(e => (object)new MapEntry(map, e.Key, e.Value)).ToArray();
+				return map.Entries().ConvertAll(e => (object)new MapEntry(e.Key, e.Value)).ToArray();
 			}
 		}
 
 		private sealed class MapEntry : Object, Map.Entry
 		{
-			private readonly AbstractMap map;
-
 			private readonly object key;
 
-			private object value;
+			private readonly object value;
 
-			public MapEntry(AbstractMap map, object key, object value)
+			public MapEntry(object key, object value)
 			{
-				this.map = map;
 				this.key = key;
 				this.value = value;
 			}
@@ -260,14 +255,6 @@ namespace java.util
 			public object getValue()
 			{
 				return value;
-			}
-
-			public object setValue(object newValue)
-			{
-				object old = value;
-				value = newValue;
-				map.put(key, newValue);
-				return old;
 			}
 
 			public override bool equals(object obj)
@@ -334,14 +321,6 @@ namespace java.util
 			}
 			table = new HashNode[capacity];
 			threshold = (int)(capacity * 0.75f);
-		}
-
-		public HashMap(Map m) : this(System.Math.Max((int)(m.size() / 0.75f) + 1, 16))
-		{
-			foreach (object key in m.keySet().toArray())
-			{
-				put(key, m.get(key));
-			}
 		}
 
 		private static int Hash(object key)

@@ -10,12 +10,7 @@ namespace java.util
 
 		private readonly long time;
 
-		public Date()
-		{
-			time = java.lang.System.currentTimeMillis();
-		}
-
-		public Date(long time)
+		private Date(long time)
 		{
 			this.time = time;
 		}
@@ -279,6 +274,12 @@ namespace java.util.regex
 		public static bool matches(string regex, java.lang.CharSequence input)
 		{
 			return compile(regex).matcher(input).matches();
+		}
+
+		/// <summary>Java's split: trailing empty strings removed, no leading empty string for a zero-width match at 0.</summary>
+		public string[] split(java.lang.CharSequence input)
+		{
+			return java.lang.String.instancehelper_split(input.toString(), source);
 		}
 
 		public Matcher matcher(java.lang.CharSequence input)

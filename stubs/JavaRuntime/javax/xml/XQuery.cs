@@ -5,24 +5,12 @@ namespace javax.xml.xquery
 {
 	public class XQException : java.lang.Exception
 	{
-		private readonly string vendorCode;
-
 		public XQException(string message) : base(message)
 		{
 		}
 
-		public XQException(string message, string vendorCode) : base(message)
-		{
-			this.vendorCode = vendorCode;
-		}
-
 		internal XQException(string message, System.Exception cause) : base(message, cause)
 		{
-		}
-
-		public string getVendorCode()
-		{
-			return vendorCode;
 		}
 	}
 
@@ -35,8 +23,6 @@ namespace javax.xml.xquery
 		org.w3c.dom.Node getNode();
 
 		void close();
-
-		bool isClosed();
 	}
 
 	public interface XQResultSequence
@@ -48,15 +34,11 @@ namespace javax.xml.xquery
 		string getSequenceAsString(java.util.Hashtable props);
 
 		void close();
-
-		bool isClosed();
 	}
 
 	public interface XQStaticContext
 	{
 		void declareNamespace(string prefix, string uri);
-
-		string getDefaultElementTypeNamespace();
 
 		void setDefaultElementTypeNamespace(string uri);
 	}
@@ -68,8 +50,6 @@ namespace javax.xml.xquery
 		XQResultSequence executeQuery(string query);
 
 		void close();
-
-		bool isClosed();
 	}
 
 	public interface XQConnection
@@ -83,8 +63,6 @@ namespace javax.xml.xquery
 		XQItem createItemFromDocument(java.io.Reader value, string baseURI, XQItemType type);
 
 		void close();
-
-		bool isClosed();
 	}
 
 	public interface XQDataSource
@@ -111,8 +89,6 @@ namespace javax.xml.@namespace
 
 		private readonly string localPart;
 
-		private readonly string prefix;
-
 		public QName(string localPart) : this("", localPart, "")
 		{
 		}
@@ -129,22 +105,11 @@ namespace javax.xml.@namespace
 			}
 			this.namespaceURI = namespaceURI ?? "";
 			this.localPart = localPart;
-			this.prefix = prefix;
-		}
-
-		public string getNamespaceURI()
-		{
-			return namespaceURI;
 		}
 
 		public string getLocalPart()
 		{
 			return localPart;
-		}
-
-		public string getPrefix()
-		{
-			return prefix;
 		}
 
 		public override bool equals(object obj)

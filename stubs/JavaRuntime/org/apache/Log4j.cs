@@ -6,27 +6,27 @@ namespace org.apache.log4j
 {
 	public class Priority : java.lang.Object
 	{
-		public const int OFF_INT = int.MaxValue;
+		internal const int OFF_INT = int.MaxValue;
 
-		public const int FATAL_INT = 50000;
+		internal const int FATAL_INT = 50000;
 
-		public const int ERROR_INT = 40000;
+		internal const int ERROR_INT = 40000;
 
-		public const int WARN_INT = 30000;
+		internal const int WARN_INT = 30000;
 
-		public const int INFO_INT = 20000;
+		internal const int INFO_INT = 20000;
 
-		public const int DEBUG_INT = 10000;
+		internal const int DEBUG_INT = 10000;
 
-		public static readonly Priority FATAL = new Level(FATAL_INT, "FATAL");
+		internal static readonly Priority FATAL = new Level(FATAL_INT, "FATAL");
 
 		public static readonly Priority ERROR = new Level(ERROR_INT, "ERROR");
 
-		public static readonly Priority WARN = new Level(WARN_INT, "WARN");
+		internal static readonly Priority WARN = new Level(WARN_INT, "WARN");
 
 		public static readonly Priority INFO = new Level(INFO_INT, "INFO");
 
-		public static readonly Priority DEBUG = new Level(DEBUG_INT, "DEBUG");
+		internal static readonly Priority DEBUG = new Level(DEBUG_INT, "DEBUG");
 
 		internal readonly int level;
 
@@ -38,14 +38,9 @@ namespace org.apache.log4j
 			this.levelStr = levelStr;
 		}
 
-		public bool isGreaterOrEqual(Priority r)
+		internal bool isGreaterOrEqual(Priority r)
 		{
 			return level >= r.level;
-		}
-
-		public int toInt()
-		{
-			return level;
 		}
 
 		public override string toString()
@@ -56,23 +51,23 @@ namespace org.apache.log4j
 
 	public class Level : Priority
 	{
-		public static readonly new Level FATAL = (Level)Priority.FATAL;
+		internal static readonly new Level FATAL = (Level)Priority.FATAL;
 
 		public static readonly new Level ERROR = (Level)Priority.ERROR;
 
-		public static readonly new Level WARN = (Level)Priority.WARN;
+		internal static readonly new Level WARN = (Level)Priority.WARN;
 
 		public static readonly new Level INFO = (Level)Priority.INFO;
 
-		public static readonly new Level DEBUG = (Level)Priority.DEBUG;
+		internal static readonly new Level DEBUG = (Level)Priority.DEBUG;
 
-		public static readonly Level OFF = new Level(OFF_INT, "OFF");
+		internal static readonly Level OFF = new Level(OFF_INT, "OFF");
 
 		protected internal Level(int level, string levelStr) : base(level, levelStr)
 		{
 		}
 
-		public static Level toLevel(string name, Level defaultLevel)
+		internal static Level toLevel(string name, Level defaultLevel)
 		{
 			if (name == null)
 			{
@@ -125,12 +120,7 @@ namespace org.apache.log4j
 			return getLogger(clazz.getName());
 		}
 
-		public string getName()
-		{
-			return name;
-		}
-
-		public bool isEnabledFor(Priority level)
+		private bool isEnabledFor(Priority level)
 		{
 			return level.isGreaterOrEqual(threshold);
 		}

@@ -9,35 +9,18 @@ namespace org.w3c.dom
 
 		string getNodeValue();
 
-		short getNodeType();
-
 		Node getParentNode();
 
 		NodeList getChildNodes();
 
 		NamedNodeMap getAttributes();
 
-		bool hasChildNodes();
-
-		string getTextContent();
-
-		bool isSameNode(Node other);
-
 		bool isEqualNode(Node other);
 	}
 
 	public interface Element : Node
 	{
-		string getTagName();
-
 		string getAttribute(string name);
-	}
-
-	public interface Attr : Node
-	{
-		string getName();
-
-		string getValue();
 	}
 
 	public interface NodeList
@@ -52,33 +35,17 @@ namespace org.w3c.dom
 		Node item(int index);
 
 		int getLength();
-
-		Node getNamedItem(string name);
 	}
 }
 
 namespace org.w3c.dom.ls
 {
-	/// <summary>A resolved schema resource: one of its streams or its system id tells where to read.</summary>
+	/// <summary>A resolved schema resource: the stream to read it from.</summary>
 	public interface LSInput
 	{
 		java.io.InputStream getByteStream();
 
 		void setByteStream(java.io.InputStream byteStream);
-
-		java.io.Reader getCharacterStream();
-
-		string getSystemId();
-
-		void setSystemId(string systemId);
-
-		string getPublicId();
-
-		void setPublicId(string publicId);
-
-		string getBaseURI();
-
-		void setBaseURI(string baseURI);
 	}
 
 	public interface LSResourceResolver

@@ -1,5 +1,5 @@
-// Stand-in for Saxon's DOM wrappers (net.sf.saxon.dom.NodeOverNodeInfo, ElementOverNodeInfo,
-// AttrOverNodeInfo): read-only org.w3c.dom views of NodeInfo nodes, as XQItem.getNode() returns.
+// Stand-in for Saxon's DOM wrappers (net.sf.saxon.dom.NodeOverNodeInfo, ElementOverNodeInfo):
+// read-only org.w3c.dom views of NodeInfo nodes, as XQItem.getNode() returns.
 using System.Collections.Generic;
 using net.sf.saxon.om;
 using net.sf.saxon.type;
@@ -25,16 +25,9 @@ namespace net.sf.saxon.dom
 			{
 				case Type.ELEMENT:
 					return new ElementOverNodeInfo(node);
-				case Type.ATTRIBUTE:
-					return new AttrOverNodeInfo(node);
 				default:
 					return new NodeOverNodeInfo(node);
 			}
-		}
-
-		public NodeInfo getUnderlyingNodeInfo()
-		{
-			return node;
 		}
 
 		public string getNodeName()
@@ -58,11 +51,6 @@ namespace net.sf.saxon.dom
 				default:
 					return node.getStringValue();
 			}
-		}
-
-		public short getNodeType()
-		{
-			return node.getNodeKind() == Type.NAMESPACE ? Type.ATTRIBUTE : (short)node.getNodeKind();
 		}
 
 		public org.w3c.dom.Node getParentNode()
@@ -113,30 +101,19 @@ namespace net.sf.saxon.dom
 			return new DOMAttributeMap(attributes);
 		}
 
-		public bool hasChildNodes()
-		{
-			return node.hasChildNodes();
-		}
-
-		public string getTextContent()
-		{
-			return node.getNodeKind() == Type.DOCUMENT ? null : node.getStringValue();
-		}
-
-		public bool isSameNode(org.w3c.dom.Node other)
-		{
-			NodeOverNodeInfo o = other as NodeOverNodeInfo;
-			return o != null && ((NavigatorNode)node).isSameNodeInfo(o.node);
-		}
-
-		/// <summary>DOM level 3 equality: same type, name, value, attributes and children.</summary>
+		/// <summary>DOM level 3 equality: same name, value, attributes (in any order) and children.</summary>
 		public bool isEqualNode(org.w3c.dom.Node other)
 		{
-			if (other == null || other.getNodeType() != getNodeType() || other.getNodeName() != getNodeName() || other.getNodeValue() != getNodeValue())
+			return EqualNodes(this, other);
+		}
+
+		internal static bool EqualNodes(org.w3c.dom.Node self, org.w3c.dom.Node other)
+		{
+			if (other == null || other.getNodeName() != self.getNodeName() || other.getNodeValue() != self.getNodeValue())
 			{
 				return false;
 			}
-			org.w3c.dom.NamedNodeMap a = getAttributes();
+			org.w3c.dom.NamedNodeMap a = self.getAttributes();
 			org.w3c.dom.NamedNodeMap b = other.getAttributes();
 			if ((a == null) != (b == null) || (a != null && a.getLength() != b.getLength()))
 			{
@@ -144,13 +121,17 @@ namespace net.sf.saxon.dom
 			}
 			for (int i = 0; a != null && i < a.getLength(); i++)
 			{
-				org.w3c.dom.Node match = b.getNamedItem(a.item(i).getNodeName());
-				if (match == null || !a.item(i).isEqualNode(match))
+				bool found = false;
+				for (int j = 0; j < b.getLength() && !found; j++)
+				{
+					found = b.item(j).getNodeName() == a.item(i).getNodeName() && b.item(j).getNodeValue() == a.item(i).getNodeValue();
+				}
+				if (!found)
 				{
 					return false;
 				}
 			}
-			org.w3c.dom.NodeList x = getChildNodes();
+			org.w3c.dom.NodeList x = self.getChildNodes();
 			org.w3c.dom.NodeList y = other.getChildNodes();
 			if (x.getLength() != y.getLength())
 			{
@@ -168,7 +149,8 @@ namespace net.sf.saxon.dom
 
 		public override bool equals(object obj)
 		{
-			return obj is org.w3c.dom.Node && isSameNode((org.w3c.dom.Node)obj);
+			NodeOverNodeInfo other = obj as NodeOverNodeInfo;
+			return other != null && ((NavigatorNode)node).isSameNodeInfo(other.node);
 		}
 
 		public override int hashCode()
@@ -214,15 +196,10 @@ namespace net.sf.saxon.dom
 			{
 				return nodes.Count;
 			}
-
-			public org.w3c.dom.Node getNamedItem(string name)
-			{
-				return nodes.Find(n => n.getNodeName() == name);
-			}
 		}
 
 		/// <summary>An xmlns or xmlns:p attribute as DOM presents namespace declarations.</summary>
-		private sealed class NamespaceDeclaration : java.lang.Object, org.w3c.dom.Attr
+		private sealed class NamespaceDeclaration : java.lang.Object, org.w3c.dom.Node
 		{
 			private readonly string name;
 
@@ -234,21 +211,15 @@ namespace net.sf.saxon.dom
 				value = uri;
 			}
 
-			public string getName() { return name; }
-			public string getValue() { return value; }
 			public string getNodeName() { return name; }
 			public string getNodeValue() { return value; }
-			public short getNodeType() { return Type.ATTRIBUTE; }
 			public org.w3c.dom.Node getParentNode() { return null; }
 			public org.w3c.dom.NodeList getChildNodes() { return new DOMNodeList(new List<org.w3c.dom.Node>()); }
 			public org.w3c.dom.NamedNodeMap getAttributes() { return null; }
-			public bool hasChildNodes() { return false; }
-			public string getTextContent() { return value; }
-			public bool isSameNode(org.w3c.dom.Node other) { return ReferenceEquals(this, other); }
 
 			public bool isEqualNode(org.w3c.dom.Node other)
 			{
-				return other != null && other.getNodeType() == Type.ATTRIBUTE && other.getNodeName() == name && other.getNodeValue() == value;
+				return EqualNodes(this, other);
 			}
 		}
 	}
@@ -257,11 +228,6 @@ namespace net.sf.saxon.dom
 	{
 		internal ElementOverNodeInfo(NodeInfo node) : base(node)
 		{
-		}
-
-		public string getTagName()
-		{
-			return node.getDisplayName();
 		}
 
 		/// <summary>The value of the attribute with this lexical name, or "" when there is none.</summary>
@@ -277,23 +243,6 @@ namespace net.sf.saxon.dom
 				}
 			}
 			return "";
-		}
-	}
-
-	public class AttrOverNodeInfo : NodeOverNodeInfo, org.w3c.dom.Attr
-	{
-		internal AttrOverNodeInfo(NodeInfo node) : base(node)
-		{
-		}
-
-		public string getName()
-		{
-			return node.getDisplayName();
-		}
-
-		public string getValue()
-		{
-			return node.getStringValue();
 		}
 	}
 }

@@ -34,10 +34,6 @@ namespace net.sf.saxon.expr
 			this.configuration = configuration;
 		}
 
-		public Configuration getConfiguration()
-		{
-			return configuration;
-		}
 	}
 
 	public interface ReversibleIterator
@@ -75,7 +71,7 @@ namespace net.sf.saxon.sort
 		string substringAfter(string s1, string s2);
 	}
 
-	/// <summary>Compares atomic values: strings through the collator, numbers numerically, others by string value.</summary>
+	/// <summary>Saxon's comparer of atomic values under a collation; 007 builds one to hand to its own deep-equal.</summary>
 	public class GenericAtomicComparer : java.lang.Object
 	{
 		private readonly StringCollator collator;
@@ -88,24 +84,10 @@ namespace net.sf.saxon.sort
 			this.conversionContext = conversionContext;
 		}
 
-		public StringCollator getCollator()
+		/// <summary>The collator, for the comparison the caller makes with this comparer.</summary>
+		internal StringCollator Collator()
 		{
 			return collator;
-		}
-
-		public int compareAtomicValues(net.sf.saxon.value.AtomicValue a, net.sf.saxon.value.AtomicValue b)
-		{
-			double x, y;
-			if (a.TryNumber(out x) && b.TryNumber(out y))
-			{
-				return x.CompareTo(y);
-			}
-			return collator.compareStrings(a.getStringValue(), b.getStringValue());
-		}
-
-		public bool comparesEqual(net.sf.saxon.value.AtomicValue a, net.sf.saxon.value.AtomicValue b)
-		{
-			return compareAtomicValues(a, b) == 0;
 		}
 	}
 }
@@ -154,24 +136,6 @@ namespace net.sf.saxon.value
 			return value;
 		}
 
-		internal bool TryNumber(out double number)
-		{
-			number = 0;
-			if (value is string || value is bool || value == null)
-			{
-				return false;
-			}
-			try
-			{
-				number = System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
-				return true;
-			}
-			catch (System.Exception)
-			{
-				return false;
-			}
-		}
-
 		public override bool equals(object obj)
 		{
 			AtomicValue other = obj as AtomicValue;
@@ -204,10 +168,6 @@ namespace net.sf.saxon.value
 		{
 		}
 
-		public net.sf.saxon.om.Item asItem()
-		{
-			return item;
-		}
 	}
 }
 

@@ -74,22 +74,13 @@ namespace net.sf.saxon.om
 		Configuration getConfiguration();
 	}
 
-	/// <summary>The Saxon axis numbers.</summary>
+	/// <summary>The Saxon numbers of the axes 007 walks.</summary>
 	public sealed class Axis
 	{
-		public const byte ANCESTOR = 0;
-		public const byte ANCESTOR_OR_SELF = 1;
 		public const byte ATTRIBUTE = 2;
 		public const byte CHILD = 3;
 		public const byte DESCENDANT = 4;
-		public const byte DESCENDANT_OR_SELF = 5;
-		public const byte FOLLOWING = 6;
-		public const byte FOLLOWING_SIBLING = 7;
 		public const byte NAMESPACE = 8;
-		public const byte PARENT = 9;
-		public const byte PRECEDING = 10;
-		public const byte PRECEDING_SIBLING = 11;
-		public const byte SELF = 12;
 
 		private Axis()
 		{

@@ -1,6 +1,6 @@
 // Stand-in for Saxon's XQJ implementation (net.sf.saxon.xqj: SaxonXQDataSource, SaxonXQConnection,
 // SaxonXQStaticContext, SaxonXQExpression, SaxonXQItem and the forward result sequence). Documents
-// are parsed into the NodeInfo tree of net.sf.saxon.om; queries run through QueryRunner.
+// are parsed into the NodeInfo tree of net.sf.saxon.om; queries run on the XQuery engine of stubs/XQuery.
 using System.Collections.Generic;
 using javax.xml.xquery;
 using net.sf.saxon.om;
@@ -16,10 +16,6 @@ namespace net.sf.saxon.xqj
 			return new SaxonXQConnection(config);
 		}
 
-		public Configuration getConfiguration()
-		{
-			return config;
-		}
 	}
 
 	public class SaxonXQStaticContext : java.lang.Object, XQStaticContext
@@ -28,14 +24,9 @@ namespace net.sf.saxon.xqj
 
 		internal string defaultElementNamespace = "";
 
+		/// <summary>Starts empty: the engine itself predeclares xml, xs, xsi, fn and local.</summary>
 		internal SaxonXQStaticContext()
 		{
-			namespaces["xml"] = "http://www.w3.org/XML/1998/namespace";
-			namespaces["xs"] = "http://www.w3.org/2001/XMLSchema";
-			namespaces["xsi"] = "http://www.w3.org/2001/XMLSchema-instance";
-			namespaces["fn"] = "http://www.w3.org/2005/xpath-functions";
-			namespaces["local"] = "http://www.w3.org/2005/xquery-local-functions";
-			namespaces["saxon"] = "http://saxon.sf.net/";
 		}
 
 		internal SaxonXQStaticContext(SaxonXQStaticContext copy)
@@ -60,7 +51,7 @@ namespace net.sf.saxon.xqj
 			}
 		}
 
-		public string getDefaultElementTypeNamespace()
+		internal string getDefaultElementTypeNamespace()
 		{
 			return defaultElementNamespace;
 		}
@@ -85,7 +76,7 @@ namespace net.sf.saxon.xqj
 
 		private SaxonXQStaticContext staticContext = new SaxonXQStaticContext();
 
-		private bool closed;
+		internal bool closed;
 
 		internal SaxonXQConnection(Configuration config)
 		{
@@ -145,19 +136,9 @@ namespace net.sf.saxon.xqj
 			}
 		}
 
-		public Configuration getConfiguration()
-		{
-			return config;
-		}
-
 		public void close()
 		{
 			closed = true;
-		}
-
-		public bool isClosed()
-		{
-			return closed;
 		}
 	}
 
@@ -195,11 +176,6 @@ namespace net.sf.saxon.xqj
 		{
 			closed = true;
 		}
-
-		public bool isClosed()
-		{
-			return closed;
-		}
 	}
 
 	public class SaxonXQExpression : java.lang.Object, XQExpression
@@ -220,7 +196,7 @@ namespace net.sf.saxon.xqj
 
 		private void CheckNotClosed()
 		{
-			if (closed || connection.isClosed())
+			if (closed || connection.closed)
 			{
 				throw new XQException("Expression has been closed");
 			}
@@ -236,6 +212,11 @@ namespace net.sf.saxon.xqj
 			bindings[varName] = ((SaxonXQItem)value).getSaxonItem();
 		}
 
+		/// <summary>
+		/// Compiles the query with the static context (declared namespaces, "" for the default element
+		/// namespace) on the XQuery engine of stubs/XQuery and runs it with the bound context item and
+		/// external variables; the whole result is read before the sequence is returned.
+		/// </summary>
 		public XQResultSequence executeQuery(string query)
 		{
 			CheckNotClosed();
@@ -243,27 +224,45 @@ namespace net.sf.saxon.xqj
 			{
 				throw new XQException("Null query");
 			}
-			Item contextItem;
-			bindings.TryGetValue(XQConstants.CONTEXT_ITEM, out contextItem);
-			Dictionary<string, Item> variables = new Dictionary<string, Item>();
+			Dictionary<string, string> namespaces = new Dictionary<string, string>(staticContext.namespaces);
+			if (staticContext.defaultElementNamespace.Length > 0)
+			{
+				namespaces[""] = staticContext.defaultElementNamespace;
+			}
+			System.Xml.XPath.XPathNavigator contextItem = null;
+			Dictionary<string, object> variables = new Dictionary<string, object>();
 			foreach (KeyValuePair<javax.xml.@namespace.QName, Item> binding in bindings)
 			{
-				if (!binding.Key.equals(XQConstants.CONTEXT_ITEM))
+				NavigatorNode node = binding.Value as NavigatorNode;
+				object value = node != null ? (object)node.nav.Clone() : ((net.sf.saxon.value.AtomicValue)binding.Value).Value();
+				if (binding.Key.equals(XQConstants.CONTEXT_ITEM))
 				{
-					variables[binding.Key.getLocalPart()] = binding.Value;
+					contextItem = node == null ? null : node.nav.Clone();
+				}
+				else
+				{
+					variables[binding.Key.getLocalPart()] = value;
 				}
 			}
-			return new SaxonXQForwardSequence(net.sf.saxon.query.QueryRunner.Run(query, staticContext, contextItem, variables));
+			List<Item> items = new List<Item>();
+			try
+			{
+				foreach (object result in XQueryLite.XQueryEngine.Compile(query, namespaces, null).Evaluate(contextItem, variables))
+				{
+					System.Xml.XPath.XPathNavigator nav = result as System.Xml.XPath.XPathNavigator;
+					items.Add(nav != null ? (Item)NavigatorNode.Wrap(nav) : new net.sf.saxon.value.AtomicValue(result, XQueryLite.XQueryEngine.ItemToString(result)));
+				}
+			}
+			catch (XQueryLite.XQueryException e)
+			{
+				throw new XQException(e.Message, e);
+			}
+			return new SaxonXQForwardSequence(items);
 		}
 
 		public void close()
 		{
 			closed = true;
-		}
-
-		public bool isClosed()
-		{
-			return closed;
 		}
 	}
 
@@ -325,11 +324,6 @@ namespace net.sf.saxon.xqj
 		public void close()
 		{
 			closed = true;
-		}
-
-		public bool isClosed()
-		{
-			return closed;
 		}
 	}
 }
