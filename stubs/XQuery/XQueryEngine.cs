@@ -191,9 +191,10 @@ namespace XQueryLite
 	/// <summary>A library module (module namespace p = "uri"; declare function ...).</summary>
 	internal sealed class LibraryModule
 	{
-		private static readonly ConcurrentDictionary<string, LibraryModule> loaded = new ConcurrentDictionary<string, LibraryModule>();
+		private static readonly ConcurrentDictionary<string, Lazy<LibraryModule>> loaded = new ConcurrentDictionary<string, Lazy<LibraryModule>>();
 
-		private static readonly object registration = new object();
+		/// <summary>Held while XPath2's global function table is written or read by a compile.</summary>
+		internal static readonly object Registration = new object();
 
 		internal string Namespace;
 
@@ -211,7 +212,7 @@ namespace XQueryLite
 			{
 				throw new XQueryException("XQST0059: Cannot locate module " + location);
 			}
-			LibraryModule module = loaded.GetOrAdd(text, t => new Parser(t, new StaticContext(namespaces), resolver).ParseLibraryModule());
+			LibraryModule module = loaded.GetOrAdd(text, t => new Lazy<LibraryModule>(() => new Parser(t, new StaticContext(namespaces), resolver).ParseLibraryModule())).Value;
 			if (module.Namespace != expectedNamespace)
 			{
 				throw new XQueryException("XQST0059: Module at " + location + " has namespace " + module.Namespace + ", not " + expectedNamespace);
@@ -233,7 +234,7 @@ namespace XQueryLite
 		/// <summary>Makes each function callable from XPath2 as ns:name#arity.</summary>
 		internal void Register()
 		{
-			lock (registration)
+			lock (Registration)
 			{
 				foreach (FunctionDecl function in Functions)
 				{

@@ -258,7 +258,10 @@ namespace XQueryLite
 		{
 			try
 			{
-				return XPath2Expression.Compile(text, context.Manager);
+				lock (LibraryModule.Registration)
+				{
+					return XPath2Expression.Compile(text, context.Manager);
+				}
 			}
 			catch (XQueryException)
 			{

@@ -77,5 +77,50 @@ namespace Validator.Tests
             Assert.Equal(0, code);
             Assert.Contains("Please specify absolute path of XBRL document.", output);
         }
+
+        // Copies the given files of Data/xbrl into a fresh directory: the validator writes Error.xml beside its input.
+        static string CopyData(params string[] names)
+        {
+            string dir = NewDirectory();
+            foreach (string name in names)
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "xbrl", name), Path.Combine(dir, name));
+            }
+            return dir;
+        }
+
+        static XElement ErrorsOf(XDocument report, string type, string file)
+        {
+            return report.Root.Element(type).Elements("filename").Single(f => (string)f.Attribute("name") == file);
+        }
+
+        [Fact]
+        public void XbrlJobReportsAContextIdThatIsNoNCName()
+        {
+            string dir = CopyData("instance.xml", "test.xsd", "xbrl-instance-2003-12-31.xsd");
+            string output;
+            Run(dir, "\"" + Path.Combine(dir, "instance.xml") + "\" -xbrl -schemaDisable", out output);
+            Assert.Contains("XBRL Validation end", output);
+            XDocument report = XDocument.Load(Path.Combine(dir, "Error.xml"));
+            XElement error = ErrorsOf(report, "XBRL", "instance.xml").Elements("Error").Single(e => (string)e.Attribute("code") == "xbrl_2.1_4.7.1");
+            XElement detail = error.Element("ErrorDescription").Element("ElementName");
+            Assert.Equal("1c", detail.Value);
+            Assert.Equal("6", (string)detail.Attribute("linenumber"));
+        }
+
+        [Fact]
+        public void UnresolvedImportStopsTheRunWithFileNotFound()
+        {
+            // test.xsd imports xbrl-instance-2003-12-31.xsd, which is not there.
+            string dir = CopyData("instance.xml", "test.xsd");
+            string output;
+            Run(dir, "\"" + Path.Combine(dir, "instance.xml") + "\" -xbrl", out output);
+            Assert.DoesNotContain("XBRL Validation start", output);
+            XDocument report = XDocument.Load(Path.Combine(dir, "Error.xml"));
+            XElement error = ErrorsOf(report, "XBRL", "instance.xml").Elements("Error").Single();
+            Assert.Equal("fileNotFound", (string)error.Attribute("code"));
+            Assert.Contains("xbrl-instance-2003-12-31.xsd", error.Value);
+            Assert.Equal("1", report.Root.Element("ErrorCount").Value);
+        }
     }
 }

@@ -72,6 +72,20 @@ namespace XQuery.Tests
         }
 
         [Fact]
+        public void FormAQueryWithADynamicErrorIsSkippedAndTheOtherChecksStillReport()
+        {
+            // xs:decimal('five') raises FORG0001: ValidateOtherLiabilities catches the XQException and reports nothing.
+            string path = Path.Combine(Path.GetTempPath(), "FormA_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, File.ReadAllText(Data("FormA_test.xml")).Replace("decimals=\"0\">5<", "decimals=\"0\">five<"));
+            java.util.HashMap files = new java.util.HashMap();
+            VeldalixFormValidator.RunValidation(path, files, new LocalDao());
+            File.Delete(path);
+
+            Assert.Empty(Messages(files, path, "FormA_9"));
+            Assert.Contains("Investments In NonApproved Securities not reported for Revaluation value", Messages(files, path, "FormA_7"));
+        }
+
+        [Fact]
         public void FormXForWithIfAndConstructorReportsExpectedTotal()
         {
             // ValidateMinimumAssetsAcquired: for $i ... return if (...) then () else (<r total='{$temp}'/>, $i)

@@ -171,24 +171,34 @@ namespace java.lang
 			return JavaText.StringHash(s);
 		}
 
-		/// <summary>Java's split: regex separator, trailing empty strings removed.</summary>
+		/// <summary>
+		/// Java's split: the pieces between matches of the regex (groups are not returned), no leading
+		/// empty piece for a zero-width match at the start, trailing empty pieces removed.
+		/// </summary>
 		public static string[] instancehelper_split(string s, string regex)
 		{
-			string[] parts = JavaText.Regex(regex).Split(s);
-			int n = parts.Length;
+			global::System.Collections.Generic.List<string> parts = new global::System.Collections.Generic.List<string>();
+			int index = 0;
+			foreach (global::System.Text.RegularExpressions.Match m in JavaText.Regex(regex).Matches(s))
+			{
+				if (m.Index == 0 && m.Length == 0)
+				{
+					continue;
+				}
+				parts.Add(s.Substring(index, m.Index - index));
+				index = m.Index + m.Length;
+			}
+			if (parts.Count == 0)
+			{
+				return new string[] { s };
+			}
+			parts.Add(s.Substring(index));
+			int n = parts.Count;
 			while (n > 0 && parts[n - 1].Length == 0)
 			{
 				n--;
 			}
-			if (n == 0)
-			{
-				return s.Length == 0 ? new string[] { "" } : new string[0];
-			}
-			// Java 8 drops the leading empty string made by a zero-width match at the start.
-			int start = (parts[0].Length == 0 && s.Length > 0 && JavaText.Regex(regex).Match(s).Length == 0) ? 1 : 0;
-			string[] result = new string[n - start];
-			global::System.Array.Copy(parts, start, result, 0, n - start);
-			return result;
+			return parts.GetRange(0, n).ToArray();
 		}
 
 		public static string instancehelper_trim(string s)

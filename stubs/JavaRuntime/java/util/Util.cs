@@ -263,7 +263,7 @@ namespace java.util.regex
 		private Pattern(string pattern)
 		{
 			source = pattern;
-			regex = JavaRegex.Create(pattern);
+			regex = java.lang.JavaText.Regex(pattern);
 		}
 
 		public static Pattern compile(string regex)
@@ -359,14 +359,6 @@ namespace java.util.regex
 			}
 			System.Text.RegularExpressions.Group g = match.Groups[group];
 			return g.Success ? g.Value : null;
-		}
-	}
-
-	internal static class JavaRegex
-	{
-		public static System.Text.RegularExpressions.Regex Create(string pattern)
-		{
-			return new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.CultureInvariant);
 		}
 	}
 }

@@ -100,6 +100,7 @@ namespace javax.xml.validation
 			{ "is already used as an ID", "cvc-id.2" },
 			{ "abstract", "cvc-elt.2" },
 			{ "nillable", "cvc-elt.3.1" },
+			{ "undeclared substitution group", "src-resolve" },
 			{ "Type '", "src-resolve" },
 			{ "is not declared", "src-resolve" }
 		};
@@ -250,7 +251,16 @@ namespace javax.xml.validation
 			ResourceResolver xmlResolver = new ResourceResolver(resourceResolver);
 			set.XmlResolver = xmlResolver;
 			string current = null;
-			set.ValidationEventHandler += (sender, args) => SchemaErrors.Report(errorHandler, args, current);
+			// XmlSchemaSet re-reports the errors of schemas already added on every Add and on Compile;
+			// Xerces reports each error once.
+			HashSet<string> reported = new HashSet<string>();
+			set.ValidationEventHandler += (sender, args) =>
+			{
+				if (reported.Add(args.Exception.SourceUri + "|" + args.Exception.LineNumber + "|" + args.Exception.LinePosition + "|" + args.Message))
+				{
+					SchemaErrors.Report(errorHandler, args, current);
+				}
+			};
 			XmlReaderSettings settings = new XmlReaderSettings();
 			settings.DtdProcessing = DtdProcessing.Ignore;
 			foreach (javax.xml.transform.Source source in schemas)
