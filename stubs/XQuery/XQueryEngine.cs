@@ -212,7 +212,10 @@ namespace XQueryLite
 			{
 				throw new XQueryException("XQST0059: Cannot locate module " + location);
 			}
-			LibraryModule module = loaded.GetOrAdd(text, t => new Lazy<LibraryModule>(() => new Parser(t, new StaticContext(namespaces), resolver).ParseLibraryModule())).Value;
+			// A library module has its own default element namespace (none unless it declares one).
+			Dictionary<string, string> declared = new Dictionary<string, string>(namespaces);
+			declared.Remove("");
+			LibraryModule module = loaded.GetOrAdd(text, t => new Lazy<LibraryModule>(() => new Parser(t, new StaticContext(declared), resolver).ParseLibraryModule())).Value;
 			if (module.Namespace != expectedNamespace)
 			{
 				throw new XQueryException("XQST0059: Module at " + location + " has namespace " + module.Namespace + ", not " + expectedNamespace);

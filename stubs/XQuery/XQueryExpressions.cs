@@ -167,6 +167,30 @@ namespace XQueryLite
 			return output;
 		}
 
+		/// <summary>for ... return ... without let or where is XPath 2.0 as well.</summary>
+		internal override string PureText
+		{
+			get
+			{
+				List<string> parts = new List<string>();
+				foreach (FlworClause clause in clauses)
+				{
+					string value = clause.Value.PureText;
+					if (!clause.IsFor || value == null)
+					{
+						return null;
+					}
+					parts.Add("$" + clause.Variable + " in (" + value + ")");
+				}
+				string text = result.PureText;
+				if (where != null || text == null)
+				{
+					return null;
+				}
+				return "for " + string.Join(", ", parts.ToArray()) + " return (" + text + ")";
+			}
+		}
+
 		private void Run(int index, Env env, List<object> output)
 		{
 			if (index == clauses.Count)
