@@ -94,6 +94,22 @@ namespace SqlServer.Tests
         }
 
         [Fact]
+        public void ConditionalRunSkipsAQueryWhoseConditionFindsRowsAndRunsTheOthers()
+        {
+            string touch = "UPDATE balances SET value = value WHERE code = 'A1'";
+            List<ClsConditionalReturn> result = new ClsSqlQuerys().FunPubConditionalExecuteNonQuery(new List<ClsConditionalQuery>
+            {
+                new ClsConditionalQuery { PropPubStrQueryId = "blocked", PropPubStrCondQuery = "SELECT code FROM balances WHERE code = 'A1'", PropPubStrExeQuery = new List<string> { touch } },
+                new ClsConditionalQuery { PropPubStrQueryId = "passes", PropPubStrCondQuery = "SELECT code FROM balances WHERE code = 'ZZ'", PropPubStrExeQuery = new List<string> { touch } },
+                new ClsConditionalQuery { PropPubStrQueryId = "plain", PropPubStrExeQuery = new List<string> { touch, touch } },
+            }, true);
+            Assert.Equal(new[] { "blocked:-1", "passes:1", "plain:1" }, result.Select(r => r.PropPubStrQueryId + ":" + r.PropPubIntQueryStatus));
+            Assert.Null(result[0].PropPubIntNoOfRowsAffected);
+            Assert.Equal(new[] { 2 }, result[1].PropPubIntNoOfRowsAffected);
+            Assert.Equal(new[] { 2, 2 }, result[2].PropPubIntNoOfRowsAffected);
+        }
+
+        [Fact]
         public void TableTreeOfAProviderHoldsEachTableWithItsColumns()
         {
             List<ClsCollapsibleList> tree = new ClsCollapsibleList().FunAllT("1001");

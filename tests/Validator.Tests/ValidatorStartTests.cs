@@ -15,7 +15,7 @@ namespace Validator.Tests
     {
         static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "synobex.xbrl.validator.exe");
 
-        static int Run(string workDir, string arguments, out string output)
+        internal static int Run(string workDir, string arguments, out string output)
         {
             bool mono = Type.GetType("Mono.Runtime") != null;
             ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : Exe, (mono ? "\"" + Exe + "\" " : "") + arguments)
@@ -35,7 +35,7 @@ namespace Validator.Tests
             }
         }
 
-        static string NewDirectory()
+        internal static string NewDirectory()
         {
             string dir = Path.Combine(Path.GetTempPath(), "validator-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
