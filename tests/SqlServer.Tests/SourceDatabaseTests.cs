@@ -96,7 +96,7 @@ namespace SqlServer.Tests
         [Fact]
         public void ConditionalRunSkipsAQueryWhoseConditionFindsRowsAndRunsTheOthers()
         {
-            string touch = "UPDATE balances SET value = value WHERE code = 'A1'";
+            string touch = "UPDATE branches SET opened = opened WHERE branchid = 2"; // the last row: the order of the rows stays
             List<ClsConditionalReturn> result = new ClsSqlQuerys().FunPubConditionalExecuteNonQuery(new List<ClsConditionalQuery>
             {
                 new ClsConditionalQuery { PropPubStrQueryId = "blocked", PropPubStrCondQuery = "SELECT code FROM balances WHERE code = 'A1'", PropPubStrExeQuery = new List<string> { touch } },
@@ -105,8 +105,8 @@ namespace SqlServer.Tests
             }, true);
             Assert.Equal(new[] { "blocked:-1", "passes:1", "plain:1" }, result.Select(r => r.PropPubStrQueryId + ":" + r.PropPubIntQueryStatus));
             Assert.Null(result[0].PropPubIntNoOfRowsAffected);
-            Assert.Equal(new[] { 2 }, result[1].PropPubIntNoOfRowsAffected);
-            Assert.Equal(new[] { 2, 2 }, result[2].PropPubIntNoOfRowsAffected);
+            Assert.Equal(new[] { 1 }, result[1].PropPubIntNoOfRowsAffected);
+            Assert.Equal(new[] { 1, 1 }, result[2].PropPubIntNoOfRowsAffected);
         }
 
         [Fact]

@@ -25,16 +25,18 @@ namespace WebiDEAL.Models
         {
             try
             {
+                // Mono reads '\' in the arguments as an escape and File.Exists does not map it: the paths use the platform separator
+                instancePath = instancePath.Replace('\\', Path.DirectorySeparatorChar);
                 // The old Error.xml and FormulaError.xml are deleted first. If the validator then
                 // writes nothing, the report cannot show results from an earlier run.
-                string resultPath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\Error.xml";
+                string resultPath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\Error.xml".Replace('\\', Path.DirectorySeparatorChar);
                 // Delete File First if alread exist to avoid any issue
                 if (System.IO.File.Exists(resultPath)) System.IO.File.Delete(resultPath);
-                string resultFormulaPath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\FormulaError.xml";
+                string resultFormulaPath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\FormulaError.xml".Replace('\\', Path.DirectorySeparatorChar);
                 if (System.IO.File.Exists(resultFormulaPath)) System.IO.File.Delete(resultFormulaPath);
 
                 string strXbrlValidatorExePath = ConfigurationSettings.AppSettings["XbrlValidatorExePath"];
-                string strXbrlValidatorConfpath = ConfigurationSettings.AppSettings["RepositoryPath"] + "conf\\";
+                string strXbrlValidatorConfpath = ConfigurationSettings.AppSettings["RepositoryPath"] + "conf\\".Replace('\\', Path.DirectorySeparatorChar);
                 string strXbrlValidatorFlag = ConfigurationSettings.AppSettings["XbrlValidatorFlag"];
 
                 // Validate Instance From Validator

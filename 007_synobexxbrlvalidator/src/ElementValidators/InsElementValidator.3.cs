@@ -282,7 +282,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 				}
 			}
-			catch (Exception)
+			catch (System.Exception ex) when (ikvm.runtime.Util.mapException(ex) is Exception)
 			{
 			}
 			// Any exception is swallowed, so the caller may receive a partial or empty list.

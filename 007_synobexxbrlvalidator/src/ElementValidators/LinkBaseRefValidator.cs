@@ -216,7 +216,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					text = java.lang.String.instancehelper_substring(text, java.lang.String.instancehelper_indexOf(text, "#") + 1);
 				}
-				// Returns 1 on the first parent link whose h() ends with that name, under a
+				// Returns 1 on the first parent link whose h() does not end with that name, under a
 				// definition whose key matches the second argument case-insensitively.
 				for (int i = 0; i < list.size(); i++)
 				{
@@ -225,7 +225,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						for (int j = 0; j < ((ConceptDefinition)list.get(i)).GetParents().size(); j++)
 						{
 							ExtendedLink link = (ExtendedLink)((ConceptDefinition)list.get(i)).GetParents().get(j);
-							if (java.lang.String.instancehelper_endsWith(link.h(), text))
+							if (!java.lang.String.instancehelper_endsWith(link.h(), text))
 							{
 								return 1;
 							}

@@ -304,8 +304,10 @@ namespace synobex.xbrl.validator.SchemaValidation
 					global::java.lang.System.err.println("warning: SchemaFactory does not support feature (http://apache.org/xml/features/generate-synthetic-annotations)");
 				}
 				// No resource resolver is registered in this method, so this schema and everything
-				// it imports are loaded from the locations they name.
-				global::javax.xml.validation.Schema schema = schemaFactory.newSchema(new global::javax.xml.transform.stream.StreamSource("http://www.xbrl.org/2008/inlineXBRL/xhtml-inlinexbrl-1_0.xsd"));
+				// it imports are loaded from the locations they name; a local copy found by file name
+				// (as resolveResource finds http names) is used first.
+				string inlineSchema = global::synobex.xbrl.validator.util.FileStructure.GetFilePath("xhtml-inlinexbrl-1_0.xsd", dao.SchemaName2());
+				global::javax.xml.validation.Schema schema = schemaFactory.newSchema(new global::javax.xml.transform.stream.StreamSource(inlineSchema != "NULL" ? inlineSchema : "http://www.xbrl.org/2008/inlineXBRL/xhtml-inlinexbrl-1_0.xsd"));
 				global::javax.xml.validation.Validator validator = schema.newValidator();
 				validator.setErrorHandler(sourceValidator);
 				try

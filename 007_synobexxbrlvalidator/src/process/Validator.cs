@@ -73,7 +73,7 @@ namespace synobex.xbrl.validator.process
             // ".XHTML" file therefore takes the plain instance path.
             if (((string)filePath.get(0)).EndsWith(".xhtml") || ((string)filePath.get(0)).EndsWith(".example"))
             {
-                validator.validateIxbrlDesktop(filePath);
+                validator.validateIxbrl(args);
             }
             else
             {

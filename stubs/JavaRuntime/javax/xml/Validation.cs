@@ -275,7 +275,12 @@ namespace javax.xml.validation
 					javax.xml.transform.sax.SAXSource sax = source as javax.xml.transform.sax.SAXSource;
 					using (XmlReader reader = sax != null ? sax.getInputSource().Open(settings) : SchemaErrors.OpenTop(current, settings))
 					{
-						set.Add(null, reader);
+						// Like Xerces (honour-all-schemaLocations off), a namespace already loaded, e.g. through an import, is not loaded again.
+						XmlSchema schema = XmlSchema.Read(reader, null);
+						if (!set.Contains(schema.TargetNamespace ?? ""))
+						{
+							set.Add(schema);
+						}
 					}
 				}
 				catch (XmlSchemaException e)

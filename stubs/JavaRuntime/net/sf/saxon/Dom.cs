@@ -80,6 +80,8 @@ namespace net.sf.saxon.dom
 				return null;
 			}
 			List<org.w3c.dom.Node> attributes = new List<org.w3c.dom.Node>();
+			// Saxon's DOMAttributeMap lists the XML namespace (xmlns:xml) first on every element.
+			attributes.Add(new NamespaceDeclaration("xml", "http://www.w3.org/XML/1998/namespace"));
 			NavigatorNode element = (NavigatorNode)node;
 			System.Xml.XPath.XPathNavigator nav = element.nav.Clone();
 			if (nav.MoveToFirstNamespace(System.Xml.XPath.XPathNamespaceScope.Local))

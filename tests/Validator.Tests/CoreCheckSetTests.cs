@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Validator.Tests
+{
+    /// <summary>
+    /// The common checks, -xbrl, schema validation (-schemaDisable), the -instance and -import modifiers, -fris and -all,
+    /// each run as 006 starts the validator on the instances of Data/core:
+    /// test.xsd (+ test-lab.xml, test-pre.xml) is a valid taxonomy of three items; valid.xbrl breaks no rule;
+    /// common.xbrl repeats a unit and a fact; xbrl.xbrl has reversed period dates, an instant item in a duration context and
+    /// an unknown currency; schema.xbrl has a fact value that is no decimal; fris.xml breaks FRIS rules only;
+    /// ext.xbrl uses ext.xsd (balance on a string item) and a local copy of a registered taxonomy, us-gaap-2009-01-31.xsd,
+    /// with the same fault.
+    /// </summary>
+    public class CoreCheckSetTests
+    {
+        static readonly string TaxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "taxpath");
+
+        // Copies Data/core into a fresh directory (Error.xml is written beside the input), runs the validator on the file
+        // with the options and the shared data of the -taxpath folder, and reads the report.
+        static XDocument Validate(string file, string options, out string output)
+        {
+            string dir = ValidatorStartTests.NewDirectory();
+            foreach (string data in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "core")))
+            {
+                File.Copy(data, Path.Combine(dir, Path.GetFileName(data)));
+            }
+            ValidatorStartTests.Run(dir, "\"" + Path.Combine(dir, file) + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
+            return XDocument.Load(Path.Combine(dir, "Error.xml"));
+        }
+
+        // The errors of one report section as "file code line,line", in report order.
+        static string[] Errors(XDocument report, string type)
+        {
+            XElement section = report.Root.Element(type);
+            if (section == null)
+            {
+                return new string[0];
+            }
+            return section.Elements("filename").SelectMany(f => f.Elements("Error").Select(e => (string)f.Attribute("name") + " " + (string)e.Attribute("code") + " "
+                + string.Join(",", e.Descendants("ElementName").Select(n => (string)n.Attribute("linenumber"))))).ToArray();
+        }
+
+        static void AssertCounts(XDocument report, int errors, int warnings)
+        {
+            Assert.Equal(errors.ToString(), report.Root.Element("ErrorCount").Value);
+            Assert.Equal(warnings.ToString(), report.Root.Element("WarningCount").Value);
+        }
+
+        [Fact]
+        public void ValidInstancePassesSchemaCommonXbrlAndFrisChecks()
+        {
+            string output;
+            XDocument report = Validate("valid.xbrl", "-xbrl -fris", out output);
+            Assert.Contains("XBRL Validation end", output);
+            Assert.Contains("FRIS Validation end", output);
+            Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
+            AssertCounts(report, 0, 0);
+        }
+
+        [Fact]
+        public void CommonChecksReportTheRepeatedUnitAndFact()
+        {
+            string output;
+            XDocument report = Validate("common.xbrl", "-fris", out output);
+            Assert.Contains("Common Validation end", output);
+            Assert.Equal(new[] { "common.xbrl fris_2.7.1 ", "common.xbrl fris_2.8.1 15,16" }, Errors(report, "FRIS"));
+            Assert.Contains("[INR, Rupee]", report.Root.Element("FRIS").Value);
+            AssertCounts(report, 2, 0);
+        }
+
+        [Fact]
+        public void XbrlJobReportsPeriodAndUnitFaults()
+        {
+            string output;
+            XDocument report = Validate("xbrl.xbrl", "-xbrl", out output);
+            Assert.Equal(new[] { "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
+            Assert.Equal(new[] { "XBRL" }, report.Root.Elements().Where(e => e.Name != "ErrorCount" && e.Name != "WarningCount").Select(e => e.Name.LocalName));
+            AssertCounts(report, 3, 0);
+        }
+
+        [Fact]
+        public void SchemaErrorIsReportedAndStopsTheChecks()
+        {
+            string output;
+            XDocument report = Validate("schema.xbrl", "-xbrl", out output);
+            Assert.DoesNotContain("XBRL Validation start", output);
+            XElement error = report.Root.Element("Schema").Elements("filename").Single(f => (string)f.Attribute("name") == "schema.xbrl").Elements("Error").Single();
+            Assert.StartsWith("cvc-", (string)error.Attribute("code"));
+            Assert.Equal("10", (string)error.Descendants("ElementName").Single().Attribute("linenumber"));
+            Assert.Contains("abc", error.Value);
+            Assert.Null(report.Root.Element("XBRL"));
+            AssertCounts(report, 1, 0);
+        }
+
+        [Fact]
+        public void SchemaDisableSkipsSchemaValidationAndRunsTheChecks()
+        {
+            string output;
+            XDocument report = Validate("schema.xbrl", "-xbrl -schemaDisable", out output);
+            Assert.Null(report.Root.Element("Schema"));
+            Assert.Equal(new[] { "schema.xbrl xbrl_reportvalue_format 10" }, Errors(report, "XBRL"));
+            AssertCounts(report, 1, 0);
+        }
+
+        [Fact]
+        public void FrisJobReportsFileNamePrefixContextAndPrecisionFaults()
+        {
+            string output;
+            XDocument report = Validate("fris.xml", "-fris", out output);
+            Assert.Equal(new[] { "fris.xml fris_2.1.3 ", "fris.xml fris_2.1.7 ", "fris.xml fris_2.4.2 12", "fris.xml fris_2.8.11a 18" }, Errors(report, "FRIS"));
+            Assert.Contains("[unused]", report.Root.Element("FRIS").Value);
+            AssertCounts(report, 4, 0);
+        }
+
+        [Fact]
+        public void InstanceModifierLeavesOutTheTaxonomyChecks()
+        {
+            string output;
+            XDocument full = Validate("ext.xbrl", "-xbrl", out output);
+            Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8", "ext.xsd xbrl_xsd_element_3 5" }, Errors(full, "XBRL").OrderBy(e => e));
+            AssertCounts(full, 2, 0);
+            XDocument instanceOnly = Validate("ext.xbrl", "-xbrl -instance", out output);
+            Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8" }, Errors(instanceOnly, "XBRL"));
+            AssertCounts(instanceOnly, 1, 0);
+        }
+
+        [Fact]
+        public void ImportModifierAlsoChecksRegisteredTaxonomies()
+        {
+            // Without -import the registered copy is skipped (see InstanceModifierLeavesOutTheTaxonomyChecks).
+            string output;
+            XDocument report = Validate("ext.xbrl", "-xbrl -import", out output);
+            string[] errors = Errors(report, "XBRL");
+            Assert.Contains("us-gaap-2009-01-31.xsd xbrl_xsd_element_3 6", errors);
+            Assert.Contains("ext.xsd xbrl_xsd_element_3 5", errors);
+            Assert.Contains("ext.xbrl xbrl_context_6 8", errors);
+        }
+
+        [Fact]
+        public void AllRunsEveryJobWithTheSameXbrlFindings()
+        {
+            string output;
+            XDocument report = Validate("xbrl.xbrl", "-all", out output);
+            foreach (string job in new[] { "Common", "XBRL", "FRIS", "FRTA", "Dimension", "BestPractice", "InconsistencyValidator" })
+            {
+                Assert.Contains(job + " Valida", output);
+            }
+            Assert.Equal(new[] { "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
+            Assert.Empty(Errors(report, "FRIS"));
+            Assert.Empty(Errors(report, "Schema"));
+        }
+    }
+}
