@@ -9,9 +9,12 @@ namespace Validator.Tests
     /// <summary>
     /// The common checks, -xbrl, schema validation (-schemaDisable), the -instance and -import modifiers, -fris and -all,
     /// each run as 006 starts the validator on the instances of Data/core:
-    /// test.xsd (+ test-lab.xml, test-pre.xml) is a valid taxonomy of three items; valid.xbrl breaks no rule;
-    /// common.xbrl repeats a unit and a fact; xbrl.xbrl has reversed period dates, an instant item in a duration context and
-    /// an unknown currency; schema.xbrl has a fact value that is no decimal; fris.xml breaks FRIS rules only;
+    /// test.xsd (+ test-lab.xml, test-pre.xml, test-cal.xml) is a valid taxonomy of three items with a role of its own;
+    /// valid.xbrl (with a footnote) breaks no rule; common.xbrl repeats a unit and a fact; xbrl.xbrl has reversed period dates,
+    /// an instant item in a duration context, an unknown currency and a footnote arc to no footnote; schema.xbrl has a fact
+    /// value that is no decimal; fris.xml breaks FRIS rules only (a context after the unit among them);
+    /// tax.xbrl uses tax.xsd, whose presentation linkbase is referenced as a label linkbase and has a roleRef to no roleType,
+    /// a locator to no element and an arc from no label;
     /// ext.xbrl uses ext.xsd (balance on a string item) and a local copy of a registered taxonomy, us-gaap-2009-01-31.xsd,
     /// with the same fault.
     /// </summary>
@@ -77,9 +80,29 @@ namespace Validator.Tests
         {
             string output;
             XDocument report = Validate("xbrl.xbrl", "-xbrl", out output);
-            Assert.Equal(new[] { "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
+            Assert.Equal(new[] { "xbrl.xbrl XBRL_2.1_4.11.1.3b 20", "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
             Assert.Equal(new[] { "XBRL" }, report.Root.Elements().Where(e => e.Name != "ErrorCount" && e.Name != "WarningCount").Select(e => e.Name.LocalName));
-            AssertCounts(report, 3, 0);
+            AssertCounts(report, 4, 0);
+        }
+
+        [Fact]
+        public void XbrlJobReportsLinkbaseFaults()
+        {
+            string output;
+            XDocument report = Validate("tax.xbrl", "-xbrl", out output);
+            Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_xsd_linkbaseref_6 10" },
+                Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
+            AssertCounts(report, 4, 0);
+        }
+
+        [Fact]
+        public void SchemaFileInputIsCheckedWithoutAnInstance()
+        {
+            string output;
+            XDocument report = Validate("tax.xsd", "-xbrl", out output);
+            Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_xsd_linkbaseref_6 10" },
+                Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
+            AssertCounts(report, 4, 0);
         }
 
         [Fact]
@@ -90,7 +113,7 @@ namespace Validator.Tests
             Assert.DoesNotContain("XBRL Validation start", output);
             XElement error = report.Root.Element("Schema").Elements("filename").Single(f => (string)f.Attribute("name") == "schema.xbrl").Elements("Error").Single();
             Assert.StartsWith("cvc-", (string)error.Attribute("code"));
-            Assert.Equal("10", (string)error.Descendants("ElementName").Single().Attribute("linenumber"));
+            Assert.Equal("15", (string)error.Descendants("ElementName").Single().Attribute("linenumber"));
             Assert.Contains("abc", error.Value);
             Assert.Null(report.Root.Element("XBRL"));
             AssertCounts(report, 1, 0);
@@ -102,18 +125,18 @@ namespace Validator.Tests
             string output;
             XDocument report = Validate("schema.xbrl", "-xbrl -schemaDisable", out output);
             Assert.Null(report.Root.Element("Schema"));
-            Assert.Equal(new[] { "schema.xbrl xbrl_reportvalue_format 10" }, Errors(report, "XBRL"));
+            Assert.Equal(new[] { "schema.xbrl xbrl_reportvalue_format 15" }, Errors(report, "XBRL"));
             AssertCounts(report, 1, 0);
         }
 
         [Fact]
-        public void FrisJobReportsFileNamePrefixContextAndPrecisionFaults()
+        public void FrisJobReportsFileNamePrefixOrderContextAndPrecisionFaults()
         {
             string output;
             XDocument report = Validate("fris.xml", "-fris", out output);
-            Assert.Equal(new[] { "fris.xml fris_2.1.3 ", "fris.xml fris_2.1.7 ", "fris.xml fris_2.4.2 12", "fris.xml fris_2.8.11a 18" }, Errors(report, "FRIS"));
+            Assert.Equal(new[] { "fris.xml fris_2.1.10 ", "fris.xml fris_2.1.3 ", "fris.xml fris_2.1.7 ", "fris.xml fris_2.4.2 13", "fris.xml fris_2.8.11a 18" }, Errors(report, "FRIS"));
             Assert.Contains("[unused]", report.Root.Element("FRIS").Value);
-            AssertCounts(report, 4, 0);
+            AssertCounts(report, 5, 0);
         }
 
         [Fact]
@@ -149,7 +172,7 @@ namespace Validator.Tests
             {
                 Assert.Contains(job + " Valida", output);
             }
-            Assert.Equal(new[] { "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
+            Assert.Equal(new[] { "xbrl.xbrl XBRL_2.1_4.11.1.3b 20", "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
             Assert.Empty(Errors(report, "FRIS"));
             Assert.Empty(Errors(report, "Schema"));
         }

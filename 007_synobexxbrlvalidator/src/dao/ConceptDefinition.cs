@@ -151,6 +151,17 @@ namespace synobex.xbrl.validator.dao
 		{
 			return key;
 		}
+		/// <summary>
+		/// Definitions are equal when their keys are, so a key probe finds a loaded definition.
+		/// </summary>
+		public override bool Equals(System.Object obj)
+		{
+			return obj is ConceptDefinition && java.lang.String.instancehelper_equals(((ConceptDefinition) obj).GetKey(), key);
+		}
+		public override int GetHashCode()
+		{
+			return 0;
+		}
 		public virtual void SetVisible(bool b)
 		{
 			visible = b;

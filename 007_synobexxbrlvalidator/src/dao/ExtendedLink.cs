@@ -74,9 +74,13 @@ namespace synobex.xbrl.validator.dao
 			this.linkType = linkType;
 		}
 
+		/// <summary>
+		/// The callers test the link kind ("presentationLink", "labelLink"): the element name;
+		/// xlink:type stays readable through d().
+		/// </summary>
 		public virtual string GetLinkType()
 		{
-			return this.linkType;
+			return this.name;
 		}
 
 		public virtual void SetRole(string role)
@@ -228,7 +232,7 @@ namespace synobex.xbrl.validator.dao
 
 		public virtual ArrayList i() { return this.resources; }
 
-		public virtual ArrayList getResourceList() { return this.resources; }
+		public virtual ArrayList getResourceList() { return this.locators; }
 
 		public virtual ArrayList getLabels() { return this.resources; }
 

@@ -57,6 +57,16 @@ namespace synobex.xbrl.validator.dao
 			return 31 * num + ((href != null) ? java.lang.String.instancehelper_hashCode(href) : 0);
 		}
 
+		/// <summary>
+		/// The lookups probe with a locator carrying a concept id ("a_Item", "#a_Item") as
+		/// namespaceUri and/or a label as href: equal when the concept after '#' or the label matches.
+		/// </summary>
+		public override bool equals(object obj)
+		{
+			Locator other = obj as Locator;
+			return other != null && ((!string.IsNullOrEmpty(namespaceUri) && other.namespaceUri != null && namespaceUri.Substring(namespaceUri.LastIndexOf('#') + 1) == other.namespaceUri.Substring(other.namespaceUri.LastIndexOf('#') + 1)) || (!string.IsNullOrEmpty(href) && href == other.href));
+		}
+
 		public virtual string GetLocalName()
 		{
 			return localName;

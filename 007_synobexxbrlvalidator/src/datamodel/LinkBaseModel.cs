@@ -126,6 +126,7 @@ namespace synobex.xbrl.validator.datamodel
 				// start branch runs, because the end test is in the else.
 				if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), arc.GetRole()))
 				{
+System.Console.Error.WriteLine("DBG PLH " + arc.GetType() + " " + arc.GetHref() + " res=" + text1.i().size() + " " + (text1.i().size()>0 ? ((ConceptRef)text1.i().get(0)).Id() : ""));//DBG
 					text0.GetChildren().add(arc);
 					arc.SetStart(text0);
 					if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference") || String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-label"))

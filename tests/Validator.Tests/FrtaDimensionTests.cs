@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Validator.Tests
+{
+    /// <summary>
+    /// The -frta (and -frtaDisable), -dimension and -inconsistency check sets, each run as 006 starts the validator on the
+    /// instances of Data/frtadim:
+    /// ok.xml uses ok.xsd, one monetary item with no linkbases: it passes FRTA and dimensions, but has no reference, no
+    /// presentation and no abstract="false", which the inconsistency rules want;
+    /// frta.xml uses frta.xsd (attributeFormDefault qualified, a second prefix of 14 characters for the target namespace,
+    /// an abstract instant item with no label) with frta-lab.xml and frta-pre.xml, a definition link with an arc that has
+    /// no order, referenced as the presentation linkbase;
+    /// dim.xml uses dim.xsd and dim-def.xml (a closed hypercube over RegionAxis whose hypercube-dimension arc to South, an
+    /// item, is no dimension) and has a context whose explicit member names North, an item, as its dimension.
+    /// </summary>
+    public class FrtaDimensionTests
+    {
+        static readonly string TaxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "taxpath");
+
+        // Copies Data/frtadim into a fresh directory (Error.xml is written beside the input), runs the validator on the
+        // file with the options and the shared data of the -taxpath folder, and reads the report.
+        static XDocument Validate(string file, string options, out string output)
+        {
+            string dir = ValidatorStartTests.NewDirectory();
+            foreach (string data in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "frtadim")))
+            {
+                File.Copy(data, Path.Combine(dir, Path.GetFileName(data)));
+            }
+            ValidatorStartTests.Run(dir, "\"" + Path.Combine(dir, file) + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
+            return XDocument.Load(Path.Combine(dir, "Error.xml"));
+        }
+
+        // The findings of one report section as "file code type detail@line", in report order.
+        static string[] Findings(XDocument report, string type)
+        {
+            XElement section = report.Root.Element(type);
+            if (section == null)
+            {
+                return new string[0];
+            }
+            return section.Elements("filename").SelectMany(f => f.Elements("Error").SelectMany(e => e.Descendants("ElementName").Select(n =>
+                (string)f.Attribute("name") + " " + (string)e.Attribute("code") + " " + (string)e.Attribute("Type") + " " + n.Value + "@" + (string)n.Attribute("linenumber")))).ToArray();
+        }
+
+        static void AssertCounts(XDocument report, int errors, int warnings)
+        {
+            Assert.Equal(errors.ToString(), report.Root.Element("ErrorCount").Value);
+            Assert.Equal(warnings.ToString(), report.Root.Element("WarningCount").Value);
+        }
+
+        [Fact]
+        public void ValidTaxonomyPassesFrtaAndDimensionChecks()
+        {
+            string output;
+            XDocument report = Validate("ok.xml", "-frta -dimension", out output);
+            Assert.Contains("FRTA Validation end", output);
+            Assert.Contains("Dimension Validation end", output);
+            Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
+            AssertCounts(report, 0, 0);
+        }
+
+        [Fact]
+        public void FrtaJobReportsSchemaElementAndLinkbaseFaults()
+        {
+            string output;
+            XDocument report = Validate("frta.xml", "-frta", out output);
+            Assert.Contains("FRTA Validation end", output);
+            Assert.Equal(new[] { "FRTA", "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
+            Assert.Equal(new[]
+            {
+                "frta.xsd frta_2.2.6a Error f_Assets@11",
+                "frta.xsd frta_4.2.4b Error attributeFormDefault@",
+                "frta.xsd frta_prefix Error frtalongprefix@",
+                "frta.xsd frta_xsd_element_6 Error Assets@11",
+                "frta-pre.xml frta_4.2.6 Error frta-pre.xml@",
+                "frta-pre.xml frta_arc_1 Error f_Cash@6",
+            }, Findings(report, "FRTA"));
+            AssertCounts(report, 6, 0);
+        }
+
+        [Fact]
+        public void FrtaDisableKeepsFrisFromStartingFrta()
+        {
+            string output;
+            XDocument report = Validate("frta.xml", "-fris", out output);
+            Assert.Contains("FRTA Validation end", output);
+            Assert.NotNull(report.Root.Element("FRTA"));
+
+            report = Validate("frta.xml", "-fris -frtaDisable", out output);
+            Assert.Contains("FRIS Validation end", output);
+            Assert.DoesNotContain("FRTA Validation", output);
+            Assert.Null(report.Root.Element("FRTA"));
+        }
+
+        [Fact]
+        public void DimensionJobReportsTheContextAndArcFaults()
+        {
+            string output;
+            XDocument report = Validate("dim.xml", "-dimension", out output);
+            Assert.Contains("Dimension Validation end", output);
+            Assert.Equal(new[] { "Dimension", "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
+            Assert.Equal(new[]
+            {
+                "dim.xml dim_context_3 Error nodim@14",
+                "dim-def.xml dim_arc_6 Error South@18",
+            }, Findings(report, "Dimension"));
+            AssertCounts(report, 2, 0);
+        }
+
+        [Fact]
+        public void InconsistencyJobWarnsOfTheMissingReferencePresentationAndAbstractFlag()
+        {
+            string output;
+            XDocument report = Validate("ok.xml", "-inconsistency", out output);
+            Assert.Contains("InconsistencyValidator Validation end", output);
+            Assert.Equal(new[]
+            {
+                "ok.xsd inconsistency_300-0001 Warning o_Cash@4",
+                "ok.xsd inconsistency_400-0001 Warning o_Cash@4",
+                "ok.xsd inconsistency_addition_1 Warning o_Cash Abstract = @4",
+            }, Findings(report, "INCONSISTENCY"));
+            AssertCounts(report, 0, 3);
+        }
+    }
+}
