@@ -13,8 +13,8 @@ namespace Validator.Tests
     /// valid.xbrl (with a footnote) breaks no rule; common.xbrl repeats a unit and a fact; xbrl.xbrl has reversed period dates,
     /// an instant item in a duration context, an unknown currency and a footnote arc to no footnote; schema.xbrl has a fact
     /// value that is no decimal; fris.xml breaks FRIS rules only (a context after the unit among them);
-    /// tax.xbrl uses tax.xsd, whose presentation linkbase is referenced as a label linkbase and has a roleRef to no roleType,
-    /// a locator to no element and an arc from no label;
+    /// tax.xbrl uses tax.xsd, which has a roleType with a relative roleURI and a repeated usedOn and whose presentation linkbase
+    /// is referenced as a label linkbase and has a roleRef to no roleType, a locator to no element and an arc from no label;
     /// ext.xbrl uses ext.xsd (balance on a string item) and a local copy of a registered taxonomy, us-gaap-2009-01-31.xsd,
     /// with the same fault.
     /// </summary>
@@ -76,7 +76,7 @@ namespace Validator.Tests
         }
 
         [Fact]
-        public void XbrlJobReportsPeriodAndUnitFaults()
+        public void XbrlJobReportsPeriodUnitAndFootnoteFaults()
         {
             string output;
             XDocument report = Validate("xbrl.xbrl", "-xbrl", out output);
@@ -90,9 +90,9 @@ namespace Validator.Tests
         {
             string output;
             XDocument report = Validate("tax.xbrl", "-xbrl", out output);
-            Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_xsd_linkbaseref_6 10" },
+            Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_roletype_3 10", "tax.xsd xbrl_roletype_9 10", "tax.xsd xbrl_xsd_linkbaseref_6 14" },
                 Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
-            AssertCounts(report, 4, 0);
+            AssertCounts(report, 6, 0);
         }
 
         [Fact]
@@ -100,9 +100,9 @@ namespace Validator.Tests
         {
             string output;
             XDocument report = Validate("tax.xsd", "-xbrl", out output);
-            Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_xsd_linkbaseref_6 10" },
+            Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_roletype_3 10", "tax.xsd xbrl_roletype_9 10", "tax.xsd xbrl_xsd_linkbaseref_6 14" },
                 Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
-            AssertCounts(report, 4, 0);
+            AssertCounts(report, 6, 0);
         }
 
         [Fact]
@@ -144,7 +144,7 @@ namespace Validator.Tests
         {
             string output;
             XDocument full = Validate("ext.xbrl", "-xbrl", out output);
-            Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8", "ext.xsd xbrl_xsd_element_3 5" }, Errors(full, "XBRL").OrderBy(e => e));
+            Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8", "ext.xsd xbrl_xsd_element_3 5" }, Errors(full, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
             AssertCounts(full, 2, 0);
             XDocument instanceOnly = Validate("ext.xbrl", "-xbrl -instance", out output);
             Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8" }, Errors(instanceOnly, "XBRL"));

@@ -14,8 +14,9 @@ namespace Validator.Tests
     /// frta.xml uses frta.xsd (attributeFormDefault qualified, a second prefix of 14 characters for the target namespace,
     /// an abstract instant item with no label) with frta-lab.xml and frta-pre.xml, a definition link with an arc that has
     /// no order, referenced as the presentation linkbase;
-    /// dim.xml uses dim.xsd and dim-def.xml (a closed hypercube over RegionAxis whose hypercube-dimension arc to South, an
-    /// item, is no dimension) and has a context whose explicit member names North, an item, as its dimension.
+    /// dim.xml uses dim.xsd and dim-def.xml (Sales has a closed hypercube over RegionAxis, whose domain AllRegions has the
+    /// member North; a second role has a hypercube-dimension arc to South, an item, not a dimension); its Sales fact for
+    /// North is valid, the one for South is out of the domain, and a third context names North, an item, as a dimension.
     /// </summary>
     public class FrtaDimensionTests
     {
@@ -97,7 +98,7 @@ namespace Validator.Tests
         }
 
         [Fact]
-        public void DimensionJobReportsTheContextAndArcFaults()
+        public void DimensionJobReportsTheContextFactAndArcFaults()
         {
             string output;
             XDocument report = Validate("dim.xml", "-dimension", out output);
@@ -106,9 +107,10 @@ namespace Validator.Tests
             Assert.Equal(new[]
             {
                 "dim.xml dim_context_3 Error nodim@14",
-                "dim-def.xml dim_arc_6 Error South@18",
+                "dim.xml dim_ins_element_1 Error d:Sales contextRef : south@21",
+                "dim-def.xml dim_arc_6 Error South@21",
             }, Findings(report, "Dimension"));
-            AssertCounts(report, 2, 0);
+            AssertCounts(report, 3, 0);
         }
 
         [Fact]

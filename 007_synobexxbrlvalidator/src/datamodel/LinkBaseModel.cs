@@ -564,6 +564,7 @@ System.Console.Error.WriteLine("DBG PLH " + arc.GetType() + " " + arc.GetHref() 
 		{
 			for (int i = 0; i < text0.g().size(); i++)
 			{
+System.Console.Error.WriteLine("DBG LOC " + ((Locator)text0.g().get(i)).GetHref() + " " + ((Locator)text0.g().get(i)).GetNamespaceUri());//DBG
 				ProcessLocatorHrefs((Locator)text0.g().get(i), text0, text1);
 			}
 			for (int i = 0; i < text0.m().size(); i++)

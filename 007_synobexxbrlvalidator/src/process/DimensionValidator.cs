@@ -592,6 +592,7 @@ namespace synobex.xbrl.validator.process
 		private void ValidateInsElements()
 		{
 			HashMap hashMap = dao.Registry;
+			FillRegistry(hashMap);
 			List list = dao.Context().Variables2();
 			bool valid = false;
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(dao.Context().Name()), errorMap);
@@ -681,6 +682,87 @@ namespace synobex.xbrl.validator.process
 					logger.log(Level.INFO, "Exiting chkPrimaryItem method,which takes InsElement and InstanceDocument as parameter, of InsElementValidator,return 1");
 					ErrorModel.AddErrorCode("dim_ins_element_1", treeMap, new java.lang.StringBuilder().append(t.GetName()).append(" contextRef : ").append(t.GetLocalName()).append("!!").append(t.GetLine()).toString());
 				}
+			}
+		}
+
+		/// <summary>
+		/// Fills the registry that ValidateInsElements reads: per role of the definition links, one Fragment per all or
+		/// notAll arc. The arc is the root; the arcs list holds its primary item and the item's domain-member
+		/// descendants; the index maps each dimension of the hypercube to its domain and the domain's members; the
+		/// locators list holds the members an arc marks xbrldt:usable="false".
+		/// </summary>
+		private void FillRegistry(HashMap registry)
+		{
+			HashMap arcsByRole = new HashMap();
+			for (int i = 0; i < dao.Groups().size(); i++)
+			{
+				ArrayList links = ((ConceptDefinition)dao.Groups().get(i)).GetParents();
+				for (int j = 0; j < links.size(); j++)
+				{
+					ExtendedLink link = (ExtendedLink)links.get(j);
+					if (!arcsByRole.containsKey(link.c()))
+					{
+						arcsByRole.put(link.c(), new ArrayList());
+					}
+					((List)arcsByRole.get(link.c())).addAll(link.f());
+				}
+			}
+			Iterator roles = arcsByRole.keySet().iterator();
+			while (roles.hasNext())
+			{
+				string role = (string)roles.next();
+				List arcs = (List)arcsByRole.get(role);
+				List fragments = new ArrayList();
+				for (int i = 0; i < arcs.size(); i++)
+				{
+					Arc2 arc = (Arc2)arcs.get(i);
+					if ((!"http://xbrl.org/int/dim/arcrole/all".Equals(arc.GetType()) && !"http://xbrl.org/int/dim/arcrole/notAll".Equals(arc.GetType())) || arc.GetStart() == null || arc.GetEnd() == null)
+					{
+						continue;
+					}
+					Fragment fragment = new Fragment();
+					fragment.SetName(role);
+					fragment.SetRoot(arc);
+					fragment.GetArcs().add(arc.GetStart().GetDocument());
+					AddMembers(arcs, arc.GetStart().GetDocument(), "http://xbrl.org/int/dim/arcrole/domain-member", fragment.GetArcs(), null);
+					for (int j = 0; j < arcs.size(); j++)
+					{
+						Arc2 dimensionArc = (Arc2)arcs.get(j);
+						if ("http://xbrl.org/int/dim/arcrole/hypercube-dimension".Equals(dimensionArc.GetType()) && dimensionArc.GetStart() != null && dimensionArc.GetEnd() != null && arc.GetEnd().GetDocument().Equals(dimensionArc.GetStart().GetDocument()))
+						{
+							ArrayList members = new ArrayList();
+							AddMembers(arcs, dimensionArc.GetEnd().GetDocument(), "http://xbrl.org/int/dim/arcrole/dimension-domain", members, fragment.GetLocators());
+							fragment.GetIndex().put(dimensionArc.GetEnd().GetDocument(), members);
+						}
+					}
+					fragments.add(fragment);
+				}
+				if (fragments.size() > 0)
+				{
+					registry.put(role, fragments);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds the targets of the arcs of the given arcrole from the item, then their domain-member descendants, each
+		/// once; targets of usable="false" arcs also go to unusable when it is given.
+		/// </summary>
+		private void AddMembers(List arcs, ConceptItem from, string arcrole, List members, List unusable)
+		{
+			for (int i = 0; i < arcs.size(); i++)
+			{
+				Arc2 arc = (Arc2)arcs.get(i);
+				if (!arcrole.Equals(arc.GetType()) || arc.GetStart() == null || arc.GetEnd() == null || !from.Equals(arc.GetStart().GetDocument()) || members.contains(arc.GetEnd().GetDocument()))
+				{
+					continue;
+				}
+				members.add(arc.GetEnd().GetDocument());
+				if (unusable != null && "false".Equals(arc.GetShow()))
+				{
+					unusable.add(arc.GetEnd().GetDocument());
+				}
+				AddMembers(arcs, arc.GetEnd().GetDocument(), "http://xbrl.org/int/dim/arcrole/domain-member", members, unusable);
 			}
 		}
 
