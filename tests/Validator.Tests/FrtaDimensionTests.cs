@@ -12,8 +12,8 @@ namespace Validator.Tests
     /// ok.xml uses ok.xsd, one monetary item with no linkbases: it passes FRTA and dimensions, but has no reference, no
     /// presentation and no abstract="false", which the inconsistency rules want;
     /// frta.xml uses frta.xsd (attributeFormDefault qualified, a second prefix of 14 characters for the target namespace,
-    /// an abstract instant item with no label) with frta-lab.xml and frta-pre.xml, a definition link with an arc that has
-    /// no order, referenced as the presentation linkbase;
+    /// an abstract instant item with no label) with frta-lab.xml (two standard labels for Cash, a label of a role of its
+    /// own) and frta-pre.xml, a definition link with an arc that has no order, referenced as the presentation linkbase;
     /// dim.xml uses dim.xsd and dim-def.xml (Sales has a closed hypercube over RegionAxis, whose domain AllRegions has the
     /// member North; a second role has a hypercube-dimension arc to South, an item, not a dimension); its Sales fact for
     /// North is valid, the one for South is out of the domain, and a third context names North, an item, as a dimension.
@@ -73,14 +73,16 @@ namespace Validator.Tests
             Assert.Equal(new[] { "FRTA", "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             Assert.Equal(new[]
             {
+                "frta.xsd frta_2.1.18 Error Cash@10",
                 "frta.xsd frta_2.2.6a Error f_Assets@11",
                 "frta.xsd frta_4.2.4b Error attributeFormDefault@",
                 "frta.xsd frta_prefix Error frtalongprefix@",
                 "frta.xsd frta_xsd_element_6 Error Assets@11",
                 "frta-pre.xml frta_4.2.6 Error frta-pre.xml@",
                 "frta-pre.xml frta_arc_1 Error f_Cash@6",
+                "frta-lab.xml frta_3.1.3 Error f_Cash_lbl role : http://example.com/role/odd@7",
             }, Findings(report, "FRTA"));
-            AssertCounts(report, 6, 0);
+            AssertCounts(report, 8, 0);
         }
 
         [Fact]
@@ -126,6 +128,28 @@ namespace Validator.Tests
                 "ok.xsd inconsistency_addition_1 Warning o_Cash Abstract = @4",
             }, Findings(report, "INCONSISTENCY"));
             AssertCounts(report, 0, 3);
+        }
+
+        [Fact]
+        public void InconsistencyJobChecksEveryArcOfTheDefinitionLinks()
+        {
+            // The dimension-domain arc's cycle check reads the link's locators; when it failed, the arcs after it went unchecked.
+            string output;
+            XDocument report = Validate("dim.xml", "-inconsistency", out output);
+            Assert.DoesNotContain("Exception", output);
+            Assert.Equal(new[]
+            {
+                "dim-def.xml inconsistency_100-0007 Warning d_North@14",
+                "dim-def.xml inconsistency_600-0001 Warning RegionAxis@14",
+                "dim-def.xml inconsistency_600-0001 Warning South@21",
+                "dim-def.xml inconsistency_600-0003 Warning Sales@13",
+                "dim-def.xml inconsistency_900-0034 Warning link:definitionArc Order : 1@21",
+                "dim-def.xml inconsistency_900-0034 Warning link:definitionArc Order : 1@14",
+                "dim-def.xml inconsistency_900-0034 Warning link:definitionArc Order : 1@13",
+                "dim-def.xml inconsistency_900-0034 Warning link:definitionArc Order : 1@16",
+                "dim-def.xml inconsistency_900-0034 Warning link:definitionArc Order : 1@15",
+            }, Findings(report, "INCONSISTENCY").Where(f => f.StartsWith("dim-def.xml ")));
+            AssertCounts(report, 0, 8);
         }
     }
 }

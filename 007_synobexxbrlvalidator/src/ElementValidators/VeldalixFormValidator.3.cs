@@ -22,8 +22,11 @@ namespace synobex.xbrl.validator.ElementValidators
                 connection = (global::net.sf.saxon.xqj.SaxonXQConnection)global::synobex.xbrl.validator.connection.XQueryConnection.getConnection();
                 // The queries match each concept both as 'in-veldalix-rep:Name' and as the bare 'Name',
                 // so facts are found whether or not the instance uses this prefix.
-                connection.getStaticContext().declareNamespace("in-veldalix-rep", "http://www.xbrl.in/veldalix/Formx/2010-03-26");
-                connection.getStaticContext().declareNamespace("xbrldi", "http://xbrl.org/2006/xbrldi");
+                // getStaticContext() hands out a copy (XQJ): the prefixes take effect once it is set back.
+                global::javax.xml.xquery.XQStaticContext staticContext = connection.getStaticContext();
+                staticContext.declareNamespace("in-veldalix-rep", "http://www.xbrl.in/veldalix/Formx/2010-03-26");
+                staticContext.declareNamespace("xbrldi", "http://xbrl.org/2006/xbrldi");
+                connection.setStaticContext(staticContext);
                 documentItem = LoadXQueryItem(filePath);
                 expression = (global::net.sf.saxon.xqj.SaxonXQExpression)connection.createExpression();
                 global::net.sf.saxon.xqj.SaxonXQExpression boundExpression = expression;

@@ -160,7 +160,7 @@ namespace synobex.xbrl.validator.dao
 		}
 		public override int GetHashCode()
 		{
-			return 0;
+			return key == null ? 0 : java.lang.String.instancehelper_hashCode(key);
 		}
 		public virtual void SetVisible(bool b)
 		{

@@ -21,7 +21,8 @@ namespace synobex.xbrl.validator.dao
 
 		private string name;
 
-		private string xmlBase;
+		// No xml:base on the link reads as "" (LinkBaseModel.ReadLocator joins it into paths).
+		private string xmlBase = "";
 
 		private int line;
 

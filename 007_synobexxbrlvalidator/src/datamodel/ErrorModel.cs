@@ -20,7 +20,7 @@ namespace synobex.xbrl.validator.datamodel
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
         public static void AddErrorCode(string code, java.util.TreeMap line_errorCodeMap, string line)
         {
             s_logger.log(org.apache.log4j.Level.INFO, "Entering addErrorCode method, of ErrorModel");
@@ -37,7 +37,7 @@ namespace synobex.xbrl.validator.datamodel
             s_logger.log(org.apache.log4j.Level.INFO, "Exiting addErrorCode method, of ErrorModel");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
         public static java.util.TreeMap AddFile(string filename, java.util.HashMap fileMap)
         {
             s_logger.log(org.apache.log4j.Level.INFO, "Entering addFile method, of ErrorModel");
@@ -54,7 +54,7 @@ namespace synobex.xbrl.validator.datamodel
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
         public static java.util.HashMap AddErrorType(string type, java.util.Hashtable errorModel)
         {
             s_logger.log(org.apache.log4j.Level.INFO, "Entering addErrorType method, of ErrorModel");

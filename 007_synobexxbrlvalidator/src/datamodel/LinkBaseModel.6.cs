@@ -74,9 +74,8 @@ namespace synobex.xbrl.validator.datamodel {
                                 // of the link from loading.
                                 try {
                                     link.GetLocators().add(ReadLocator(child, dao, concept, link.GetBase()));
-System.Console.Error.WriteLine("DBG ADDED " + link.GetLocators().size() + " " + link.GetName() + " " + concept.GetKey());//DBG
                                 }
-                                catch (System.Exception dbg) {System.Console.Error.WriteLine("DBG RL " + dbg.ToString().Replace("\n"," # "));//DBG
+                                catch (System.Exception) {
                                 }
                             }
                             else if(child.getDisplayName().Equals("calculationArc") ||

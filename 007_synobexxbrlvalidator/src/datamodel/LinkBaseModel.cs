@@ -126,7 +126,6 @@ namespace synobex.xbrl.validator.datamodel
 				// start branch runs, because the end test is in the else.
 				if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), arc.GetRole()))
 				{
-System.Console.Error.WriteLine("DBG PLH " + arc.GetType() + " " + arc.GetHref() + " res=" + text1.i().size() + " " + (text1.i().size()>0 ? ((ConceptRef)text1.i().get(0)).Id() : ""));//DBG
 					text0.GetChildren().add(arc);
 					arc.SetStart(text0);
 					if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference") || String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-label"))
@@ -564,7 +563,6 @@ System.Console.Error.WriteLine("DBG PLH " + arc.GetType() + " " + arc.GetHref() 
 		{
 			for (int i = 0; i < text0.g().size(); i++)
 			{
-System.Console.Error.WriteLine("DBG LOC " + ((Locator)text0.g().get(i)).GetHref() + " " + ((Locator)text0.g().get(i)).GetNamespaceUri());//DBG
 				ProcessLocatorHrefs((Locator)text0.g().get(i), text0, text1);
 			}
 			for (int i = 0; i < text0.m().size(); i++)

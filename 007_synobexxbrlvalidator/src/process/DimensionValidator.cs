@@ -716,7 +716,7 @@ namespace synobex.xbrl.validator.process
 				for (int i = 0; i < arcs.size(); i++)
 				{
 					Arc2 arc = (Arc2)arcs.get(i);
-					if ((!"http://xbrl.org/int/dim/arcrole/all".Equals(arc.GetType()) && !"http://xbrl.org/int/dim/arcrole/notAll".Equals(arc.GetType())) || arc.GetStart() == null || arc.GetEnd() == null)
+					if ((!"http://xbrl.org/int/dim/arcrole/all".Equals(arc.GetType()) && !"http://xbrl.org/int/dim/arcrole/notAll".Equals(arc.GetType())) || !Resolved(arc))
 					{
 						continue;
 					}
@@ -728,7 +728,7 @@ namespace synobex.xbrl.validator.process
 					for (int j = 0; j < arcs.size(); j++)
 					{
 						Arc2 dimensionArc = (Arc2)arcs.get(j);
-						if ("http://xbrl.org/int/dim/arcrole/hypercube-dimension".Equals(dimensionArc.GetType()) && dimensionArc.GetStart() != null && dimensionArc.GetEnd() != null && arc.GetEnd().GetDocument().Equals(dimensionArc.GetStart().GetDocument()))
+						if ("http://xbrl.org/int/dim/arcrole/hypercube-dimension".Equals(dimensionArc.GetType()) && Resolved(dimensionArc) && arc.GetEnd().GetDocument().Equals(dimensionArc.GetStart().GetDocument()))
 						{
 							ArrayList members = new ArrayList();
 							AddMembers(arcs, dimensionArc.GetEnd().GetDocument(), "http://xbrl.org/int/dim/arcrole/dimension-domain", members, fragment.GetLocators());
@@ -753,7 +753,7 @@ namespace synobex.xbrl.validator.process
 			for (int i = 0; i < arcs.size(); i++)
 			{
 				Arc2 arc = (Arc2)arcs.get(i);
-				if (!arcrole.Equals(arc.GetType()) || arc.GetStart() == null || arc.GetEnd() == null || !from.Equals(arc.GetStart().GetDocument()) || members.contains(arc.GetEnd().GetDocument()))
+				if (!arcrole.Equals(arc.GetType()) || !Resolved(arc) || !from.Equals(arc.GetStart().GetDocument()) || members.contains(arc.GetEnd().GetDocument()))
 				{
 					continue;
 				}
@@ -764,6 +764,12 @@ namespace synobex.xbrl.validator.process
 				}
 				AddMembers(arcs, arc.GetEnd().GetDocument(), "http://xbrl.org/int/dim/arcrole/domain-member", members, unusable);
 			}
+		}
+
+		// Both ends of the arc are located concepts of the DTS.
+		private static bool Resolved(Arc2 arc)
+		{
+			return arc.GetStart() != null && arc.GetEnd() != null && arc.GetStart().GetDocument() != null && arc.GetEnd().GetDocument() != null;
 		}
 
 		private void ValidateContext()

@@ -403,7 +403,6 @@ namespace synobex.xbrl.validator.process
                     if (arc.GetType().Equals("http://www.xbrl.org/2003/arcrole/concept-reference", StringComparison.OrdinalIgnoreCase) || arc.GetType().Equals("http://www.xbrl.org/2003/arcrole/concept-label", StringComparison.OrdinalIgnoreCase))
                     {
                         // The detail has the form "role!!line", which the report splits on "!!".
-System.Console.Error.WriteLine("DBG " + arc.GetName() + " " + arc.GetRole() + "->" + arc.GetHref() + " props=" + arc.GetProperties().size() + " end=" + (arc.GetEnd()==null) + " el=" + (arc.GetElement()==null));//DBG
                         if (arc.GetElement() == null && arc.GetProperties().size() == 0 && arc.GetEnd().GetHref().Contains(".xsd#"))
                         {
                             java.util.TreeMap errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(arc.GetName()), errorFiles);
