@@ -18,8 +18,8 @@ namespace Validator.Tests
         static readonly string TaxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "taxpath");
 
         // Copies the data folders into a fresh directory (Error.xml is written beside the input; later folders replace files of
-        // earlier ones), lets the test change the input, runs the validator with the shared data of -taxpath and reads the report.
-        static XDocument Validate(string file, string options, Func<string, string> change, out string dir, params string[] folders)
+        // earlier ones), applies the change to the named file, runs the validator with the shared data of -taxpath and reads the report.
+        static XDocument Validate(string file, string options, string[] folders, out string dir, string changed = null, Func<string, string> change = null)
         {
             dir = ValidatorStartTests.NewDirectory();
             foreach (string folder in folders)
@@ -29,17 +29,14 @@ namespace Validator.Tests
                     File.Copy(data, Path.Combine(dir, Path.GetFileName(data)), true);
                 }
             }
-            string input = Path.Combine(dir, file);
-            File.WriteAllText(input, change(File.ReadAllText(input)));
+            if (changed != null)
+            {
+                string path = Path.Combine(dir, changed);
+                File.WriteAllText(path, change(File.Exists(path) ? File.ReadAllText(path) : null));
+            }
             string output;
-            ValidatorStartTests.Run(dir, "\"" + input + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
+            ValidatorStartTests.Run(dir, "\"" + Path.Combine(dir, file) + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
             return XDocument.Load(Path.Combine(dir, "Error.xml"));
-        }
-
-        static XDocument Validate(string file, string options, params string[] folders)
-        {
-            string dir;
-            return Validate(file, options, text => text, out dir, folders);
         }
 
         // The errors of one report section as "file code", in report order.
@@ -65,7 +62,8 @@ namespace Validator.Tests
         [Fact]
         public void UsGaapValidFilingGivesNoErrors()
         {
-            XDocument report = Validate("abc-20240331.xml", "-usgaap", "usgaap");
+            string dir;
+            XDocument report = Validate("abc-20240331.xml", "-usgaap", new[] { "usgaap" }, out dir);
             Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             AssertCounts(report, 0, 0);
         }
@@ -73,7 +71,8 @@ namespace Validator.Tests
         [Fact]
         public void UsGaapReportsRepeatedUnusedContextMissingDeiFactAndUncoveredElement()
         {
-            XDocument report = Validate("abc-20240331.xml", "-usgaap", "usgaap", "usgaap-broken");
+            string dir;
+            XDocument report = Validate("abc-20240331.xml", "-usgaap", new[] { "usgaap", "usgaap-broken" }, out dir);
             Assert.Equal(new[] { "abc-20240331.xml 60507", "abc-20240331.xml 60508", "abc-20240331.xml 60520" }, Codes(report, "USGAAP"));
             Assert.Equal(new[] { " equal context : [D2024, Copy]@" }, Details(report, "USGAAP", "60507"));
             Assert.Equal(new[] { "Copy@9" }, Details(report, "USGAAP", "60508"));
@@ -88,19 +87,21 @@ namespace Validator.Tests
         public void UsGaapSchemaMustDeclareTheNamespaceItImports()
         {
             string dir;
-            XDocument report = Validate("abc-20240331.xsd", "-usgaap", text => text.Replace(" xmlns:dei=\"http://xbrl.sec.gov/dei/2012-01-31\"", ""), out dir, "usgaap");
+            XDocument report = Validate("abc-20240331.xml", "-usgaap", new[] { "usgaap" }, out dir,
+                "abc-20240331.xsd", text => text.Replace(" xmlns:dei=\"http://xbrl.sec.gov/dei/2012-01-31\"", ""));
             Assert.Equal(new[] { "abc-20240331.xsd 62203" }, Codes(report, "USGAAP"));
+            Assert.Equal(new[] { "http://xbrl.sec.gov/dei/2012-01-31@8" }, Details(report, "USGAAP", "62203"));
             AssertCounts(report, 1, 0);
         }
 
         [Fact]
-        public void VeldalixFormEightTotalsMatchTheirComponents()
+        public void VeldalixFormEightTotalsMustMatchTheirComponents()
         {
-            XDocument report = Validate("Form8_2011.xml", "-veldalix", "veldalix");
+            string dir;
+            XDocument report = Validate("Form8_2011.xml", "-veldalix", new[] { "veldalix" }, out dir);
             AssertCounts(report, 0, 0);
 
-            string dir;
-            report = Validate("Form8_2011.xml", "-veldalix", text => text.Replace(">300<", ">200<"), out dir, "veldalix");
+            report = Validate("Form8_2011.xml", "-veldalix", new[] { "veldalix" }, out dir, "Form8_2011.xml", text => text.Replace(">300<", ">200<"));
             Assert.Equal(new[] { Path.Combine(dir, "Form8_2011.xml") + " FormVIII_5" }, Codes(report, "VELDALIX"));
             Assert.Equal(new[] { "in-veldalix-rep:InvestmentsApprovedSecurities ContextRef : C1 Value : 1000 Total of Childs : 900@10" },
                 Details(report, "VELDALIX", "FormVIII_5"));
@@ -111,10 +112,10 @@ namespace Validator.Tests
         public void VeldalixFormAReportsMissingCrrItemAndZeroReserves()
         {
             string dir;
-            XDocument report = Validate("FormA_2011.xml", "-veldalix", text => text, out dir, "veldalix");
+            XDocument report = Validate("FormA_2011.xml", "-veldalix", new[] { "veldalix" }, out dir);
             string file = Path.Combine(dir, "FormA_2011.xml") + " ";
             Assert.Equal(new[] { file + "FormA_11", file + "FormA_12", file + "FormA_14", file + "FormA_8" }, Codes(report, "VELDALIX"));
-            // The query builds its list of CRR items with the in-veldalix-rep prefix in element constructors.
+            // The query lists the CRR items as in-veldalix-rep elements it constructs: the prefix must be declared.
             Assert.Equal(new[] { "in-veldalix-rep_DepositsRequiredtobeMaintainedasperCurrentRateOfCRR ExtendedLink : @" }, Details(report, "VELDALIX", "FormA_11"));
             Assert.Equal(new[] { "in-veldalix-rep_CashReserveRatio contextRef : C1 Value : 0 ExtendedLink : @14" }, Details(report, "VELDALIX", "FormA_12"));
             Assert.Equal(new[] { "in-veldalix-rep_TotalCRRRequiredToBeMaintainedSection42 contextRef : C1 expected value : 0 reported value : 0 ExtendedLink : @11" },
@@ -126,11 +127,8 @@ namespace Validator.Tests
         public void VeldalixRejectsAReturnNamedAfterNoForm()
         {
             string dir;
-            XDocument report = Validate("Form8_2011.xml", "-veldalix", text => text, out dir, "veldalix");
-            File.Move(Path.Combine(dir, "Form8_2011.xml"), Path.Combine(dir, "Return_2011.xml"));
-            string output;
-            ValidatorStartTests.Run(dir, "\"" + Path.Combine(dir, "Return_2011.xml") + "\" -veldalix -taxpath \"" + TaxPath + "\"", out output);
-            report = XDocument.Load(Path.Combine(dir, "Error.xml"));
+            XDocument report = Validate("Return_2011.xml", "-veldalix", new[] { "veldalix" }, out dir,
+                "Return_2011.xml", none => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "gaapvelix", "veldalix", "Form8_2011.xml")));
             Assert.Equal(new[] { Path.Combine(dir, "Return_2011.xml") + " Invalid_ReportName" }, Codes(report, "VELDALIX"));
             AssertCounts(report, 1, 0);
         }
@@ -139,7 +137,7 @@ namespace Validator.Tests
         public void InlineReportIsTransformedAndPassesIxbrlChecks()
         {
             string dir;
-            XDocument report = Validate("report.xhtml", "-ixbrl", text => text, out dir, "inline");
+            XDocument report = Validate("report.xhtml", "-ixbrl", new[] { "inline" }, out dir);
             AssertCounts(report, 0, 0);
             // processor/Main_xslt20.xsl wrote the instance the checks ran on beside the report.
             XDocument instance = XDocument.Load(Path.Combine(dir, "report.xml"));
@@ -152,19 +150,31 @@ namespace Validator.Tests
         public void InlineReportWithoutHiddenSectionMissesTheUkFactsItHeld()
         {
             string dir;
-            XDocument report = Validate("report.xhtml", "-ixbrl", text => text.Substring(0, text.IndexOf("<ix:hidden>")) + text.Substring(text.IndexOf("</ix:hidden>") + 12), out dir, "inline");
+            XDocument report = Validate("report.xhtml", "-ixbrl", new[] { "inline" }, out dir,
+                "report.xhtml", text => text.Substring(0, text.IndexOf("<ix:hidden>")) + text.Substring(text.IndexOf("</ix:hidden>") + "</ix:hidden>".Length));
             Assert.Equal(new[] { "report.xml 3312", "report.xhtml IXBRL_7.1.1.2" }, Codes(report, "IXBRL"));
-            Assert.Equal(new[] { "uk-bus:EntityTrading@", "uk-bus:EntityDormant@" }, Details(report, "IXBRL", "3312").OrderByDescending(d => d).ToArray());
+            Assert.Equal(new[] { "uk-bus:EntityDormant@", "uk-bus:EntityTrading@" }, Details(report, "IXBRL", "3312").OrderBy(d => d).ToArray());
             Assert.Equal(new[] { "ix:header@7" }, Details(report, "IXBRL", "IXBRL_7.1.1.2"));
             AssertCounts(report, 2, 0);
         }
 
         [Fact]
+        public void InlineReportThatIsNoXhtmlStopsAtTheSchemaCheck()
+        {
+            string dir;
+            XDocument report = Validate("report.xhtml", "-ixbrl", new[] { "inline" }, out dir, "report.xhtml", text => text.Replace("<html ", "<htm ").Replace("</html>", "</htm>"));
+            Assert.Equal(new[] { "report.xhtml cvc-elt.1" }, Codes(report, "Schema"));
+            AssertCounts(report, 1, 0);
+            // Nothing was transformed.
+            Assert.False(File.Exists(Path.Combine(dir, "report.xml")));
+        }
+
+        [Fact]
         public void XhtmlErrorsStopTheInlineRunBeforeTheOtherChecks()
         {
-            // No -ixbrl: an .xhtml input takes the inline path by its extension. The align attribute is not XHTML strict.
+            // No -ixbrl: an .xhtml input takes the inline path by its extension. align is no XHTML strict attribute.
             string dir;
-            XDocument report = Validate("report.xhtml", "", text => text.Replace("<p>Cash:", "<p align=\"left\">Cash:"), out dir, "inline");
+            XDocument report = Validate("report.xhtml", "", new[] { "inline" }, out dir, "report.xhtml", text => text.Replace("<p>Cash:", "<p align=\"left\">Cash:"));
             Assert.Equal(new[] { "report.xhtml xhtml_align" }, Codes(report, "XHTML"));
             Assert.Equal(new[] { "p@30" }, Details(report, "XHTML", "xhtml_align"));
             AssertCounts(report, 1, 0);
