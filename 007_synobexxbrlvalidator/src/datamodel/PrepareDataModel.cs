@@ -28,7 +28,7 @@ namespace synobex.xbrl.validator.datamodel
 
 		private SaxonXQExpression xQExpression = null;
 
-		private static readonly string[] files;
+		internal static readonly string[] files;
 
 		private static Logger logger;
 
