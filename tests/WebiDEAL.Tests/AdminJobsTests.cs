@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Xml.Linq;
 using Xunit;
+using static WebiDEAL.Tests.SiteHttp;
 
 namespace WebiDEAL.Tests
 {
@@ -23,38 +24,6 @@ namespace WebiDEAL.Tests
         public AdminJobsTests(WebSiteFixture site)
         {
             this.site = site;
-        }
-
-        static HttpResponseMessage Post(HttpClient client, string url, params string[] fields)
-        {
-            var form = new List<KeyValuePair<string, string>>();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
-        }
-
-        static string Body(HttpResponseMessage response)
-        {
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
-        }
-
-        static string Get(HttpClient client, string url)
-        {
-            return Body(client.GetAsync(url).Result);
-        }
-
-        static string RedirectOf(HttpResponseMessage response)
-        {
-            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-            return response.Headers.Location.OriginalString;
-        }
-
-        HttpClient LoggedIn(string loginId, string password)
-        {
-            HttpClient client = site.NewClient();
-            Assert.Equal("/Home/Index", RedirectOf(Post(client, "Login/Login", "LoginId", loginId, "Password", password)));
-            return client;
         }
 
         bool CanLogIn(string loginId, string password)
@@ -94,7 +63,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void AdminCreatesAUserWhoLogsInAndATakenLoginIdIsRefused()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 Assert.Contains("id=\"PropPubIntRoleId\"", Get(admin, "User/Create"));
                 Assert.Equal("/User/Index", RedirectOf(CreateUser(admin, "clerk1", "pass111", "2")));
@@ -119,9 +88,9 @@ namespace WebiDEAL.Tests
         [Fact]
         public void UserChangesThePasswordAndLogsInWithTheNewOne()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
                 CreateUser(admin, "clerk2", "pass222", "2");
-            using (HttpClient clerk = LoggedIn("clerk2", "pass222"))
+            using (HttpClient clerk = site.LoggedIn("clerk2", "pass222"))
             {
                 Assert.Contains("Favourite colour?", Get(clerk, "User/ChangePassword"));
                 Assert.Contains("New Password and Confirm Password doesn&#39;t match.", Body(Post(clerk, "User/ChangePassword",
@@ -140,9 +109,9 @@ namespace WebiDEAL.Tests
         [Fact]
         public void ForgottenPasswordIsResetByTheSecurityAnswerOrByTheAdmin()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
                 CreateUser(admin, "clerk3", "pass333", "2");
-            using (HttpClient clerk = LoggedIn("clerk3", "pass333"))
+            using (HttpClient clerk = site.LoggedIn("clerk3", "pass333"))
                 Post(clerk, "User/ChangePassword", "Password", "pass333", "NewPassword", "pass334", "ConfirmPassword", "pass334",
                      "PropPubIntQuestionId", "1", "PropPubStrAnswer", "red");
 
@@ -160,7 +129,7 @@ namespace WebiDEAL.Tests
             // without the answer the user asks the admin, who resets the password to test123
             using (HttpClient guest = site.NewClient())
                 Assert.Equal("true", Get(guest, "User/SetRequestToAdmin?loginId=clerk3"));
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 Assert.Contains("User/ReqForPassword", Get(admin, "Home/Index"));
                 Assert.Contains("<td>clerk3</td>", Get(admin, "User/ReqForPassword"));
@@ -173,13 +142,13 @@ namespace WebiDEAL.Tests
         [Fact]
         public void AdminResetTouchesOnlyTheUsersWithAPendingRequest()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 CreateUser(admin, "clerk4", "pass444", "2");
                 CreateUser(admin, "clerk5", "pass555", "2");
                 Get(admin, "User/SetRequestToAdmin?loginId=clerk4");
                 Post(admin, "User/ReqForPassword");
-                using (HttpClient clerk = LoggedIn("clerk4", "test123"))
+                using (HttpClient clerk = site.LoggedIn("clerk4", "test123"))
                     Post(clerk, "User/ChangePassword", "Password", "test123", "NewPassword", "own444", "ConfirmPassword", "own444",
                          "PropPubIntQuestionId", "1", "PropPubStrAnswer", "red");
 
@@ -194,7 +163,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void ARoleWithoutARightMeetsNoAccessUntilTheAdminGrantsIt()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 Assert.Contains("PropPubEnRoleAccess[18].PropPubStrOptionId", Get(admin, "SecurityMap/Create"));
                 Assert.Equal("/SecurityMap/Index", RedirectOf(SaveRole(admin, "SecurityMap/Create", "0", "Reader", "Home.View", "Category.View")));
@@ -204,7 +173,7 @@ namespace WebiDEAL.Tests
                 Assert.Contains("<td>Reader</td>", Get(admin, "SecurityMap/Index"));
                 CreateUser(admin, "reader1", "read111", roleId);
 
-                using (HttpClient reader = LoggedIn("reader1", "read111"))
+                using (HttpClient reader = site.LoggedIn("reader1", "read111"))
                 {
                     Assert.Contains("id=\"tblCategories\"", Get(reader, "Category/Index"));
                     Assert.Equal("/NoAccess/Index", RedirectOf(reader.GetAsync("Category/Create").Result));
@@ -224,7 +193,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void AdminCreatesAndEditsACategoryAndMistakesAreRefused()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 Assert.Contains("name=\"RequestedSelected\" value=\"1001\"", Get(admin, "Category/Create"));
                 Assert.Contains("* Required", Body(Post(admin, "Category/Create", "PropPubStrName", " ", "RequestedSelected", "1001")));
@@ -253,7 +222,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void AdminSavesTheBankDetailButNotANonNumericCode()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 Assert.Contains("value=\"1234\"", Get(admin, "BankDetail/Index"));
                 string refused = Body(Post(admin, "BankDetail/Index", "PropPubStrBankCode", "12A4", "PropPubStrBankName", "Other Bank"));
@@ -272,7 +241,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void AuditGridsListTheActionsJustDoneAndTheErrors()
         {
-            using (HttpClient admin = LoggedIn("admin", "admin123"))
+            using (HttpClient admin = site.LoggedIn("admin", "admin123"))
             {
                 SaveRole(admin, "SecurityMap/Create", "0", "Auditor", "Audit.View");
                 CreateUser(admin, "auditor1", "audit1", Data("XML_Role.xml").Root.Elements("Row").Single(r => r.Attribute("Name").Value == "Auditor").Attribute("RoleId").Value);
@@ -303,7 +272,7 @@ namespace WebiDEAL.Tests
             }
 
             // a user without the approve right on Audit sees only the own rows
-            using (HttpClient auditor = LoggedIn("auditor1", "audit1"))
+            using (HttpClient auditor = site.LoggedIn("auditor1", "audit1"))
             {
                 Assert.Contains("id=\"tblDML\"", Get(auditor, "Audit/Index"));
                 Assert.Equal("[true,[]]", Get(auditor, "Audit/BindDataGridForDML"));

@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
 using Xunit;
+using static WebiDEAL.Tests.SiteHttp;
 
 namespace WebiDEAL.Tests
 {
@@ -90,28 +91,6 @@ namespace WebiDEAL.Tests
                 CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
 
-        static HttpResponseMessage Post(HttpClient client, string url, params string[] fields)
-        {
-            var form = new List<KeyValuePair<string, string>>();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
-        }
-
-        static string Get(HttpClient client, string url)
-        {
-            HttpResponseMessage response = client.GetAsync(url).Result;
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
-        }
-
-        HttpClient LoggedIn()
-        {
-            HttpClient client = site.NewClient();
-            Assert.Equal(HttpStatusCode.Found, Post(client, "Login/Login", "LoginId", "admin", "Password", "admin123").StatusCode);
-            return client;
-        }
-
         string ProviderId(string name)
         {
             XElement row = XDocument.Load(xmlDataBase + "XML_Providers.xml").Root.Elements("Row").FirstOrDefault(r => (string)r.Attribute("ProviderName") == name);
@@ -165,14 +144,6 @@ namespace WebiDEAL.Tests
             return response.Content.ReadAsStringAsync().Result;
         }
 
-        static string JsonValue(string json, string name)
-        {
-            int at = json.IndexOf("\"" + name + "\":");
-            Assert.True(at >= 0, name + " not in " + json);
-            string rest = json.Substring(at + name.Length + 3);
-            return rest.StartsWith("\"") ? rest.Substring(1, rest.IndexOf('"', 1) - 1) : rest.Substring(0, rest.IndexOfAny(new[] { ',', '}' }));
-        }
-
         XElement LogRow(string instanceFile)
         {
             return XDocument.Load(xmlDataBase + "XML_InstanceLog.xml").Root.Elements("Row").Single(r => (string)r.Attribute("InstanceDocPath") == instanceFile);
@@ -181,7 +152,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void ProviderIsCreatedAfterItsConnectionIsTested()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 Assert.Contains("<option value=\"SQLServer\">SQLServer</option>", Get(client, "Provider/Create"));
                 Assert.Equal("true", Get(client, "Provider/TestConnection?DBProvider=SQLServer&ConnStr=" + Uri.EscapeDataString(Connection)));
@@ -212,7 +183,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void QueryIsDefinedFromTheTableTreeAndItsResult()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 string provider = SetUpSource(client);
                 Assert.Contains("{\"Selected\":false,\"Text\":\"Balance sheet\",\"Value\":\"1\"}", Get(client, "Extract/GetTemplatesByForm?PropPubIntId=1001"));
@@ -255,7 +226,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void InstanceIsCreatedFromTheSourceDatabaseWithItsStatusLog()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 SetUpSource(client);
                 Assert.Contains("<option value=\"1001\">DEMO1</option>", Get(client, "CreateInstance/Index"));
@@ -303,7 +274,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void InputExcelIsUploadedUnderTheReportingDate()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 var form = new MultipartFormDataContent();
                 form.Add(new StringContent("1001"), "DDLFormId");
@@ -324,7 +295,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void OneInstanceIsApprovedAndAnotherRejected()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 SetUpSource(client);
                 string first = JsonValue(CreateInstance(client, "31-Mar-2024"), "InstanceDocPath");
@@ -357,7 +328,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void RenderedOutputsAreDownloaded()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 SetUpSource(client);
                 string log = CreateInstance(client, "31-Mar-2024");

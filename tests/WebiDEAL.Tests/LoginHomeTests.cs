@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static WebiDEAL.Tests.SiteHttp;
 
 namespace WebiDEAL.Tests
 {
@@ -18,24 +19,6 @@ namespace WebiDEAL.Tests
         public LoginHomeTests(WebSiteFixture site)
         {
             this.site = site;
-        }
-
-        static HttpResponseMessage Post(HttpClient client, string url, params string[] fields)
-        {
-            var form = new List<KeyValuePair<string, string>>();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
-        }
-
-        static string Get(HttpClient client, string url, bool ajax = false)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Get, url);
-            if (ajax)
-                request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-            HttpResponseMessage response = client.SendAsync(request).Result;
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
         }
 
         [Fact]

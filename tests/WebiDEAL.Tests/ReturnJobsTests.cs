@@ -8,6 +8,7 @@ using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
+using static WebiDEAL.Tests.SiteHttp;
 
 namespace WebiDEAL.Tests
 {
@@ -29,33 +30,6 @@ namespace WebiDEAL.Tests
             while (!File.Exists(Path.Combine(data, "tests", "WebiDEAL.Tests", "Data", "ReturnJobs", "taxonomy.zip")))
                 data = Path.GetDirectoryName(data.TrimEnd(Path.DirectorySeparatorChar));
             data = Path.Combine(data, "tests", "WebiDEAL.Tests", "Data", "ReturnJobs");
-        }
-
-        HttpClient LoggedIn()
-        {
-            HttpClient client = site.NewClient();
-            var login = client.PostAsync("Login/Login", new FormUrlEncodedContent(new Dictionary<string, string> { { "LoginId", "admin" }, { "Password", "admin123" } })).Result;
-            Assert.Equal(HttpStatusCode.Found, login.StatusCode);
-            return client;
-        }
-
-        static string Text(HttpResponseMessage response)
-        {
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
-        }
-
-        static string Get(HttpClient client, string url)
-        {
-            return Text(client.GetAsync(url).Result);
-        }
-
-        static HttpResponseMessage Post(HttpClient client, string url, params string[] fields)
-        {
-            var form = new List<KeyValuePair<string, string>>();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
         }
 
         /// <summary>
@@ -91,15 +65,15 @@ namespace WebiDEAL.Tests
         /// </summary>
         int DefineReturn(HttpClient client, string name, string mode)
         {
-            string page = Text(PostReturn(client, "Create", 0, name, "SAVE", new string[0]));
+            string page = Body(PostReturn(client, "Create", 0, name, "SAVE", new string[0]));
             int id = int.Parse(Regex.Match(page, "name=\"PropPubIntId\" value=\"(\\d+)\"").Groups[1].Value);
             Assert.True(id > 1001);
 
-            page = Text(PostReturn(client, "Edit", id, name, "UPLOAD", new string[0], "PropPubStrTaxonomyPath", "taxonomy.zip"));
+            page = Body(PostReturn(client, "Edit", id, name, "UPLOAD", new string[0], "PropPubStrTaxonomyPath", "taxonomy.zip"));
             Assert.Contains("<option value=\"entry.xsd\">entry.xsd</option>", page);
             Assert.Contains("<option value=\"core/core.xsd\">core/core.xsd</option>", page);
 
-            page = Text(PostReturn(client, "Edit", id, name, "SAVE", new[] { "PropPubStrXSDPath", "entry.xsd", "PropPubStrPriDimDomLoadCriteria", mode },
+            page = Body(PostReturn(client, "Edit", id, name, "SAVE", new[] { "PropPubStrXSDPath", "entry.xsd", "PropPubStrPriDimDomLoadCriteria", mode },
                                    "StrTLBPath", mode == "TABLE" ? "TLB.xml" : null, "StrTLBGLPath", mode == "TABLE" ? "TLBGL.xml" : null));
             Assert.Contains("id=\"tblPreLnkBases\"", page);
 
@@ -107,7 +81,7 @@ namespace WebiDEAL.Tests
             foreach (XElement layout in Stored(id, "PreLnkBases.xml").Root.Elements("PreLnkBase"))
                 ticks.AddRange(new[] { "PropPubLstPreLnkBase[" + ticks.Count / 8 + "].PropPubIntId", layout.Attribute("Id").Value,
                                        "PropPubLstPreLnkBase[" + ticks.Count / 8 + "].PropPubBoolIsSelected", "true" });
-            Text(PostReturn(client, "Edit", id, name, "SAVE", ticks.ToArray(), "StrTLBPath", null, "StrTLBGLPath", null));
+            Body(PostReturn(client, "Edit", id, name, "SAVE", ticks.ToArray(), "StrTLBPath", null, "StrTLBGLPath", null));
             return id;
         }
 
@@ -117,7 +91,7 @@ namespace WebiDEAL.Tests
         [InlineData("TABLE", "T1", "core:Cash core:Receivables")]
         public void DefiningAReturnLoadsTheTaxonomyIntoLayouts(string mode, string layouts, string lineItems)
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 int id = DefineReturn(client, "BS-" + mode, mode);
 
@@ -152,15 +126,15 @@ namespace WebiDEAL.Tests
         [Fact]
         public void DefiningAReturnRefusesATakenNameAndListsNoSchemaWithoutAFile()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
-                string page = Text(PostReturn(client, "Create", 0, "DEMO1", "SAVE", new string[0]));
+                string page = Body(PostReturn(client, "Create", 0, "DEMO1", "SAVE", new string[0]));
                 Assert.Contains("Already Exists", page);
                 Assert.Single(XDocument.Load(site.DataPath + "XmlDataBase/Returns.xml").Root.Elements("Return"), r => r.Attribute("Name").Value == "DEMO1");
 
-                page = Text(PostReturn(client, "Create", 0, "NoFile", "SAVE", new string[0]));
+                page = Body(PostReturn(client, "Create", 0, "NoFile", "SAVE", new string[0]));
                 int id = int.Parse(Regex.Match(page, "name=\"PropPubIntId\" value=\"(\\d+)\"").Groups[1].Value);
-                page = Text(PostReturn(client, "Edit", id, "NoFile", "UPLOAD", new string[0], "PropPubStrTaxonomyPath", null));
+                page = Body(PostReturn(client, "Edit", id, "NoFile", "UPLOAD", new string[0], "PropPubStrTaxonomyPath", null));
                 Assert.DoesNotContain("PropPubStrXSDPath", page);
                 Assert.False(Directory.Exists(site.DataPath + "XmlDataBase/" + id + "/Taxonomy") && Directory.GetFiles(site.DataPath + "XmlDataBase/" + id + "/Taxonomy").Length > 0);
             }
@@ -169,14 +143,14 @@ namespace WebiDEAL.Tests
         [Fact]
         public void ResettingTheTaxonomyOnTheCreatePageDropsItAndKeepsTheReturn()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
-                string page = Text(PostReturn(client, "Create", 0, "Reset", "SAVE", new string[0]));
+                string page = Body(PostReturn(client, "Create", 0, "Reset", "SAVE", new string[0]));
                 int id = int.Parse(Regex.Match(page, "name=\"PropPubIntId\" value=\"(\\d+)\"").Groups[1].Value);
-                Text(PostReturn(client, "Create", id, "Reset", "UPLOAD", new string[0], "PropPubStrTaxonomyPath", "taxonomy.zip"));
+                Body(PostReturn(client, "Create", id, "Reset", "UPLOAD", new string[0], "PropPubStrTaxonomyPath", "taxonomy.zip"));
                 Assert.True(File.Exists(site.DataPath + "XmlDataBase/" + id + "/Taxonomy/entry.xsd"));
 
-                Text(PostReturn(client, "Create", id, "Reset", "RESETTAX", new string[0]));
+                Body(PostReturn(client, "Create", id, "Reset", "RESETTAX", new string[0]));
                 Assert.False(Directory.Exists(site.DataPath + "XmlDataBase/" + id));
                 XElement stored = XDocument.Load(site.DataPath + "XmlDataBase/Returns.xml").Root.Elements("Return").Single(r => r.Attribute("Id").Value == id.ToString());
                 Assert.Equal("1.0|http://example.com/xbrl/test/entry.xsd|", stored.Attribute("Version").Value + "|" + stored.Attribute("Href").Value + "|" + stored.Attribute("XSDPath").Value);
@@ -187,7 +161,7 @@ namespace WebiDEAL.Tests
         [Fact]
         public void SplittingCopyingRenamingALayoutAndGivingItsMembersAlternateTexts()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 int id = DefineReturn(client, "BS-Split", "PRESENTATION");
                 string split = Get(client, "Return/Split?ReturnId=" + id + "&PreLinkBase=" + Uri.EscapeDataString(BalanceSheet));
@@ -203,7 +177,7 @@ namespace WebiDEAL.Tests
                 HttpResponseMessage done = Post(client, "Return/Split", southOnly);
                 Assert.Equal(HttpStatusCode.Found, done.StatusCode);
                 Assert.Equal("/Return/Edit?PropPubIntId=" + id, done.Headers.Location.OriginalString);
-                Assert.Contains("Already exists", Text(Post(client, "Return/Split", southOnly)));
+                Assert.Contains("Already exists", Body(Post(client, "Return/Split", southOnly)));
 
                 // South moved to the new layout, which lists its members and line items and is listed itself
                 XElement[] layouts = Stored(id, "PreLnkBases.xml").Root.Elements("PreLnkBase").ToArray();
@@ -221,7 +195,7 @@ namespace WebiDEAL.Tests
 
                 string texts = Get(client, "Return/AlternateText?IntReturnId=" + id + "&IntPreLnkBaseId=1");
                 Assert.Contains("name=\"LstDoms[0].PropPubStrDom\" value=\"core:North\"", texts);
-                texts = Text(Post(client, "Return/AlternateText", "PostBackMode", "SAVE", "IntReturnId", id.ToString(), "IntPreLnkBaseId", "1", "StrDimension", "core:RegionAxis",
+                texts = Body(Post(client, "Return/AlternateText", "PostBackMode", "SAVE", "IntReturnId", id.ToString(), "IntPreLnkBaseId", "1", "StrDimension", "core:RegionAxis",
                                   "LstDoms[0].PropPubStrDom", "core:North", "LstDoms[0].PropPubStrAltTxt", "Northern region"));
                 Assert.Contains("value=\"Northern region\"", texts);
                 Assert.Equal("Northern region", Stored(id, "PreLnkBases.xml").Descendants("DimDom").First().Attribute("AltTxt").Value);
@@ -231,11 +205,11 @@ namespace WebiDEAL.Tests
         [Fact]
         public void BuildingTheContentOfALayout()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 int id = DefineReturn(client, "BS-Content", "PRESENTATION");
                 string key = "IntReturnId=" + id + "&StrPreLnkRoleURI=" + Uri.EscapeDataString(BalanceSheet);
-                string page = Text(Post(client, "ContentBuilder/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", BalanceSheet, "PropPubStrPostMode", "SELPRELNK"));
+                string page = Body(Post(client, "ContentBuilder/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", BalanceSheet, "PropPubStrPostMode", "SELPRELNK"));
                 Assert.Contains("<option value=\"3\">Cash (core:Cash)</option>", page);
                 Assert.Contains("<option value=\"1\">North</option>", page);
 
@@ -254,10 +228,10 @@ namespace WebiDEAL.Tests
                 Assert.Equal("1 2", string.Join(" ", view.Descendants("DomComb").Select(p => p.Attribute("Doms").Value)));
 
                 // saving the layout with the line items down the rows keeps its members readable
-                page = Text(Post(client, "ContentBuilder/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", BalanceSheet,
+                page = Body(Post(client, "ContentBuilder/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", BalanceSheet,
                                  "PropPubStrPostMode", "SAVE", "PropPubIsPriEleVert", "true"));
                 Assert.Equal("true", Stored(id, "PreLnkBases.xml").Root.Element("PreLnkBase").Attribute("IsPriEleVert").Value);
-                page = Text(Post(client, "ContentBuilder/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", BalanceSheet, "PropPubStrPostMode", "SELPRELNK"));
+                page = Body(Post(client, "ContentBuilder/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", BalanceSheet, "PropPubStrPostMode", "SELPRELNK"));
                 Assert.Contains(">Debtors</span>", page);
                 Assert.Contains(">North</span>", page);
                 Assert.Contains("<span id=\"HidCellId\">2~3</span>", page);
@@ -267,10 +241,10 @@ namespace WebiDEAL.Tests
         [Fact]
         public void MappingCellsOfATableAndReadingThemBack()
         {
-            using (HttpClient client = LoggedIn())
+            using (HttpClient client = site.LoggedIn())
             {
                 int id = DefineReturn(client, "BS-Map", "TABLE");
-                string page = Text(Post(client, "Mapping/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", "T1"));
+                string page = Body(Post(client, "Mapping/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", "T1"));
                 Assert.Contains("<span id=\"HidCellId\">1~2</span>", page);
                 Assert.Contains("<option value=\"INR\">INR</option>", page);
 
@@ -290,7 +264,7 @@ namespace WebiDEAL.Tests
                 XElement row = Assert.Single(Stored(id, "Mapping_1.xml").Root.Elements("Row"));
                 Assert.Equal("1~2", row.Attribute("Cell").Value);
 
-                page = Text(Post(client, "Mapping/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", "T1"));
+                page = Body(Post(client, "Mapping/Index", "PropPubIntReturnId", id.ToString(), "PropPubStrPreLnkBaseRoleURI", "T1"));
                 Assert.Contains("<span id='MapCode'>C001</span>", page);
                 Assert.Contains("<span id='MapFNCode'>F01</span>", page);
 

@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Xml.Linq;
 using Xunit;
+using static WebiDEAL.Tests.SiteHttp;
 
 namespace WebiDEAL.Tests
 {
@@ -42,22 +43,6 @@ namespace WebiDEAL.Tests
                 CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
 
-        static HttpResponseMessage Post(HttpClient client, string url, params string[] fields)
-        {
-            var form = new List<KeyValuePair<string, string>>();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
-        }
-
-        static string JsonValue(string json, string name)
-        {
-            int at = json.IndexOf("\"" + name + "\":");
-            Assert.True(at >= 0, name + " not in " + json);
-            string rest = json.Substring(at + name.Length + 3);
-            return rest.StartsWith("\"") ? rest.Substring(1, rest.IndexOf('"', 1) - 1) : rest.Substring(0, rest.IndexOfAny(new[] { ',', '}' }));
-        }
-
         static void CreateQuery(HttpClient client, string provider, string name, string sql, string reportingDateColumn)
         {
             Post(client, "Extract/Create?id1=1001&id2=1", "PropPubIntReturnId", "1001", "PropPubIntTemplateId", "1", "PropPubStrQueryName", name,
@@ -70,9 +55,8 @@ namespace WebiDEAL.Tests
         /// <summary>Logs in, makes the provider of the stand-in's database and the queries of layout 1 once, and creates an instance of 31 March 2024.</summary>
         string CreateInstance()
         {
-            using (HttpClient client = site.NewClient())
+            using (HttpClient client = site.LoggedIn())
             {
-                Assert.Equal(HttpStatusCode.Found, Post(client, "Login/Login", "LoginId", "admin", "Password", "admin123").StatusCode);
                 string xmlDataBase = site.DataPath + "XmlDataBase/";
                 if (!File.Exists(xmlDataBase + "1001/XML_Query.xml"))
                 {
@@ -126,9 +110,8 @@ namespace WebiDEAL.Tests
             Assert.Equal("1", XDocument.Load(site.DataPath + "Instances/1001/Error.xml").Root.Element("ErrorCount").Value);
 
             // the report, as the instance log links it, names the check and the context
-            using (HttpClient client = site.NewClient())
+            using (HttpClient client = site.LoggedIn())
             {
-                Assert.Equal(HttpStatusCode.Found, Post(client, "Login/Login", "LoginId", "admin", "Password", "admin123").StatusCode);
                 string html = client.GetAsync("Audit/Get/" + errorFile + "?InstanceName=T1001").Result.Content.ReadAsStringAsync().Result;
                 Assert.Contains("<th colspan='2'>Dimension Error(s)</th>", html);
                 Assert.Contains("<tr><td>14</td><td>asof_20240331_RetailMember</td></tr>", html);

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
+using Xunit;
 
 namespace WebiDEAL.Tests
 {
@@ -96,6 +98,16 @@ namespace WebiDEAL.Tests
             return client;
         }
 
+        /// <summary>
+        /// A new client logged in (POST /Login/Login) and sent on to the home page.
+        /// </summary>
+        public HttpClient LoggedIn(string loginId = "admin", string password = "admin123")
+        {
+            HttpClient client = NewClient();
+            Assert.Equal("/Home/Index", SiteHttp.RedirectOf(SiteHttp.Post(client, "Login/Login", "LoginId", loginId, "Password", password)));
+            return client;
+        }
+
         static void CopyDirectory(string from, string to)
         {
             Directory.CreateDirectory(to);
@@ -123,6 +135,49 @@ namespace WebiDEAL.Tests
             catch (IOException)
             {
             }
+        }
+    }
+
+    /// <summary>
+    /// The requests the tests make of the site: forms posted as pairs of field and value, pages read that must answer 200.
+    /// </summary>
+    public static class SiteHttp
+    {
+        public static HttpResponseMessage Post(HttpClient client, string url, params string[] fields)
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
+        }
+
+        public static string Body(HttpResponseMessage response)
+        {
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        public static string Get(HttpClient client, string url, bool ajax = false)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, url);
+            if (ajax)
+                request.Headers.Add("X-Requested-With", "XMLHttpRequest");
+            return Body(client.SendAsync(request).Result);
+        }
+
+        public static string RedirectOf(HttpResponseMessage response)
+        {
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            return response.Headers.Location.OriginalString;
+        }
+
+        /// <summary>The value of a name in the JSON the site answers (a string's without its quotes).</summary>
+        public static string JsonValue(string json, string name)
+        {
+            int at = json.IndexOf("\"" + name + "\":");
+            Assert.True(at >= 0, name + " not in " + json);
+            string rest = json.Substring(at + name.Length + 3);
+            return rest.StartsWith("\"") ? rest.Substring(1, rest.IndexOf('"', 1) - 1) : rest.Substring(0, rest.IndexOfAny(new[] { ',', '}' }));
         }
     }
 }
