@@ -338,8 +338,6 @@ namespace XQueryLite
 	/// <summary>Conversions between item lists (XPathNavigator nodes, atomic values) and XPath2 values.</summary>
 	internal static class Values
 	{
-		internal static readonly List<object> Empty = new List<object>();
-
 		internal static List<object> FromObject(object value)
 		{
 			List<object> list = new List<object>();

@@ -12,21 +12,10 @@ namespace IKVM.Attributes
 	{
 		Public = 0x0001,
 		Private = 0x0002,
-		Protected = 0x0004,
 		Static = 0x0008,
 		Final = 0x0010,
 		Super = 0x0020,
-		Synchronized = 0x0020,
-		Volatile = 0x0040,
-		Bridge = 0x0040,
-		Transient = 0x0080,
-		VarArgs = 0x0080,
-		Native = 0x0100,
-		Interface = 0x0200,
-		Abstract = 0x0400,
-		Strictfp = 0x0800,
 		Synthetic = 0x1000,
-		Annotation = 0x2000,
 		Enum = 0x4000
 	}
 
@@ -35,15 +24,7 @@ namespace IKVM.Attributes
 	{
 		public ModifiersAttribute(Modifiers modifiers)
 		{
-			Modifiers = modifiers;
 		}
-
-		public ModifiersAttribute(Modifiers modifiers, bool isInternal)
-		{
-			Modifiers = modifiers;
-		}
-
-		public Modifiers Modifiers { get; private set; }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
@@ -56,24 +37,7 @@ namespace IKVM.Attributes
 	{
 		public ImplementsAttribute(string[] interfaces)
 		{
-			Interfaces = interfaces;
 		}
-
-		public string[] Interfaces { get; private set; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct)]
-	public sealed class InnerClassAttribute : Attribute
-	{
-		public InnerClassAttribute(string innerClassName, Modifiers modifiers)
-		{
-			InnerClassName = innerClassName;
-			Modifiers = modifiers;
-		}
-
-		public string InnerClassName { get; private set; }
-
-		public Modifiers Modifiers { get; private set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
@@ -93,10 +57,7 @@ namespace IKVM.Attributes
 	{
 		public SourceFileAttribute(string file)
 		{
-			File = file;
 		}
-
-		public string File { get; private set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
@@ -104,10 +65,7 @@ namespace IKVM.Attributes
 	{
 		public ThrowsAttribute(params string[] classes)
 		{
-			Classes = classes;
 		}
-
-		public string[] Classes { get; private set; }
 	}
 }
 

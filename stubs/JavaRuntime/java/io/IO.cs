@@ -8,11 +8,8 @@ namespace java.io
 {
 	public class IOException : Exception
 	{
-		public IOException() { }
 		public IOException(string message) : base(message) { }
 		public IOException(string message, System.Exception cause) : base(message, cause) { }
-		public IOException(System.Exception cause) : base(cause) { }
-
 		internal static IOException From(System.Exception e)
 		{
 			if (e is System.IO.FileNotFoundException || e is System.IO.DirectoryNotFoundException)
@@ -25,13 +22,11 @@ namespace java.io
 
 	public class FileNotFoundException : IOException
 	{
-		public FileNotFoundException() { }
 		public FileNotFoundException(string message) : base(message) { }
 	}
 
 	public class UnsupportedEncodingException : IOException
 	{
-		public UnsupportedEncodingException() { }
 		public UnsupportedEncodingException(string message) : base(message) { }
 	}
 
@@ -50,11 +45,6 @@ namespace java.io
 				throw new NullPointerException();
 			}
 			path = pathname;
-		}
-
-		public File(string parent, string child)
-		{
-			path = parent == null ? child : System.IO.Path.Combine(parent, child);
 		}
 
 		public File(File parent, string child)
@@ -296,10 +286,6 @@ namespace java.io
 			}
 		}
 
-		public FileInputStream(File file) : this(file.getPath())
-		{
-		}
-
 		public override int read()
 		{
 			return stream.ReadByte();
@@ -451,10 +437,6 @@ namespace java.io
 	{
 		private readonly System.IO.FileStream stream;
 
-		public FileOutputStream(string name) : this(name, false)
-		{
-		}
-
 		public FileOutputStream(string name, bool append)
 		{
 			try
@@ -507,19 +489,9 @@ namespace java.io
 			writer = System.IO.TextWriter.Synchronized(w);
 		}
 
-		public void println()
-		{
-			writer.WriteLine();
-		}
-
 		public void println(string s)
 		{
 			writer.WriteLine(s ?? "null");
-		}
-
-		public void println(object obj)
-		{
-			writer.WriteLine(JavaText.ToJava(obj));
 		}
 
 		public void println(long l)
@@ -527,34 +499,9 @@ namespace java.io
 			writer.WriteLine(l.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
-		public void println(double d)
-		{
-			writer.WriteLine(JavaText.DoubleToString(d));
-		}
-
-		public void println(bool b)
-		{
-			writer.WriteLine(b ? "true" : "false");
-		}
-
-		public void println(char c)
-		{
-			writer.WriteLine(c);
-		}
-
 		public void print(string s)
 		{
 			writer.Write(s ?? "null");
-		}
-
-		public void print(object obj)
-		{
-			writer.Write(JavaText.ToJava(obj));
-		}
-
-		public void print(long l)
-		{
-			writer.Write(l.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		public void flush()
@@ -573,11 +520,6 @@ namespace java.io
 			this.reader = reader;
 		}
 
-		public virtual int read()
-		{
-			return reader.Read();
-		}
-
 		public virtual void close()
 		{
 			reader.Dispose();
@@ -592,10 +534,6 @@ namespace java.io
 
 	public class InputStreamReader : Reader
 	{
-		public InputStreamReader(InputStream input) : base(new System.IO.StreamReader(input.ToStream(), System.Text.Encoding.UTF8))
-		{
-		}
-
 		public InputStreamReader(InputStream input, string charsetName) : base(new System.IO.StreamReader(input.ToStream(), Charset(charsetName), false))
 		{
 		}
@@ -616,10 +554,6 @@ namespace java.io
 	public class FileReader : Reader
 	{
 		public FileReader(string fileName) : base(Open(fileName))
-		{
-		}
-
-		public FileReader(File file) : this(file.getPath())
 		{
 		}
 

@@ -15,11 +15,6 @@ namespace java.lang
 			enumOrdinal = ordinal;
 		}
 
-		public string name()
-		{
-			return enumName;
-		}
-
 		public int ordinal()
 		{
 			return enumOrdinal;

@@ -46,16 +46,6 @@ namespace java.lang
 		{
 			return JavaText.ToJava(obj);
 		}
-
-		public static bool instancehelper_equals(object obj, object other)
-		{
-			return JavaText.JavaEquals(obj, other);
-		}
-
-		public static int instancehelper_hashCode(object obj)
-		{
-			return JavaText.JavaHash(obj);
-		}
 	}
 
 	/// <summary>java.lang.Class over a .NET type.</summary>

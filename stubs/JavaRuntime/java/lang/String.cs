@@ -23,36 +23,6 @@ namespace java.lang
 			return i.ToString(CultureInfo.InvariantCulture);
 		}
 
-		public static string valueOf(long l)
-		{
-			return l.ToString(CultureInfo.InvariantCulture);
-		}
-
-		public static string valueOf(char c)
-		{
-			return c.ToString();
-		}
-
-		public static string valueOf(bool b)
-		{
-			return b ? "true" : "false";
-		}
-
-		public static string valueOf(double d)
-		{
-			return JavaText.DoubleToString(d);
-		}
-
-		public static string valueOf(float f)
-		{
-			return JavaText.FloatToString(f);
-		}
-
-		public static string valueOf(char[] chars)
-		{
-			return new string(chars);
-		}
-
 		public static bool instancehelper_equals(string s, object obj)
 		{
 			return obj is string && string.Equals(s, (string)obj);
@@ -135,15 +105,6 @@ namespace java.lang
 				return str.Length == 0 ? s.Length : -1;
 			}
 			return s.IndexOf(str, from, global::System.StringComparison.Ordinal);
-		}
-
-		public static int instancehelper_indexOf(string s, int ch, int from)
-		{
-			if (from < 0)
-			{
-				from = 0;
-			}
-			return from >= s.Length ? -1 : s.IndexOf((char)ch, from);
 		}
 
 		public static int instancehelper_lastIndexOf(string s, string str)
@@ -360,11 +321,6 @@ namespace java.lang
 			sb = new global::System.Text.StringBuilder(capacity);
 		}
 
-		public StringBuilder(CharSequence seq)
-		{
-			sb = new global::System.Text.StringBuilder(seq.toString());
-		}
-
 		public StringBuilder append(string str)
 		{
 			sb.Append(str ?? "null");
@@ -401,56 +357,10 @@ namespace java.lang
 			return this;
 		}
 
-		public StringBuilder append(float f)
-		{
-			sb.Append(JavaText.FloatToString(f));
-			return this;
-		}
-
-		public StringBuilder append(bool b)
-		{
-			sb.Append(b ? "true" : "false");
-			return this;
-		}
-
-		public StringBuilder append(char[] chars)
-		{
-			sb.Append(chars);
-			return this;
-		}
-
 		public StringBuilder insert(int offset, string str)
 		{
 			sb.Insert(offset, str ?? "null");
 			return this;
-		}
-
-		public StringBuilder insert(int offset, object obj)
-		{
-			sb.Insert(offset, JavaText.ToJava(obj));
-			return this;
-		}
-
-		public StringBuilder insert(int offset, char c)
-		{
-			sb.Insert(offset, c);
-			return this;
-		}
-
-		public StringBuilder insert(int offset, int i)
-		{
-			sb.Insert(offset, i.ToString(CultureInfo.InvariantCulture));
-			return this;
-		}
-
-		public int length()
-		{
-			return sb.Length;
-		}
-
-		public char charAt(int index)
-		{
-			return sb[index];
 		}
 
 		public override string toString()
@@ -473,11 +383,6 @@ namespace java.lang
 			sb = new global::System.Text.StringBuilder(str);
 		}
 
-		public StringBuffer(int capacity)
-		{
-			sb = new global::System.Text.StringBuilder(capacity);
-		}
-
 		public StringBuffer append(string str)
 		{
 			lock (sb)
@@ -485,26 +390,6 @@ namespace java.lang
 				sb.Append(str ?? "null");
 			}
 			return this;
-		}
-
-		public StringBuffer append(object obj)
-		{
-			return append(JavaText.ToJava(obj));
-		}
-
-		public StringBuffer append(char c)
-		{
-			return append(c.ToString());
-		}
-
-		public StringBuffer append(int i)
-		{
-			return append(i.ToString(CultureInfo.InvariantCulture));
-		}
-
-		public StringBuffer append(char[] chars)
-		{
-			return append(new string(chars));
 		}
 
 		public string substring(int start)

@@ -123,44 +123,14 @@ namespace java.lang
 			return a < 0 ? -a : a;
 		}
 
-		public static long abs(long a)
-		{
-			return a < 0 ? -a : a;
-		}
-
-		public static double abs(double a)
-		{
-			return global::System.Math.Abs(a);
-		}
-
-		public static float abs(float a)
-		{
-			return global::System.Math.Abs(a);
-		}
-
 		public static long round(double a)
 		{
 			return (long)global::System.Math.Floor(a + 0.5);
 		}
 
-		public static int round(float a)
-		{
-			return (int)global::System.Math.Floor(a + 0.5f);
-		}
-
 		public static int min(int a, int b)
 		{
 			return a < b ? a : b;
-		}
-
-		public static long min(long a, long b)
-		{
-			return a < b ? a : b;
-		}
-
-		public static double min(double a, double b)
-		{
-			return global::System.Math.Min(a, b);
 		}
 	}
 
@@ -195,11 +165,6 @@ namespace java.lang
 		public static Integer valueOf(int i)
 		{
 			return new Integer(i);
-		}
-
-		public static Integer valueOf(string s)
-		{
-			return new Integer(parseInt(s));
 		}
 
 		public static string toString(int i)
@@ -241,11 +206,6 @@ namespace java.lang
 		{
 			return toString(value);
 		}
-
-		public static implicit operator int(Integer i)
-		{
-			return i.value;
-		}
 	}
 
 	public sealed class Long : Number
@@ -270,11 +230,6 @@ namespace java.lang
 		public static Long valueOf(long l)
 		{
 			return new Long(l);
-		}
-
-		public static Long valueOf(string s)
-		{
-			return new Long(parseLong(s));
 		}
 
 		public static string toString(long l)
@@ -359,11 +314,6 @@ namespace java.lang
 			return new Double(d);
 		}
 
-		public static Double valueOf(string s)
-		{
-			return new Double(parseDouble(s));
-		}
-
 		public static string toString(double d)
 		{
 			return JavaText.DoubleToString(d);
@@ -424,11 +374,6 @@ namespace java.lang
 		public static Boolean valueOf(bool b)
 		{
 			return b ? TRUE : FALSE;
-		}
-
-		public static Boolean valueOf(string s)
-		{
-			return valueOf(s != null && s.Equals("true", global::System.StringComparison.OrdinalIgnoreCase));
 		}
 
 		public bool booleanValue()

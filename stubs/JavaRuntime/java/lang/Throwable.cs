@@ -110,15 +110,12 @@ namespace java.lang
 	{
 		public RuntimeException() { }
 		public RuntimeException(string message) : base(message) { }
-		public RuntimeException(string message, global::System.Exception cause) : base(message, cause) { }
-		public RuntimeException(global::System.Exception cause) : base(cause) { }
 	}
 
 	public class IllegalArgumentException : RuntimeException
 	{
 		public IllegalArgumentException() { }
 		public IllegalArgumentException(string message) : base(message) { }
-		public IllegalArgumentException(string message, global::System.Exception cause) : base(message, cause) { }
 	}
 
 	public class NumberFormatException : IllegalArgumentException
@@ -140,19 +137,16 @@ namespace java.lang
 
 	public class ClassCastException : RuntimeException
 	{
-		public ClassCastException() { }
 		public ClassCastException(string message) : base(message) { }
 	}
 
 	public class ArithmeticException : RuntimeException
 	{
-		public ArithmeticException() { }
 		public ArithmeticException(string message) : base(message) { }
 	}
 
 	public class IndexOutOfBoundsException : RuntimeException
 	{
-		public IndexOutOfBoundsException() { }
 		public IndexOutOfBoundsException(string message) : base(message) { }
 	}
 
@@ -169,13 +163,11 @@ namespace java.lang
 
 	public class IllegalStateException : RuntimeException
 	{
-		public IllegalStateException() { }
 		public IllegalStateException(string message) : base(message) { }
 	}
 
 	public class InterruptedException : Exception
 	{
-		public InterruptedException() { }
 		public InterruptedException(string message) : base(message) { }
 	}
 
@@ -188,32 +180,11 @@ namespace java.lang
 
 	public class AssertionError : Error
 	{
-		public AssertionError() { }
 		public AssertionError(object detail) : base(JavaText.ToJava(detail), detail as global::System.Exception) { }
 	}
 
-	public class LinkageError : Error
+	public class NoSuchFieldError : Error
 	{
-		public LinkageError() { }
-		public LinkageError(string message) : base(message) { }
-	}
-
-	public class IncompatibleClassChangeError : LinkageError
-	{
-		public IncompatibleClassChangeError() { }
-		public IncompatibleClassChangeError(string message) : base(message) { }
-	}
-
-	public class AbstractMethodError : IncompatibleClassChangeError
-	{
-		public AbstractMethodError() { }
-		public AbstractMethodError(string message) : base(message) { }
-	}
-
-	public class NoSuchFieldError : IncompatibleClassChangeError
-	{
-		public NoSuchFieldError() { }
-		public NoSuchFieldError(string message) : base(message) { }
 	}
 
 	public class OutOfMemoryError : Error

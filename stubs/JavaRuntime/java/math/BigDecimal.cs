@@ -31,10 +31,6 @@ namespace java.math
 		{
 		}
 
-		public BigDecimal(long value) : this(new BigInteger(value), 0)
-		{
-		}
-
 		/// <summary>Parses Java's BigDecimal string form: optional sign, digits with an optional point, optional exponent.</summary>
 		public BigDecimal(string val)
 		{
@@ -77,46 +73,9 @@ namespace java.math
 			scale = (dot < 0 ? 0 : s.Length - dot - 1) - exponent;
 		}
 
-		public BigDecimal(double val) : this(Exact(val))
-		{
-		}
-
-		private BigDecimal(BigDecimal copy) : this(copy.unscaled, copy.scale)
-		{
-		}
-
-		/// <summary>The exact binary value of a double, as new BigDecimal(double) gives it.</summary>
-		private static BigDecimal Exact(double val)
-		{
-			if (double.IsNaN(val) || double.IsInfinity(val))
-			{
-				throw new NumberFormatException("Infinite or NaN");
-			}
-			long bits = System.BitConverter.DoubleToInt64Bits(val);
-			int sign = bits < 0 ? -1 : 1;
-			int exponent = (int)((bits >> 52) & 0x7ff);
-			long mantissa = exponent == 0 ? (bits & ((1L << 52) - 1)) << 1 : (bits & ((1L << 52) - 1)) | (1L << 52);
-			exponent -= 1075;
-			if (mantissa == 0)
-			{
-				return new BigDecimal(BigInteger.Zero, 0);
-			}
-			if (exponent >= 0)
-			{
-				return new BigDecimal(sign * new BigInteger(mantissa) * BigInteger.Pow(2, exponent), 0);
-			}
-			// m / 2^k == m * 5^k / 10^k
-			return new BigDecimal(sign * new BigInteger(mantissa) * BigInteger.Pow(5, -exponent), -exponent);
-		}
-
 		public static BigDecimal valueOf(double val)
 		{
 			return new BigDecimal(JavaText.DoubleToString(val));
-		}
-
-		public static BigDecimal valueOf(long val)
-		{
-			return new BigDecimal(new BigInteger(val), 0);
 		}
 
 		private static BigInteger Pow10(int n)

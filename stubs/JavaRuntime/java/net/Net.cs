@@ -6,7 +6,6 @@ namespace java.net
 {
 	public class MalformedURLException : java.io.IOException
 	{
-		public MalformedURLException() { }
 		public MalformedURLException(string message) : base(message) { }
 	}
 

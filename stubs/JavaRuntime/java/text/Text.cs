@@ -7,16 +7,8 @@ namespace java.text
 {
 	public class ParseException : Exception
 	{
-		private readonly int errorOffset;
-
 		public ParseException(string message, int errorOffset) : base(message)
 		{
-			this.errorOffset = errorOffset;
-		}
-
-		public int getErrorOffset()
-		{
-			return errorOffset;
 		}
 	}
 
@@ -169,11 +161,6 @@ namespace java.text
 				return (number < 0 ? "-" : "") + "\u221E";
 			}
 			return Format(java.math.BigDecimal.valueOf(number), number < 0 || (number == 0 && 1 / number < 0));
-		}
-
-		public string format(long number)
-		{
-			return Format(java.math.BigDecimal.valueOf(number), number < 0);
 		}
 
 		public string format(object number)

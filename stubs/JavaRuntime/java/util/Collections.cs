@@ -11,8 +11,6 @@ namespace java.util
 		bool hasNext();
 
 		object next();
-
-		void remove();
 	}
 
 	public interface Collection
@@ -44,8 +42,6 @@ namespace java.util
 	{
 		object get(int index);
 
-		object set(int index, object element);
-
 		void add(int index, object element);
 
 		object remove(int index);
@@ -53,29 +49,22 @@ namespace java.util
 		int indexOf(object obj);
 
 		bool equals(object obj);
-
-		int hashCode();
 	}
 
 	public interface Set : Collection
 	{
 	}
 
-	/// <summary>Iterates over a snapshot of a collection; remove() removes the last element from the source.</summary>
+	/// <summary>Iterates over a snapshot of a collection.</summary>
 	internal sealed class SnapshotIterator : Object, Iterator
 	{
 		private readonly object[] items;
 
-		private readonly System.Action<object> remover;
-
 		private int cursor;
 
-		private int last = -1;
-
-		public SnapshotIterator(object[] items, System.Action<object> remover)
+		public SnapshotIterator(object[] items)
 		{
 			this.items = items;
-			this.remover = remover;
 		}
 
 		public bool hasNext()
@@ -89,25 +78,13 @@ namespace java.util
 			{
 				throw new NoSuchElementException();
 			}
-			last = cursor;
 			return items[cursor++];
-		}
-
-		public void remove()
-		{
-			if (last < 0 || remover == null)
-			{
-				throw new IllegalStateException();
-			}
-			remover(items[last]);
-			last = -1;
 		}
 	}
 
 	public class NoSuchElementException : RuntimeException
 	{
 		public NoSuchElementException() { }
-		public NoSuchElementException(string message) : base(message) { }
 	}
 
 	/// <summary>Shared behaviour of Java collections: contains/containsAll/addAll/toString over iterator().</summary>
@@ -217,14 +194,6 @@ namespace java.util
 			return items[index];
 		}
 
-		public virtual object set(int index, object element)
-		{
-			CheckIndex(index, items.Count);
-			object old = items[index];
-			items[index] = element;
-			return old;
-		}
-
 		public override int size()
 		{
 			return items.Count;
@@ -295,7 +264,7 @@ namespace java.util
 
 		public override Iterator iterator()
 		{
-			return new SnapshotIterator(items.ToArray(), item => remove(item));
+			return new SnapshotIterator(items.ToArray());
 		}
 
 		public override object[] toArray()
@@ -350,19 +319,11 @@ namespace java.util
 		{
 			info.AddValue("elementData", items.ToArray(), typeof(object[]));
 		}
-
-		public ArrayList(int initialCapacity) : base(new List<object>(initialCapacity))
-		{
-		}
-
-		public ArrayList(Collection c) : base(new List<object>(c.toArray()))
-		{
-		}
 	}
 
 	public static class Arrays
 	{
-		/// <summary>A fixed-size list backed by the array: set writes through, add and remove throw.</summary>
+		/// <summary>A fixed-size list of the array's items: add and remove throw.</summary>
 		public static List asList(params object[] array)
 		{
 			return new ArrayView(array);
@@ -370,18 +331,8 @@ namespace java.util
 
 		private sealed class ArrayView : AbstractList
 		{
-			private readonly object[] array;
-
 			public ArrayView(object[] array) : base(new List<object>(array))
 			{
-				this.array = array;
-			}
-
-			public override object set(int index, object element)
-			{
-				object old = base.set(index, element);
-				array[index] = element;
-				return old;
 			}
 
 			public override bool add(object obj)
@@ -422,12 +373,6 @@ namespace java.util
 		public HashSet()
 		{
 			map = new HashMap();
-		}
-
-		public HashSet(Collection c)
-		{
-			map = new HashMap(System.Math.Max((int)(c.size() / .75f) + 1, 16));
-			addAll(c);
 		}
 
 		public override int size()

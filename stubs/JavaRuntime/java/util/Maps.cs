@@ -14,21 +14,7 @@ namespace java.util
 
 		bool containsKey(object key);
 
-		bool containsValue(object value);
-
-		object remove(object key);
-
-		Set keySet();
-
-		Set entrySet();
-
-		Collection values();
-
 		int size();
-
-		bool isEmpty();
-
-		void clear();
 
 		public interface Entry
 		{
@@ -80,11 +66,6 @@ namespace java.util
 		public virtual Set entrySet()
 		{
 			return new EntrySetView(this);
-		}
-
-		public virtual Collection values()
-		{
-			return new ValuesView(this);
 		}
 
 		public override bool equals(object obj)
@@ -156,7 +137,7 @@ namespace java.util
 
 			public override Iterator iterator()
 			{
-				return new SnapshotIterator(toArray(), item => remove(item));
+				return new SnapshotIterator(toArray());
 			}
 		}
 
@@ -184,31 +165,6 @@ namespace java.util
 			public override object[] toArray()
 			{
 				return map.Entries().ConvertAll(e => e.Key).ToArray();
-			}
-		}
-
-		private sealed class ValuesView : View
-		{
-			public ValuesView(AbstractMap map) : base(map)
-			{
-			}
-
-			public override bool remove(object obj)
-			{
-				foreach (KeyValuePair<object, object> entry in map.Entries())
-				{
-					if (JavaText.JavaEquals(obj, entry.Value))
-					{
-						map.remove(entry.Key);
-						return true;
-					}
-				}
-				return false;
-			}
-
-			public override object[] toArray()
-			{
-				return map.Entries().ConvertAll(e => e.Value).ToArray();
 			}
 		}
 

@@ -10,8 +10,6 @@ namespace javax.xml.parsers
 {
 	public class ParserConfigurationException : java.lang.Exception
 	{
-		public ParserConfigurationException() { }
-		public ParserConfigurationException(string message) : base(message) { }
 	}
 }
 
@@ -20,12 +18,6 @@ namespace javax.xml.transform
 	public interface Source
 	{
 		string getSystemId();
-	}
-
-	public class TransformerException : java.lang.Exception
-	{
-		public TransformerException(string message) : base(message) { }
-		public TransformerException(string message, System.Exception cause) : base(message, cause) { }
 	}
 }
 

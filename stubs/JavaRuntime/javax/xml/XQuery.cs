@@ -1,4 +1,4 @@
-// Stand-in for the XQJ API (javax.xml.xquery: XQDataSource, XQConnection, XQStaticContext,
+// Stand-in for the XQJ API (javax.xml.xquery: XQConnection, XQStaticContext,
 // XQExpression, XQResultSequence, XQItem, XQItemType, XQConstants, XQException) and for
 // javax.xml.namespace.QName, which binds external variables.
 namespace javax.xml.xquery
@@ -48,8 +48,6 @@ namespace javax.xml.xquery
 		void bindItem(javax.xml.@namespace.QName varName, XQItem value);
 
 		XQResultSequence executeQuery(string query);
-
-		void close();
 	}
 
 	public interface XQConnection
@@ -59,15 +57,6 @@ namespace javax.xml.xquery
 		XQStaticContext getStaticContext();
 
 		void setStaticContext(XQStaticContext properties);
-
-		XQItem createItemFromDocument(java.io.Reader value, string baseURI, XQItemType type);
-
-		void close();
-	}
-
-	public interface XQDataSource
-	{
-		XQConnection getConnection();
 	}
 
 	public sealed class XQConstants
@@ -90,10 +79,6 @@ namespace javax.xml.@namespace
 		private readonly string localPart;
 
 		public QName(string localPart) : this("", localPart, "")
-		{
-		}
-
-		public QName(string namespaceURI, string localPart) : this(namespaceURI, localPart, "")
 		{
 		}
 

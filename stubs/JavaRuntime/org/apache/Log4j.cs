@@ -155,11 +155,6 @@ namespace org.apache.log4j
 			log(Level.INFO, message, null);
 		}
 
-		public void error(object message)
-		{
-			log(Level.ERROR, message, null);
-		}
-
 		public void error(object message, System.Exception t)
 		{
 			log(Level.ERROR, message, t);

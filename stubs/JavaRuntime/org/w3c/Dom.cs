@@ -1,4 +1,4 @@
-// Stand-in for the org.w3c.dom interfaces 007 reads (Node, Element, NodeList, NamedNodeMap) and
+// Stand-in for the org.w3c.dom interfaces 007 reads (Node, NodeList, NamedNodeMap) and
 // org.w3c.dom.ls (LSInput, LSResourceResolver). The nodes handed out are Saxon's DOM wrappers
 // (net.sf.saxon.dom.NodeOverNodeInfo) over the XPathNavigator-based node tree.
 namespace org.w3c.dom
@@ -16,11 +16,6 @@ namespace org.w3c.dom
 		NamedNodeMap getAttributes();
 
 		bool isEqualNode(Node other);
-	}
-
-	public interface Element : Node
-	{
-		string getAttribute(string name);
 	}
 
 	public interface NodeList
@@ -44,8 +39,6 @@ namespace org.w3c.dom.ls
 	public interface LSInput
 	{
 		java.io.InputStream getByteStream();
-
-		void setByteStream(java.io.InputStream byteStream);
 	}
 
 	public interface LSResourceResolver

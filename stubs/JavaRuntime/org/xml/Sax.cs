@@ -16,11 +16,6 @@ namespace org.xml.sax
 			exception = e;
 		}
 
-		public SAXException(string message, System.Exception e) : base(message, e)
-		{
-			exception = e;
-		}
-
 		/// <summary>The embedded exception, or null; typed java.lang.Exception as the callers assign it.</summary>
 		public java.lang.Exception getException()
 		{
@@ -66,7 +61,6 @@ namespace org.xml.sax
 
 	public class SAXNotSupportedException : SAXException
 	{
-		public SAXNotSupportedException(string message) : base(message) { }
 	}
 
 	public interface ErrorHandler
@@ -80,7 +74,6 @@ namespace org.xml.sax
 
 	public interface EntityResolver
 	{
-		InputSource resolveEntity(string publicId, string systemId);
 	}
 
 	public class InputSource : java.lang.Object

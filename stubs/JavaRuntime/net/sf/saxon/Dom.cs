@@ -226,7 +226,7 @@ namespace net.sf.saxon.dom
 		}
 	}
 
-	public class ElementOverNodeInfo : NodeOverNodeInfo, org.w3c.dom.Element
+	public class ElementOverNodeInfo : NodeOverNodeInfo
 	{
 		internal ElementOverNodeInfo(NodeInfo node) : base(node)
 		{

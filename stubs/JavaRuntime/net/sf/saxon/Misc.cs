@@ -38,12 +38,10 @@ namespace net.sf.saxon.expr
 
 	public interface ReversibleIterator
 	{
-		net.sf.saxon.om.SequenceIterator getReverseIterator();
 	}
 
 	public interface LastPositionFinder
 	{
-		int getLastPosition();
 	}
 }
 
@@ -51,43 +49,20 @@ namespace net.sf.saxon.sort
 {
 	public interface StringCollator
 	{
-		int compareStrings(string a, string b);
-
-		bool comparesEqual(string a, string b);
-
-		object getCollationKey(string s);
 	}
 
 	public interface SubstringMatcher : StringCollator
 	{
-		bool contains(string s1, string s2);
-
-		bool startsWith(string s1, string s2);
-
-		bool endsWith(string s1, string s2);
-
-		string substringBefore(string s1, string s2);
-
-		string substringAfter(string s1, string s2);
 	}
 
 	/// <summary>Saxon's comparer of atomic values under a collation; 007 builds one to hand to its own deep-equal.</summary>
 	public class GenericAtomicComparer : java.lang.Object
 	{
-		private readonly StringCollator collator;
-
 		private readonly net.sf.saxon.expr.XPathContext conversionContext;
 
 		public GenericAtomicComparer(StringCollator collator, net.sf.saxon.expr.XPathContext conversionContext)
 		{
-			this.collator = collator;
 			this.conversionContext = conversionContext;
-		}
-
-		/// <summary>The collator, for the comparison the caller makes with this comparer.</summary>
-		internal StringCollator Collator()
-		{
-			return collator;
 		}
 	}
 }

@@ -19,13 +19,7 @@ namespace net.sf.saxon.om
 
 		Item current();
 
-		int position();
-
 		void close();
-
-		SequenceIterator getAnother();
-
-		int getProperties();
 	}
 
 	public interface UnfailingIterator : SequenceIterator
@@ -39,12 +33,10 @@ namespace net.sf.saxon.om
 
 	public interface GroundedIterator : SequenceIterator
 	{
-		GroundedValue materialize();
 	}
 
 	public interface LookaheadIterator : SequenceIterator
 	{
-		bool hasNext();
 	}
 
 	public interface GroundedValue
@@ -87,7 +79,7 @@ namespace net.sf.saxon.om
 		}
 	}
 
-	/// <summary>An iterator over a list of items fixed when it is made (position 0 before the first item).</summary>
+	/// <summary>An iterator over a list of items fixed when it is made.</summary>
 	internal sealed class ListIterator : java.lang.Object, AxisIterator, LookaheadIterator
 	{
 		private readonly IList<Item> items;
@@ -118,28 +110,8 @@ namespace net.sf.saxon.om
 			return index >= 0 && index < items.Count ? items[index] : null;
 		}
 
-		public int position()
-		{
-			return index >= 0 && index < items.Count ? index + 1 : (index < 0 ? 0 : -1);
-		}
-
-		public bool hasNext()
-		{
-			return index + 1 < items.Count;
-		}
-
 		public void close()
 		{
-		}
-
-		public SequenceIterator getAnother()
-		{
-			return new ListIterator(items);
-		}
-
-		public int getProperties()
-		{
-			return 0;
 		}
 	}
 
@@ -171,28 +143,8 @@ namespace net.sf.saxon.om
 			return null;
 		}
 
-		public int position()
-		{
-			return -1;
-		}
-
-		public bool hasNext()
-		{
-			return false;
-		}
-
 		public void close()
 		{
-		}
-
-		public SequenceIterator getAnother()
-		{
-			return this;
-		}
-
-		public int getProperties()
-		{
-			return 7;
 		}
 	}
 

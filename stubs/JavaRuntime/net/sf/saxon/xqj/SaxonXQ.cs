@@ -7,7 +7,7 @@ using net.sf.saxon.om;
 
 namespace net.sf.saxon.xqj
 {
-	public class SaxonXQDataSource : java.lang.Object, XQDataSource
+	public class SaxonXQDataSource : java.lang.Object
 	{
 		private readonly Configuration config = new Configuration();
 
@@ -51,11 +51,6 @@ namespace net.sf.saxon.xqj
 			}
 		}
 
-		internal string getDefaultElementTypeNamespace()
-		{
-			return defaultElementNamespace;
-		}
-
 		public void setDefaultElementTypeNamespace(string uri)
 		{
 			if (uri == null)
@@ -76,36 +71,23 @@ namespace net.sf.saxon.xqj
 
 		private SaxonXQStaticContext staticContext = new SaxonXQStaticContext();
 
-		internal bool closed;
-
 		internal SaxonXQConnection(Configuration config)
 		{
 			this.config = config;
 		}
 
-		private void CheckNotClosed()
-		{
-			if (closed)
-			{
-				throw new XQException("Connection has been closed");
-			}
-		}
-
 		public XQExpression createExpression()
 		{
-			CheckNotClosed();
-			return new SaxonXQExpression(this, new SaxonXQStaticContext(staticContext));
+			return new SaxonXQExpression(new SaxonXQStaticContext(staticContext));
 		}
 
 		public XQStaticContext getStaticContext()
 		{
-			CheckNotClosed();
 			return new SaxonXQStaticContext(staticContext);
 		}
 
 		public void setStaticContext(XQStaticContext properties)
 		{
-			CheckNotClosed();
 			if (properties == null)
 			{
 				throw new XQException("Null argument");
@@ -116,7 +98,6 @@ namespace net.sf.saxon.xqj
 		/// <summary>Parses the whole reader as an XML document (whitespace kept) and returns its document node.</summary>
 		public XQItem createItemFromDocument(java.io.Reader value, string baseURI, XQItemType type)
 		{
-			CheckNotClosed();
 			if (value == null)
 			{
 				throw new XQException("Null argument");
@@ -134,11 +115,6 @@ namespace net.sf.saxon.xqj
 			{
 				throw new XQException(e.Message, e);
 			}
-		}
-
-		public void close()
-		{
-			closed = true;
 		}
 	}
 
@@ -180,23 +156,20 @@ namespace net.sf.saxon.xqj
 
 	public class SaxonXQExpression : java.lang.Object, XQExpression
 	{
-		private readonly SaxonXQConnection connection;
-
 		private readonly SaxonXQStaticContext staticContext;
 
 		private readonly Dictionary<javax.xml.@namespace.QName, Item> bindings = new Dictionary<javax.xml.@namespace.QName, Item>();
 
 		private bool closed;
 
-		internal SaxonXQExpression(SaxonXQConnection connection, SaxonXQStaticContext staticContext)
+		internal SaxonXQExpression(SaxonXQStaticContext staticContext)
 		{
-			this.connection = connection;
 			this.staticContext = staticContext;
 		}
 
 		private void CheckNotClosed()
 		{
-			if (closed || connection.closed)
+			if (closed)
 			{
 				throw new XQException("Expression has been closed");
 			}
