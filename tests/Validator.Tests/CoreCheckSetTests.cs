@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static Validator.Tests.ValidatorStartTests;
 
 namespace Validator.Tests
 {
@@ -20,44 +21,11 @@ namespace Validator.Tests
     /// </summary>
     public class CoreCheckSetTests
     {
-        static readonly string TaxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "taxpath");
-
-        // Copies Data/core into a fresh directory (Error.xml is written beside the input), runs the validator on the file
-        // with the options and the shared data of the -taxpath folder, and reads the report.
-        static XDocument Validate(string file, string options, out string output)
-        {
-            string dir = ValidatorStartTests.NewDirectory();
-            foreach (string data in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "core")))
-            {
-                File.Copy(data, Path.Combine(dir, Path.GetFileName(data)));
-            }
-            ValidatorStartTests.Run(dir, "\"" + Path.Combine(dir, file) + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
-            return XDocument.Load(Path.Combine(dir, "Error.xml"));
-        }
-
-        // The errors of one report section as "file code line,line", in report order.
-        static string[] Errors(XDocument report, string type)
-        {
-            XElement section = report.Root.Element(type);
-            if (section == null)
-            {
-                return new string[0];
-            }
-            return section.Elements("filename").SelectMany(f => f.Elements("Error").Select(e => (string)f.Attribute("name") + " " + (string)e.Attribute("code") + " "
-                + string.Join(",", e.Descendants("ElementName").Select(n => (string)n.Attribute("linenumber"))))).ToArray();
-        }
-
-        static void AssertCounts(XDocument report, int errors, int warnings)
-        {
-            Assert.Equal(errors.ToString(), report.Root.Element("ErrorCount").Value);
-            Assert.Equal(warnings.ToString(), report.Root.Element("WarningCount").Value);
-        }
-
         [Fact]
         public void ValidInstancePassesSchemaCommonXbrlAndFrisChecks()
         {
             string output;
-            XDocument report = Validate("valid.xbrl", "-xbrl -fris", out output);
+            XDocument report = Validate("core", "valid.xbrl", "-xbrl -fris", out output, out _);
             Assert.Contains("XBRL Validation end", output);
             Assert.Contains("FRIS Validation end", output);
             Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
@@ -68,7 +36,7 @@ namespace Validator.Tests
         public void CommonChecksReportTheRepeatedUnitAndFact()
         {
             string output;
-            XDocument report = Validate("common.xbrl", "-fris", out output);
+            XDocument report = Validate("core", "common.xbrl", "-fris", out output, out _);
             Assert.Contains("Common Validation end", output);
             Assert.Equal(new[] { "common.xbrl fris_2.7.1 ", "common.xbrl fris_2.8.1 15,16" }, Errors(report, "FRIS"));
             Assert.Contains("[INR, Rupee]", report.Root.Element("FRIS").Value);
@@ -79,7 +47,7 @@ namespace Validator.Tests
         public void XbrlJobReportsPeriodUnitAndFootnoteFaults()
         {
             string output;
-            XDocument report = Validate("xbrl.xbrl", "-xbrl", out output);
+            XDocument report = Validate("core", "xbrl.xbrl", "-xbrl", out output, out _);
             Assert.Equal(new[] { "xbrl.xbrl XBRL_2.1_4.11.1.3b 20", "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
             Assert.Equal(new[] { "XBRL" }, report.Root.Elements().Where(e => e.Name != "ErrorCount" && e.Name != "WarningCount").Select(e => e.Name.LocalName));
             AssertCounts(report, 4, 0);
@@ -89,7 +57,7 @@ namespace Validator.Tests
         public void XbrlJobReportsLinkbaseFaults()
         {
             string output;
-            XDocument report = Validate("tax.xbrl", "-xbrl", out output);
+            XDocument report = Validate("core", "tax.xbrl", "-xbrl", out output, out _);
             Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_roletype_3 10", "tax.xsd xbrl_roletype_9 10", "tax.xsd xbrl_xsd_linkbaseref_6 14" },
                 Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
             AssertCounts(report, 6, 0);
@@ -99,7 +67,7 @@ namespace Validator.Tests
         public void SchemaFileInputIsCheckedWithoutAnInstance()
         {
             string output;
-            XDocument report = Validate("tax.xsd", "-xbrl", out output);
+            XDocument report = Validate("core", "tax.xsd", "-xbrl", out output, out _);
             Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_roletype_3 10", "tax.xsd xbrl_roletype_9 10", "tax.xsd xbrl_xsd_linkbaseref_6 14" },
                 Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
             AssertCounts(report, 6, 0);
@@ -109,9 +77,9 @@ namespace Validator.Tests
         public void SchemaErrorIsReportedAndStopsTheChecks()
         {
             string output;
-            XDocument report = Validate("schema.xbrl", "-xbrl", out output);
+            XDocument report = Validate("core", "schema.xbrl", "-xbrl", out output, out _);
             Assert.DoesNotContain("XBRL Validation start", output);
-            XElement error = report.Root.Element("Schema").Elements("filename").Single(f => (string)f.Attribute("name") == "schema.xbrl").Elements("Error").Single();
+            XElement error = ErrorsOf(report, "Schema", "schema.xbrl").Elements("Error").Single();
             Assert.StartsWith("cvc-", (string)error.Attribute("code"));
             Assert.Equal("15", (string)error.Descendants("ElementName").Single().Attribute("linenumber"));
             Assert.Contains("abc", error.Value);
@@ -123,7 +91,7 @@ namespace Validator.Tests
         public void SchemaDisableSkipsSchemaValidationAndRunsTheChecks()
         {
             string output;
-            XDocument report = Validate("schema.xbrl", "-xbrl -schemaDisable", out output);
+            XDocument report = Validate("core", "schema.xbrl", "-xbrl -schemaDisable", out output, out _);
             Assert.Null(report.Root.Element("Schema"));
             Assert.Equal(new[] { "schema.xbrl xbrl_reportvalue_format 15" }, Errors(report, "XBRL"));
             AssertCounts(report, 1, 0);
@@ -133,7 +101,7 @@ namespace Validator.Tests
         public void FrisJobReportsFileNamePrefixOrderContextAndPrecisionFaults()
         {
             string output;
-            XDocument report = Validate("fris.xml", "-fris", out output);
+            XDocument report = Validate("core", "fris.xml", "-fris", out output, out _);
             Assert.Equal(new[] { "fris.xml fris_2.1.10 ", "fris.xml fris_2.1.3 ", "fris.xml fris_2.1.7 ", "fris.xml fris_2.4.2 13", "fris.xml fris_2.8.11a 18" }, Errors(report, "FRIS"));
             Assert.Contains("[unused]", report.Root.Element("FRIS").Value);
             AssertCounts(report, 5, 0);
@@ -143,10 +111,10 @@ namespace Validator.Tests
         public void InstanceModifierLeavesOutTheTaxonomyChecks()
         {
             string output;
-            XDocument full = Validate("ext.xbrl", "-xbrl", out output);
+            XDocument full = Validate("core", "ext.xbrl", "-xbrl", out output, out _);
             Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8", "ext.xsd xbrl_xsd_element_3 5" }, Errors(full, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
             AssertCounts(full, 2, 0);
-            XDocument instanceOnly = Validate("ext.xbrl", "-xbrl -instance", out output);
+            XDocument instanceOnly = Validate("core", "ext.xbrl", "-xbrl -instance", out output, out _);
             Assert.Equal(new[] { "ext.xbrl xbrl_context_6 8" }, Errors(instanceOnly, "XBRL"));
             AssertCounts(instanceOnly, 1, 0);
         }
@@ -156,7 +124,7 @@ namespace Validator.Tests
         {
             // Without -import the registered copy is skipped (see InstanceModifierLeavesOutTheTaxonomyChecks).
             string output;
-            XDocument report = Validate("ext.xbrl", "-xbrl -import", out output);
+            XDocument report = Validate("core", "ext.xbrl", "-xbrl -import", out output, out _);
             string[] errors = Errors(report, "XBRL");
             Assert.Contains("us-gaap-2009-01-31.xsd xbrl_xsd_element_3 6", errors);
             Assert.Contains("ext.xsd xbrl_xsd_element_3 5", errors);
@@ -167,7 +135,7 @@ namespace Validator.Tests
         public void AllRunsEveryJobWithTheSameXbrlFindings()
         {
             string output;
-            XDocument report = Validate("xbrl.xbrl", "-all", out output);
+            XDocument report = Validate("core", "xbrl.xbrl", "-all", out output, out _);
             foreach (string job in new[] { "Common", "XBRL", "FRIS", "FRTA", "Dimension", "BestPractice", "InconsistencyValidator" })
             {
                 Assert.Contains(job + " Valida", output);

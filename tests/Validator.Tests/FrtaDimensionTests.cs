@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static Validator.Tests.ValidatorStartTests;
 
 namespace Validator.Tests
 {
@@ -20,44 +21,11 @@ namespace Validator.Tests
     /// </summary>
     public class FrtaDimensionTests
     {
-        static readonly string TaxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "taxpath");
-
-        // Copies Data/frtadim into a fresh directory (Error.xml is written beside the input), runs the validator on the
-        // file with the options and the shared data of the -taxpath folder, and reads the report.
-        static XDocument Validate(string file, string options, out string output)
-        {
-            string dir = ValidatorStartTests.NewDirectory();
-            foreach (string data in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "frtadim")))
-            {
-                File.Copy(data, Path.Combine(dir, Path.GetFileName(data)));
-            }
-            ValidatorStartTests.Run(dir, "\"" + Path.Combine(dir, file) + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
-            return XDocument.Load(Path.Combine(dir, "Error.xml"));
-        }
-
-        // The findings of one report section as "file code type detail@line", in report order.
-        static string[] Findings(XDocument report, string type)
-        {
-            XElement section = report.Root.Element(type);
-            if (section == null)
-            {
-                return new string[0];
-            }
-            return section.Elements("filename").SelectMany(f => f.Elements("Error").SelectMany(e => e.Descendants("ElementName").Select(n =>
-                (string)f.Attribute("name") + " " + (string)e.Attribute("code") + " " + (string)e.Attribute("Type") + " " + n.Value + "@" + (string)n.Attribute("linenumber")))).ToArray();
-        }
-
-        static void AssertCounts(XDocument report, int errors, int warnings)
-        {
-            Assert.Equal(errors.ToString(), report.Root.Element("ErrorCount").Value);
-            Assert.Equal(warnings.ToString(), report.Root.Element("WarningCount").Value);
-        }
-
         [Fact]
         public void ValidTaxonomyPassesFrtaAndDimensionChecks()
         {
             string output;
-            XDocument report = Validate("ok.xml", "-frta -dimension", out output);
+            XDocument report = Validate("frtadim", "ok.xml", "-frta -dimension", out output, out _);
             Assert.Contains("FRTA Validation end", output);
             Assert.Contains("Dimension Validation end", output);
             Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
@@ -68,7 +36,7 @@ namespace Validator.Tests
         public void FrtaJobReportsSchemaElementAndLinkbaseFaults()
         {
             string output;
-            XDocument report = Validate("frta.xml", "-frta", out output);
+            XDocument report = Validate("frtadim", "frta.xml", "-frta", out output, out _);
             Assert.Contains("FRTA Validation end", output);
             Assert.Equal(new[] { "FRTA", "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             Assert.Equal(new[]
@@ -89,11 +57,11 @@ namespace Validator.Tests
         public void FrtaDisableKeepsFrisFromStartingFrta()
         {
             string output;
-            XDocument report = Validate("frta.xml", "-fris", out output);
+            XDocument report = Validate("frtadim", "frta.xml", "-fris", out output, out _);
             Assert.Contains("FRTA Validation end", output);
             Assert.NotNull(report.Root.Element("FRTA"));
 
-            report = Validate("frta.xml", "-fris -frtaDisable", out output);
+            report = Validate("frtadim", "frta.xml", "-fris -frtaDisable", out output, out _);
             Assert.Contains("FRIS Validation end", output);
             Assert.DoesNotContain("FRTA Validation", output);
             Assert.Null(report.Root.Element("FRTA"));
@@ -103,7 +71,7 @@ namespace Validator.Tests
         public void DimensionJobReportsTheContextFactAndArcFaults()
         {
             string output;
-            XDocument report = Validate("dim.xml", "-dimension", out output);
+            XDocument report = Validate("frtadim", "dim.xml", "-dimension", out output, out _);
             Assert.Contains("Dimension Validation end", output);
             Assert.Equal(new[] { "Dimension", "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             Assert.Equal(new[]
@@ -119,7 +87,7 @@ namespace Validator.Tests
         public void InconsistencyJobWarnsOfTheMissingReferencePresentationAndAbstractFlag()
         {
             string output;
-            XDocument report = Validate("ok.xml", "-inconsistency", out output);
+            XDocument report = Validate("frtadim", "ok.xml", "-inconsistency", out output, out _);
             Assert.Contains("InconsistencyValidator Validation end", output);
             Assert.Equal(new[]
             {
@@ -135,7 +103,7 @@ namespace Validator.Tests
         {
             // The dimension-domain arc's cycle check reads the link's locators; when it failed, the arcs after it went unchecked.
             string output;
-            XDocument report = Validate("dim.xml", "-inconsistency", out output);
+            XDocument report = Validate("frtadim", "dim.xml", "-inconsistency", out output, out _);
             Assert.DoesNotContain("Exception", output);
             Assert.Equal(new[]
             {

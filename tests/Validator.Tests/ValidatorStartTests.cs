@@ -78,26 +78,86 @@ namespace Validator.Tests
             Assert.Contains("Please specify absolute path of XBRL document.", output);
         }
 
-        // Copies the given files of Data/xbrl into a fresh directory: the validator writes Error.xml beside its input.
-        static string CopyData(params string[] names)
+        internal static readonly string TaxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "taxpath");
+
+        // Copies the named files (all when none are named) of Data/<folder> into dir, replacing files already there:
+        // the validator writes Error.xml beside its input.
+        internal static string CopyData(string dir, string folder, params string[] names)
         {
-            string dir = NewDirectory();
-            foreach (string name in names)
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", folder);
+            foreach (string name in names.Length == 0 ? Directory.GetFiles(source).Select(Path.GetFileName).ToArray() : names)
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "xbrl", name), Path.Combine(dir, name));
+                File.Copy(Path.Combine(source, name), Path.Combine(dir, name), true);
             }
             return dir;
         }
 
-        static XElement ErrorsOf(XDocument report, string type, string file)
+        // Copies the folders of Data/<data> (all of it when none are named; later folders replace files of earlier ones) into
+        // a fresh directory, applies the change to the named file, runs the validator on the file with the options and the
+        // shared data of the -taxpath folder, and reads the report.
+        internal static XDocument Validate(string data, string file, string options, out string output, out string dir,
+            string[] folders = null, string changed = null, Func<string, string> change = null)
+        {
+            dir = NewDirectory();
+            foreach (string folder in folders ?? new[] { "" })
+            {
+                CopyData(dir, Path.Combine(data, folder));
+            }
+            if (changed != null)
+            {
+                string path = Path.Combine(dir, changed);
+                File.WriteAllText(path, change(File.Exists(path) ? File.ReadAllText(path) : null));
+            }
+            Run(dir, "\"" + Path.Combine(dir, file) + "\" " + options + " -taxpath \"" + TaxPath + "\"", out output);
+            return XDocument.Load(Path.Combine(dir, "Error.xml"));
+        }
+
+        internal static XElement ErrorsOf(XDocument report, string type, string file)
         {
             return report.Root.Element(type).Elements("filename").Single(f => (string)f.Attribute("name") == file);
+        }
+
+        // The errors of one report section as "file code line,line" ("file code" without lines), in report order.
+        internal static string[] Errors(XDocument report, string type, bool lines = true)
+        {
+            XElement section = report.Root.Element(type);
+            if (section == null)
+            {
+                return new string[0];
+            }
+            return section.Elements("filename").SelectMany(f => f.Elements("Error").Select(e => (string)f.Attribute("name") + " " + (string)e.Attribute("code")
+                + (lines ? " " + string.Join(",", e.Descendants("ElementName").Select(n => (string)n.Attribute("linenumber"))) : ""))).ToArray();
+        }
+
+        // The findings of one report section as "file code type detail@line", in report order.
+        internal static string[] Findings(XDocument report, string type)
+        {
+            XElement section = report.Root.Element(type);
+            if (section == null)
+            {
+                return new string[0];
+            }
+            return section.Elements("filename").SelectMany(f => f.Elements("Error").SelectMany(e => e.Descendants("ElementName").Select(n =>
+                (string)f.Attribute("name") + " " + (string)e.Attribute("code") + " " + (string)e.Attribute("Type") + " " + n.Value + "@" + (string)n.Attribute("linenumber")))).ToArray();
+        }
+
+        // The details of the one error of the code in a report section as "detail@line".
+        internal static string[] Details(XDocument report, string type, string code)
+        {
+            return report.Root.Element(type).Descendants("Error").Single(e => (string)e.Attribute("code") == code)
+                .Descendants("ElementName").Select(n => n.Value + "@" + (string)n.Attribute("linenumber")).ToArray();
+        }
+
+        internal static void AssertCounts(XDocument report, int errors, int warnings)
+        {
+            Assert.Equal(errors.ToString(), report.Root.Element("ErrorCount").Value);
+            Assert.Equal(warnings.ToString(), report.Root.Element("WarningCount").Value);
         }
 
         [Fact]
         public void XbrlJobReportsAContextIdThatIsNoNCName()
         {
-            string dir = CopyData("instance.xml", "test.xsd", "xbrl-instance-2003-12-31.xsd");
+            string dir = CopyData(NewDirectory(), "xbrl", "instance.xml", "test.xsd", "xbrl-instance-2003-12-31.xsd");
             string output;
             Run(dir, "\"" + Path.Combine(dir, "instance.xml") + "\" -xbrl -schemaDisable", out output);
             Assert.Contains("XBRL Validation end", output);
@@ -112,7 +172,7 @@ namespace Validator.Tests
         public void UnresolvedImportStopsTheRunWithFileNotFound()
         {
             // test.xsd imports xbrl-instance-2003-12-31.xsd, which is not there.
-            string dir = CopyData("instance.xml", "test.xsd");
+            string dir = CopyData(NewDirectory(), "xbrl", "instance.xml", "test.xsd");
             string output;
             Run(dir, "\"" + Path.Combine(dir, "instance.xml") + "\" -xbrl", out output);
             Assert.DoesNotContain("XBRL Validation start", output);
