@@ -258,7 +258,10 @@ namespace WebiDEAL.Tests
                 Assert.DoesNotContain("\"PropPubOptionName\":\"Users\"", roles);
                 Assert.Contains("Role Created", Get(admin, "Audit/BindDataGridForDML"));
 
+                // an error logged with no option element id
+                Assert.Equal("/Error/Index", RedirectOf(Post(admin, "BankDetail/Index", "PropPubStrBankCode", "5678", "PropPubStrBankName", "")));
                 string errors = Get(admin, "Audit/BindDataGrid?PropPubAuditMode=Error&ProPubDTFromDate=" + from + "&ProPubDTToDate=" + to);
+                Assert.Contains("\"Remark\":\"Error While Saving\"", errors);
                 Assert.Contains("\"Remark\":\"Error While allowing edit\"", errors);
                 Assert.Contains("Sequence contains no elements", errors);
                 Assert.Equal("[true,[]]", Get(admin, "Audit/BindDataGridForInstance"));

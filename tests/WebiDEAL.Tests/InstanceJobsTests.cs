@@ -331,7 +331,13 @@ namespace WebiDEAL.Tests
             using (HttpClient client = site.LoggedIn())
             {
                 SetUpSource(client);
-                string log = CreateInstance(client, "31-Mar-2024");
+                string log;
+                // made by the maker, who sees it among the own instances on Home
+                using (HttpClient maker = site.LoggedIn("maker", "user123"))
+                {
+                    log = CreateInstance(maker, "31-Mar-2024");
+                    Assert.Contains("<td>11</td><td>maker</td>", Get(maker, "Home/Index"));
+                }
                 string excel = JsonValue(log, "RenderedExcelDocPath"), instanceFile = JsonValue(log, "InstanceDocPath");
                 string link = "/Renderer/Get/1001?ExcelName=" + excel;
                 Assert.Contains("href=\"" + link + "\"", Get(client, "Renderer/Index"));
@@ -350,8 +356,10 @@ namespace WebiDEAL.Tests
 
                 Assert.StartsWith("<?xml", client.GetAsync("Audit/Get/" + instanceFile + "?InstanceName=N1001").Result.Content.ReadAsStringAsync().Result);
 
-                // the web renderer site answers the page WebRender/Render sends the user to
-                HttpResponseMessage toRenderer = client.GetAsync("WebRender/Render/" + instanceFile + "?id1=1001").Result;
+                // the web render list links the instance to the page of the web renderer site
+                string render = "WebRender/Render/" + instanceFile + "?id1=1001";
+                Assert.Contains("href=\"/" + render + "\"", Get(client, "WebRender/Index"));
+                HttpResponseMessage toRenderer = client.GetAsync(render).Result;
                 Assert.Equal(HttpStatusCode.Found, toRenderer.StatusCode);
                 Uri target = toRenderer.Headers.Location;
                 Assert.Equal("/Forms/McaIndex.aspx", target.AbsolutePath);

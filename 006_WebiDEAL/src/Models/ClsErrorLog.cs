@@ -121,7 +121,7 @@ namespace WebiDEAL.Models
                                            new XElement("Document",
                                                         new XElement("Row",
                                                                         new XAttribute("OptionId", OptionId),
-                                                                        new XAttribute("OptionElementId", OptionElementId),
+                                                                        new XAttribute("OptionElementId", OptionElementId ?? ""),
                                                                         new XAttribute("AuditDateTime", AuditDateTime),
                                                                         new XAttribute("UserId", UserId),
                                                                         new XAttribute("Remark", Remark),
@@ -154,7 +154,7 @@ namespace WebiDEAL.Models
                     xdoc1.Element("Document").Add(
                     new XElement("Row",
                                         new XAttribute("OptionId", OptionId),
-                                        new XAttribute("OptionElementId", OptionElementId),
+                                        new XAttribute("OptionElementId", OptionElementId ?? ""),
                                         new XAttribute("AuditDateTime", AuditDateTime),
                                                                         new XAttribute("UserId", UserId),
                                                                         new XAttribute("Remark", Remark),

@@ -472,7 +472,7 @@ namespace WebiDEAL.Models
         {
             XDocument XD = FunPriLoadInstanceLogXml();
             return from Inst in XD.Descendants("Row")
-                   where (loginId == Inst.Attribute("UserId").Value) && (Inst.Attribute("Status").Value == "6" || Inst.Attribute("Status").Value == "7" || Inst.Attribute("Status").Value == "9")
+                   where (loginId == Inst.Attribute("UserId").Value) && (Inst.Attribute("Status").Value == "6" || Inst.Attribute("Status").Value == "7" || Inst.Attribute("Status").Value == "9" || Inst.Attribute("Status").Value == "11")
                    select new ClsInstanceLog()
                    {
                        FormId = int.Parse(Inst.Attribute("FormId").Value),

@@ -73,7 +73,7 @@ namespace WebiDEAL.Models
 
 
         /// <summary>
-        /// Lists the instance log rows whose Status is "6" or "7". Every matching row must carry
+        /// Lists the instance log rows whose Status is "6", "7" or "11". Every matching row must carry
         /// FormId, DTC, ReportingDate, Status and InstanceDocPath, otherwise parsing or .Value
         /// throws.
         /// </summary>
@@ -83,7 +83,7 @@ namespace WebiDEAL.Models
 
             // Every Row must have a Status attribute, because Attribute returns null when it is
             // missing and .Value then throws.
-            var xmllist1 = xdoc1.Descendants("Row").Where(xml2 => xml2.Attribute("Status").Value == "6" || xml2.Attribute("Status").Value == "7");
+            var xmllist1 = xdoc1.Descendants("Row").Where(xml2 => xml2.Attribute("Status").Value == "6" || xml2.Attribute("Status").Value == "7" || xml2.Attribute("Status").Value == "11");
 
             var i = 0;
             var oList = new List<ClsWebRenderMst>();
