@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.IO;
 using System.Xml.Linq;
 
 namespace FormulaClassStructure
@@ -215,10 +216,10 @@ namespace FormulaClassStructure
         public static string errorForName;
         public static string errorFileName;
         /// <summary>
-        /// Fixed path for the error log at the root of drive C; writing there needs permission on
-        /// that folder.
+        /// The error log: error.txt in the temporary folder of the user (%TMP% or %TEMP% on
+        /// Windows, $TMPDIR or /tmp elsewhere).
         /// </summary>
-        public const string errorlog = @"C:\error.txt";
+        public static readonly string errorlog = Path.Combine(Path.GetTempPath(), "error.txt");
         /// <summary>
         /// Same URI as arcRoleVariableFilterArc; the next constant likewise equals
         /// arcRoleVariableArc.

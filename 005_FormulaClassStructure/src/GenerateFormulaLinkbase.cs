@@ -442,9 +442,9 @@ namespace FormulaClassStructure
             {
                 // The log file is created on first use and appended to afterwards. Each entry has
                 // three lines: the time, the message, and the method name.
-                if (!File.Exists(@"C:\error.txt"))
-                    File.Create(@"C:\error.txt").Close();
-                StreamWriter sw = new StreamWriter(@"C:\error.txt", true);
+                if (!File.Exists(Constant.errorlog))
+                    File.Create(Constant.errorlog).Close();
+                StreamWriter sw = new StreamWriter(Constant.errorlog, true);
                 sw.WriteLine(DateTime.Now);
                 sw.WriteLine("ErrorMessage: " + ex.ToString());
                 sw.WriteLine("FunctionName: " + functionName);

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using FormulaClassStructure;
+using TaxonomyLoader;
 
-// Reads the formula linkbases referenced by a schema and generates them again into <schema>_formula/
-// beside it. Both steps rewrite the schema in place, so run it on a copy: FormulaLinkbase.exe <schema.xsd>
+// Loads the taxonomy of a schema (which gives 005 the prefixes of its concepts), reads the formula
+// linkbases the schema references and generates them again into <schema>_formula/ beside it.
+// Both steps rewrite the schema in place, so run it on a copy: FormulaLinkbase.exe <schema.xsd>
 class Program
 {
     static int Main(string[] args)
@@ -14,6 +16,7 @@ class Program
             return 2;
         }
         string xsd = Path.GetFullPath(args[0]);
+        new TaxonomyLoading(null, null, null).LoadEntireTaxonomy(xsd, true, true);
         Constant.fullPath = xsd;
         ReadFormulaLinkbase.FillDictionary();
         ReadFormulaLinkbase.readSchemaFile(xsd, Path.GetFileName(xsd));

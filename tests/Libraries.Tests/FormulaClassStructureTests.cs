@@ -3,15 +3,16 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using FormulaClassStructure;
+using TaxonomyLoader;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Libraries.Tests
 {
-    // Reads the formula linkbase of Data/005/tax.xsd (copied to a temp folder, since both steps
-    // rewrite the schema) and generates it again into tax_formula/. 005 keeps its state in statics,
-    // so this runs once for the class.
+    // As examples/FormulaLinkbase does: loads the taxonomy of Data/005/tax.xsd (copied to a temp
+    // folder, since both steps rewrite the schema) with 002, reads its formula linkbase and generates
+    // it again into tax_formula/. 005 keeps its state in statics, so this runs once for the class.
     public class FormulaRoundTrip : IDisposable
     {
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "formula-" + Guid.NewGuid().ToString("N"));
@@ -25,6 +26,7 @@ namespace Libraries.Tests
             foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "005")))
                 File.Copy(f, Path.Combine(Dir, Path.GetFileName(f)));
             string xsd = Path.Combine(Dir, "tax.xsd");
+            new TaxonomyLoading(null, null, null).LoadEntireTaxonomy(xsd, true, true);
             Constant.fullPath = xsd;
             ReadFormulaLinkbase.FillDictionary();
             ReadFormulaLinkbase.readSchemaFile(xsd, "tax.xsd");
@@ -52,6 +54,32 @@ namespace Libraries.Tests
             Assert.Equal("other_var", (string)run.Generated.Descendants(run.Tf + "siblingFilter").Single().Attribute("variable"));
             XElement location = run.Generated.Descendants(run.Tf + "locationFilter").Single();
             Assert.Equal(new[] { "w", "../*" }, new[] { (string)location.Attribute("variable"), (string)location.Attribute("location") });
+        }
+
+        [Fact]
+        public void GenerateDeclaresThePrefixOfEveryQname()
+        {
+            var qnames = run.Generated.Descendants().Where(e => e.Name.LocalName == "qname" && e.Value.Contains(":")).ToList();
+            Assert.Contains("bk:TotalDeposits", qnames.Select(e => e.Value));
+            Assert.All(qnames, e => Assert.NotNull(e.GetNamespaceOfPrefix(e.Value.Split(':')[0])));
+        }
+
+        [Fact]
+        public void ReadLogsAMissingLinkbaseToErrorTxtInTheTempFolder()
+        {
+            // Data/005/tax.xsd alone: the linkbases it names are not beside it.
+            string dir = Directory.CreateDirectory(Path.Combine(run.Dir, "missing")).FullName;
+            string xsd = Path.Combine(dir, "tax.xsd");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "005", "tax.xsd"), xsd);
+            string log = Path.Combine(Path.GetTempPath(), "error.txt");
+            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            Constant.fullPath = xsd;
+            ReadFormulaLinkbase.readSchemaFile(xsd, "tax.xsd");
+            using (StreamReader reader = new StreamReader(log))
+            {
+                reader.BaseStream.Seek(before, SeekOrigin.Begin);
+                Assert.Contains("FunctionName: ifFormulaLinkBase ()", reader.ReadToEnd());
+            }
         }
 
         [Fact]

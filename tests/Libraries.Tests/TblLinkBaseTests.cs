@@ -17,10 +17,11 @@ namespace Libraries.Tests
 
             Assert.Equal("T1", tlb.PropPubLstTables.Single().PropPubStrId);
             ClsTableBreakDownArc arc = tlb.PropPubLstTblBreakDownArcs.Single();
-            Assert.Equal(new[] { "tbl", "bx", "x" }, new[] { arc.PropPubStrFrom, arc.PropPubStrTo, arc.PropPubStrAxis });
-            Assert.Equal("r2", tlb.PropPubLstDefNodeSubTreeArcs.Single().PropPubStrTo);
+            Assert.Equal(new[] { "tbl", "x" }, new[] { arc.PropPubStrFrom, arc.PropPubStrAxis });
+            // 006 (ReturnController) joins the breakdown to its rule node by label, then follows the subtree arcs from it.
+            Assert.Equal("eg:Deposits", tlb.PropPubLstRuleNodes.First(a => a.PropPubStrLabel == arc.PropPubStrTo).PropPubStrConcept);
+            Assert.Equal("r2", tlb.PropPubLstDefNodeSubTreeArcs.Single(a => a.PropPubStrFrom == arc.PropPubStrTo).PropPubStrTo);
             Assert.Equal(2, tlb.PropPubLstRuleNodes.Count);
-            Assert.Equal("eg:Deposits", tlb.PropPubLstRuleNodes[0].PropPubStrConcept);
             ClsRuleNode r2 = tlb.PropPubLstRuleNodes[1];
             Assert.Equal("iso4217:INR", r2.PropPubStrUnit);
             Assert.Equal("eg:INR", r2.PropPubDimDoms.Single(d => d.PropPubStrDimension == "eg:CurrencyAxis").PropPubStrDomain);
