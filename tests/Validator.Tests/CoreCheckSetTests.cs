@@ -11,7 +11,8 @@ namespace Validator.Tests
     /// The common checks, -xbrl, schema validation (-schemaDisable), the -instance and -import modifiers, -fris and -all,
     /// each run as 006 starts the validator on the instances of Data/core:
     /// test.xsd (+ test-lab.xml, test-pre.xml, test-cal.xml) is a valid taxonomy of three items with a role of its own;
-    /// valid.xbrl (with a footnote) breaks no rule; common.xbrl repeats a unit and a fact; xbrl.xbrl has reversed period dates,
+    /// valid.xbrl (with a footnote) breaks no rule, nor does it without its xsi declaration, and without its schemaRef its facts
+    /// are defined by no schema; common.xbrl repeats a unit and a fact; xbrl.xbrl has reversed period dates,
     /// an instant item in a duration context, an unknown currency and a footnote arc to no footnote; schema.xbrl has a fact
     /// value that is no decimal; fris.xml breaks FRIS rules only (a context after the unit among them);
     /// tax.xbrl uses tax.xsd, which has a roleType with a relative roleURI and a repeated usedOn and whose presentation linkbase
@@ -30,6 +31,27 @@ namespace Validator.Tests
             Assert.Contains("FRIS Validation end", output);
             Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             AssertCounts(report, 0, 0);
+        }
+
+        [Fact]
+        public void ValidInstanceThatDeclaresNoXsiPassesFris()
+        {
+            // The xsi prefix check looks up a namespace the instance does not declare; the call on null throws and is caught.
+            string output;
+            XDocument report = Validate("core", "valid.xbrl", "-fris", out output, out _, null, "valid.xbrl",
+                text => text.Replace(" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"", "").Replace(" xsi:schemaLocation=\"http://example.com/test test.xsd\"", ""));
+            AssertCounts(report, 0, 0);
+        }
+
+        [Fact]
+        public void InstanceWithoutSchemaRefReportsItAndTheFactsNoSchemaDefines()
+        {
+            string output;
+            XDocument report = Validate("core", "valid.xbrl", "-xbrl", out output, out _, null, "valid.xbrl",
+                text => text.Replace("<link:schemaRef xlink:type=\"simple\" xlink:href=\"test.xsd\"/>", ""));
+            Assert.Equal(new[] { "valid.xbrl xbrl_fact_notdefine", "valid.xbrl xbrl_primary_1" }, Errors(report, "XBRL", false));
+            Assert.Equal(new[] { "t:Assets@13", "t:Cash@14", "t:Revenue@15" }, Details(report, "XBRL", "xbrl_fact_notdefine").OrderBy(d => d, StringComparer.Ordinal));
+            AssertCounts(report, 2, 0);
         }
 
         [Fact]

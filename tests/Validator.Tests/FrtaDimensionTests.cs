@@ -96,6 +96,10 @@ namespace Validator.Tests
                 "ok.xsd inconsistency_addition_1 Warning o_Cash Abstract = @4",
             }, Findings(report, "INCONSISTENCY"));
             AssertCounts(report, 0, 3);
+
+            // The broken EDGAR filing of Data/gaapvelix: abc_Cash is in its presentation link, abc_Other in none.
+            report = Validate("gaapvelix", "abc-20240331.xml", "-inconsistency", out output, out _, new[] { "usgaap", "usgaap-broken" });
+            Assert.Equal(new[] { "abc_Other@11" }, Details(report, "INCONSISTENCY", "inconsistency_400-0001"));
         }
 
         [Fact]

@@ -640,7 +640,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			ArrayList arrayList2 = new ArrayList();
 			string text = null;
 			// Only the first dei:DocumentType element is used. If there is none, text stays null
-			// and the form-type tests below never match.
+			// and the form-type tests below throw, which ends the per-context loop.
 			for (int i = 0; i < queryContext.Variables2().size(); i++)
 			{
 				bool flag = String.instancehelper_equals(((Element)queryContext.Variables2().get(i)).GetName(), "dei:DocumentType");

@@ -185,8 +185,8 @@ namespace synobex.xbrl.validator.ElementValidators
                 string index3 = (string) iterator.next();
                 try
                 {
-                    // A role missing from the standard map gives null, which never equals the
-                    // filing text, so that role is reported too.
+                    // A role missing from the standard map gives null, and equals on it throws,
+                    // so that role is logged, not reported.
                     if (!String.instancehelper_endsWith(index3, "terseLabel") && !String.instancehelper_endsWith(index3, "verboseLabel") && !String.instancehelper_equals((string) hashMap1.get((object) index3), hashMap2.get((object) index3)))
                         ErrorModel.AddErrorCode("labelOverride", validation, new StringBuilder(String.valueOf((object) String.instancehelper_split(rec.GetNamespaceUri(), "#")[1])).append(" role: ").append(String.instancehelper_substring(index3, String.instancehelper_lastIndexOf(index3, "/") + 1)).append("!!").append(rec.GetLine()).toString());
                 }

@@ -306,9 +306,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					for (int j = 0; j < definition.GetParents().size(); j++)
 					{
 						ExtendedLink link = (ExtendedLink)definition.GetParents().get(j);
-						// Only extended links whose role contains "presentationLink" are searched.
-						// An element counts as present if it is either end of an arc.
-						if (!link.GetRole().Contains("presentationLink"))
+						// Only extended links whose element name contains "presentationLink" are
+						// searched. An element counts as present if it is either end of an arc.
+						if (!link.GetLinkType().Contains("presentationLink"))
 						{
 							continue;
 						}

@@ -376,8 +376,8 @@ namespace synobex.xbrl.validator.dao
     /// </summary>
     public override bool equals(object obj)
     {
-      // A null key on either side makes the case-insensitive comparison false, so such a document
-      // equals nothing.
+      // A null key on this side makes the case-insensitive comparison false; a null key on the
+      // other document throws.
       if (obj is global::synobex.xbrl.validator.dao.Document && global::java.lang.String.instancehelper_equalsIgnoreCase(((global::synobex.xbrl.validator.dao.Document) obj).Key2(), this.Key2()))
       {
         return true;

@@ -548,8 +548,8 @@ namespace synobex.xbrl.validator.datamodel
                 element.SetItem(xqItem);
                 element.SetName(node.getDisplayName());
                 element.SetLine(node.getLineNumber());
-                // GetConcept returns null for unprefixed names or unknown concepts, and the checks
-                // below dereference this value.
+                // GetConcept returns null for unprefixed names or unknown concepts; the substitution
+                // group test below runs only for a concept that was found.
                 element.SetDocument(this.GetConcept(element.GetName(), dao));
                 AxisIterator attributes = node.iterateAxis(Axis.ATTRIBUTE);
                 while (attributes.moveNext())
@@ -677,7 +677,7 @@ namespace synobex.xbrl.validator.datamodel
                 // GetPeriodType on the concept is compared with substitution group names. When it
                 // is none of the four base groups, the chain is followed through FindConcept to
                 // learn whether the element is ultimately a tuple.
-                if (!element.GetDocument().GetPeriodType().Equals("xbrli:item") && !element.GetDocument().GetPeriodType().Equals("xbrli:tuple") && !element.GetDocument().GetPeriodType().Equals("xbrldt:dimensionItem") && !element.GetDocument().GetPeriodType().Equals("xbrldt:hypercubeItem"))
+                if (element.GetDocument() != null && !element.GetDocument().GetPeriodType().Equals("xbrli:item") && !element.GetDocument().GetPeriodType().Equals("xbrli:tuple") && !element.GetDocument().GetPeriodType().Equals("xbrldt:dimensionItem") && !element.GetDocument().GetPeriodType().Equals("xbrldt:hypercubeItem"))
                 {
                     ConceptItem concept = this.FindConcept(element.GetDocument().GetPeriodType(), dao);
                     if (concept.GetPeriodType().Equals("xbrli:tuple", StringComparison.OrdinalIgnoreCase))
@@ -687,7 +687,7 @@ namespace synobex.xbrl.validator.datamodel
                         element.SetSequence((short)1);
                     }
                 }
-                else if (element.GetDocument().GetPeriodType().Equals("xbrli:tuple", StringComparison.OrdinalIgnoreCase))
+                else if (element.GetDocument() != null && element.GetDocument().GetPeriodType().Equals("xbrli:tuple", StringComparison.OrdinalIgnoreCase))
                 {
                     element.SetSequence((short)1);
                 }

@@ -1,6 +1,8 @@
 // Stand-in for IKVM's java.lang.String helpers (the instancehelper_* statics IKVM calls on
 // System.String values), the ghost type java.lang.CharSequence, and java.lang.StringBuilder /
 // StringBuffer, with Java semantics (ordinal comparison, Java hashCode, "null" for null appends).
+// Every instancehelper_* dereferences its receiver s, so a call on null throws NullReferenceException
+// as a Java call on null does under IKVM.
 using System.Globalization;
 
 
@@ -25,12 +27,12 @@ namespace java.lang
 
 		public static bool instancehelper_equals(string s, object obj)
 		{
-			return obj is string && string.Equals(s, (string)obj);
+			return s.Equals(obj as string);
 		}
 
 		public static bool instancehelper_equalsIgnoreCase(string s, string other)
 		{
-			if (other == null || other.Length != s.Length)
+			if (other?.Length != s.Length)
 			{
 				return false;
 			}
@@ -140,7 +142,7 @@ namespace java.lang
 		{
 			global::System.Collections.Generic.List<string> parts = new global::System.Collections.Generic.List<string>();
 			int index = 0;
-			foreach (global::System.Text.RegularExpressions.Match m in JavaText.Regex(regex).Matches(s))
+			foreach (global::System.Text.RegularExpressions.Match m in JavaText.Regex(regex).Matches(s.ToString()))
 			{
 				if (m.Index == 0 && m.Length == 0)
 				{
@@ -219,7 +221,7 @@ namespace java.lang
 
 		public static bool instancehelper_matches(string s, string regex)
 		{
-			return JavaText.Regex("^(?:" + regex + ")\\z").IsMatch(s);
+			return JavaText.Regex("^(?:" + regex + ")\\z").IsMatch(s.ToString());
 		}
 
 		public static string instancehelper_toLowerCase(string s)
@@ -229,14 +231,14 @@ namespace java.lang
 
 		public static byte[] instancehelper_getBytes(string s)
 		{
-			return global::System.Text.Encoding.UTF8.GetBytes(s);
+			return global::System.Text.Encoding.UTF8.GetBytes(s.ToCharArray());
 		}
 
 		public static byte[] instancehelper_getBytes(string s, string charsetName)
 		{
 			try
 			{
-				return global::System.Text.Encoding.GetEncoding(charsetName).GetBytes(s);
+				return global::System.Text.Encoding.GetEncoding(charsetName).GetBytes(s.ToCharArray());
 			}
 			catch (global::System.ArgumentException)
 			{
@@ -260,7 +262,7 @@ namespace java.lang
 
 		public static string instancehelper_toString(string s)
 		{
-			return s;
+			return s.ToString();
 		}
 	}
 
