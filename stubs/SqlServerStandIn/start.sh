@@ -5,6 +5,7 @@
 #   Data Source=127.0.0.1,1433;Initial Catalog=sourcedb;User ID=sourceuser;Password=sourcepass
 set -euo pipefail
 DIR="$(cd "$(dirname "$0")" && pwd)"
+exec 9>/tmp/SqlServerStandIn.lock; flock 9   # the test assemblies run at once: one start at a time
 PORT="$(sed -n 's/.*key="Port" value="\([0-9]*\)".*/\1/p' "$DIR/App.config")"
 if (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; then echo "SqlServerStandIn already listens on $PORT"; exit 0; fi
 
@@ -23,7 +24,7 @@ if [ -z "$EXE" ]; then
   EXE="$(ls "$DIR"/bin/*/net48/SqlServerStandIn.exe | head -1)"
 fi
 cd "$(dirname "$EXE")"
-MONO_IOMAP=all nohup mono "$EXE" >/tmp/SqlServerStandIn.log 2>&1 &
+MONO_IOMAP=all nohup mono "$EXE" >/tmp/SqlServerStandIn.log 2>&1 9>&- &
 for i in $(seq 1 30); do
   if (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; then echo "SqlServerStandIn listens on $PORT"; exit 0; fi
   sleep 1
