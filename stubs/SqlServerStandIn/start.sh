@@ -5,12 +5,12 @@
 #   Data Source=127.0.0.1,1433;Initial Catalog=sourcedb;User ID=sourceuser;Password=sourcepass
 set -euo pipefail
 DIR="$(cd "$(dirname "$0")" && pwd)"
-exec 9>/tmp/SqlServerStandIn.lock; flock 9   # the test assemblies run at once: one start at a time
+exec 9>/tmp/SqlServerStandIn.lock; flock 9   # the test assemblies run at once: one start at a time; the servers it starts do not keep fd 9
 PORT="$(sed -n 's/.*key="Port" value="\([0-9]*\)".*/\1/p' "$DIR/App.config")"
 if (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; then echo "SqlServerStandIn already listens on $PORT"; exit 0; fi
 
 read -r VER CLUSTER < <(pg_lsclusters -h | awk 'NR==1 {print $1, $2}')
-pg_ctlcluster "$VER" "$CLUSTER" start 2>/dev/null || true
+pg_ctlcluster "$VER" "$CLUSTER" start 2>/dev/null 9>&- || true
 for i in $(seq 1 30); do su postgres -c "psql -qAtc 'select 1'" >/dev/null 2>&1 && break; sleep 1; done
 su postgres -c "psql -qAtc \"select 1 from pg_roles where rolname='sourceuser'\"" | grep -q 1 \
   || su postgres -c "psql -qc \"create role sourceuser login password 'sourcepass'\""
