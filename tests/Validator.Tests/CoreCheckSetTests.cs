@@ -86,6 +86,24 @@ namespace Validator.Tests
         }
 
         [Fact]
+        public void XbrlJobChecksThePeriodTypeOfItemsAndTuples()
+        {
+            // Loans has no periodType, Equity has "forever", the tuple Loan has one; the abstract instant item Heading is allowed.
+            const string concepts =
+                "  <xsd:element id=\"t_Loans\" name=\"Loans\" type=\"xbrli:monetaryItemType\" substitutionGroup=\"xbrli:item\" xbrli:balance=\"debit\" nillable=\"true\"/>\n" +
+                "  <xsd:element id=\"t_Equity\" name=\"Equity\" type=\"xbrli:monetaryItemType\" substitutionGroup=\"xbrli:item\" xbrli:periodType=\"forever\" nillable=\"true\"/>\n" +
+                "  <xsd:element id=\"t_Heading\" name=\"Heading\" type=\"xbrli:stringItemType\" substitutionGroup=\"xbrli:item\" xbrli:periodType=\"instant\" abstract=\"true\" nillable=\"true\"/>\n" +
+                "  <xsd:element id=\"t_Loan\" name=\"Loan\" substitutionGroup=\"xbrli:tuple\" xbrli:periodType=\"instant\"><xsd:complexType><xsd:sequence><xsd:element ref=\"t:Loans\"/></xsd:sequence></xsd:complexType></xsd:element>\n";
+            foreach (string options in new[] { "-xbrl", "-xbrl -schemaDisable" })
+            {
+                string output;
+                XDocument report = Validate("core", "valid.xbrl", options, out output, out _, null, "test.xsd", text => text.Replace("</xsd:schema>", concepts + "</xsd:schema>"));
+                Assert.Equal(new[] { "test.xsd xbrl_tuple_invalidPeriodType 22", "test.xsd xbrl_xsd_element_1 19", "test.xsd xbrl_xsd_element_2 20" }, Errors(report, "XBRL"));
+                AssertCounts(report, 3, 0);
+            }
+        }
+
+        [Fact]
         public void SchemaFileInputIsCheckedWithoutAnInstance()
         {
             string output;

@@ -97,9 +97,12 @@ namespace Validator.Tests
             }, Findings(report, "INCONSISTENCY"));
             AssertCounts(report, 0, 3);
 
-            // The broken EDGAR filing of Data/gaapvelix: abc_Cash is in its presentation link, abc_Other in none.
-            report = Validate("gaapvelix", "abc-20240331.xml", "-inconsistency", out output, out _, new[] { "usgaap", "usgaap-broken" });
+            // The broken EDGAR filing of Data/gaapvelix: abc_Cash is in its presentation link, abc_Other in none; a second
+            // locator of DocumentType makes its three child arcs, none with a preferred label, use the same one.
+            report = Validate("gaapvelix", "abc-20240331.xml", "-inconsistency", out output, out _, new[] { "usgaap", "usgaap-broken" }, "abc-20240331_pre.xml",
+                text => text.Replace("xlink:label=\"Cash\"/>", "xlink:label=\"Cash\"/><link:loc xlink:type=\"locator\" xlink:href=\"http://xbrl.sec.gov/dei/2012/dei-2012-01-31.xsd#dei_DocumentType\" xlink:label=\"DocumentTypeAgain\"/>"));
             Assert.Equal(new[] { "abc_Other@11" }, Details(report, "INCONSISTENCY", "inconsistency_400-0001"));
+            Assert.Equal(new[] { "@8", "@9" }, Details(report, "INCONSISTENCY", "inconsistency_20"));
         }
 
         [Fact]

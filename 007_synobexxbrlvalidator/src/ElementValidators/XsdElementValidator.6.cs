@@ -84,6 +84,34 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(global::org.apache.log4j.Level.INFO, "Exiting if statement USGAAPchkPeriodType method, which takes XsdElement as parameter,of XsdELementValidator,return 1");
             return 0;
         }
+
+        /// <summary>
+        /// Checks the period type against the substitution group (XBRL 2.1 5.1.1.1): an item must have periodType
+        /// instant or duration, and a tuple must have none
+        /// </summary>
+        /// <param name="element">Object of XsdElement class</param>
+        /// <returns>1 when an item has no periodType, 2 when an item's periodType is neither instant nor duration, 3 when a tuple has one, else 0</returns>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private int CheckPeriodType(synobex.xbrl.validator.dao.ConceptItem element)
+        {
+            logger.log(global::org.apache.log4j.Level.INFO, "Entering CheckPeriodType method, which takes XsdElement as parameter,of XsdELementValidator");
+            // The substitution group is read through GetPeriodType, and the period type through GetLabel.
+            string substitutionGroup = element.GetPeriodType();
+            bool isItem = substitutionGroup.Contains("xbrli:item") || substitutionGroup.Contains("xbrldt:hypercubeItem") || substitutionGroup.Contains("xbrldt:dimensionItem");
+            if (isItem && element.GetLabel().Equals(""))
+            {
+                return 1;
+            }
+            if (isItem && !element.GetLabel().Equals("instant") && !element.GetLabel().Equals("duration"))
+            {
+                return 2;
+            }
+            if (substitutionGroup.Contains("xbrli:tuple") && !element.GetLabel().Equals(""))
+            {
+                return 3;
+            }
+            return 0;
+        }
        
         /// <summary>
         /// Checks whether If the element name ends with Axis ,then substitution group should be dimension_item, and the other way round

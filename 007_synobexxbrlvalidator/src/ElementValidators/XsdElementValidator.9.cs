@@ -21,9 +21,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						var link = (synobex.xbrl.validator.dao.ExtendedLink)definition.GetParents().get(j);
 						var fromElement = link.GetLocators();
 						var toElement = link.GetArcs();
-						var arcRole = link.GetRole();
+						var arcRole = link.GetLinkType();
 
-						// Only links whose role contains "presentationLink" get the
+						// Only links whose element name contains "presentationLink" get the
 						// preferred-label checks; every other extended link is skipped.
 						if (arcRole.Contains("presentationLink"))
 						{
@@ -90,7 +90,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						// CheckPeriodType returns 1, 2 or 3 for the three period errors; any other
 						// value adds nothing.
-						var num = CheckPeriodType2(element);
+						var num = CheckPeriodType(element);
 						if (num == 1)
 						{
 							synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("xbrl_xsd_element_1", map, element.GetCode() + "!!" + element.GetOrder());
