@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -40,23 +41,23 @@ namespace TaxonomyLoader
                     List<CalculationArc> calArcs = new List<CalculationArc>();
                     while (xreader.Read())
                     {
-                        if ((xreader.LocalName == "calculationArc") && (xreader.NamespaceURI == "http://www.xbrl.org/2003/linkbase"))
+                        if ((xreader.NodeType == XmlNodeType.Element) && (xreader.LocalName == "calculationArc") && (xreader.NamespaceURI == "http://www.xbrl.org/2003/linkbase"))
                         {
                             CalculationArc calArc = new CalculationArc();
                             calArc.ArcRole = xreader.GetAttribute("arcrole", "http://www.w3.org/1999/xlink");
                             calArc.FromLabel = xreader.GetAttribute("from", "http://www.w3.org/1999/xlink");
                             calArc.ToLabel = xreader.GetAttribute("to", "http://www.w3.org/1999/xlink");
                             // The weight attribute is required, since a missing one makes
-                            // double.Parse throw. Parsing uses the current culture.
-                            calArc.Weight = double.Parse(xreader.GetAttribute("weight"));
-                            if (xreader.GetAttribute("order") != null) calArc.Order = double.Parse(xreader.GetAttribute("order"));
-                            if (xreader.GetAttribute("priority") != null) calArc.Priority = double.Parse(xreader.GetAttribute("priority"));
+                            // double.Parse throw. Parsing uses the invariant culture.
+                            calArc.Weight = double.Parse(xreader.GetAttribute("weight"), CultureInfo.InvariantCulture);
+                            if (xreader.GetAttribute("order") != null) calArc.Order = double.Parse(xreader.GetAttribute("order"), CultureInfo.InvariantCulture);
+                            if (xreader.GetAttribute("priority") != null) calArc.Priority = double.Parse(xreader.GetAttribute("priority"), CultureInfo.InvariantCulture);
                             if (xreader.GetAttribute("show", "http://www.w3.org/1999/xlink") != null) calArc.Show = xreader.GetAttribute("show", "http://www.w3.org/1999/xlink");
                             if (xreader.GetAttribute("title", "http://www.w3.org/1999/xlink") != null) calArc.Title = xreader.GetAttribute("title", "http://www.w3.org/1999/xlink");
                             if (xreader.GetAttribute("use") != null) calArc.Use = xreader.GetAttribute("use");
                             calArcs.Add(calArc);
                         }
-                        else if ((xreader.LocalName == "loc") && (xreader.NamespaceURI == "http://www.xbrl.org/2003/linkbase"))
+                        else if ((xreader.NodeType == XmlNodeType.Element) && (xreader.LocalName == "loc") && (xreader.NamespaceURI == "http://www.xbrl.org/2003/linkbase"))
                         {
                             Locator loc = new Locator();
                             loc.Href = xreader.GetAttribute("href", "http://www.w3.org/1999/xlink");
