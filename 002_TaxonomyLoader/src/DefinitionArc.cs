@@ -167,9 +167,9 @@ namespace TaxonomyLoader
                 sb.Append("\" xlink:to=\"");
                 sb.Append(da.ToLabel);
                 sb.Append("\" use=\"optional\" order=\"");
-                // Order is appended with the current culture, so a culture that uses a decimal
-                // comma writes for example "1,5" instead of "1.5".
-                sb.Append(da.Order);
+                // Order is appended with the invariant culture, so it is always written with a
+                // decimal point, for example "1.5".
+                sb.Append(da.Order.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 // Only "all" arcs get xbrldt:closed, which is always "true" whatever the Closed
                 // value, and get contextElement.
                 if (da.ArcRole == "http://xbrl.org/int/dim/arcrole/all")
