@@ -474,10 +474,10 @@ namespace TaxonomyLoader
 
             foreach (XElement xele1 in xele.Elements())
             {
-                if (xele1.HasAttributes)
+                if (xele1.Attribute("contextRef") != null)
                 {
-                    // Any child with attributes is treated as a fact; a child with attributes but
-                    // no contextRef would make Attribute return null and this line throw.
+                    // Any child with a contextRef is treated as a fact; other children, with or
+                    // without attributes, are walked as nested tuples.
                     if (xele1.Attribute("contextRef").Value == ctxref)
                     {
                         InstanceElement ie = new InstanceElement();
