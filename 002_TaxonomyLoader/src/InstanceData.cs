@@ -470,9 +470,8 @@ namespace TaxonomyLoader
             {
                 iel = iel + "id='" + footnoteId + "' ";
             }
-            // The value is inserted without escaping, so any markup characters in it change the
-            // output.
-            iel = iel + ">" + value + "</" + prefixElement + ">";
+            // The value is escaped before it is inserted, so markup characters in it stay as text.
+            iel = iel + ">" + System.Security.SecurityElement.Escape(value) + "</" + prefixElement + ">";
             return iel;
         }
 
@@ -498,7 +497,7 @@ namespace TaxonomyLoader
                 {
                     iel.Append("id=\"").Append(insEl.footnoteId).Append("\" ");
                 }
-                iel.Append(">").Append(insEl.value).Append("</").Append(insEl.prefixElement).Append(">");
+                iel.Append(">").Append(System.Security.SecurityElement.Escape(insEl.value)).Append("</").Append(insEl.prefixElement).Append(">");
                 iel.Append(Environment.NewLine);
             }
             return iel.ToString();
