@@ -34,7 +34,7 @@ namespace TaxonomyLoader
 
                     while (r.Read())
                     {
-                        if (r.LocalName == "labelArc" && r.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
+                        if (r.NodeType == XmlNodeType.Element && r.LocalName == "labelArc" && r.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
                         {
                             LabelArc la = new LabelArc();
                             la.ArcRole = r.GetAttribute("arcrole", "http://www.w3.org/1999/xlink");
@@ -42,7 +42,7 @@ namespace TaxonomyLoader
                             la.To = r.GetAttribute("to", "http://www.w3.org/1999/xlink");
                             llArc.Add(la);
                         }
-                        else if (r.LocalName == "loc" && r.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
+                        else if (r.NodeType == XmlNodeType.Element && r.LocalName == "loc" && r.NamespaceURI == "http://www.xbrl.org/2003/linkbase")
                         {
                             Locator loc = new Locator();
                             loc.Href = r.GetAttribute("href", "http://www.w3.org/1999/xlink");
