@@ -68,6 +68,11 @@ namespace TaxonomyLoader.Render
         void _bgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             dt2 = DateTime.Now;
+            if (e.Error != null)
+            {
+                Debug.Print("Taxonomy load failed: " + e.Error.ToString());
+                return;
+            }
             // Elapsed seconds are rounded to the nearest whole number, e.g. 12.6 s prints as 13.
             Debug.Print("Taxonomy loaded in " + Math.Round(TimeSpan.FromTicks(dt2.Ticks - dt1.Ticks).TotalSeconds) + " seconds");
         }
