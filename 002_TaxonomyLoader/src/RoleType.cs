@@ -112,8 +112,8 @@ namespace TaxonomyLoader
 
             foreach (RoleType rt in roleTyps)
             {
-                // Role URI, id and definition are inserted without escaping, so characters such as
-                // '<' or '&' in a definition produce invalid markup.
+                // Role URI and id are inserted without escaping; definition and usedOn text are
+                // escaped so characters such as '<' or '&' keep the markup valid.
                 sb.Append("<link:roleType roleURI=\"");
                 sb.Append(rt.RoleUri);
                 sb.Append("\" id=\"");
@@ -122,14 +122,14 @@ namespace TaxonomyLoader
                 sb.Append(Environment.NewLine);
 
                 sb.Append("<link:definition>");
-                sb.Append(rt.Definition);
+                sb.Append(System.Security.SecurityElement.Escape(rt.Definition));
                 sb.Append("</link:definition>");
                 sb.Append(Environment.NewLine);
 
                 foreach (string s in rt.UsedOn)
                 {
                     sb.Append("<link:usedOn>");
-                    sb.Append(s);
+                    sb.Append(System.Security.SecurityElement.Escape(s));
                     sb.Append("</link:usedOn>");
                     sb.Append(Environment.NewLine);
                 }
