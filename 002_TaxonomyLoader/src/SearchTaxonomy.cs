@@ -49,9 +49,11 @@ namespace TaxonomyLoader
 
             for (int i = 0; i < xmlSchema.Includes.Count; i++)
             {
-                // Every include is treated as an import; an xs:include or redefine yields null
-                // here and throws on the next line.
+                // Only imports are recorded; an xs:include or redefine yields null here and is
+                // skipped.
                 XmlSchemaImport import = xmlSchema.Includes[i] as XmlSchemaImport;
+                if (import == null)
+                    continue;
                 Import implementation = new Import();
                 implementation.ImpNs = import.Namespace;
                 implementation.ImpSchLoc = import.SchemaLocation;
@@ -277,10 +279,10 @@ namespace TaxonomyLoader
                                             XmlSchemaElement xse2 = xso2 as XmlSchemaElement;
                                             TupleChild tc = new TupleChild();
                                             tc.ElementRef = xse2.RefName.ToString();
-                                            // An absent minOccurs or maxOccurs string converts to
-                                            // 0, since Convert.ToInt32 turns null into 0.
-                                            tc.MinOccurs = xse2.MinOccursString == "unbounded" ? null : (int?)Convert.ToInt32(xse2.MinOccursString);
-                                            tc.MaxOccurs = xse2.MaxOccursString == "unbounded" ? null : (int?)Convert.ToInt32(xse2.MaxOccursString);
+                                            // The parsed values are used, so absent attributes
+                                            // take the schema default of 1.
+                                            tc.MinOccurs = xse2.MinOccursString == "unbounded" ? null : (int?)xse2.MinOccurs;
+                                            tc.MaxOccurs = xse2.MaxOccursString == "unbounded" ? null : (int?)xse2.MaxOccurs;
                                             el.TupleChildren.Add(tc);
                                         }
                                     }
@@ -458,11 +460,13 @@ namespace TaxonomyLoader
                         {
                             Role = cllink.Role;
                             temp = new List<string>();
-                            // A direct match on the arc fills temp but does not set Roleval, so
-                            // only matches found among descendants get recorded.
+                            Roleval = false;
+                            // A direct match on the arc fills temp and sets Roleval; otherwise
+                            // the descendants are searched.
                             if (carc.ToHref == href)
                             {
                                 temp.Add(carc.ToHref.ToString());
+                                Roleval = true;
                             }
                             else
                             {
@@ -486,12 +490,17 @@ namespace TaxonomyLoader
         }
 
         /// <summary>
-        /// Only leaf arcs are compared with href; intermediate arcs are passed over.
+        /// Every arc in the subtree, leaf or intermediate, is compared with href.
         /// </summary>
         private void funcrecurse2(CalculationArc retvalue)
         {
             if (retvalue.Children.Count > 0)
             {
+                if (retvalue.ToHref == href)
+                {
+                    temp.Add(retvalue.ToHref.ToString());
+                    Roleval = true;
+                }
                 for (int i = 0; i < retvalue.Children.Count; i++)
                 {
                     funcrecurse2(retvalue.Children[i]);
@@ -523,6 +532,7 @@ namespace TaxonomyLoader
                             if (darc.ToHref == href)
                             {
                                 temp.Add(darc.ToHref.ToString());
+                                Roleval = true;
                             }
                             else
                             {
@@ -550,6 +560,11 @@ namespace TaxonomyLoader
         {
             if (retvalue.Children.Count > 0)
             {
+                if (retvalue.ToHref == href)
+                {
+                    temp.Add(retvalue.ToHref.ToString());
+                    Roleval = true;
+                }
                 for (int i = 0; i < retvalue.Children.Count; i++)
                 {
                     funcrecurse3(retvalue.Children[i]);
