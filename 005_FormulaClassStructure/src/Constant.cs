@@ -298,7 +298,7 @@ namespace FormulaClassStructure
         public const string mfNamespace = "http://xbrl.org/2008/filter/match";
         public const string fnNamespace = "http://www.w3.org/2005/xpath-functions";
         public const string ufNamespace = "http://xbrl.org/2008/filter/unit";
-        public const string ssfNamespace = "http://xbrl.org/2008/filter/segment-scenario ";
+        public const string ssfNamespace = "http://xbrl.org/2008/filter/segment-scenario";
         public const string rfNamespace = "http://xbrl.org/2008/filter/relative";
         public const string pfNamespace = "http://xbrl.org/2008/filter/period";
         public const string labelNamespace = "http://xbrl.org/2008/label";
