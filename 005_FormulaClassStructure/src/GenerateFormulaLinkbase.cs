@@ -150,10 +150,16 @@ namespace FormulaClassStructure
                                         if (appinfoNode.HasAttribute("xlink:href"))
                                         {
                                             string localpathvalue = "";
-                                            // The href is resolved against the output's parent
+                                            // The href is resolved against the schema's own
                                             // folder, for example "mytax_formula/formula.xml"
-                                            // becomes "C:\tax\mytax_formula\formula.xml".
-                                            localpathvalue = directoryPath + appinfoNode.Attributes["xlink:href"].Value;
+                                            // becomes "C:\tax\mytax_formula\formula.xml". Remote
+                                            // hrefs are kept as they are.
+                                            string hrefValue = appinfoNode.Attributes["xlink:href"].Value;
+                                            if (hrefValue.Contains("://"))
+                                            {
+                                                continue;
+                                            }
+                                            localpathvalue = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(xsdFileBrows)), hrefValue);
                                             if (localpathvalue.Contains('/'))
                                             {
                                                 localpathvalue = localpathvalue.Replace('/', '\\');
@@ -703,7 +709,7 @@ namespace FormulaClassStructure
                                 new XAttribute(Constant.xlinknamespace + "to", objVariableArc.to),
                                 objVariableArc.title == null ? null : new XAttribute(Constant.xlinknamespace + "title", objVariableArc.title),
                                 objVariableArc.priority == null ? null : new XAttribute("priority", objVariableArc.priority),
-                                new XAttribute("order", objVariableArc.order.ToString()),
+                                new XAttribute("order", objVariableArc.order),
                                 objVariableArc.name == null ? null : new XAttribute("name", objVariableArc.name)));
                             xd.Save(filepath + objloc.filename);
                             // The variable and its filter arcs are written straight after each
@@ -745,11 +751,11 @@ namespace FormulaClassStructure
                                                 // factVariableLable belongs to the instance and is
                                                 // never cleared. A fact variable label that is
                                                 // shared by several resources is written only once
-                                                // per instance, even into different files; general
-                                                // variables and parameters have no such check.
-                                                if (!factVariableLable.Contains(objFactVariable.label))
+                                                // per file; general variables and parameters have
+                                                // no such check.
+                                                if (!factVariableLable.Contains(objFactVariable.label + objloc.filename))
                                                 {
-                                                    factVariableLable.Add(objFactVariable.label);
+                                                    factVariableLable.Add(objFactVariable.label + objloc.filename);
                                                     xd = XDocument.Load(filepath + objloc.filename);
                                                     XElement child = xd.Descendants(Constant.genericNamespace + "link").FirstOrDefault();
                                                     // bindAsSequence is always written, and an optional
@@ -817,7 +823,7 @@ namespace FormulaClassStructure
                                         child.Add(new XElement(Constant.variableArcNamespace + "parameter",
                                         new XAttribute(Constant.xlinknamespace + "type", objFactVariable.type),
                                         new XAttribute(Constant.xlinknamespace + "label", objFactVariable.label),
-                                        new XAttribute(Constant.xlinknamespace + "title", objFactVariable.title),
+                                        objFactVariable.title == null ? null : new XAttribute(Constant.xlinknamespace + "title", objFactVariable.title),
                                         objFactVariable.id == null ? null : new XAttribute("id", objFactVariable.id),
                                         objFactVariable.select == null ? null : new XAttribute("select", objFactVariable.select),
                                         objFactVariable.name == null ? null : new XAttribute("name", objFactVariable.name),
@@ -1033,7 +1039,7 @@ namespace FormulaClassStructure
                                                     dimFilter.id == null ? null : new XAttribute("id", dimFilter.id),
                                                     new XElement(Constant.dimensionFilter + "dimension", dimFilter.qname == null ? null : new XElement(Constant.dimensionFilter + "qname", dimFilter.qname)),
                                                     dimFilter.memberQname == null ? null : new XElement(Constant.dimensionFilter + "member", dimFilter.memberQname == null ? null : new XElement(Constant.dimensionFilter + "qname", dimFilter.memberQname)),
-                                                    dimFilter.memberVariable == null || dimFilter.memberLinkrole == null ? null :
+                                                    dimFilter.memberVariable == null ? null :
                                                         new XElement(Constant.dimensionFilter + "member",
                                                         dimFilter.memberVariable == null ? null : new XElement(Constant.dimensionFilter + "variable", dimFilter.memberVariable),
                                                         dimFilter.memberLinkrole == null ? null : new XElement(Constant.dimensionFilter + "linkrole", dimFilter.memberLinkrole),
