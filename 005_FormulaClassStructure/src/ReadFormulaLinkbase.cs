@@ -100,7 +100,7 @@ namespace FormulaClassStructure
                 Constant.FormulaStdNamespace.stdNamespace.Add("mf", "http://xbrl.org/2008/filter/match");
                 Constant.FormulaStdNamespace.stdNamespace.Add("fn", "http://www.w3.org/2005/xpath-functions");
                 Constant.FormulaStdNamespace.stdNamespace.Add("uf", "http://xbrl.org/2008/filter/unit");
-                Constant.FormulaStdNamespace.stdNamespace.Add("ssf", "http://xbrl.org/2008/filter/segment-scenario ");
+                Constant.FormulaStdNamespace.stdNamespace.Add("ssf", "http://xbrl.org/2008/filter/segment-scenario");
                 Constant.FormulaStdNamespace.stdNamespace.Add("rf", "http://xbrl.org/2008/filter/relative");
                 Constant.FormulaStdNamespace.stdNamespace.Add("pf", "http://xbrl.org/2008/filter/period");
                 Constant.FormulaStdNamespace.stdNamespace.Add("xbrlife", "http://xbrl.org/2008/filter/implicit/error");
@@ -109,6 +109,7 @@ namespace FormulaClassStructure
                 Constant.FormulaStdNamespace.stdNamespace.Add("df", "http://xbrl.org/2008/filter/dimension");
                 Constant.FormulaStdNamespace.stdNamespace.Add("crf", "http://xbrl.org/2010/filter/concept-relation");
                 Constant.FormulaStdNamespace.stdNamespace.Add("bf", "http://xbrl.org/2008/filter/boolean");
+                Constant.FormulaStdNamespace.stdNamespace.Add("vf", "http://xbrl.org/2008/filter/value");
 
                 Constant.FormulaStdNamespace.stdNamespace.Add("variable", "http://xbrl.org/2008/variable");
                 Constant.FormulaStdNamespace.stdNamespace.Add("generic", "http://xbrl.org/2008/generic");
@@ -423,9 +424,18 @@ namespace FormulaClassStructure
                     }
                     // The href is resolved against the schema folder after forward slashes are
                     // turned into backslashes. For example, "f/abc.xml" becomes
-                    // "C:\tax\f\abc.xml". A missing file throws and stops the scan of the
-                    // remaining files.
-                    var getSchemaURL = loadXmlDocument(formulaPath + replaceFileName);
+                    // "C:\tax\f\abc.xml". A file that cannot be loaded is logged and skipped, and
+                    // the scan goes on with the remaining files.
+                    XDocument getSchemaURL;
+                    try
+                    {
+                        getSchemaURL = loadXmlDocument(formulaPath + replaceFileName);
+                    }
+                    catch (Exception loadEx)
+                    {
+                        GenerateFormulaLinkbase.errorLog("ifFormulaLinkBase ()", loadEx.StackTrace);
+                        continue;
+                    }
                     // Namespace declarations are attributes of the root. A file counts as a
                     // formula linkbase when any of its attribute values equals one of the formula
                     // or assertion namespaces.
@@ -535,7 +545,7 @@ namespace FormulaClassStructure
 
                                     if (eachGenArc.Attribute("order") != null)
                                     {
-                                        objGenArc.order = Convert.ToDouble(eachGenArc.Attribute("order").Value);
+                                        objGenArc.order = Convert.ToDouble(eachGenArc.Attribute("order").Value, System.Globalization.CultureInfo.InvariantCulture);
                                     }
 
                                     ElementStucture.formulaLinkbase.genarcList.Add(objGenArc);
@@ -762,7 +772,7 @@ namespace FormulaClassStructure
 
                                         if (getValVarList.Attribute("order") != null)
                                         {
-                                            objArc.order = Convert.ToDouble(getValVarList.Attribute("order").Value);
+                                            objArc.order = Convert.ToDouble(getValVarList.Attribute("order").Value, System.Globalization.CultureInfo.InvariantCulture);
                                         }
 
                                         // This static field is captured by the four queries below.
@@ -823,7 +833,7 @@ namespace FormulaClassStructure
 
                                             if (eachVariableFilterArc.Attribute("order") != null)
                                             {
-                                                objFilterArc.order = Convert.ToDouble(eachVariableFilterArc.Attribute("order").Value);
+                                                objFilterArc.order = Convert.ToDouble(eachVariableFilterArc.Attribute("order").Value, System.Globalization.CultureInfo.InvariantCulture);
                                             }
 
                                             if (eachVariableFilterArc.Attribute("priority") != null)
@@ -886,7 +896,7 @@ namespace FormulaClassStructure
                                             objVariableSetFilter.fileName = fName;
                                             if (variableSetFilter.Attribute("order") != null)
                                             {
-                                                objVariableSetFilter.order = Convert.ToDouble(variableSetFilter.Attribute("order").Value);
+                                                objVariableSetFilter.order = Convert.ToDouble(variableSetFilter.Attribute("order").Value, System.Globalization.CultureInfo.InvariantCulture);
                                             }
 
                                             if (variableSetFilter.Attribute(Constant.xlinknamespace + "title") != null)
