@@ -29,7 +29,7 @@ namespace WebiDEAL
                 }
                 else
                 {
-                    conn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelFile + ";Extended Properties=Excel 8.0;";
+                    conn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelFile + ";Extended Properties=Excel 12.0;";
                 }
                 objConn = new OleDbConnection(conn);
                 objConn.Open();
@@ -91,7 +91,7 @@ namespace WebiDEAL
             }
             else
             {
-                conn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelFile + ";" + "Extended Properties='Excel 8.0;IMEX=1'";
+                conn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelFile + ";" + "Extended Properties='Excel 12.0;IMEX=1'";
             }
             OleDbConnection objConn = new OleDbConnection(conn);
             OleDbCommand cmd = new OleDbCommand();
