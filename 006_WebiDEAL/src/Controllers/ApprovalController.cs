@@ -41,6 +41,10 @@ namespace WebiDEAL.Controllers
             if (Session["LoginId"] == null)
                 return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
 
+            ClsRoleAccess ObjAccess = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+            if (ObjAccess.PropPubIntHasEdit == false)
+                return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
+
             try
             {
                 ClsInstanceLog ObjInstanceLog = new ClsInstanceLog().Select(FormId).Where(dr => dr.InstanceDocPath == InstName).First();
@@ -60,6 +64,10 @@ namespace WebiDEAL.Controllers
         {
             if (Session["LoginId"] == null)
                 return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
+
+            ClsRoleAccess ObjAccess = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+            if (ObjAccess.PropPubIntHasEdit == false)
+                return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
 
             try
             {
