@@ -65,6 +65,7 @@ namespace WebiDEAL.Controllers
         public JsonResult BindDataGrid(ClsAudit ObjAudit)
         {
             ClsUserModel ObjUser;
+            bool BlnRestricted = false;
             ClsErrorLog objclsErrorLog;
             try
             {
@@ -77,6 +78,7 @@ namespace WebiDEAL.Controllers
                     && !new ClsRoleAccess().FunPubSelectRoleAccess(ObjUser.PropPubIntRoleId).Where(b => b.PropPubStrOptionId.Equals("Audit")).Select(a => a.PropPubIntHasApprove).First())
                 {
                     ObjAudit.PropPubIntUserId = Session["LoginId"].ToString();
+                    BlnRestricted = true;
                 }
 
                 if (ObjAudit.PropPubAuditMode == "Instance")
@@ -93,7 +95,7 @@ namespace WebiDEAL.Controllers
                     {
                         true, 
 
-                        new ClsErrorLog().Select()
+                        new ClsErrorLog().Select().Where(e => !BlnRestricted || e.UserId == ObjAudit.PropPubIntUserId)
                     }, JsonRequestBehavior.AllowGet);
                 }
                 else if (ObjAudit.PropPubAuditMode == "DML")
@@ -122,6 +124,12 @@ namespace WebiDEAL.Controllers
                 if (Session["LoginId"] == null)
                 {
                     return Json(new List<dynamic> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
+                }
+                int RoleId = new ClsUserModel().FunPubSelectUserByLoginId(Session["LoginId"].ToString()).PropPubIntRoleId;
+                if (Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["AdminRoleId"]) != RoleId
+                    && !new ClsRoleAccess().FunPubSelectRoleAccess(RoleId).Where(b => b.PropPubStrOptionId.Equals("Audit")).Select(a => a.PropPubIntHasApprove).First())
+                {
+                    return Json(new List<dynamic> { false, "You do not have approval rights" }, JsonRequestBehavior.AllowGet);
                 }
                 return Json(new List<dynamic>
                 {
@@ -209,6 +217,8 @@ namespace WebiDEAL.Controllers
         {
             try
             {
+                if (Session["LoginId"] == null)
+                    return null;
                 string RepositoryPath = System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + System.Configuration.ConfigurationSettings.AppSettings["InstancePath"];
                 string Extention = InstanceName.Substring(0, 1);
                 string EntityId = InstanceName.Remove(0, 1);
