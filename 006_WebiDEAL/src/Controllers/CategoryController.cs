@@ -234,9 +234,10 @@ namespace WebiDEAL.Controllers
             }
             catch (Exception Ex)
             {
-                // Any exception becomes a false result carrying the message and stack trace, so
+                // Any exception becomes a false result carrying a general message, so
                 // the client always gets the same array shape.
-                return Json(new List<object> { false, Ex.Message + Ex.StackTrace },
+                System.Diagnostics.Trace.TraceError(Ex.ToString());
+                return Json(new List<object> { false, "Unable to load the forms. Please try again." },
                     JsonRequestBehavior.AllowGet);
             }
         }
