@@ -110,8 +110,18 @@ namespace WebiDEAL.Controllers
             }
         }
 
+        private bool FunPriHasRight(Func<ClsRoleAccess, bool> FunRight)
+        {
+            if (Session["LoginId"] == null)
+                return false;
+            ClsRoleAccess ObjRoleAcc = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+            return FunRight(ObjRoleAcc);
+        }
+
         public JsonResult FunPubAssignPriEleDir(int IntReturnId, string StrPreLnkRoleURI, bool IsPriEleVert)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasEdit))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 new ClsPreLnkBase().FunPubUpdatePriEleDir(IntReturnId, StrPreLnkRoleURI, IsPriEleVert);
@@ -125,6 +135,8 @@ namespace WebiDEAL.Controllers
 
         public JsonResult FunPubDeletePri(int IntReturnId, string StrPreLnkRoleURI, string StrPriEle, string StrDimDoms, string StrDim, decimal DecOrder)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasEdit))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 new ClsContentBuilder().FunPubDeletePri(IntReturnId, StrPreLnkRoleURI, StrPriEle, StrDimDoms, StrDim, DecOrder);
@@ -138,6 +150,8 @@ namespace WebiDEAL.Controllers
 
         public JsonResult FunPubDeleteDom(int IntReturnId, string StrPreLnkRoleURI, string StrDimDoms, string StrDim, decimal DecOrder)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasEdit))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 new ClsContentBuilder().FunPubDeleteDom(IntReturnId, StrPreLnkRoleURI, StrDimDoms, StrDim, DecOrder);
@@ -151,6 +165,8 @@ namespace WebiDEAL.Controllers
 
         public JsonResult FunPubUpdatePri(int IntReturnId, string StrPreLnkRoleURI, string StrPriEle, string StrDimDoms, string StrDim, string StrNewPriEle, string StrNewDimDoms, string StrNewDim, decimal DecNewOrder, decimal DecOrder, string StrAltText)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasEdit))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 int i = new ClsContentBuilder().FunPubUpdatePri(IntReturnId, StrPreLnkRoleURI, StrPriEle, StrDimDoms, StrDim, StrNewPriEle, StrNewDimDoms, StrNewDim, DecNewOrder, DecOrder, StrAltText);
@@ -169,6 +185,8 @@ namespace WebiDEAL.Controllers
 
         public JsonResult FunPubUpdateDom(int IntReturnId, string StrPreLnkRoleURI, string StrDimDoms, string StrDim, string StrNewDimDoms, string StrNewDim, decimal DecNewOrder, decimal DecOrder, string StrAltText)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasEdit))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 int i = new ClsContentBuilder().FunPubUpdateDom(IntReturnId, StrPreLnkRoleURI, StrDimDoms, StrDim, StrNewDimDoms, StrNewDim, DecNewOrder, DecOrder, StrAltText);
@@ -187,6 +205,8 @@ namespace WebiDEAL.Controllers
 
         public JsonResult FunPubAddPri(int IntReturnId, string StrPreLnkRoleURI, string StrPriEle, string StrDimDoms, string StrDim, decimal DecOrder, string StrAltText)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasNew))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 int i = new ClsContentBuilder().FunPubAddPri(IntReturnId, StrPreLnkRoleURI, StrPriEle, StrDimDoms, StrDim, DecOrder, StrAltText);
@@ -203,6 +223,8 @@ namespace WebiDEAL.Controllers
 
         public JsonResult FunPubAddDom(int IntReturnId, string StrPreLnkRoleURI, string StrDimDoms, string StrDim, decimal DecOrder, string StrAltText)
         {
+            if (!FunPriHasRight(r => r.PropPubIntHasNew))
+                return Json(new List<Object>() { false, "Access Denied!" }, JsonRequestBehavior.AllowGet);
             try
             {
                 int i = new ClsContentBuilder().FunPubAddDom(IntReturnId, StrPreLnkRoleURI, StrDimDoms, StrDim, DecOrder, StrAltText);
