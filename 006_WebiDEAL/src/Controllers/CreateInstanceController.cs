@@ -40,6 +40,11 @@ namespace WebiDEAL.Controllers
                     return RedirectToAction("Login", "Login");
                 }
 
+                ClsRoleAccess objRoleAccess = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+                if (!objRoleAccess.PropPubIntHasNew)
+                {
+                    return RedirectToAction("Index", "NoAccess");
+                }
                 ClsInstanceLog ObjClsModel = new ClsInstanceLog();
                 ObjClsModel.PropPubEnOptions = new ClsOptionsModel().FunPubGetMenus(Session["LoginId"].ToString());
                 ObjClsModel.PropPubEnForms = (from dar in new ClsReturn().FunPubSelectAllActiveFormsByLoginId(Session["LoginId"].ToString())
