@@ -145,6 +145,11 @@ namespace WebiDEAL.Controllers
                 {
                     return RedirectToAction("Login", "Login");
                 }
+                if (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New",
+                                                            ControllerContext.RouteData.Values["Controller"].ToString()))
+                {
+                    return RedirectToAction("Index", "NoAccess");
+                }
 
                 string[] XEleStrAryDstClmns = Collection["DestColmnName"].Split(',');
                 string[] XEleStrAryMapClmns = Collection["MapColmnName"].Split(',');
@@ -411,6 +416,16 @@ namespace WebiDEAL.Controllers
         {
             try
             {
+                if (Session["LoginId"] == null)
+                {
+                    return Json(new List<object> { new ClsTableStruct(), "Session expired" }, JsonRequestBehavior.AllowGet);
+                }
+                var XEleStrCtrl = ControllerContext.RouteData.Values["Controller"].ToString();
+                if (!(new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New", XEleStrCtrl) ||
+                      new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", XEleStrCtrl)))
+                {
+                    return Json(new List<object> { new ClsTableStruct(), "No access" }, JsonRequestBehavior.AllowGet);
+                }
                 ClsTableStruct XEleTableStruct = new ClsTableStruct()
                    .FunPubAllGetTblStructData(
                        new ClsExtractModel()
@@ -489,6 +504,12 @@ namespace WebiDEAL.Controllers
 
         public JsonResult ChangeQueryStatus(ClsExtractModel ObjLocExtrMod)
         {
+            if (Session["LoginId"] == null ||
+                !new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit",
+                                                        ControllerContext.RouteData.Values["Controller"].ToString()))
+            {
+                return Json(false, JsonRequestBehavior.AllowGet);
+            }
             ObjLocExtrMod.FunPubUpdateStatus();
             new ClsAudit(ControllerContext.RouteData.Values["Controller"].ToString(), ClsAudit.auditType.Update, Session["LoginId"].ToString(),
                     "Query updated",
