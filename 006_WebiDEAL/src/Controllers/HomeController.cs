@@ -134,10 +134,14 @@ namespace WebiDEAL.Controllers
         {
             try
             {
+                if (Session["LoginId"] == null)
+                    return null;
                 string RootDirectory = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"];
                 string DwFilePath = "";
                 string strContentType = "";
                 DwFilePath = RootDirectory + Id;
+                if (!System.IO.Path.GetFullPath(DwFilePath).StartsWith(System.IO.Path.GetFullPath(RootDirectory).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                    return null;
                 strContentType = "application/txt";
                 if (System.IO.File.Exists(DwFilePath))
                     return File(DwFilePath, strContentType, DwFilePath.Remove(0, DwFilePath.LastIndexOf('\\') + 1));
