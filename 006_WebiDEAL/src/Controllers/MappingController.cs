@@ -104,6 +104,12 @@ namespace WebiDEAL.Controllers
         }
 
 
+        private bool FunPriHasMappingAccess()
+        {
+            ClsRoleAccess objRoleAccess = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+            return objRoleAccess.PropPubIntHasNew || objRoleAccess.PropPubIntHasEdit || objRoleAccess.PropPubIntHasView;
+        }
+
         public JsonResult FunPubApplyMapping(ClsMappingEle objMappingEle)
         {
             try
@@ -111,6 +117,10 @@ namespace WebiDEAL.Controllers
                 if (Session["LoginId"] == null)
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
+                }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
                 }
                 new ClsMapping().FunPubSaveMapping(objMappingEle);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
@@ -129,6 +139,10 @@ namespace WebiDEAL.Controllers
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
                 }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
+                }
                 new ClsMapping().FunPubSaveFNMapping(objMappingEle);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
             }
@@ -145,6 +159,10 @@ namespace WebiDEAL.Controllers
                 if (Session["LoginId"] == null)
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
+                }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
                 }
                 new ClsMapping().FunPubSaveProperties(objMappingEle);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
@@ -163,6 +181,10 @@ namespace WebiDEAL.Controllers
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
                 }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
+                }
                 new ClsMapping().FunPubDeleteMapping(objMappingEle);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
             }
@@ -180,6 +202,10 @@ namespace WebiDEAL.Controllers
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
                 }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
+                }
                 new ClsMapping().FunPubDeleteFNMapping(objMappingEle);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
             }
@@ -196,6 +222,10 @@ namespace WebiDEAL.Controllers
                 if (Session["LoginId"] == null)
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
+                }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
                 }
                 new ClsMapping().FunPubClearMapping(objMappingEle);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
@@ -231,6 +261,10 @@ namespace WebiDEAL.Controllers
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
                 }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
+                }
                 new ClsMapping().FunPubRemoveMappingByPreLnkBaseId(PropPubIntReturnId, PropPubStrRoleURI);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
             }
@@ -247,6 +281,10 @@ namespace WebiDEAL.Controllers
                 if (Session["LoginId"] == null)
                 {
                     return Json(new List<object> { false, "Session timeout! Please LogOut and LogIn" }, JsonRequestBehavior.AllowGet);
+                }
+                if (!FunPriHasMappingAccess())
+                {
+                    return Json(new List<object> { false, "Access denied" }, JsonRequestBehavior.AllowGet);
                 }
                 new ClsMapping().FunPubRemoveAllMappingByPreLnkBaseId(PropPubIntReturnId, PropPubStrRoleURI);
                 return Json(new List<object>() { true }, JsonRequestBehavior.AllowGet);
