@@ -94,6 +94,11 @@ namespace WebiDEAL.Controllers
                     return RedirectToAction("Login", "Login");
                 }
 
+                if (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New", ControllerContext.RouteData.Values["Controller"].ToString()))
+                {
+                    return RedirectToAction("Index", "NoAccess");
+                }
+
                 if (ProviderNameIsExists(Obj.PropPubStrProviderName, 0))
                 {
                     Obj.FunPubInsertProvider();
@@ -164,6 +169,11 @@ namespace WebiDEAL.Controllers
                     return RedirectToAction("Login", "Login");
                 }
 
+                if (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", ControllerContext.RouteData.Values["Controller"].ToString()))
+                {
+                    return RedirectToAction("Index", "NoAccess");
+                }
+
                 if (ProviderNameIsExists(Obj.PropPubStrProviderName, ProviderId))
                 {
                     Obj.FunPubUpdateProvider(ProviderId);
@@ -230,6 +240,14 @@ namespace WebiDEAL.Controllers
             JsonResult Json = new JsonResult();
             try
             {
+                if (Session["LoginId"] == null
+                    || (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New", ControllerContext.RouteData.Values["Controller"].ToString())
+                        && !new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", ControllerContext.RouteData.Values["Controller"].ToString())))
+                {
+                    Json.Data = "Connection Failed";
+                    Json.JsonRequestBehavior = JsonRequestBehavior.AllowGet;
+                    return Json;
+                }
                 Json.Data = new ClsSqlQuerys().FunPubBoolCheckConnection(ConnStr, DBProvider);
                 Json.JsonRequestBehavior = JsonRequestBehavior.AllowGet;
                 return Json;
