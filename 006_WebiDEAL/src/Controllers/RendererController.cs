@@ -52,6 +52,11 @@ namespace WebiDEAL.Controllers
         {
             try
             {
+                if (Session["LoginId"] == null)
+                    return null;
+                ClsRoleAccess objRoleAccess = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), this.ControllerContext.RouteData.Values["Controller"].ToString());
+                if (objRoleAccess.PropPubIntHasView == false)
+                    return null;
                 string path = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["RenderPath"];
                 string PathName = "";
                 string MIMEType = "";
