@@ -220,7 +220,7 @@ namespace WebiDEAL.Controllers
                                                       "BindDataGrid", "Error in AuditController/BindDataGrid", ex.Message, ex.StackTrace);
                 ObjErrorLog.Insert();
                 return Json(
-                            new List<object> { false, ex.Message + ex.StackTrace }
+                            new List<object> { false, "An error occurred while checking role users." }
                             , JsonRequestBehavior.AllowGet
                             );
             }
