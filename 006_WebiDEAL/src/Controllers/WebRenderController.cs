@@ -48,6 +48,12 @@ namespace WebiDEAL.Controllers
                 {
                     return RedirectToAction("Login", "Login");
                 }
+                ClsRoleAccess objRoleAccess = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+
+                if (!objRoleAccess.PropPubIntHasView)
+                {
+                    return RedirectToAction("Index", "NoAccess");
+                }
                 ClsWebRenderMst obj = new ClsWebRenderMst();
                 obj.PropPubEnOptions = new ClsOptionsModel().FunPubGetMenus(Session["LoginId"].ToString());
                 string[] strArrFldName = { "Instancename" };
