@@ -20,8 +20,8 @@ namespace WebiDEAL.Helpers
             foreach (var t in Collection)
             {
                 str.Append("<tr class='tr2' id=\"TrMap" + i + "\"><td>" + "<input type=\"hidden\" name=\"DestColmnName\" id=\"DestColmnName\" value=\"" +
-                            DestColmn(t) + "\"  />" + DestColmn(t) + "</td><td>" + "<input type=\"hidden\" name=\"MapColmnName\" id=\"HidMapColmnName\" value=\"" + SourceColmn(t) + "\" /><span id=\"SpMapColumnName\">" +
-                            SourceColmn(t) + "</td></tr>");
+                            HttpUtility.HtmlAttributeEncode(DestColmn(t)) + "\"  />" + HttpUtility.HtmlEncode(DestColmn(t)) + "</td><td>" + "<input type=\"hidden\" name=\"MapColmnName\" id=\"HidMapColmnName\" value=\"" + HttpUtility.HtmlAttributeEncode(SourceColmn(t)) + "\" /><span id=\"SpMapColumnName\">" +
+                            HttpUtility.HtmlEncode(SourceColmn(t)) + "</td></tr>");
                 str.AppendLine("<script type='text/javascript'>\r\n                        $(document).ready(function() {{\r\n                            " +
                                   "$('#TrMap" + i + "').mouseover(function() { $(this).addClass('ClsMouseOver') });\r\n                            " +
                                   "$('#TrMap" + i + "').mouseout(function() { $(this).removeClass('ClsMouseOver') });\r\n                            " +
