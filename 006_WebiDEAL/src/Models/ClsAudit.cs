@@ -90,6 +90,9 @@ namespace WebiDEAL.Models
         //Property For Id
         public int PropPubIntLinkId { get; set; }
 
+        //Serialises the load, append and save of the audit file
+        private static readonly object ObjPriAuditLock = new object();
+
         //Default Constructor
         public ClsAudit()
         {
@@ -156,9 +159,10 @@ namespace WebiDEAL.Models
             // without the caller knowing.
             try
             {
+                lock (ObjPriAuditLock)
+                {
                 // The file is created with the first row on first use; later calls load, append
-                // and rewrite the whole file, so two concurrent inserts can each save a copy
-                // missing the other's row.
+                // and rewrite the whole file, one insert at a time within this process.
                 if (!File.Exists(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_Audit.xml"))
                 {
                     FunPriCreateAudit();
@@ -195,6 +199,7 @@ namespace WebiDEAL.Models
                     xDoc.Save(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_Audit.xml");
                 }
 
+                }
             }
             catch (Exception ex)
             {
