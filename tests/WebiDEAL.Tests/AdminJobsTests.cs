@@ -259,9 +259,9 @@ namespace WebiDEAL.Tests
                 Assert.Contains("Role Created", Get(admin, "Audit/BindDataGridForDML"));
 
                 // an error logged with no option element id
-                Assert.Equal("/Error/Index", RedirectOf(Post(admin, "BankDetail/Index", "PropPubStrBankCode", "5678", "PropPubStrBankName", "")));
+                Assert.Equal("/Error/Index", RedirectOf(admin.GetAsync("Extract/Create?id1=999&id2=1").Result));
                 string errors = Get(admin, "Audit/BindDataGrid?PropPubAuditMode=Error&ProPubDTFromDate=" + from + "&ProPubDTToDate=" + to);
-                Assert.Contains("\"Remark\":\"Error While Saving\"", errors);
+                Assert.Contains("\"Remark\":\"Error While allowing create\"", errors);
                 Assert.Contains("\"Remark\":\"Error While allowing edit\"", errors);
                 Assert.Contains("Sequence contains no elements", errors);
                 Assert.Equal("[true,[]]", Get(admin, "Audit/BindDataGridForInstance"));

@@ -71,7 +71,7 @@ namespace WebiDEAL.Models
             XElement BankDetailList = xdoc.Descendants("Row").First();
 
             BankDetailList.Attribute("BankCode").Value = PropPubStrBankCode.ToString();
-            BankDetailList.Attribute("BankName").Value = PropPubStrBankName;
+            BankDetailList.Attribute("BankName").Value = PropPubStrBankName ?? string.Empty;
             xdoc.Save(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"].ToString() + @"XML_BankDetail.xml");
         }
     }
