@@ -1168,24 +1168,24 @@ namespace WebiDEAL.Models
                 Int32 _IntOrder = 1;
                 if (_ElePris.Elements("PriComb").Count() > 0)
                 {
-                    // Existing Order values must parse as integers here. A decimal order such as
-                    // "1.5" makes Int32.Parse throw.
-                    _IntOrder = _ElePris.Elements("PriComb").Max(a => Int32.Parse(a.Attribute("Order").Value)) + 1;
+                    // Existing Order values are read as decimals and rounded down here. A decimal
+                    // order such as "1.5" counts as 1.
+                    _IntOrder = (Int32)_ElePris.Elements("PriComb").Max(a => Math.Floor(decimal.Parse(a.Attribute("Order").Value))) + 1;
                 }
                 if (_EleDoms.Elements("DomComb").Count(a => (StrDimDoms.Split('|')).Intersect((a.Attribute("Doms").Value).Split('|')).Count() > 0) > 0 && StrDimDoms != string.Empty)
                 {
                     //Can't Add Due to Mix Dimension Scenario
                     return 2;
                 }
-                // The duplicate test in this loop compares against the whole StrPriEle string, not
-                // the single item. Entries added this way always get empty alt text.
+                // The duplicate test in this loop compares against the single item, whatever its
+                // order. Entries added this way always get empty alt text.
                 foreach (String _Pri in StrPriEle.Split('|'))
                 {                   
                     //New Code To Consider the DomComb Existence and Match the order of Existing Doms.
                     //Code to Check Duplicates
-                    if (_ElePris.Elements("PriComb").Count(b => b.Attribute("Pri").Value.Equals(StrPriEle)
+                    if (_ElePris.Elements("PriComb").Count(b => b.Attribute("Pri").Value.Equals(_Pri)
                         && b.Attribute("Doms").Value.Split('|').SequenceEqual(StrDimDoms.Split('|'))
-                        && (b.Attribute("Dim") == null || b.Attribute("Dim").Value.Equals(StrDim)) && b.Attribute("Order").Value == DecOrder.ToString()) == 0)
+                        && (b.Attribute("Dim") == null || b.Attribute("Dim").Value.Equals(StrDim))) == 0)
                     {
                         _ElePris.Add(new XElement("PriComb", new XAttribute("Pri", _Pri), new XAttribute("Doms", StrDimDoms), new XAttribute("Dim", StrDim), new XAttribute("Order", _IntOrder), new XAttribute("AltText", string.Empty)));
                         _IntOrder++;
