@@ -46,7 +46,7 @@ namespace WebiDEAL.Models
 
             #region StringMakingForXBRlTags
             StrFootnoteTags.Append("<link:loc xlink:href=\"#id_" + StrCounterId + "\" xlink:label=\"footnotelabel_" + StrCounterId + "\" xlink:type=\"locator\"/>" + Environment.NewLine);
-            StrFootnoteTags.Append("<link:footnote xlink:label=\"footnote_" + StrCounterId + "\" xlink:role=\"http://www.xbrl.org/2003/role/footnote\" xlink:type=\"resource\" xml:lang=\"en\">" + StrFootnote + "</link:footnote>" + Environment.NewLine);
+            StrFootnoteTags.Append("<link:footnote xlink:label=\"footnote_" + StrCounterId + "\" xlink:role=\"http://www.xbrl.org/2003/role/footnote\" xlink:type=\"resource\" xml:lang=\"en\">" + ReplaceXmlChars(StrFootnote) + "</link:footnote>" + Environment.NewLine);
             StrFootnoteTags.Append("<link:footnoteArc order=\"1.0\" xlink:arcrole=\"http://www.xbrl.org/2003/arcrole/fact-footnote\" xlink:from=\"footnotelabel_" + StrCounterId + "\" xlink:to=\"footnote_" + StrCounterId + "\" xlink:type=\"arc\"/>" + Environment.NewLine);
             #endregion
 
@@ -995,6 +995,7 @@ namespace WebiDEAL.Models
                                     }
                                     else
                                     {
+                                        ObjClsTagDetailRef.PropPubObjFNIdRef = string.Empty;
                                         //Create footnote if a footnote column is mapped
                                         if (StrFNCode != null && StrFNCode != string.Empty)
                                         {
