@@ -69,10 +69,10 @@ namespace WebiDEAL.Models
                             else
                             {
                                 // When column L has any value, the end row taken from K is
-                                // replaced by the table's row count.
+                                // replaced by the sheet row that holds the table's last data row.
                                 if (sheetnumber != "" && sheetnumber != null)
                                 {
-                                    endRow = dt1.Rows.Count;
+                                    endRow = dt1.Rows.Count + 1;
                                 }
                                 for (int k = startCell; k <= endCell; k++)
                                 {
