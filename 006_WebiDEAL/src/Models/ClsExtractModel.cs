@@ -277,7 +277,7 @@ namespace WebiDEAL.Models
                            PropPubStrMappedGroups = (XDoc.Attribute("MappedGroups") != null ? XDoc.Attribute("MappedGroups").Value : string.Empty),
                            PropPubStrQuery = XDoc.Element("SelectQuery").Value,
                            PropPubStrSourceProviderId = XDoc.Attribute("ProviderId").Value,
-                           PropPubStrSourceProviderName = new ClsProviderModel().FunPubSelectAllActiveProviders().First(a => a.PropPubIntProviderId.ToString() == XDoc.Attribute("ProviderId").Value).PropPubStrProviderName,
+                           PropPubStrSourceProviderName = new ClsProviderModel().FunPubSelectAllActiveProviders().Where(a => a.PropPubIntProviderId.ToString() == XDoc.Attribute("ProviderId").Value).Select(a => a.PropPubStrProviderName).FirstOrDefault(),
                            PropPubStrRptDtClmnName = XDoc.Attribute("RptDtClmnName").Value
                        };
             }
@@ -379,7 +379,7 @@ namespace WebiDEAL.Models
                 new XAttribute("RptDtClmnName", (ParamExtrMod.PropPubStrRptDtClmnName != null ? ParamExtrMod.PropPubStrRptDtClmnName : string.Empty)),
                 new XElement("SelectQuery", ParamExtrMod.PropPubStrQuery),
                 new XAttribute("MappedFields", ParamExtrMod.PropPubStrMappedFields),
-                new XAttribute("MappedGroups", ParamExtrMod.PropPubStrMappedGroups),
+                (ParamExtrMod.PropPubStrMappedGroups != null ? new XAttribute("MappedGroups", ParamExtrMod.PropPubStrMappedGroups) : null),
                 new XAttribute("DTM", DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss")),
                 new XAttribute("IsActive", ParamExtrMod.PropPubBoolIsActive.ToString()))
             );
