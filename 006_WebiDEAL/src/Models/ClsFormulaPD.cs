@@ -62,14 +62,14 @@ namespace WebiDEAL.Models
                             }
                             if (NSubParent != NSubChild)
                             {
-                                XElemRoot.Add(new XElement("Error", new XAttribute("ParentElement", elements.Attribute("priEle").Value), new XAttribute("Domain", elements.Attribute("contextRef").Value), new XAttribute("Value", elements.Attribute("value"))));
+                                XElemRoot.Add(new XElement("Error", new XAttribute("ParentElement", elements.Attribute("priEle").Value), new XAttribute("Domain", elements.Attribute("contextRef").Value), new XAttribute("Value", elements.Attribute("value").Value)));
                             }
                             NSubChild = 0;
 
                         }
                     }
                 }
-                catch (Exception ExpObj) { }
+                catch (Exception ExpObj) { throw; }
             }
             XDocOuput.Add(XElemRoot);
             XDocOuput.Save(@"C:\Users\user01\Desktop\Output.xml");
