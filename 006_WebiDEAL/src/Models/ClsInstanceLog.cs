@@ -32,6 +32,7 @@ namespace WebiDEAL.Models
         private bool isInstance;
         private string fileUpload;
         private string rejectionComment;
+        private static readonly object instanceLogLock = new object();
 
         public ClsInstanceLog()
         {
@@ -292,13 +293,13 @@ namespace WebiDEAL.Models
         /// <summary>
         /// Writes a new log file holding only this entry, replacing any file already at that path.
         /// The row gets no Params element and keeps the DTC already set on the object rather than
-        /// the current time. Null path properties reach XAttribute unchanged here, unlike in
+        /// the current time. Null path properties are stored as empty strings, as in
         /// Insert.
         /// </summary>
         private void Create()
         {
             XDocument XD = null;
-            XD = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), new XComment("Instance Log Doc..."), new XElement("Document", new XElement("Row", new XAttribute("FormId", FormId), new XAttribute("DTC", DTC.ToString("dd-MMM-yyyy hh:mm:ss tt")), new XAttribute("ReportingDate", ReportingDate.ToString("dd-MMM-yyyy")), new XAttribute("Status", Status), new XAttribute("UserId", UserId), new XAttribute("InstanceDocPath", InstanceDocPath), new XAttribute("EncryptDocPath", EncryptedDocPath), new XAttribute("ErrorDocPath", ErrorDocPath), new XAttribute("RenderedExcelDocPath", RenderedExcelDocPath), new XAttribute("IsExtract", PropPubBoolIsExtract), new XAttribute("IsInstance", PropPubBoolIsInstance))));
+            XD = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), new XComment("Instance Log Doc..."), new XElement("Document", new XElement("Row", new XAttribute("FormId", FormId), new XAttribute("DTC", DTC.ToString("dd-MMM-yyyy hh:mm:ss tt")), new XAttribute("ReportingDate", ReportingDate.ToString("dd-MMM-yyyy")), new XAttribute("Status", Status), new XAttribute("UserId", UserId), new XAttribute("InstanceDocPath", InstanceDocPath ?? string.Empty), new XAttribute("EncryptDocPath", EncryptedDocPath ?? string.Empty), new XAttribute("ErrorDocPath", ErrorDocPath ?? string.Empty), new XAttribute("RenderedExcelDocPath", RenderedExcelDocPath ?? string.Empty), new XAttribute("IsExtract", PropPubBoolIsExtract), new XAttribute("IsInstance", PropPubBoolIsInstance))));
             FunPriSaveInstanceLogXml(XD);
         }
 
@@ -309,6 +310,8 @@ namespace WebiDEAL.Models
         /// </summary>
         public bool Insert()
         {
+            lock (instanceLogLock)
+            {
             XDocument XD = null;
             // Each pass reloads the file, so a row appended in an earlier pass is dropped before
             // the next one is built. The loop repeats while more than one row shares this FormId
@@ -361,6 +364,7 @@ namespace WebiDEAL.Models
             // FormId and DTC text exists when the save happens.
             FunPriSaveInstanceLogXml(XD);
             return true;
+            }
         }
 
         /// <summary>
@@ -421,6 +425,8 @@ namespace WebiDEAL.Models
         /// </summary>
         public void FunPubUpdateStatus(int Status, int StrFormId, DateTime StrDTC, string comment)
         {
+            lock (instanceLogLock)
+            {
             XDocument XD = null;
             XD = FunPriLoadInstanceLogXml();
             var Insts1 = from xml2 in XD.Descendants("Row")
@@ -438,6 +444,7 @@ namespace WebiDEAL.Models
                 ele.Add(new XElement("Comment", comment));
             }
             FunPriSaveInstanceLogXml(XD);
+            }
         }
 
         /// <summary>
@@ -553,6 +560,8 @@ namespace WebiDEAL.Models
         {
             try
             {
+                lock (instanceLogLock)
+                {
                 XDocument XD = null;
                 XElement ele = null;
                 XD = FunPriLoadInstanceLogXml();
@@ -571,6 +580,7 @@ namespace WebiDEAL.Models
                     ele.SetAttributeValue("Status", status);
                 }
                 FunPriSaveInstanceLogXml(XD);
+                }
                 return true;
             }
 
@@ -588,6 +598,8 @@ namespace WebiDEAL.Models
         {
             try
             {
+                lock (instanceLogLock)
+                {
                 XDocument XD = null;
                 XD = FunPriLoadInstanceLogXml();
                 var xInsts = from xml2 in XD.Descendants("Row")
@@ -599,6 +611,7 @@ namespace WebiDEAL.Models
                 xInst.SetAttributeValue("InstanceDocPath", InstanceFileName);
                 xInst.SetAttributeValue("Status", status);
                 FunPriSaveInstanceLogXml(XD);
+                }
                 return true;
             }
 
@@ -616,6 +629,8 @@ namespace WebiDEAL.Models
         {
             try
             {
+                lock (instanceLogLock)
+                {
                 XDocument XD = null;
                 XD = FunPriLoadInstanceLogXml();
                 var xInsts = from xml2 in XD.Descendants("Row")
@@ -627,6 +642,7 @@ namespace WebiDEAL.Models
                 xInst.SetAttributeValue("EncryptDocPath", EncryptionFileName);
                 xInst.SetAttributeValue("Status", status);
                 FunPriSaveInstanceLogXml(XD);
+                }
                 return true;
             }
 
@@ -644,6 +660,8 @@ namespace WebiDEAL.Models
         /// </summary>
         public void FunPubAddMetadataParams()
         {
+            lock (instanceLogLock)
+            {
             XDocument XD = null;
             XD = FunPriLoadInstanceLogXml();
 
@@ -664,6 +682,7 @@ namespace WebiDEAL.Models
             }
 
             FunPriSaveInstanceLogXml(XD);
+            }
         }
 
         /// <summary>
@@ -682,6 +701,8 @@ namespace WebiDEAL.Models
                     Directory.CreateDirectory(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\");
                 XD.Save(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\" + ErrorFile);
 
+                lock (instanceLogLock)
+                {
                 XDocument XD1 = null;
                 XD1 = FunPriLoadInstanceLogXml();
                 var Insts1 = from xml2 in XD1.Descendants("Row")
@@ -693,6 +714,7 @@ namespace WebiDEAL.Models
                 ele.SetAttributeValue("ErrorDocPath", ErrorFile);
                 ele.SetAttributeValue("Status", status);
                 FunPriSaveInstanceLogXml(XD1);
+                }
                 return true;
             }
 
@@ -710,6 +732,8 @@ namespace WebiDEAL.Models
         {
             try
             {
+                lock (instanceLogLock)
+                {
                 XDocument XD = null;
                 XD = FunPriLoadInstanceLogXml();
                 var Insts = from xml2 in XD.Descendants("Row")
@@ -721,6 +745,7 @@ namespace WebiDEAL.Models
                 ele.SetAttributeValue("ErrorDocPath", ErrorFile);
                 ele.SetAttributeValue("Status", status);
                 FunPriSaveInstanceLogXml(XD);
+                }
                 return true;
             }
 
@@ -737,6 +762,8 @@ namespace WebiDEAL.Models
         /// </summary>
         public void FunPubUpdateRejectionComment(int Status, int StrFormId, DateTime StrDTC, string Rcomment)
         {
+            lock (instanceLogLock)
+            {
             XDocument XD = null;
             XD = FunPriLoadInstanceLogXml();
             var Insts1 = from xml2 in XD.Descendants("Row")
@@ -753,6 +780,7 @@ namespace WebiDEAL.Models
                 ele.Add(new XElement("RejectComment", Rcomment));
             }
             FunPriSaveInstanceLogXml(XD);
+            }
         }
 
         /// <summary>
@@ -761,6 +789,8 @@ namespace WebiDEAL.Models
         /// </summary>
         public void FunPubUpdateReportingDate()
         {
+            lock (instanceLogLock)
+            {
             XDocument XD = null;
             XD = FunPriLoadInstanceLogXml();
 
@@ -772,6 +802,7 @@ namespace WebiDEAL.Models
             XElement ele = Insts.First();
             ele.SetAttributeValue("ReportingDate", ReportingDate.ToString("dd-MMM-yyyy"));
             FunPriSaveInstanceLogXml(XD);
+            }
         }
 
         /// <summary>
@@ -788,7 +819,7 @@ namespace WebiDEAL.Models
 
         /// <summary>
         /// Reads the whole log on every call. Each public method loads, edits and saves its own
-        /// copy, so concurrent calls can overwrite each other's changes.
+        /// copy, holding a shared lock from load to save so concurrent changes are not lost.
         /// </summary>
         private XDocument FunPriLoadInstanceLogXml()
         {
