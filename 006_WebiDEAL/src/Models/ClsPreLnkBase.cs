@@ -140,6 +140,7 @@ namespace WebiDEAL.Models
                 }
             }
             NewPreLnkBase.Add(objNewDimDoms);
+            NewPreLnkBase.Elements("CustEles").Remove();
             NewPreLnkBase.Add(new XElement("CustEles"));
             // This count is taken after the split was added to the root, so it includes the split.
             // With 3 layouts already in the file, the split gets Id 4 and RoleURI "source~4".
