@@ -965,7 +965,7 @@ table th
                                             }
                                             else
                                             {
-                                                ObjClsContextRef.PropPubStrPrimaryElement = dttemp.Rows[StrColStFrom][int.Parse(StrRowKeys.Split(Convert.ToChar("-"))[0]) - 1].ToString();
+                                                ObjClsContextRef.PropPubStrPrimaryElement = dttemp.Rows[int.Parse(StrRowKeys.Split(Convert.ToChar("-"))[0]) - 2][col].ToString();
                                             }
                                         }
                                         else if (StrFind != "" && StrFind != null)
@@ -1068,7 +1068,7 @@ table th
                                                         // Counts the context's dimensions that also appear
                                                         // in the template cell, where any "(lst)" entry
                                                         // matches every dimension.
-                                                        int intLstDimDomCnt = str.PropPubLstDimDom.Count(q => ObjClsContextRef.PropPubLstDimDom.Count(w => w.PropPubStrDimension == q.PropPubStrDimension || w.PropPubStrDimension.Contains("(lst)")) > 0);
+                                                        int intLstDimDomCnt = str.PropPubLstDimDom.Count(q => ObjClsContextRef.PropPubLstDimDom.Count(w => w.PropPubStrDimension == q.PropPubStrDimension || (w.PropPubStrDimension != null && w.PropPubStrDimension.Contains("(lst)"))) > 0);
                                                         int cntDimension = 0;
                                                         int cntDynDimCnt = 0;
                                                         if (str.PropPubLstDimDom.Count == ObjClsContextRef.PropPubLstDimDom.Count)
@@ -1081,7 +1081,7 @@ table th
                                                                 // list entry whose dimension and domain match this
                                                                 // context is recorded, so the context can later
                                                                 // spread over one row per entry.
-                                                                if (startArr.PropPubStrDimension.Contains("(lst)"))
+                                                                if (startArr.PropPubStrDimension != null && startArr.PropPubStrDimension.Contains("(lst)"))
                                                                 {
 
                                                                     cntDynDimCnt = cntDynDimCnt + 1;
@@ -1215,7 +1215,7 @@ table th
                                             {
                                                 foreach (ClsDimDom dimDom in ObjClsContextRef.PropPubLstDimDom)
                                                 {
-                                                    if (dimDom.PropPubStrDimension.Contains("(lst)"))
+                                                    if (dimDom.PropPubStrDimension != null && dimDom.PropPubStrDimension.Contains("(lst)"))
                                                     {
                                                         foreach (ClsDimDom dynDimDom in dynContext.PropPubLstDynDimDom)
                                                         {
@@ -1410,7 +1410,7 @@ table th
                                         }
                                         else
                                         {
-                                            ObjClsContextRef.PropPubStrPrimaryElement = dttemp.Rows[StrColStFrom][int.Parse(StrRowKeys.Split(Convert.ToChar("-"))[0]) - 1].ToString();
+                                            ObjClsContextRef.PropPubStrPrimaryElement = dttemp.Rows[int.Parse(StrRowKeys.Split(Convert.ToChar("-"))[0]) - 2][col].ToString();
                                         }
                                     }
                                     else if (StrFind != "" && StrFind != null)
