@@ -230,14 +230,14 @@ namespace WebiDEAL.Models
                 new XElement("Return",
                         new XAttribute("Id", PropPubIntId),
                         new XAttribute("Name", PropPubStrName),
-                        new XAttribute("InstanceNameSpace", PropPubStrInstanceNameSpace),
-                        new XAttribute("TaxonomyNameSpace", PropPubStrTaxonomyNameSpace),
+                        new XAttribute("InstanceNameSpace", PropPubStrInstanceNameSpace ?? string.Empty),
+                        new XAttribute("TaxonomyNameSpace", PropPubStrTaxonomyNameSpace ?? string.Empty),
                         new XAttribute("PeriodId", PropPubIntPeriodId),
                         new XAttribute("Status", PropPubBoolIsActive),
                         new XAttribute("IsValidated", PropPubBoolIsValidated),
                         new XAttribute("IsEncryptionReq", PropPubBoolIsEncryptionReq),
-                        new XAttribute("Version", PropPubStrVersion),
-                        new XAttribute("Href", PropPubStrHref),
+                        new XAttribute("Version", PropPubStrVersion ?? string.Empty),
+                        new XAttribute("Href", PropPubStrHref ?? string.Empty),
                         new XAttribute("XSDPath", "")
                         )
                         );
@@ -262,7 +262,7 @@ namespace WebiDEAL.Models
             XElement xeleReturn = xdocReturns.Descendants("Return")
                                     .First(xele => int.Parse(xele.Attribute("Id").Value)== PropPubIntId);
 
-            xeleReturn.SetAttributeValue("Name", PropPubStrName);
+            xeleReturn.SetAttributeValue("Name", PropPubStrName ?? string.Empty);
             // SetAttributeValue removes an attribute when given null. The empty-string fallback
             // keeps these attributes present, because the select methods read their Value without
             // a null check.
@@ -270,8 +270,8 @@ namespace WebiDEAL.Models
             xeleReturn.SetAttributeValue("TaxonomyNameSpace", PropPubStrTaxonomyNameSpace ?? string.Empty);
             xeleReturn.SetAttributeValue("PeriodId", PropPubIntPeriodId.ToString());
             xeleReturn.SetAttributeValue("XSDPath", PropPubStrXSDPath ?? string.Empty);
-            xeleReturn.SetAttributeValue("Version", PropPubStrVersion);
-            xeleReturn.SetAttributeValue("Href", PropPubStrHref);
+            xeleReturn.SetAttributeValue("Version", PropPubStrVersion ?? string.Empty);
+            xeleReturn.SetAttributeValue("Href", PropPubStrHref ?? string.Empty);
             xeleReturn.SetAttributeValue("Status", PropPubBoolIsActive);
 
             // Older records may lack this attribute, so it is added when missing.
