@@ -153,7 +153,10 @@ namespace WebiDEAL.Models
 
                 var IsAccessible = XRoleAccess.Descendants("Row").Where(
                     xRoleAccess => xRoleAccess.Attribute("OptionId").Value.ToString() == ParamOptionId && int.Parse(xRoleAccess.Attribute("RoleId").Value.ToString()) == RopeId
-                    ).Select(xRoleAccess => xRoleAccess.Attribute("Has" + ParamAction).Value).First();
+                    ).Select(xRoleAccess => xRoleAccess.Attribute("Has" + ParamAction).Value).FirstOrDefault();
+
+                if (IsAccessible == null)
+                    return false;
 
                 // The stored value is parsed with bool.Parse, so a row whose attribute holds
                 // anything other than "True" or "False" (case-insensitive) throws FormatException
@@ -182,7 +185,7 @@ namespace WebiDEAL.Models
                     XDoc => XDoc.Attribute("OptionId").Value == ParamOptionId && int.Parse(XDoc.Attribute("RoleId").Value) == RopeId
                     );
 
-                // Unlike the overload that takes an action, a missing row here is not an error:
+                // As in the overload that takes an action, a missing row here is not an error:
                 // the caller gets an all-false object for that option and role.
                 if (IsAccessible.Count() > 0)
                 {
