@@ -143,7 +143,7 @@ namespace WebiDEAL.Models
                 return null;
         }
         /// <summary>
-        /// Builds a table whose columns come from the first matching row's attributes. It returns
+        /// Builds a table whose columns come from all matching rows' attributes. It returns
         /// an empty table with no columns when the file or the matching rows are absent.
         /// </summary>
         public DataTable FunPubSelectStagClmnByPreLnkBaseId(int ParamIntReturnId, int ParamStrPreLnkBaseId)
@@ -156,11 +156,12 @@ namespace WebiDEAL.Models
 
                 if (StagRowList.Count() > 0)
                 {
-                    // Every later row may only carry attribute names the first row has, otherwise
-                    // the indexer on the DataRow throws.
-                    foreach (var attribute in StagRowList.First().Attributes())
+                    // Columns are the attribute names of all matching rows, in order of first
+                    // appearance.
+                    foreach (var attribute in StagRowList.SelectMany(r => r.Attributes()))
                     {
-                        dtStagCol.Columns.Add(attribute.Name.LocalName);
+                        if (!dtStagCol.Columns.Contains(attribute.Name.LocalName))
+                            dtStagCol.Columns.Add(attribute.Name.LocalName);
                     }
                     foreach (var staginRow in StagRowList)
                     {
@@ -190,9 +191,10 @@ namespace WebiDEAL.Models
 
             if (StagRowList != null && StagRowList.Count() > 0)
             {
-                foreach (var attribute in StagRowList.First().Attributes())
+                foreach (var attribute in StagRowList.SelectMany(r => r.Attributes()))
                 {
-                    dtStagCol.Columns.Add(attribute.Name.LocalName);
+                    if (!dtStagCol.Columns.Contains(attribute.Name.LocalName))
+                        dtStagCol.Columns.Add(attribute.Name.LocalName);
                 }
                 foreach (var staginRow in StagRowList)
                 {
