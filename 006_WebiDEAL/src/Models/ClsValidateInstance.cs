@@ -50,6 +50,8 @@ namespace WebiDEAL.Models
                 xbrlValidator.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 xbrlValidator.StartInfo.CreateNoWindow = true;
                 xbrlValidator.Start();
+                // Drain standard output so the validator cannot block on a full pipe.
+                xbrlValidator.BeginOutputReadLine();
 
                 //Setup TimeOut for Xbrl Validator
                 int xValidatorTimeOutMinutes = 10;
@@ -416,8 +418,10 @@ namespace WebiDEAL.Models
             if (hasError)
             {
                 ret.IsHasError = true;
-                // The path must contain "Instance.xml". Otherwise Replace returns it unchanged.
+                // "Instance.xml" in the path is replaced. Otherwise the report is named after the instance file.
                 string strNewErrorFilePath = instancePath.Replace("Instance.xml", "FLXBRLError.html");
+                if (string.Equals(strNewErrorFilePath, instancePath, StringComparison.OrdinalIgnoreCase))
+                    strNewErrorFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(instancePath), System.IO.Path.GetFileNameWithoutExtension(instancePath) + "FLXBRLError.html");
                 ret.StrErrorFileName = System.IO.Path.GetFileName(strNewErrorFilePath);
                 // File.Create truncates any earlier report at this path.
                 using (var newfile = System.IO.File.Create(strNewErrorFilePath))
