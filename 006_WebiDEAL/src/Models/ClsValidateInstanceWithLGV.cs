@@ -87,7 +87,7 @@ namespace WebiDEAL.Models
                 // the same one the CSV paths below point to.
                 process.StartInfo.Arguments = "\"" + instancePath + "" + "\" -sp " + validationTypes + " -u \"" + path.Replace(@"\", @"/") + "\"" + " -o \"" + OutputFolder + "\" -x";
                 process.StartInfo.UseShellExecute = false;
-                process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardOutput = false;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();
