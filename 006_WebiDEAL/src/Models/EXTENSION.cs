@@ -153,19 +153,22 @@ namespace WebiDEAL.Models
             if (Lst1.Count == lst2.Count)
             {
                 int i = 0;
+                bool[] used = new bool[lst2.Count];
                 for (int j = 0; j < Lst1.Count; j++)
                 {
 
                     for (int m = 0; m < lst2.Count; m++)
                     {
-                        if (Lst1[j] == lst2[m])
+                        if (!used[m] && Lst1[j] == lst2[m])
                         {
-                            // The count grows on every matching pair, so repeated values can reach
-                            // the length early.
+                            // Each element of the second list is matched at most once, so the
+                            // count reaches the length only when every element is paired.
+                            used[m] = true;
                             i++; if (i == lst2.Count)
                             {
                                 ReturnVal = true; return ReturnVal;
                             }
+                            break;
                         }
                     }
                 }
