@@ -168,11 +168,15 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 				}
 			}
+			else if (arcRoleType.Locators.size() == 0)
+			{
+				// An arcroleType needs at least one usedOn (XBRL 2.1 5.1.4.5).
+				logger.log(Level.INFO, "Exiting chkUsedOn, of ArcRoleTypeValidator.");
+				return 1;
+			}
 			else
 			{
-				// With one Locators entry or fewer, only the 'xlink' test applies. An empty
-				// Locators list makes get(0) throw; the caller's catch then ends processing of
-				// every remaining document.
+				// With one Locators entry, only the 'xlink' test applies.
 				string usedOn = (string)arcRoleType.Locators.@get(0);
 				if (usedOn.Contains("xlink"))
 				{
@@ -336,10 +340,15 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering chkUSGAAParcroleURI, of ArcRoleTypeValidator.");
 			ArrayList attributeNames = document.Parent.GetAttributeNames();
-			// Requires a targetNamespace attribute. indexOf gives -1 when it is absent, get(-1)
-			// throws, and the caller's catch stops the whole run.
+			// Requires a targetNamespace attribute containing '/'; without one the arcrole URI
+			// is reported as not matching the expected form.
 			int index = attributeNames.indexOf("targetNamespace");
-			string targetNamespace = (string)document.Parent.GetAttributeValues().@get(index);
+			string targetNamespace = index < 0 ? "" : (string)document.Parent.GetAttributeValues().@get(index);
+			if (targetNamespace == null || targetNamespace.LastIndexOf('/') < 0)
+			{
+				logger.log(Level.INFO, "Exiting chkUSGAAParcroleURI, of ArcRoleTypeValidator.");
+				return 1;
+			}
 			string expectedUri = targetNamespace.Substring(0, targetNamespace.LastIndexOf('/'));
 			expectedUri = expectedUri + "/arcrole/" + arcRoleType.Name().Substring(arcRoleType.Name().LastIndexOf('/') + 1);
 			if (arcRoleType.Name().Equals(expectedUri))
