@@ -29,7 +29,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckUsGaapArcrole(ArcroleRef arcroleRef)
 		{
 			logger.log(Level.INFO, "Entering chkUSGAAPArcrole method of ArcroleRefValidator");
-			string schemaLocation = arcroleRef.Href().Substring(0, arcroleRef.Href().IndexOf('#'));
+			int hashIndex = arcroleRef.Href().IndexOf('#');
+			string schemaLocation = (hashIndex < 0) ? arcroleRef.Href() : arcroleRef.Href().Substring(0, hashIndex);
 			for (int i = 0; i < SharedDAO.getTaxonomiesDetail().size(); i++)
 			{
 				if (((ResourceRef)SharedDAO.getTaxonomiesDetail().get(i)).GetArcRole().Equals(schemaLocation.Trim()))
@@ -59,7 +60,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						string role = ((LinkArc)links.get(j)).Role();
 						int start = role.LastIndexOf('/') + 1;
-						linkbaseName = role.Substring(start, role.LastIndexOf("LinkbaseRef", StringComparison.Ordinal) - start);
+						int end = role.LastIndexOf("LinkbaseRef", StringComparison.Ordinal);
+						linkbaseName = (end < start) ? null : role.Substring(start, end - start);
 						break;
 					}
 				}
@@ -76,7 +78,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						for (int k = 0; k < ((LinkGroup2)groups.get(j)).Locators.size(); k++)
 						{
 							string text = (string)((LinkGroup2)groups.get(j)).Locators.get(k);
-							if (text.Contains(linkbaseName))
+							if (linkbaseName == null || text.Contains(linkbaseName))
 							{
 								logger.log(Level.INFO, "Exiting chkXBRLArcrole method of ArcroleRefValidator");
 								return 0;
@@ -110,7 +112,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				if (href.Contains("http:"))
 				{
-					href = href.Substring(href.LastIndexOf(File.pathSeparator, StringComparison.Ordinal) + 1);
+					href = href.Substring(href.LastIndexOf("http:", StringComparison.Ordinal));
 					HttpURLConnection.setFollowRedirects(false);
 					try
 					{
@@ -272,7 +274,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						{
 							ErrorModel.AddErrorCode("xbrl_arcroleref_1", treeMap, ((ArcroleRef)arcroleRefs.get(j)).ArcRoleUri() + "!!" + ((ArcroleRef)arcroleRefs.get(j)).Line());
 						}
-						if (CheckSimilarArcRoleRef(((ConceptDefinition)localDao.Documents2().get(i)).GetReferences()) == 1)
+						if (CheckDuplicateRoleUri(((ArcroleRef)arcroleRefs.get(j)).ArcRoleUri(), arcroleRefs) == 1)
 						{
 							ErrorModel.AddErrorCode("xbrl_arcroleref_2", treeMap, ((ArcroleRef)((ConceptDefinition)localDao.Documents2().get(i)).GetReferences().get(j)).ArcRoleUri() + "!!" + ((ArcroleRef)arcroleRefs.get(j)).Line());
 						}
