@@ -53,7 +53,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							{
 								// This is an ordinal suffix test, so "1.0" and "10.0" pass and "1"
 								// does not; an empty or absent order string is reported.
-								if (!arc.GetPrefix().EndsWith("0.0", StringComparison.Ordinal))
+								if (arc.GetPrefix() == null || !arc.GetPrefix().EndsWith(".0", StringComparison.Ordinal))
 								{
 									ErrorModel.AddErrorCode("inconsistency_900-0034", errorMap,
 									                        "" + arc.GetLocalName() + " Order : " + arc.GetPrefix() + "!!" + arc.GetLine());
@@ -90,9 +90,11 @@ namespace synobex.xbrl.validator.ElementValidators
 									// The shared locator is reused for every arc. Only its href is
 									// set before the indexOf lookup, so the match depends on how
 									// Locator compares hrefs. If no locator matches, indexOf gives
-									// -1, get throws, and the whole pass ends in the catch below.
+									// -1 and this check is skipped for the arc.
 									locator.SetHref(arc.GetHref());
-									if (this.CheckTypedDomain((Locator)locators.get(locators.indexOf(locator)), candidates) == 0 &&
+									int locatorIndex = locators.indexOf(locator);
+									if (locatorIndex >= 0 &&
+									    this.CheckTypedDomain((Locator)locators.get(locatorIndex), candidates) == 0 &&
 									    this.CheckUsgaapDimensionDefault(arc.GetEnd(), concept) == 1)
 									{
 										ErrorModel.AddErrorCode("inconsistency_600-0001", errorMap,
