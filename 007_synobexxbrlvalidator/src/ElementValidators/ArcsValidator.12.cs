@@ -99,7 +99,9 @@ namespace synobex.xbrl.validator.ElementValidators
 							for (int i = 0; i < arcs.size(); i++)
 							{
 								Arc2 arc = (Arc2)arcs.get(i);
+								primaryLocator = new Locator();
 								primaryLocator.SetHref(arc.GetHref());
+								secondaryLocator = new Locator();
 								secondaryLocator.SetHref(arc.GetRole());
 								CheckDuplicateCalculationRelationship(arc.GetStart(), arc.GetEnd(), links, errors);
 								if (CheckIneffectualRelationship(arc, link) == 1)
@@ -213,10 +215,9 @@ namespace synobex.xbrl.validator.ElementValidators
 								}
 								if (arc.GetType().Trim().Equals("http://xbrl.org/int/dim/arcrole/notAll") && CheckNotAllArcs(arc.GetEnd(), link) == 1)
 								{
-									// secondaryLocator.GetDocument() is not guarded here. A null
-									// result throws into the outer catch and ends validation of
-									// all remaining schemas.
-									ErrorModel.AddErrorCode("61608", errors, secondaryLocator.GetDocument().GetCode() + "!!");
+									// When secondaryLocator has no document, its href is recorded
+									// in place of the concept code.
+									ErrorModel.AddErrorCode("61608", errors, (secondaryLocator.GetDocument() != null ? secondaryLocator.GetDocument().GetCode() : secondaryLocator.GetHref()) + "!!");
 								}
 								if (arc.GetType().Trim().Equals("http://xbrl.org/int/dim/arcrole/hypercube-dimension"))
 								{
