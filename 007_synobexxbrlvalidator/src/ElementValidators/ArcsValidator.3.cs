@@ -74,10 +74,18 @@ namespace synobex.xbrl.validator.ElementValidators
 
 		/// <summary>
 		/// Follows arcs whose role equals the current href, starting from this arc. It reports a
-		/// cycle when a domain-member arc leads back to the starting arc's role. Once the flag is
-		/// true it stays true through the recursion.
+		/// cycle when a domain-member arc leads back to a role already on the path. Once the flag
+		/// is true it stays true through the recursion.
 		/// </summary>
 		private bool IsDirectedCycle(Arc2 arc, List list, List list2, bool flag)
+		{
+			HashSet visited = new HashSet();
+			visited.add(arc.GetRole());
+			visited.add(arc.GetHref());
+			return this.IsDirectedCycle(visited, arc, list, list2, flag);
+		}
+
+		private bool IsDirectedCycle(HashSet visited, Arc2 arc, List list, List list2, bool flag)
 		{
 			int result = flag ? 1 : 0;
 			logger.log(Level.INFO, "Entering isDirectedCycle method of ArcsValidator.");
@@ -92,16 +100,16 @@ namespace synobex.xbrl.validator.ElementValidators
 				// without looking at later matches.
 				if (String.instancehelper_equals(arc.GetHref(), ((Arc2)list.@get(i)).GetRole()))
 				{
-					if (String.instancehelper_equals(arc.GetRole(), ((Arc2)list.@get(i)).GetHref()) && String.instancehelper_equals(((Arc2)list.@get(i)).GetType(), "http://xbrl.org/int/dim/arcrole/domain-member"))
+					if (visited.contains(((Arc2)list.@get(i)).GetHref()) && String.instancehelper_equals(((Arc2)list.@get(i)).GetType(), "http://xbrl.org/int/dim/arcrole/domain-member"))
 					{
 						result = 1;
 					}
-					else
+					else if (visited.add(((Arc2)list.@get(i)).GetHref()))
 					{
 						logger.log(Level.INFO, "Exiting isDirectedCycle method of ArcsValidator.");
-						// This recursion has no visited set, so it ends only when a link's chain
-						// runs out or closes.
-						return this.IsDirectedCycle((Arc2)list.@get(i), list, list2, result != 0);
+						// Each href on the path is visited once, so the recursion ends when the
+						// chain runs out or closes.
+						return this.IsDirectedCycle(visited, (Arc2)list.@get(i), list, list2, result != 0);
 					}
 				}
 			}
@@ -126,6 +134,10 @@ namespace synobex.xbrl.validator.ElementValidators
 				text2 = ((Locator)arrayList.@get(arrayList.indexOf(locator))).GetNamespaceUri();
 			}
 			logger.log(Level.INFO, "Exiting getRequiredLocator method of ArcsValidator.");
+			if (text2 == null)
+			{
+				return null;
+			}
 			return String.instancehelper_substring(text2, String.instancehelper_indexOf(text2, "#") + 1);
 		}
 
@@ -302,16 +314,21 @@ namespace synobex.xbrl.validator.ElementValidators
 
 		/// <summary>
 		/// Collects, depth first, the hrefs of arcs under the given role whose title is "optional"
-		/// or empty, and counts each one in checkedCount. The list doubles as the visited set and
-		/// is returned filled in.
+		/// or empty, and counts each one in checkedCount. The list is returned filled in, and each
+		/// href is descended at most once.
 		/// </summary>
 		private ArrayList GetChildElements(string text, ExtendedLink extendedLink, ArrayList arrayList)
+		{
+			return this.GetChildElements(text, extendedLink, arrayList, new HashSet());
+		}
+
+		private ArrayList GetChildElements(string text, ExtendedLink extendedLink, ArrayList arrayList, HashSet visited)
 		{
 			logger.log(Level.INFO, "Entering getChildElement1 method of ArcsValidator.");
 			ArrayList arrayList2 = extendedLink.f();
 			for (int i = 0; i < arrayList2.size(); i++)
 			{
-				if (String.instancehelper_equals(text, ((Arc2)arrayList2.@get(i)).GetRole()) && !arrayList.contains(((Arc2)arrayList2.@get(i)).GetHref()))
+				if (String.instancehelper_equals(text, ((Arc2)arrayList2.@get(i)).GetRole()) && !arrayList.contains(((Arc2)arrayList2.@get(i)).GetHref()) && visited.add(((Arc2)arrayList2.@get(i)).GetHref()))
 				{
 					if (String.instancehelper_equalsIgnoreCase(((Arc2)arrayList2.@get(i)).GetTitle(), "optional") || String.instancehelper_equalsIgnoreCase(((Arc2)arrayList2.@get(i)).GetTitle(), ""))
 					{
@@ -320,7 +337,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// The descent runs for every child that was not already listed, including
 					// those whose title kept them out of the list.
-					this.GetChildElements(((Arc2)arrayList2.@get(i)).GetHref(), extendedLink, arrayList);
+					this.GetChildElements(((Arc2)arrayList2.@get(i)).GetHref(), extendedLink, arrayList, visited);
 				}
 			}
 			logger.log(Level.INFO, "Exiting getChildElement1 method of ArcsValidator.");
@@ -377,7 +394,11 @@ namespace synobex.xbrl.validator.ElementValidators
 									// A type that is not a built-in base group is looked up once
 									// more as the element "prefix_name" in the same document. That
 									// allows exactly one level of derived substitution group.
-									text6 = ((ConceptItem)list.@get(list.indexOf(new ConceptItem(String.instancehelper_replace(text6, ":", "_"))))).GetPeriodType();
+									int groupIndex = list.indexOf(new ConceptItem(String.instancehelper_replace(text6, ":", "_")));
+									if (groupIndex != -1)
+									{
+										text6 = ((ConceptItem)list.@get(groupIndex)).GetPeriodType();
+									}
 									if (String.instancehelper_equals(text6, str2 + ":" + str3) || String.instancehelper_equals(text6, str3))
 									{
 										result = 1;
@@ -386,7 +407,11 @@ namespace synobex.xbrl.validator.ElementValidators
 							}
 							else if (!String.instancehelper_equals(text6, "xbrli:item") && !String.instancehelper_equals(text6, "xbrli:tuple") && !String.instancehelper_equals(text6, "xbrldt:dimensionItem") && !String.instancehelper_equals(text6, "xbrldt:hypercubeItem"))
 							{
-								text6 = ((ConceptItem)list.@get(list.indexOf(new ConceptItem(String.instancehelper_replace(text6, ":", "_"))))).GetPeriodType();
+								int groupIndex = list.indexOf(new ConceptItem(String.instancehelper_replace(text6, ":", "_")));
+								if (groupIndex != -1)
+								{
+									text6 = ((ConceptItem)list.@get(groupIndex)).GetPeriodType();
+								}
 								if (String.instancehelper_equals(text6, "xbrldt:" + str3) || String.instancehelper_equals(text6, str3))
 								{
 									result = 1;

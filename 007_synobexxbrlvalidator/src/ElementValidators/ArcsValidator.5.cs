@@ -117,6 +117,10 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					string from = GetRequiredLocator(link, ((Arc2)arcs.get(i)).GetRole());
 					string to = GetRequiredLocator(link, ((Arc2)arcs.get(i)).GetHref());
+					if (from == null || to == null)
+					{
+						continue;
+					}
 					for (int j = 0; j < arcs.size(); j++)
 					{
 						if (i == j)

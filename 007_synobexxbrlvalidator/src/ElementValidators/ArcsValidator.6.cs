@@ -106,6 +106,10 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					string ifrom = GetRequiredLocator(extLink, ((Arc2)arcsList.get(i)).GetRole());
 					string ito = GetRequiredLocator(extLink, ((Arc2)arcsList.get(i)).GetHref());
+					if (ifrom == null || ito == null)
+					{
+						continue;
+					}
 					for (int j = 0; j < arcsList.size(); j++)
 					{
 						if (i != j)
