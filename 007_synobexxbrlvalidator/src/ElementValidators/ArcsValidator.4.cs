@@ -224,13 +224,12 @@ namespace synobex.xbrl.validator.ElementValidators
                     break;
                 }
             }
-            if (laValid == 0)
+            if (laValid == 0 && validArcLineNo > 0)
             {
-                // Reached when no presentation link shares an element with any arc, or when
-                // FindFirstUnlinkedArc reported an arc. In the first case validArcLineNo is still
-                // -1, so the index becomes -2 and the lookup throws. In the second case the
-                // 1-based result is shifted back to a list index, so a return of 3 names
-                // mappingArcsList[2].
+                // Reached when FindFirstUnlinkedArc reported an arc. When no presentation link
+                // shares an element with any arc, validArcLineNo is still -1 and nothing is
+                // reported. The 1-based result is shifted back to a list index, so a return of 3
+                // names mappingArcsList[2].
                 ErrorModel.AddErrorCode("61405", valMap, "from = " + ((Arc2)mappingArcsList.get(validArcLineNo - 1)).GetRole() + " to = " + ((Arc2)mappingArcsList.get(validArcLineNo - 1)).GetHref() + " ExtendedLink role = " + extendedLinkRole + "!!" + ((Arc2)mappingArcsList.get(validArcLineNo - 1)).GetLine());
             }
             // Always returns 0. The outcome is recorded only through the error added to valMap.
@@ -321,6 +320,10 @@ namespace synobex.xbrl.validator.ElementValidators
                         // second time stops this loop.
                         if (String.instancehelper_equals(((Arc2)aReFxto.get(i)).GetShow(), "false"))
                         {
+                            if (arcElements.contains(str))
+                            {
+                                continue;
+                            }
                             arcElements.add(str);
                         }
                         else
@@ -337,10 +340,14 @@ namespace synobex.xbrl.validator.ElementValidators
                     // A non-empty actuate value names another extended link role. Its definition
                     // arcs are collected, which also adds to aReFxlink, and the walk continues
                     // there. Otherwise it continues in the current arc list.
+                    if (elFound == null)
+                    {
+                        continue;
+                    }
                     if (!String.instancehelper_equals(((Arc2)aReFxto.get(i)).GetActuate(), ""))
                     {
-                        // elFound stays null if no target locator has matched yet, and then this
-                        // call throws.
+                        // elFound stays null if no target locator has matched yet, and such arcs
+                        // are skipped above.
                         CollectAllChildren(arcElements, childEleFound, aReFxlink, CollectDefinitionArcs(((Arc2)aReFxto.get(i)).GetActuate(), aReFxlink), elFound.GetNamespaceUri(), extendedRoleRef, valMap, locList);
                     }
                     else
