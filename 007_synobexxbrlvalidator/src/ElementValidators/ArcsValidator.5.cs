@@ -192,8 +192,8 @@ namespace synobex.xbrl.validator.ElementValidators
 							}
 						}
 						// A non-empty GetActuate narrows the recursion to the arcs gathered by
-						// CollectArcsEndingWith; otherwise the full arc list is passed on again,
-						// so the walk ends only when no further arc matches.
+						// CollectArcsEndingWith; otherwise the arc list without the followed arc
+						// is passed on, so each path follows every arc at most once.
 						if (!java.lang.String.instancehelper_equals(((Arc2)arcs.get(i)).GetActuate(), ""))
 						{
 							java.util.List childArcs = CollectArcsEndingWith(((Arc2)arcs.get(i)).GetActuate(), locators, java.lang.String.instancehelper_substring(target.GetNamespaceUri(), java.lang.String.instancehelper_lastIndexOf(target.GetNamespaceUri(), "#") + 1));
@@ -201,7 +201,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						else
 						{
-							node.GetItems().add((object)GetAllChildHypercube(result, new IdentifierSet(), locators, arcs, java.lang.String.instancehelper_substring(target.GetNamespaceUri(), java.lang.String.instancehelper_lastIndexOf(target.GetNamespaceUri(), "#") + 1)));
+							java.util.List remainingArcs = new ArrayList((java.util.Collection)arcs);
+							remainingArcs.remove(i);
+							node.GetItems().add((object)GetAllChildHypercube(result, new IdentifierSet(), locators, remainingArcs, java.lang.String.instancehelper_substring(target.GetNamespaceUri(), java.lang.String.instancehelper_lastIndexOf(target.GetNamespaceUri(), "#") + 1)));
 							continue;
 						}
 					}

@@ -311,6 +311,10 @@ namespace java.util
 		{
 		}
 
+		public ArrayList(Collection c) : base(new List<object>(c.toArray()))
+		{
+		}
+
 		protected ArrayList(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(new List<object>((object[])info.GetValue("elementData", typeof(object[]))))
 		{
 		}
