@@ -194,7 +194,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         // weight. It fails when this arc's order is strictly lower than the
                         // equivalent arc's order, so equal orders pass this test.
                         equivalentCount++;
-                        if (java.lang.Integer.parseInt(childarc.GetOrder()) < java.lang.Integer.parseInt(otherArc.GetOrder()))
+                        if (java.lang.Float.parseFloat(childarc.GetOrder()) < java.lang.Float.parseFloat(otherArc.GetOrder()))
                         {
                             logger.log(Level.INFO, "Exiting chkIneffectualRelationship method of ArcsValidator.");
                             return 1;
