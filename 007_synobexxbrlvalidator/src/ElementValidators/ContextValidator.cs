@@ -146,12 +146,16 @@ namespace synobex.xbrl.validator.ElementValidators
 			ContextValidator.logger.log(Level.INFO, "Entering gettupleElement,  of ContextValidator.");
 			for (int i = 0; i < l.size(); i++)
 			{
-				// The first child with sequence 1 decides the result, because the recursion's
-				// answer is returned directly and later siblings are not examined.
+				// A child with sequence 1 is searched recursively; a match there ends the search,
+				// otherwise later siblings are still examined.
 				bool flag = ((Element)l.get(i)).GetSequence() == 1;
 				if (flag)
 				{
-					return this.CheckTupleElement(context, ((Element)l.get(i)).GetChildren());
+					if (this.CheckTupleElement(context, ((Element)l.get(i)).GetChildren()) == 0)
+					{
+						return 0;
+					}
+					continue;
 				}
 				// Ids are compared ignoring case, so a local name "C1" matches a context "c1".
 				bool flag2 = String.instancehelper_equalsIgnoreCase(((Element)l.get(i)).GetLocalName(), context.GetId());
@@ -394,13 +398,17 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int k = 0; k < ((Element)queryContext.Records2().get(j)).GetChildren().size(); k++)
 				{
-					// As in CheckTupleElement, the first child with sequence 1 ends the search
-					// with the result of the recursion, whatever later records hold.
+					// As in CheckTupleElement, a child with sequence 1 is searched recursively; only
+					// a match there ends the search, otherwise later children and records are examined.
 					bool flag2 = ((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetSequence() == 1;
 					if (flag2)
 					{
-						ContextValidator.logger.log(Level.INFO, "Exiting chkUnUsedContext, with Context and InstanceDocument parameters, of ContextValidator.");
-						return this.CheckTupleElement(context, ((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetChildren());
+						if (this.CheckTupleElement(context, ((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetChildren()) == 0)
+						{
+							ContextValidator.logger.log(Level.INFO, "Exiting chkUnUsedContext, with Context and InstanceDocument parameters, of ContextValidator.");
+							return 0;
+						}
+						continue;
 					}
 					bool flag3 = String.instancehelper_equalsIgnoreCase(((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetLocalName(), context.GetId());
 					if (flag3)
