@@ -322,9 +322,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     string type = arc.GetType();
                     hrefs.add(arc.GetHref());
                     orders.add(arc.GetPrefix());
-                    // The inner bound is taken from link.f(), while the arcs read come from the
-                    // merged list of every link sharing link.c().
-                    for (int j = i + 1; j < link.f().size(); j++)
+                    // The inner bound and the arcs read both come from the merged list of every
+                    // link sharing link.c().
+                    for (int j = i + 1; j < arcs.size(); j++)
                     {
                         Arc2 other = (Arc2)arcs.get(j);
                         if (java.lang.String.instancehelper_equals(arc.GetRole(), other.GetRole()) && !java.lang.String.instancehelper_equals(other.GetTitle(), "prohibited") && java.lang.String.instancehelper_equals(type, other.GetType()))
@@ -492,27 +492,27 @@ namespace synobex.xbrl.validator.ElementValidators
                             if (!java.lang.String.instancehelper_equals(first.GetPrefix(), "") && !java.lang.String.instancehelper_equals(second.GetPrefix(), "") && java.lang.String.instancehelper_equals(first.GetValue(), "decimals") && java.lang.String.instancehelper_equals(second.GetValue(), "decimals"))
                             {
                                 // Converts the decimals attribute into a power-of-ten scale. The
-                                // sign is dropped: "-3" and "3" both give 10^3 = 1000, and "INF"
+                                // sign is kept: "-3" gives 10^-3 and "3" gives 10^3, and "INF"
                                 // gives 1. Integer.parseInt throws on any other text, and the
                                 // caller's catch absorbs that.
-                                int firstScale = java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") ? 1 : IKVM.Runtime.ByteCodeHelper.d2i(java.lang.Math.pow(10d, (double)java.lang.Math.abs(java.lang.Integer.parseInt(first.GetPrefix()))));
-                                int secondScale = java.lang.String.instancehelper_equals(second.GetPrefix(), "INF") ? 1 : IKVM.Runtime.ByteCodeHelper.d2i(java.lang.Math.pow(10d, (double)java.lang.Math.abs(java.lang.Integer.parseInt(second.GetPrefix()))));
+                                double firstScale = java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") ? 1d : java.lang.Math.pow(10d, (double)java.lang.Integer.parseInt(first.GetPrefix()));
+                                double secondScale = java.lang.String.instancehelper_equals(second.GetPrefix(), "INF") ? 1d : java.lang.Math.pow(10d, (double)java.lang.Integer.parseInt(second.GetPrefix()));
                                 if (!java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") && !java.lang.String.instancehelper_equals(second.GetPrefix(), "INF"))
                                 {
-                                    // Both values are brought to their own scale before the exact
-                                    // double comparison. With decimals 2 and text "12.5",
-                                    // firstValue is 12.5 / 100 * 100.
-                                    firstValue = java.lang.Double.parseDouble(first.GetText()) / firstScale * firstScale;
-                                    secondValue = java.lang.Double.parseDouble(second.GetText()) / secondScale * secondScale;
+                                    // Both values are rounded at their own scale before the exact
+                                    // double comparison. With decimals 2 and text "12.345",
+                                    // firstValue is round(12.345 * 100) / 100.
+                                    firstValue = java.lang.Math.round(java.lang.Double.parseDouble(first.GetText()) * firstScale) / firstScale;
+                                    secondValue = java.lang.Math.round(java.lang.Double.parseDouble(second.GetText()) * secondScale) / secondScale;
                                 }
                                 else if (java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") && !java.lang.String.instancehelper_equals(second.GetPrefix(), "INF"))
                                 {
                                     firstValue = java.lang.Double.parseDouble(first.GetText());
-                                    secondValue = java.lang.Double.parseDouble(second.GetText()) / secondScale * secondScale;
+                                    secondValue = java.lang.Math.round(java.lang.Double.parseDouble(second.GetText()) * secondScale) / secondScale;
                                 }
                                 else if (!java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") && java.lang.String.instancehelper_equals(second.GetPrefix(), "INF"))
                                 {
-                                    firstValue = java.lang.Double.parseDouble(first.GetText()) / firstScale * firstScale;
+                                    firstValue = java.lang.Math.round(java.lang.Double.parseDouble(first.GetText()) * firstScale) / firstScale;
                                     secondValue = java.lang.Double.parseDouble(second.GetText());
                                 }
                                 if (firstValue != secondValue)
@@ -540,6 +540,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < context.Records2().size(); i++)
                 {
                     java.util.List children = ((Element)context.Records2().get(i)).GetChildren();
+                    matches.clear();
                     for (int j = 0; j < children.size(); j++)
                     {
                         for (int k = 0; k < aliasHrefs.size(); k++)
@@ -562,8 +563,8 @@ namespace synobex.xbrl.validator.ElementValidators
                             }
                         }
                     }
-                    // matches is not cleared between records, so indices gathered under an earlier
-                    // record are also applied to the children of later records.
+                    // matches is cleared at the start of each record, so only indices gathered
+                    // under this record are applied to its children.
                     for (int j = 0; j < matches.size(); j++)
                     {
                         if (matches.size() > 1 && j + 1 < matches.size())
@@ -578,21 +579,21 @@ namespace synobex.xbrl.validator.ElementValidators
                                 }
                                 if (!java.lang.String.instancehelper_equals(first.GetPrefix(), "") && !java.lang.String.instancehelper_equals(second.GetPrefix(), "") && java.lang.String.instancehelper_equals(first.GetValue(), "decimals") && java.lang.String.instancehelper_equals(second.GetValue(), "decimals"))
                                 {
-                                    int firstScale = java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") ? 1 : IKVM.Runtime.ByteCodeHelper.d2i(java.lang.Math.pow(10d, (double)java.lang.Math.abs(java.lang.Integer.parseInt(first.GetPrefix()))));
-                                    int secondScale = java.lang.String.instancehelper_equals(second.GetPrefix(), "INF") ? 1 : IKVM.Runtime.ByteCodeHelper.d2i(java.lang.Math.pow(10d, (double)java.lang.Math.abs(java.lang.Integer.parseInt(second.GetPrefix()))));
+                                    double firstScale = java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") ? 1d : java.lang.Math.pow(10d, (double)java.lang.Integer.parseInt(first.GetPrefix()));
+                                    double secondScale = java.lang.String.instancehelper_equals(second.GetPrefix(), "INF") ? 1d : java.lang.Math.pow(10d, (double)java.lang.Integer.parseInt(second.GetPrefix()));
                                     if (!java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") && !java.lang.String.instancehelper_equals(second.GetPrefix(), "INF"))
                                     {
-                                        firstValue = java.lang.Double.parseDouble(first.GetText()) / firstScale * firstScale;
-                                        secondValue = java.lang.Double.parseDouble(second.GetText()) / secondScale * secondScale;
+                                        firstValue = java.lang.Math.round(java.lang.Double.parseDouble(first.GetText()) * firstScale) / firstScale;
+                                        secondValue = java.lang.Math.round(java.lang.Double.parseDouble(second.GetText()) * secondScale) / secondScale;
                                     }
                                     else if (java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") && !java.lang.String.instancehelper_equals(second.GetPrefix(), "INF"))
                                     {
                                         firstValue = java.lang.Double.parseDouble(first.GetText());
-                                        secondValue = java.lang.Double.parseDouble(second.GetText()) / secondScale * secondScale;
+                                        secondValue = java.lang.Math.round(java.lang.Double.parseDouble(second.GetText()) * secondScale) / secondScale;
                                     }
                                     else if (!java.lang.String.instancehelper_equals(first.GetPrefix(), "INF") && java.lang.String.instancehelper_equals(second.GetPrefix(), "INF"))
                                     {
-                                        firstValue = java.lang.Double.parseDouble(first.GetText()) / firstScale * firstScale;
+                                        firstValue = java.lang.Math.round(java.lang.Double.parseDouble(first.GetText()) * firstScale) / firstScale;
                                         secondValue = java.lang.Double.parseDouble(second.GetText());
                                     }
                                     if (firstValue != secondValue)
@@ -646,9 +647,10 @@ namespace synobex.xbrl.validator.ElementValidators
             java.util.ArrayList shares = new java.util.ArrayList();
             java.util.ArrayList percents = new java.util.ArrayList();
             java.util.ArrayList perShares = new java.util.ArrayList();
-            // weight keeps the last non-empty arc weight found while scanning. Label resources are
-            // then matched against that single value for every concept.
+            // weights keeps the non-empty arc weight found for each concept while scanning. Label
+            // resources are then matched against that concept's own value.
             string weight = null;
+            java.util.HashMap weights = new java.util.HashMap();
             for (int i = 0; i < locators.size(); i++)
             {
                 Locator locator = (Locator)locators.get(i);
@@ -659,6 +661,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 if (arcIndex != -1 && !java.lang.String.instancehelper_equals(((Arc2)arcs.get(arcIndex)).GetWeight(), ""))
                 {
                     weight = ((Arc2)arcs.get(arcIndex)).GetWeight();
+                    weights.put(locator.GetNamespaceUri(), weight);
                     for (int j = 0; j < this.localDao.Candidates2().size(); j++)
                     {
                         int itemIndex = ((Document)this.localDao.Candidates2().get(j)).Locators2().indexOf(new ConceptItem(name));
@@ -702,7 +705,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     for (int m = 0; m < labels.size(); m++)
                                     {
                                         int refIndex = link.i().indexOf(new ConceptRef((string)labels.get(m)));
-                                        if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), weight))
+                                        if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), (string)weights.get(percents.get(i))))
                                         {
                                             string labelText = ((ConceptRef)link.i().get(refIndex)).Key();
                                             // A percent label must contain "in hundredths"; the
@@ -742,7 +745,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         for (int m = 0; m < labels.size(); m++)
                                         {
                                             int refIndex = link.i().indexOf(new ConceptRef((string)labels.get(m)));
-                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), weight))
+                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), (string)weights.get(shares.get(i))))
                                             {
                                                 string labelText = ((ConceptRef)link.i().get(refIndex)).Key();
                                                 if (!labelText.Contains("in shares"))
@@ -781,7 +784,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         for (int m = 0; m < labels.size(); m++)
                                         {
                                             int refIndex = link.i().indexOf(new ConceptRef((string)labels.get(m)));
-                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), weight))
+                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), (string)weights.get(perShares.get(i))))
                                             {
                                                 string labelText = ((ConceptRef)link.i().get(refIndex)).Key();
                                                 if (!labelText.Contains("in dollars per share"))
@@ -1292,7 +1295,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         int hashIndex = java.lang.String.instancehelper_indexOf(roleReference.GetHref(), "#");
                                         if (!java.lang.String.instancehelper_equals(roleReference.GetHref(), ""))
                                         {
-                                            fileName = java.lang.String.instancehelper_substring(roleReference.GetHref(), 0, hashIndex);
+                                            fileName = hashIndex == -1 ? roleReference.GetHref() : java.lang.String.instancehelper_substring(roleReference.GetHref(), 0, hashIndex);
                                         }
                                         if (fileName.Contains("/"))
                                         {
