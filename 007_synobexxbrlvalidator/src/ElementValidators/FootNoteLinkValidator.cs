@@ -37,7 +37,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			FootNoteLinkValidator.logger.log(Level.INFO, "Entering chkrole, with FootNoteLink parameter, of FootNoteLinkValidator.");
 			string fragment = String.instancehelper_substring(locator.GetNamespaceUri(), String.instancehelper_indexOf(locator.GetNamespaceUri(), "#") + 1);
-			string document = String.instancehelper_substring(locator.GetNamespaceUri(), 0, String.instancehelper_indexOf(locator.GetNamespaceUri(), "#"));
+			string document = String.instancehelper_indexOf(locator.GetNamespaceUri(), "#") < 0 ? "" : String.instancehelper_substring(locator.GetNamespaceUri(), 0, String.instancehelper_indexOf(locator.GetNamespaceUri(), "#"));
 			if (!String.instancehelper_isEmpty(document) && !String.instancehelper_equalsIgnoreCase(document, documentName))
 			{
 				FootNoteLinkValidator.logger.log(Level.INFO, "Exiting chkrole, with FootNoteLink parameter, from if condition of FootNoteLinkValidator.");
@@ -260,7 +260,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				if (String.instancehelper_contains(href, "http:"))
 				{
-					href = String.instancehelper_substring(href, String.instancehelper_lastIndexOf(href, File.pathSeparator) + 1);
+					href = String.instancehelper_substring(href, String.instancehelper_lastIndexOf(href, "http:"));
 					HttpURLConnection.setFollowRedirects(false);
 					string address = href;
 					try
@@ -390,7 +390,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					else if (this.CheckLinkRole((FootNoteLink)footNoteLinks.@get(i)) == 2 && this.Context.IsPending())
 					{
-						ErrorModel.AddErrorCode("fris_2.9.3b", usGaapTarget, "");
+						ErrorModel.AddErrorCode("fris_2.9.3b", frisTarget, "");
 					}
 					if (this.CheckArcRolesConsistent((FootNoteLink)footNoteLinks.@get(i)) == 1)
 					{
