@@ -76,7 +76,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			if (uri.Contains("http:"))
 			{
-				uri = uri.Substring(uri.LastIndexOf(File.pathSeparator, System.StringComparison.Ordinal) + 1);
+				uri = uri.Substring(uri.LastIndexOf(';') + 1);
 				HttpURLConnection.setFollowRedirects(false);
 				string text2 = uri;
 				try
