@@ -306,7 +306,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ConceptDefinition definition = (ConceptDefinition)documents.get(index);
 				for (int linkIndex = 0; linkIndex < definition.GetParents().size(); linkIndex++)
 				{
-					string linkName = ((ExtendedLink)definition.GetParents().get(0)).h();
+					string linkName = ((ExtendedLink)definition.GetParents().get(linkIndex)).h();
 					if (linkName.Contains("presentationLink"))
 					{
 						presentationLinks.add((ExtendedLink)definition.GetParents().get(linkIndex));
