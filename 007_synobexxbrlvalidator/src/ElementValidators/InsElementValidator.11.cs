@@ -84,12 +84,13 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					ErrorModel.AddErrorCode("fris_item_3", treeMap, "");
 				}
-				// Declared outside the loop, so a fact whose concept is found in no schema reuses
-				// the type resolved for the previous fact.
+				// Declared outside the loop and cleared for each fact, so a fact whose concept is
+				// found in no schema has no type.
 				string itemType = null;
 				ConceptItem conceptItem = new ConceptItem();
 				for (int i = 0; i < arrayList.size(); i++)
 				{
+					itemType = null;
 					string text = ((Element)arrayList.get(i)).GetName();
 					// Drops the namespace prefix; with no colon, indexOf gives -1 and the whole
 					// name is kept.
@@ -114,7 +115,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							}
 						}
 					}
-					if (XbrlValidator.ContainsNumericItemType(itemType))
+					if (itemType != null && XbrlValidator.ContainsNumericItemType(itemType))
 					{
 						int num = this.CheckDecimals2((Element)arrayList.get(i));
 						// CheckDecimals2 result 1 maps to code 11a and 3 to 11b; other values
