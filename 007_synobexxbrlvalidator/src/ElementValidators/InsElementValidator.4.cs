@@ -402,7 +402,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			// An arc titled "prohibited" (any case) removes itself. It also removes every matching
 			// arc with the same end, type and language and a different title whose order is not
-			// above its own. Order must parse as an integer, or parseInt throws.
+			// above its own. Order must parse as a decimal number, or parseDouble throws.
 			for (int i = 0; i < matchingArcs.size(); i++)
 			{
 				if (!string.Equals(((Arc2)matchingArcs.get(i)).GetTitle(), "prohibited", StringComparison.OrdinalIgnoreCase))
@@ -411,7 +411,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				for (int j = 0; j < matchingArcs.size(); j++)
 				{
-					if (((Arc2)matchingArcs.get(i)).GetEnd().Equals(((Arc2)matchingArcs.get(j)).GetEnd()) && ((Arc2)matchingArcs.get(i)).GetType().Equals(((Arc2)matchingArcs.get(j)).GetType()) && ((Arc2)matchingArcs.get(i)).GetLang().Equals(((Arc2)matchingArcs.get(j)).GetLang()) && !((Arc2)matchingArcs.get(i)).GetTitle().Equals(((Arc2)matchingArcs.get(j)).GetTitle()) && java.lang.Integer.parseInt(((Arc2)matchingArcs.get(i)).GetOrder()) >= java.lang.Integer.parseInt(((Arc2)matchingArcs.get(j)).GetOrder()))
+					if (((Arc2)matchingArcs.get(i)).GetEnd().Equals(((Arc2)matchingArcs.get(j)).GetEnd()) && ((Arc2)matchingArcs.get(i)).GetType().Equals(((Arc2)matchingArcs.get(j)).GetType()) && ((Arc2)matchingArcs.get(i)).GetLang().Equals(((Arc2)matchingArcs.get(j)).GetLang()) && !((Arc2)matchingArcs.get(i)).GetTitle().Equals(((Arc2)matchingArcs.get(j)).GetTitle()) && java.lang.Double.parseDouble(((Arc2)matchingArcs.get(i)).GetOrder()) >= java.lang.Double.parseDouble(((Arc2)matchingArcs.get(j)).GetOrder()))
 					{
 						removedArcs.add(matchingArcs.get(j));
 					}
