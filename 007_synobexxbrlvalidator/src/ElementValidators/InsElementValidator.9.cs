@@ -240,15 +240,21 @@ namespace synobex.xbrl.validator.ElementValidators
             }
             string ai;
             ai = aa;
-            // Only the first "href" is examined. Its value runs from the next '=' to the next '>'
-            // and must begin with a quoted sec.gov address.
+            // Only the first "href" is examined. Its value runs from the next '=' to the next '>',
+            // or to the end when there is none, and must begin with a quoted sec.gov address.
             if (ai.Contains("href"))
             {
                 string af;
                 af = aa.Substring(aa.IndexOf("href", StringComparison.Ordinal));
                 int valueStart;
                 valueStart = af.IndexOf('=') + 1;
-                af = af.Substring(valueStart, af.IndexOf('>') - valueStart);
+                int valueEnd;
+                valueEnd = af.IndexOf('>', valueStart);
+                if (valueEnd == -1)
+                {
+                    valueEnd = af.Length;
+                }
+                af = af.Substring(valueStart, valueEnd - valueStart);
                 if (!af.StartsWith("\"http://www.sec.gov", StringComparison.Ordinal))
                 {
                     logger.log(Level.INFO, "Exiting chkUSGAAPfactTextBlock method of InsElementValidator.");
@@ -513,17 +519,18 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Returns 0 for "true", 1 for "false", and 2 as soon as an element's name differs from aa.
-        /// Because of that, only a first element named aa can reach the true and false tests. Other
-        /// text on the matching element keeps the loop going, and an empty list returns 0.
+        /// Returns 0 for "true", 1 for "false", and 2 when no element in a non-empty list is named
+        /// aa. Other text on a matching element keeps the loop going, and an empty list returns 0.
         /// </summary>
         private int CheckUsGaapAmendmentFlag(string aa, java.util.List ab)
         {
             logger.log(Level.INFO, "Entering USGAAPchkAmendmentFlag method of InsElementValidator.");
+            bool found = false;
             for (int ac = 0; ac < ab.size(); ac++)
             {
                 if (aa.Equals(((Element)ab.get(ac)).GetName()))
                 {
+                    found = true;
                     if (((Element)ab.get(ac)).GetText().Equals("true"))
                     {
                         logger.log(Level.INFO, "Exiting USGAAPchkAmendmentFlag method of InsElementValidator.");
@@ -537,7 +544,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                     }
                 }
-                else
+                else if (!found && ac == ab.size() - 1)
                 {
                     return 2;
                 }
@@ -550,14 +557,20 @@ namespace synobex.xbrl.validator.ElementValidators
         private string RemoveComments(string aa)
         {
             logger.log(Level.INFO, "Entering removeCommnents method of InsElementValidator.");
-            // The loop stops once either marker is missing, so an unclosed "<!--" is left in
-            // place.
+            // The loop stops once either marker is missing or no "-->" follows the first "<!--",
+            // so an unclosed "<!--" is left in place.
             for (; aa.Contains("<!--") && aa.Contains("-->"); )
             {
                 int commentStart;
                 commentStart = aa.IndexOf("<!--", StringComparison.Ordinal);
+                int commentEnd;
+                commentEnd = aa.IndexOf("-->", commentStart, StringComparison.Ordinal);
+                if (commentEnd == -1)
+                {
+                    break;
+                }
                 string ab;
-                ab = aa.Substring(commentStart, aa.IndexOf("-->", StringComparison.Ordinal) + 3 - commentStart);
+                ab = aa.Substring(commentStart, commentEnd + 3 - commentStart);
                 // Replace removes every identical copy of this comment in one pass, not just the
                 // first.
                 aa = aa.Replace(ab, "");
