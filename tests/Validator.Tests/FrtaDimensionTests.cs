@@ -114,6 +114,7 @@ namespace Validator.Tests
             Assert.DoesNotContain("Exception", output);
             Assert.Equal(new[]
             {
+                "dim-def.xml inconsistency_100-0007 Warning d_AllRegions@13",
                 "dim-def.xml inconsistency_100-0007 Warning d_North@14",
                 "dim-def.xml inconsistency_600-0001 Warning RegionAxis@14",
                 "dim-def.xml inconsistency_600-0001 Warning South@21",

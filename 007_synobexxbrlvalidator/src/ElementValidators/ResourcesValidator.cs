@@ -675,36 +675,39 @@ namespace synobex.xbrl.validator.ElementValidators
             for (int index1 = 0; index1 < locDetails.size(); ++index1)
             {
                 ArrayList arrayList = this.getArcLabelConcept(extendedLinkDetail, ((Locator) locDetails.get(index1)).GetHref());
+                // These flags are reset for each locator.
+                int num1 = 0;
+                int num2 = 0;
                 for (int index2 = 0; index2 < arrayList.size(); ++index2)
                 {
                     for (int index3 = 0; index3 < resource.size(); ++index3)
                     {
                         ConceptRef label = (ConceptRef) resource.get(index3);
-                        // These flags are reset for each resource.
-                        int num1 = 0;
-                        int num2 = 0;
                         if (String.instancehelper_equals((string) arrayList.get(index2), (object) label.Id()) && String.instancehelper_endsWith(label.Value(), "/label"))
                         {
                             num1 = 1;
                             str2 = label.Key();
                         }
-                        if (num1 != 0 && String.instancehelper_equals((string) arrayList.get(index2), (object) label.Id()) && String.instancehelper_endsWith(label.Value(), "/totalLabel"))
+                        if (String.instancehelper_equals((string) arrayList.get(index2), (object) label.Id()) && String.instancehelper_endsWith(label.Value(), "/totalLabel"))
                         {
                             num2 = 1;
                             str3 = label.Key();
                         }
                         if (num1 != 0 && num2 != 0)
                         {
-                            // The offsets 6 and 11 are the lengths of "Total " and "Aggregated ",
-                            // trailing space included.
+                            // The offsets 6, 11 and 10 are the lengths of "Total ", "Aggregated "
+                            // and "Aggregate ", trailing space included. A total label without
+                            // such a prefix is compared whole.
+                            str1 = str3;
                             if (String.instancehelper_startsWith(str3, "Total"))
                                 str1 = String.instancehelper_substring(str3, String.instancehelper_indexOf(str3, "Total") + 6);
                             if (String.instancehelper_startsWith(str3, "Aggregated"))
                                 str1 = String.instancehelper_substring(str3, String.instancehelper_indexOf(str3, "Aggregated") + 11);
-                            if (String.instancehelper_startsWith(str3, "Aggregate"))
-                                str1 = String.instancehelper_substring(str3, String.instancehelper_indexOf(str3, "Aggregated") + 10);
+                            else if (String.instancehelper_startsWith(str3, "Aggregate"))
+                                str1 = String.instancehelper_substring(str3, String.instancehelper_indexOf(str3, "Aggregate") + 10);
                             if (!String.instancehelper_equalsIgnoreCase(str1, str2))
                                 ErrorModel.AddErrorCode("inconsistency_200-0003", validation, label.Key());
+                            num2 = 0;
                         }
                     }
                 }
@@ -748,8 +751,8 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering chkIsPresentInDefinition,  of ResourcesValidator.");
             Locator locator = new Locator();
-            // str is the bare concept name, and the probe matches only locators whose namespace
-            // URI equals it exactly.
+            // str is the bare concept name. It is matched against the part after '#' of each
+            // locator href.
             locator.SetNamespaceUri(str);
             for (int index1 = 0; index1 < linkBaseDocuments.size(); ++index1)
             {
@@ -870,13 +873,20 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int index1 = 0; index1 < preArcDetails.size(); ++index1)
                 {
                     Arc2 arc3 = (Arc2) preArcDetails.get(index1);
+                    num = 0;
                     for (int index2 = 0; index2 < preArcDetails.size(); ++index2)
                     {
                         if (!String.instancehelper_equals(((Arc2) preArcDetails.get(index1)).GetRole(), (object) ((Arc2) preArcDetails.get(index2)).GetHref()))
                             ++num;
                     }
                     if (num == preArcDetails.size())
-                        arrayList.add((object) arc3);
+                    {
+                        int index3 = 0;
+                        while (index3 < arrayList.size() && !String.instancehelper_equals(((Arc2) arrayList.get(index3)).GetRole(), (object) arc3.GetRole()))
+                            ++index3;
+                        if (index3 == arrayList.size())
+                            arrayList.add((object) arc3);
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -1029,7 +1039,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             for (int index2 = 0; index2 < arrayList4.size(); ++index2)
                             {
-                                if (String.instancehelper_equals(((ConceptRef) resource.get(index1)).Value(), (object) "http://www.xbrl.org/2003/role/verboseLabel") && String.instancehelper_equals(((ConceptRef) resource.get(index1)).Key(), (object) ((ConceptRef) arrayList4.get(index2)).Key()))
+                                if (String.instancehelper_equals(((ConceptRef) resource.get(index1)).Value(), (object) "http://www.xbrl.org/2003/role/verboseLabel") && String.instancehelper_equals(((ConceptRef) resource.get(index1)).Key(), (object) ((ConceptRef) arrayList4.get(index2)).Key()) && ((ConceptRef) resource.get(index1)).Line() != ((ConceptRef) arrayList4.get(index2)).Line())
                                 {
                                     validation = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((ConceptRef) arrayList4.get(index2)).Href()), this.taxonomyValidation);
                                     ErrorModel.AddErrorCode("frta_2.1.11a", validation, new StringBuilder(String.valueOf((object) StringEscapeUtils.escapeXml(((ConceptRef) arrayList4.get(index2)).Key()))).append("!!").toString());
@@ -1142,6 +1152,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     if (String.instancehelper_equals(((Arc2) arcDetails.get(index1)).GetType(), (object) "http://xbrl.org/int/dim/arcrole/dimension-domain"))
                     {
                         string toXlinkLabel = ((Arc2) arcDetails.get(index1)).GetHref();
+                        hashSet1.add((object) toXlinkLabel);
                         for (int index2 = 0; index2 < arcDetails.size(); ++index2)
                         {
                             if (String.instancehelper_equals(((Arc2) arcDetails.get(index2)).GetType(), (object) "http://xbrl.org/int/dim/arcrole/domain-member"))
@@ -1206,6 +1217,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 if (String.instancehelper_equals(((Arc2) arcDetails.get(index1)).GetType(), (object) "http://xbrl.org/int/dim/arcrole/all"))
                 {
+                    arrayList.clear();
                     for (int index2 = index1 + 1; index2 < arcDetails.size(); ++index2)
                     {
                         if (String.instancehelper_equals(((Arc2) arcDetails.get(index2)).GetType(), (object) "http://xbrl.org/int/dim/arcrole/all") && String.instancehelper_equals(((Arc2) arcDetails.get(index2)).GetRole(), (object) ((Arc2) arcDetails.get(index1)).GetRole()))
@@ -1236,9 +1248,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     Arc2 arc = (Arc2) arcDetails.get(index);
                     if (String.instancehelper_equals(arc.GetType(), (object) "http://xbrl.org/int/dim/arcrole/notAll"))
                         ErrorModel.AddErrorCode("inconsistency_600-0004", validation, new StringBuilder(String.valueOf((object) arc.GetRole())).append("!!").append(arc.GetLine()).toString());
-                    if ((object) arc.GetActuate() != (object) "")
+                    if (!string.IsNullOrEmpty(arc.GetActuate()))
                         ErrorModel.AddErrorCode("inconsistency_600-0005", validation, new StringBuilder(String.valueOf((object) arc.GetRole())).append("!!").append(arc.GetLine()).toString());
-                    if ((object) arc.GetShow() != (object) "")
+                    if (!string.IsNullOrEmpty(arc.GetShow()))
                         ErrorModel.AddErrorCode("inconsistency_600-0017", validation, new StringBuilder(String.valueOf((object) arc.GetRole())).append("!!").append(arc.GetLine()).toString());
                     if (String.instancehelper_equals(arc.GetType(), (object) "http://xbrl.org/int/dim/arcrole/all") && !String.instancehelper_equals(arc.GetFrom(), (object) "scenario"))
                         ErrorModel.AddErrorCode("inconsistency_600-0003", validation, new StringBuilder(String.valueOf((object) arc.GetRole())).append("!!").append(arc.GetLine()).toString());
@@ -1550,8 +1562,7 @@ namespace synobex.xbrl.validator.ElementValidators
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering chkPresenceinPresentataion,  of ResourcesValidator.");
             string[] strArray = String.instancehelper_split(pres, "#");
             Locator locator = new Locator();
-            // The probe holds only the bare concept name, so it matches only locators whose
-            // namespace URI is that name exactly.
+            // The bare concept name is matched against the part after '#' of each locator href.
             locator.SetNamespaceUri(strArray[1]);
             try
             {
