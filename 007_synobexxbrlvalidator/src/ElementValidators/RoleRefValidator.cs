@@ -143,9 +143,8 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckXbrlRoleRef(RoleReference roleRef, string fileKey)
         {
             logger.log((Priority) Level.INFO, (object) "Entering chkXBRLroleRef,  of RoleRefValidator.");
-            // The href is assumed to contain '#'. indexOf gives -1 otherwise, and substring(0, -1)
-            // throws.
-            string fileName = java.lang.String.instancehelper_substring(roleRef.GetHref(), 0, java.lang.String.instancehelper_indexOf(roleRef.GetHref(), "#"));
+            // When the href has no '#', the whole href is taken as the file part.
+            string fileName = java.lang.String.instancehelper_indexOf(roleRef.GetHref(), "#") == -1 ? roleRef.GetHref() : java.lang.String.instancehelper_substring(roleRef.GetHref(), 0, java.lang.String.instancehelper_indexOf(roleRef.GetHref(), "#"));
             // Both separator kinds are stripped in turn, so "dir/sub\\a.xsd#r" reduces to "a.xsd".
             if (fileName.Contains("/"))
             {
@@ -504,9 +503,9 @@ namespace synobex.xbrl.validator.ElementValidators
             if (this.ValidateRoleRefHref(roleRef) == 0)
             {
                 int found = 0;
-                // As in CheckXbrlRoleRef, the href must contain '#' or the substring throws.
+                // As in CheckXbrlRoleRef, an href without '#' is taken whole as the path.
                 int hashIndex = java.lang.String.instancehelper_indexOf(roleRef.GetHref(), "#");
-                string path = java.lang.String.instancehelper_substring(roleRef.GetHref(), 0, hashIndex);
+                string path = hashIndex == -1 ? roleRef.GetHref() : java.lang.String.instancehelper_substring(roleRef.GetHref(), 0, hashIndex);
                 string fileName;
                 // Unlike CheckXbrlRoleRef, only one separator kind is stripped. '/' wins when both
                 // are present.
@@ -623,9 +622,9 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log((Priority) Level.INFO, (object) "Entering chkRoleURI method,which takes RoleRef as parameter, of RoleRefValidator");
             int hashIndex = java.lang.String.instancehelper_indexOf(roleRef.GetHref(), "#");
             string fileName = "";
-            // An empty href leaves fileName empty. The fragment then becomes the whole href,
+            // An href without '#' leaves fileName empty. The fragment then becomes the whole href,
             // because indexOf gives -1 and substring(0) is used.
-            if (!java.lang.String.instancehelper_equals(roleRef.GetHref(), (object) ""))
+            if (hashIndex != -1)
             {
                 fileName = java.lang.String.instancehelper_substring(roleRef.GetHref(), 0, hashIndex);
             }
@@ -898,9 +897,9 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             ErrorModel.AddErrorCode("xbrl_roleref_invalid", errors, roleRef.GetArcRole() + "!!" + roleRef.GetLine());
                         }
-                        // This test covers the whole list, not roleRef, so one duplicate adds
-                        // xbrl_roleref_7 once for every roleRef in the linkbase.
-                        if (this.CheckSimilarRoleRef(linkbase.GetChildren()) == 1)
+                        // This test counts roleRef's own roleURI in the list, so xbrl_roleref_7 is
+                        // added only for roleRefs whose roleURI is duplicated.
+                        if (this.CheckDuplicateRoleUri(roleRef.GetArcRole(), (List) roleRefs) == 1)
                         {
                             ErrorModel.AddErrorCode("xbrl_roleref_7", errors, ((RoleReference) linkbase.GetChildren().get(j)).GetArcRole() + "!!" + roleRef.GetLine());
                         }
