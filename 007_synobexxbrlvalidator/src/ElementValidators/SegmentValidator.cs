@@ -117,10 +117,10 @@ namespace synobex.xbrl.validator.ElementValidators
                                     logger
                                         .log(Level.INFO,
                                             "Entering chkTypedMemberNotTypedDimensionError,  of SegmentValidator.");
-                                    // In the same-document case the id is returned, not the
-                                    // element name. The caller compares that against the element's
+                                    // In the same-document case the element name is returned.
+                                    // The caller compares that against the element's
                                     // local name.
-                                    return id;
+                                    return ((ConceptItem)((Document)documents.get(documentIndex)).Locators2().get(i)).GetName();
                                 }
                             }
                         }
