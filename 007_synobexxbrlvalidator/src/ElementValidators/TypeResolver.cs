@@ -37,7 +37,18 @@ namespace synobex.xbrl.validator.ElementValidators
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string CheckType(string str, LocalDao VELDALIXPrtQDimDaoObj)
 		{
+			return CheckType(str, VELDALIXPrtQDimDaoObj, new java.util.HashSet());
+		}
+		
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static string CheckType(string str, LocalDao VELDALIXPrtQDimDaoObj, java.util.Set visited)
+		{
 			logger.log(Level.INFO, "Entering chkType method of CommonElementValidator");
+			if (!visited.add(str))
+			{
+				logger.log(Level.INFO, "Exiting chkType method of CommonElementValidator");
+				return str;
+			}
 			string name;
 			if (global::java.lang.String.instancehelper_contains(str, global::java.lang.CharSequence.Cast(":")))
 			{
@@ -77,7 +88,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							// This is not yet a base type, so resolution repeats from the
 							// referenced name. If that throws, the error is logged and the scan
 							// continues.
-							return synobex.xbrl.validator.ElementValidators.TypeResolver.CheckType(str, VELDALIXPrtQDimDaoObj);
+							return synobex.xbrl.validator.ElementValidators.TypeResolver.CheckType(str, VELDALIXPrtQDimDaoObj, visited);
 						}
 						catch (global::java.lang.Exception ex2)
 						{
