@@ -325,7 +325,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					Log.log((Priority) Level.INFO, (object) "Exiting if statement chkDivide method,which takes Unit as parameter, of UnitValidator,return 1");
 					return 1;
 				}
-				if (unit.GetMeasure1().equals((object) ""))
+				if (unit.GetMeasure1().isEmpty())
 				{
 					Log.log((Priority) Level.INFO, (object) "Exiting if statement chkDivide method,which takes Unit as parameter, of UnitValidator,return 2");
 					return 2;
@@ -640,7 +640,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				// Selects units whose numerator and denominator both start with "iso4217:", a
 				// ratio of two currencies. Only the first measure on each side is examined.
-				if (((Unit) units.@get(index)).GetMeasure2().size() > 0 && (string) ((Unit) units.@get(index)).GetMeasure2().@get(0) != null && !String.instancehelper_equals((string) ((Unit) units.@get(index)).GetMeasure2().@get(0), (object) "") && String.instancehelper_startsWith((string) ((Unit) units.@get(index)).GetMeasure2().@get(0), "iso4217:") && !String.instancehelper_equals((string) ((Unit) units.@get(index)).GetMeasure1().@get(0), (object) "") && String.instancehelper_startsWith((string) ((Unit) units.@get(index)).GetMeasure1().@get(0), "iso4217:"))
+				if (((Unit) units.@get(index)).GetMeasure2().size() > 0 && (string) ((Unit) units.@get(index)).GetMeasure2().@get(0) != null && !String.instancehelper_equals((string) ((Unit) units.@get(index)).GetMeasure2().@get(0), (object) "") && String.instancehelper_startsWith((string) ((Unit) units.@get(index)).GetMeasure2().@get(0), "iso4217:") && ((Unit) units.@get(index)).GetMeasure1().size() > 0 && !String.instancehelper_equals((string) ((Unit) units.@get(index)).GetMeasure1().@get(0), (object) "") && String.instancehelper_startsWith((string) ((Unit) units.@get(index)).GetMeasure1().@get(0), "iso4217:"))
 				{
 					// Every fact that uses such a unit must be of pureItemType, compared without
 					// regard to case. Each other fact is reported with its name, value and line.
