@@ -38,13 +38,14 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 // Only .NET exceptions that map to a Java exception are printed and swallowed.
                 // Anything else, such as a mapped java.lang.Error, is rethrown. After a swallowed
-                // failure, execution still goes on to register the file and dispatch on its name.
+                // failure, the method returns and no check runs for this file.
                 global::java.lang.Throwable mapped = global::ikvm.runtime.Util.mapException(ex);
                 if (!(mapped is global::java.lang.Exception))
                 {
                     throw;
                 }
                 mapped.printStackTrace();
+                return;
             }
             // The short name is the text after the last backslash. If the path has no backslash,
             // lastIndexOf gives -1, so the start is 0 and the whole path is kept. For example,
