@@ -164,7 +164,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					.append("let $MinimumDepositRequiredToBeKeptWithVELDALIX := $ele[((name()='in-veldalix-rep:MinimumDepositRequiredToBeKeptWithVELDALIX') or (name() = 'MinimumDepositRequiredToBeKeptWithVELDALIX')) and @contextRef = $i/@contextRef] \n")
 					.append("return if($DepositsActuallyMaintainedWithVELDALIX and $MinimumDepositRequiredToBeKeptWithVELDALIX) \n")
 					.append("then( \n")
-					.append("let $temp := if($DepositsActuallyMaintainedWithVELDALIX/xs:decimal(text()) = xs:decimal(0) ) \n")
+					.append("let $temp := if($MinimumDepositRequiredToBeKeptWithVELDALIX/xs:decimal(text()) = xs:decimal(0) ) \n")
 					.append("then(xs:decimal(0)) \n")
 					.append("else($DepositsActuallyMaintainedWithVELDALIX/xs:decimal(text()) div $MinimumDepositRequiredToBeKeptWithVELDALIX/xs:decimal(text()) * xs:decimal(100)) \n")
 					.append("return if($i/round(xs:decimal(text())) = round($temp))then()else(<r total='{round($temp)}'/>,$i) \n")
