@@ -221,10 +221,10 @@ namespace synobex.xbrl.validator.ElementValidators {
                                             * value1);
                                 double power2 = (java.lang.Math.pow(10, decimalsValue2) 
                                             * value2);
-                                // "INF" and empty precision both count as 0 when choosing the
-                                // common precision. The branches below still parse the raw
-                                // precision, so an empty string there throws
-                                // NumberFormatException.
+                                value1 = power1;
+                                value2 = power2;
+                                // Empty precision counts as 0. An "INF" side takes the other
+                                // side's precision when choosing the common precision.
                                 int neg_decPrecision1 = ((itemdao.GetPublisher() == "INF" 
                                                 || itemdao.GetPublisher() == "") 
                                                 ? 0 
@@ -235,14 +235,18 @@ namespace synobex.xbrl.validator.ElementValidators {
                                                 : java.lang.Integer.parseInt(otherItem.GetPublisher()));
                                 // Both values are rounded to the coarser of the two precisions, so
                                 // facts that agree to the shared accuracy are not reported.
-                                int ans_decimal_precision = java.lang.Math.min(neg_decPrecision1, neg_decPrecision2);
+                                int ans_decimal_precision = ((itemdao.GetPublisher() == "INF") 
+                                            ? neg_decPrecision2 
+                                            : ((otherItem.GetPublisher() == "INF") 
+                                                ? neg_decPrecision1 
+                                                : java.lang.Math.min(neg_decPrecision1, neg_decPrecision2)));
                                 // Non-negative precision rounds to that many fraction digits with
                                 // banker's rounding. For example, 2.345 at precision 2 becomes
                                 // 2.34 and 2.355 becomes 2.36. Going through Double.toString first
                                 // keeps BigDecimal from exposing the binary expansion of the
                                 // double.
-                                if ((itemdao.GetPublisher() != "INF" 
-                                            && (java.lang.Integer.parseInt(itemdao.GetPublisher()) >= 0))) {
+                                if (((itemdao.GetPublisher() != "INF" || otherItem.GetPublisher() != "INF") 
+                                            && (neg_decPrecision1 >= 0))) {
                                     value1 = java.lang.Double.parseDouble(new java.math.BigDecimal(java.lang.Double.toString(power1))
                                                 .setScale(ans_decimal_precision, java.math.RoundingMode.HALF_EVEN)
                                                 .toPlainString());
@@ -250,25 +254,25 @@ namespace synobex.xbrl.validator.ElementValidators {
                                 else {
                                     // Negative precision rounds to a power of ten. For example,
                                     // 12345 with common precision -2 gives pow_val1 = 100 and
-                                    // value1 = 12300. An "INF" precision skips rounding, so value1
-                                    // keeps the unshifted parsed value rather than power1.
+                                    // value1 = 12300. When both precisions are "INF", rounding is
+                                    // skipped and value1 keeps power1.
                                     if ((itemdao.GetPublisher() != "INF" 
-                                                && (java.lang.Integer.parseInt(itemdao.GetPublisher()) < 0))) {
+                                                && (neg_decPrecision1 < 0))) {
                                         // The cast to int holds only for magnitudes up to 9; at 10
                                         // and beyond the power exceeds int range.
                                         int pow_val1 = ((int)(java.lang.Math.pow(10, java.lang.Math.abs(ans_decimal_precision))));
                                         value1 = (java.lang.Math.round((power1 / pow_val1)) * pow_val1);
                                     }
                                 }
-                                if ((otherItem.GetPublisher() != "INF" 
-                                            && (java.lang.Integer.parseInt(otherItem.GetPublisher()) >= 0))) {
+                                if (((otherItem.GetPublisher() != "INF" || itemdao.GetPublisher() != "INF") 
+                                            && (neg_decPrecision2 >= 0))) {
                                     value2 = java.lang.Double.parseDouble(new java.math.BigDecimal(java.lang.Double.toString(power2))
                                                 .setScale(ans_decimal_precision, java.math.RoundingMode.HALF_EVEN)
                                                 .toPlainString());
                                 }
                                 else {
                                     if ((otherItem.GetPublisher() != "INF" 
-                                                && (java.lang.Integer.parseInt(otherItem.GetPublisher()) < 0))) {
+                                                && (neg_decPrecision2 < 0))) {
                                         int pow_val2 = ((int)(java.lang.Math.pow(10, java.lang.Math.abs(ans_decimal_precision))));
                                         value2 = (java.lang.Math.round((power2 / pow_val2)) * pow_val2);
                                     }
