@@ -443,14 +443,15 @@ namespace synobex.xbrl.validator.ElementValidators {
                 while (result.next()) {
                     net.sf.saxon.xqj.SaxonXQItem item = (net.sf.saxon.xqj.SaxonXQItem)result.getItem();
                     net.sf.saxon.om.NodeInfo span = (net.sf.saxon.om.NodeInfo)item.getSaxonItem();
-                    // format and itemName are set once per span, not per child. A later child with
-                    // no such attributes keeps the earlier child's values, so the same span can be
-                    // reported again.
+                    // format and itemName are reset for each child, so one child's values do not
+                    // carry over to the next.
                     string format = null;
                     string itemName = null;
                     net.sf.saxon.om.AxisIterator children = span.iterateAxis(net.sf.saxon.om.Axis.CHILD);
                     while (children.moveNext()) {
                         net.sf.saxon.om.NodeInfo child = (net.sf.saxon.om.NodeInfo)children.current();
+                        format = null;
+                        itemName = null;
                         net.sf.saxon.om.AxisIterator attributes = child.iterateAxis(net.sf.saxon.om.Axis.ATTRIBUTE);
                         while (attributes.moveNext()) {
                             net.sf.saxon.om.NodeInfo attribute = (net.sf.saxon.om.NodeInfo)attributes.current();
