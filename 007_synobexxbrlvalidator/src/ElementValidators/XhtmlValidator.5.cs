@@ -386,7 +386,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		}
 
 		/// <summary>
-		/// Reports each element whose footnoteRefs value equals no footnoteID of any ix:footnote.
+		/// Reports each element whose footnoteRefs value lists an id that equals no footnoteID of
+		/// any ix:footnote.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CheckIxbrl13124(TreeMap errorMap)
@@ -395,10 +396,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				// The = here is an XQuery general comparison, so a match with any one footnote is
-				// enough. The whole footnoteRefs string is compared as one value and is not split
-				// into separate ids.
+				// enough. The footnoteRefs string is split on whitespace and each id must match.
 				XQResultSequence xQResultSequence = queryExpression.executeQuery(new java.lang.StringBuilder(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("for $i in $footnoteRefs \n")
-					.append("return if($i[attribute::*[name()='footnoteRefs']=$footnote/attribute::*[name()='footnoteID']]) \n")
+					.append("return if(normalize-space($i/attribute::*[name()='footnoteRefs']) != '' and (every $r in tokenize(normalize-space($i/attribute::*[name()='footnoteRefs']), ' ') satisfies $r = $footnote/attribute::*[name()='footnoteID'])) \n")
 					.append("then() \n")
 					.append("else($i)")
 					.toString());
