@@ -101,11 +101,11 @@ namespace synobex.xbrl.validator.ElementValidators
 							}
 							// The schema name is the text between the last '/' and the '#'. For
 							// "a/b/x.xsd#T", start is 4 and end is 9, giving "x.xsd". If '#' comes
-							// before the last '/', the length is negative and the exception is
-							// caught, ending the search with 1.
+							// before the last '/', or is missing, no schema name is taken and the
+							// search goes on.
 							int start = reference.LastIndexOf('/') + 1;
 							int end = reference.IndexOf('#');
-							if (reference.Substring(start, end - start).Equals(schemaName))
+							if (end >= start && reference.Substring(start, end - start).Equals(schemaName))
 							{
 								logger.info("Exiting checkTypeyDomainRefValue method of XsdELementValidator.");
 								return 0;
