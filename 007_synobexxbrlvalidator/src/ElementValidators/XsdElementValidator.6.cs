@@ -452,9 +452,8 @@ namespace synobex.xbrl.validator.ElementValidators
             catch (global::System.Exception ex) when (global::ikvm.runtime.Util.mapException(ex) is global::java.lang.Exception)
             {
             }
-            // Links of all definitions are scanned. locators and arcs are never cleared between
-            // links, so each link is matched against everything collected so far, not only its own
-            // entries.
+            // Links of all definitions are scanned. locators and arcs are cleared for each link,
+            // so each link is matched against its own entries only.
             for (int definitionIndex = 0; definitionIndex < definitions.size(); definitionIndex++)
             {
                 global::java.util.ArrayList links = ((synobex.xbrl.validator.dao.ConceptDefinition)definitions.@get(definitionIndex)).GetParents();
@@ -466,17 +465,24 @@ namespace synobex.xbrl.validator.ElementValidators
                     // tuple is not in it.
                     if (link.h().EndsWith("presentationLink", StringComparison.Ordinal))
                     {
+                        locators.clear();
+                        arcs.clear();
+                        childLabels.clear();
+                        childLocatorFound = 0;
+                        tupleLabel = null;
+                        searchLocator = new synobex.xbrl.validator.dao.Locator();
+                        searchLocator.SetNamespaceUri(element.GetCode());
                         this.CollectLocatorsAndArcs(link.c(), locators, arcs);
                         int childCount = 0;
                         presentationFound = 1;
                         // Locator matching uses the Locator type's own equality against
                         // searchLocator. At this point searchLocator holds the tuple's code, as
-                        // set before the loop. Later steps overwrite it with child and arc values.
+                        // set at the start of this link. Later steps overwrite it with child and
+                        // arc values.
                         if (locators.contains(searchLocator))
                         {
-                            // tupleLabel keeps the value from the last link where the tuple was
-                            // found. Once set it is never reset to null, so later links skip the
-                            // "continue" below.
+                            // tupleLabel keeps the tuple's label in this link. It is reset to null
+                            // at the start of each link.
                             tupleLabel = ((synobex.xbrl.validator.dao.Locator)locators.@get(locators.indexOf(searchLocator))).GetHref();
                             try
                             {
@@ -506,7 +512,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 return 0;
                             }
                         }
-                        // The tuple has not appeared in any presentation link so far, so this link
+                        // The tuple has not appeared in this presentation link, so this link
                         // gives nothing to check.
                         if (tupleLabel == null)
                         {
