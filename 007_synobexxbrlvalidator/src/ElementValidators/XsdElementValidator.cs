@@ -388,10 +388,13 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         if (elements.contains(target) && java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.ConceptItem) elements.@get(elements.indexOf(target))).GetPeriodType(), "tuple"))
                         {
-                            // The result of the recursive call is dropped, so a cycle found deeper
-                            // down does not change this call's return value of 0. Only the visited
-                            // list stops the recursion from repeating.
-                            this.CheckTupleReference((synobex.xbrl.validator.dao.ConceptItem) elements.@get(elements.indexOf(target)), elements, target, visited);
+                            // A cycle found deeper down is passed up as 1. The visited list
+                            // stops the recursion from repeating.
+                            if (this.CheckTupleReference((synobex.xbrl.validator.dao.ConceptItem) elements.@get(elements.indexOf(target)), elements, target, visited) == 1)
+                            {
+                                logger.log((org.apache.log4j.Priority) org.apache.log4j.Level.INFO, (object) "Exiting chkTupleReference method of XsdELementValidator.");
+                                return 1;
+                            }
                         }
                     }
                 }
@@ -494,14 +497,13 @@ namespace synobex.xbrl.validator.ElementValidators
             string id = concept.GetCode();
             if (java.lang.String.instancehelper_length(name) != 0 && java.lang.String.instancehelper_length(id) != 0)
             {
-                // matches needs the whole string to fit the pattern, and the class matches a
-                // single character. So only a name or id that is exactly one of the listed
-                // characters is flagged.
-                if (java.lang.String.instancehelper_matches(name, "[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $]") && document.IsSaved2())
+                // matches needs the whole string to fit the pattern, so the class is wrapped in
+                // ".*" and a name or id containing any of the listed characters is flagged.
+                if (java.lang.String.instancehelper_matches(name, "(?s).*[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $].*") && document.IsSaved2())
                 {
                     synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60805a", errors, new java.lang.StringBuilder().append((concept.GetCode())).append("!!").append(concept.GetOrder()).ToString());
                 }
-                if (java.lang.String.instancehelper_matches(id, "[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $]"))
+                if (java.lang.String.instancehelper_matches(id, "(?s).*[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $].*"))
                 {
                     if (document.IsSaved2())
                     {
