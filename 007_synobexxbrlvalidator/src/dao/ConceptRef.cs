@@ -173,9 +173,8 @@ namespace synobex.xbrl.validator.dao
 			if (obj is ConceptRef)
 			{
 				ConceptRef other = (ConceptRef)obj;
-				// Throws when the other ref has a null id, value or key, as that string is
-				// dereferenced.
-				if (java.lang.String.instancehelper_equals(other.Id(), (object)Id()) && java.lang.String.instancehelper_equals(other.Value(), (object)Value()) && java.lang.String.instancehelper_equals(other.Key(), (object)Key()))
+				// A null id, value or key matches only another null in the same field.
+				if (string.Equals(other.Id(), Id()) && string.Equals(other.Value(), Value()) && string.Equals(other.Key(), Key()))
 				{
 					return true;
 				}
