@@ -371,7 +371,7 @@ namespace synobex.xbrl.validator.dao
     
     /// <summary>
     /// Two documents are equal when their keys match ignoring case, so "A.xsd" equals "a.xsd".
-    /// hashCode is not overridden here, so hashed collections may not treat such documents as
+    /// hashCode ignores case in the same way, so hashed collections treat such documents as
     /// equal.
     /// </summary>
     public override bool equals(object obj)
@@ -383,6 +383,20 @@ namespace synobex.xbrl.validator.dao
         return true;
       }
       return false;
+    }
+    
+    public override int hashCode()
+    {
+      if (key == null)
+      {
+        return 0;
+      }
+      int h = 0;
+      foreach (char c in key)
+      {
+        h = unchecked(31 * h + char.ToLowerInvariant(char.ToUpperInvariant(c)));
+      }
+      return h;
     }
     
     public virtual global::java.util.List Refs()
