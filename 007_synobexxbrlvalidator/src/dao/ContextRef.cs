@@ -46,8 +46,8 @@ namespace synobex.xbrl.validator.dao
 		
 		/// <summary>
 		/// Mixes the node, period, entity id and scenario with the 31 multiplier, with null as
-		/// zero. Int overflow wraps silently. Equals is not overridden, so Segment.Matches compares
-		/// typed members by reference even though the hash depends on values.
+		/// zero. Int overflow wraps silently. Equals is not overridden; Segment.Matches compares
+		/// typed members by dimension (GetPeriod) and value (GetScenario).
 		/// </summary>
 		public override int GetHashCode()
 		{
@@ -63,6 +63,11 @@ namespace synobex.xbrl.validator.dao
 		public virtual void SetScenario(System.String str)
 		{
 			MemberXML_Attribute = str;
+		}
+		
+		public virtual System.String GetScenario()
+		{
+			return MemberXML_Attribute;
 		}
 		
 		public virtual net.sf.saxon.om.NodeInfo GetNode()

@@ -82,9 +82,7 @@ namespace synobex.xbrl.validator.dao
 						}
 						i++;
 					}
-					// Returning here means the typed-member loop below runs only when the
-					// explicit-member loop throws.
-					return true;
+					// All explicit members match; the typed members are compared below.
 				}
 				catch (System.Exception)
 				{
@@ -97,13 +95,19 @@ namespace synobex.xbrl.validator.dao
 						int j = 0;
 						while (j < b.GetDimensions().size())
 						{
-							// Every typed member is compared with every typed member of b, so any
-							// pairwise difference fails the match.
-							if (!((ContextRef) GetDimensions().get(i)).Equals((System.Object) b.GetDimensions().get(j)))
+							// Each typed member of this segment must have the dimension and value of
+							// some typed member of b; order does not matter.
+							ContextRef member = (ContextRef) GetDimensions().get(i);
+							ContextRef other = (ContextRef) b.GetDimensions().get(j);
+							if (System.String.Equals(member.GetPeriod(), other.GetPeriod()) && System.String.Equals(member.GetScenario(), other.GetScenario()))
 							{
-								return false;
+								break;
 							}
 							j++;
+						}
+						if (j == b.GetDimensions().size())
+						{
+							return false;
 						}
 						i++;
 					}
