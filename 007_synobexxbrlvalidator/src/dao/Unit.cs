@@ -9,7 +9,7 @@ using javax.xml.xquery;
 namespace synobex.xbrl.validator.dao
 {
 	/// <summary>
-	/// Unit definition. Equality compares only unitId, but hashCode is not overridden here.
+	/// Unit definition. Equality and hashCode both rest only on unitId.
 	/// </summary>
 	[SourceFile(null)]
 	public class Unit : java.lang.Object
@@ -116,6 +116,11 @@ namespace synobex.xbrl.validator.dao
 			// Throws if this unit's id is null while the other is a Unit, since GetUnitId is
 			// dereferenced on the other object first; an id of "" is safe.
 			return obj is Unit && ((Unit)obj).GetUnitId().Equals(GetUnitId());
+		}
+
+		public override int hashCode()
+		{
+			return (unitId == null) ? 0 : unitId.GetHashCode();
 		}
 
 		public virtual void SetItem(XQItem xqi)
