@@ -600,7 +600,7 @@ namespace synobex.xbrl.validator.datamodel
 					this.processedFiles.add(FileStructure.GetFileName(text.Split('|')[0]).ToLower());
 					if (!this.dafXBRL.Documents2().contains(linkbaseKey))
 					{
-						ConceptDefinition value2 = this.pdm.CreateSchemaModel(text.Split('|')[0], this.dafXBRL, text.Split(new string[] { "~!@#" }, StringSplitOptions.None)[1]);
+						ConceptDefinition value2 = this.pdm.CreateSchemaModel(text.Split('|')[0], this.dafXBRL, text.Split('|')[1]);
 						this.dafXBRL.Documents2().add(value2);
 					}
 				}
