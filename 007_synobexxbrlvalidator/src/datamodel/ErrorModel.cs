@@ -300,7 +300,7 @@ namespace synobex.xbrl.validator.datamodel
                         while (innerKeyIterator.hasNext())
                         {
                             string outerKey1 = (string)innerKeyIterator.next();
-                            java.util.HashMap linelevelmap = (java.util.HashMap)fileLevelMap.get(outerKey1);
+                            java.util.TreeMap linelevelmap = (java.util.TreeMap)fileLevelMap.get(outerKey1);
                             if (linelevelmap.size() > 0)
                             {
                                 fostream.write(ToBytes("<filename name = '" + outerKey1 + "'>"));
@@ -312,6 +312,7 @@ namespace synobex.xbrl.validator.datamodel
                                     java.util.HashSet allMessageCodeHash = (java.util.HashSet)linelevelmap.get(outerKey2);
                                     if (allMessageCodeHash.size() > 0)
                                     {
+                                        outerKey2 = outerKey2.Split('#')[0];
                                         string messageTypeArr = s_bundle.getString(outerKey2);
                                         string messageType = messageTypeArr.Substring(messageTypeArr.LastIndexOf('#') + 1).Trim();
                                         if (messageType.Equals("error", StringComparison.OrdinalIgnoreCase))
