@@ -42,12 +42,12 @@ namespace synobex.xbrl.validator.datamodel
                         continue;
                     }
                     NodeInfo node = (NodeInfo)item.getSaxonItem();
-                    string[] tokens = node.getStringValue().Split(' ');
+                    string[] tokens = node.getStringValue().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                     try
                     {
                         // xsi:schemaLocation holds namespace/location pairs, so the odd indexes
                         // are the locations. For "ns1 a/b.xsd ns2 c.xml" the indexes visited are 1
-                        // and 3. The split is on single spaces only.
+                        // and 3. The split is on any run of whitespace.
                         for (int index = 1; index < tokens.Length; index += 2)
                         {
                             string location = tokens[index].Trim();
