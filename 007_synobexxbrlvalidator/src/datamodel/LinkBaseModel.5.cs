@@ -44,9 +44,20 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					name = name.ToLower();
 				}
-				// valueOf throws for an attribute name with no matching constant; unlike
-				// ReadLeafValues this is not caught, so one unknown attribute aborts the read.
-				XbrlAttributeKind kind = XbrlAttributeKind.valueOf(name);
+				// valueOf throws for an attribute name with no matching constant; as in
+				// ReadLeafValues such names are skipped rather than failing the read.
+				XbrlAttributeKind kind = null;
+				try
+				{
+					kind = XbrlAttributeKind.valueOf(name);
+				}
+				catch (IllegalArgumentException)
+				{
+				}
+				if (kind == null)
+				{
+					continue;
+				}
 				switch (GetElementKindMap()[kind.ordinal()])
 				{
 					case 1:
@@ -190,10 +201,10 @@ namespace synobex.xbrl.validator.datamodel
 								{
 									roleRef.SetHref(attribute.getStringValue());
 								}
-								// The href must contain '#'; without one IndexOf returns -1 and
-								// Substring throws. An empty href becomes "NULL", which has no
-								// '#', so it throws here as well.
-								string path = roleRef.GetHref().Substring(0, roleRef.GetHref().IndexOf('#'));
+								// The part before '#' is the path; an href without '#', including
+								// the "NULL" stored for an empty one, is taken whole.
+								int hashIndex = roleRef.GetHref().IndexOf('#');
+								string path = hashIndex < 0 ? roleRef.GetHref() : roleRef.GetHref().Substring(0, hashIndex);
 								string fileName;
 								if (path.Contains("/"))
 								{
@@ -490,7 +501,18 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					name = name.ToLower();
 				}
-				XbrlAttributeKind kind = XbrlAttributeKind.valueOf(name);
+				XbrlAttributeKind kind = null;
+				try
+				{
+					kind = XbrlAttributeKind.valueOf(name);
+				}
+				catch (IllegalArgumentException)
+				{
+				}
+				if (kind == null)
+				{
+					continue;
+				}
 				switch (GetElementKindMap()[kind.ordinal()])
 				{
 					case 1:
