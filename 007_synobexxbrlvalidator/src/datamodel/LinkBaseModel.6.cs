@@ -416,9 +416,21 @@ namespace synobex.xbrl.validator.datamodel {
                 // expression text into Value.
                 if (node.getDisplayName().Equals("cf:qname")) {
                     var binding = new synobex.xbrl.validator.dao.a.c.QNameBinding();
-                    // The QName is built from the raw text content, so a prefixed value like
-                    // "p:name" is kept whole as the local part, with no namespace resolved.
-                    var qualifiedName = new javax.xml.@namespace.QName(node.getStringValue());
+                    // The QName is built from the text content, with its prefix resolved against
+                    // the namespaces in scope on the operand element.
+                    var text = node.getStringValue().Trim();
+                    var colon = text.IndexOf(':');
+                    var prefix = colon > 0 ? text.Substring(0, colon) : "";
+                    var uri = "";
+                    var namespaces = node.iterateAxis(Axis.NAMESPACE);
+                    while (namespaces.moveNext()) {
+                        var ns = (NodeInfo)namespaces.current();
+                        if (ns.getLocalPart().Equals(prefix)) {
+                            uri = ns.getStringValue();
+                        }
+                    }
+                    namespaces.close();
+                    var qualifiedName = new javax.xml.@namespace.QName(uri, text.Substring(colon + 1), prefix);
                     binding.QualifiedName(qualifiedName);
                     ((synobex.xbrl.validator.dao.a.c.ComplexDeclaration)model).Children.add(binding);
                 }
