@@ -314,7 +314,7 @@ namespace synobex.xbrl.validator.process
 			{
 				hasValidLength = 1;
 			}
-			if (name[0] >= 'a' && name[0] <= 'z')
+			if (name.Length > 0 && name[0] >= 'a' && name[0] <= 'z')
 			{
 				startsWithLetter = 1;
 			}
@@ -467,7 +467,7 @@ namespace synobex.xbrl.validator.process
 							// empty. That empty string ends the loop through the missing '<'.
 							if (!str.Trim().Equals(element.Trim()))
 							{
-								str = str.Substring(elementEnd + 1);
+								str = str.Substring(elementEnd);
 							}
 							else
 							{
