@@ -508,9 +508,10 @@ namespace synobex.xbrl.validator.process
 			Iterator enumerator = l.keySet().iterator();
 			while (enumerator.hasNext())
 			{
-				// Assumes each member value has the form "prefix:name". A value without a colon
-				// makes Split return one element, so index [1] throws.
-				aq.SetName(((string)l.get(enumerator.next())).Split(':')[1]);
+				// Takes the part after the first colon of "prefix:name". A value without a colon
+				// is used whole.
+				string member = (string)l.get(enumerator.next());
+				aq.SetName(member.Substring(member.IndexOf(':') + 1));
 				if (k.contains(aq))
 				{
 					return true;
