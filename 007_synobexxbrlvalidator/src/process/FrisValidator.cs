@@ -171,15 +171,15 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             // The XBRL instance namespace may be bound to "xbrli" or used as the default
             // namespace. Any other binding, or none, is fris_2.1.5a, with the found attribute name
             // as the detail.
-            if (!java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.xbrl.org/2003/instance"), "xmlns:xbrli") && !java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.xbrl.org/2003/instance"), "xmlns"))
+            if (!java.lang.String.instancehelper_equals("xmlns:xbrli", (string) context.Index2.get("http://www.xbrl.org/2003/instance")) && !java.lang.String.instancehelper_equals("xmlns", (string) context.Index2.get("http://www.xbrl.org/2003/instance")))
             {
                 synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5a", errors, (string) context.Index2.get("http://www.xbrl.org/2003/instance"));
             }
-            if (!java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.w3.org/1999/xlink"), "xmlns:xlink"))
+            if (!java.lang.String.instancehelper_equals("xmlns:xlink", (string) context.Index2.get("http://www.w3.org/1999/xlink")))
             {
                 synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5b", errors, (string) context.Index2.get("http://www.w3.org/1999/xlink"));
             }
-            if (!java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.xbrl.org/2003/linkbase"), "xmlns:link"))
+            if (!java.lang.String.instancehelper_equals("xmlns:link", (string) context.Index2.get("http://www.xbrl.org/2003/linkbase")))
             {
                 synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5c", errors, (string) context.Index2.get("http://www.xbrl.org/2003/linkbase"));
             }
