@@ -100,11 +100,11 @@ namespace synobex.xbrl.validator.process
                 if (this.hrefURLResults.containsKey(urlPath))
                 {
                     logger.log((org.apache.log4j.Priority) org.apache.log4j.Level.INFO, "Exiting chkUSGAAPhref method of USGAAPValidator");
-                    return 0;
+                    return ((java.lang.Integer) this.hrefURLResults.get(urlPath)).intValue();
                 }
                 if (urlPath.Contains("http:"))
                 {
-                    urlPath = urlPath.Substring(urlPath.LastIndexOf(java.io.File.pathSeparator, StringComparison.Ordinal) + 1);
+                    urlPath = urlPath.Substring(urlPath.LastIndexOf("http:", StringComparison.Ordinal));
                     java.net.HttpURLConnection.setFollowRedirects(false);
                     string str2 = urlPath;
                     try
@@ -553,9 +553,9 @@ namespace synobex.xbrl.validator.process
             logger.log((org.apache.log4j.Priority) org.apache.log4j.Level.INFO, "Entering linkbaseRefValidation method of USGAAPValidator");
             synobex.xbrl.validator.ElementValidators.LinkBaseRefValidator.InitializeClass();
             new synobex.xbrl.validator.ElementValidators.LinkBaseRefValidator();
-            string str = this.ppOut.Context().Name().Substring(0, this.ppOut.Context().Name().IndexOf('-'));
             try
             {
+                string str = this.ppOut.Context().Name().Substring(0, this.ppOut.Context().Name().IndexOf('-'));
                 for (int i = 0; i < this.referencedSchemaURIs.size(); i++)
                 {
                     if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsFinal2())
