@@ -247,7 +247,7 @@ namespace synobex.xbrl.validator.process
                 java.util.Iterator fileIterator = files.keySet().iterator();
                 while (fileIterator.hasNext())
                 {
-                    java.util.HashMap codes = (java.util.HashMap)files.get(fileIterator.next());
+                    java.util.Map codes = (java.util.Map)files.get(fileIterator.next());
                     if (codes.size() <= 0)
                     {
                         continue;
@@ -1053,7 +1053,7 @@ namespace synobex.xbrl.validator.process
             // The report is prepared even after a transform failure, using the fresh document
             // created in the catch. When loading threw something else, document can still be null
             // here.
-            if (!missingFiles)
+            if (!missingFiles && document != null)
             {
                 this.prepareErrorFile(document);
             }
@@ -1869,7 +1869,7 @@ namespace synobex.xbrl.validator.process
                 java.util.Iterator fileIterator = files.keySet().iterator();
                 while (fileIterator.hasNext())
                 {
-                    java.util.HashMap codes = (java.util.HashMap)files.get(fileIterator.next());
+                    java.util.Map codes = (java.util.Map)files.get(fileIterator.next());
                     if (codes.size() <= 0)
                     {
                         continue;

@@ -16,6 +16,8 @@ namespace java.util
 
 		int size();
 
+		Set keySet();
+
 		public interface Entry
 		{
 			object getKey();
