@@ -52,13 +52,16 @@ namespace synobex.xbrl.validator.process
 		private void StartValidation()
 		{
 			Log.log(Level.INFO, "Entering startValidation method of XBRLValidator");
-			// A dirty dao runs only the instance checks, even when the context is null. The
-			// taxonomy checks below never run on this path.
+			// A dirty dao runs only the instance checks, even when the context is null; the root
+			// check is skipped without a context. The taxonomy checks below never run on this path.
 			if (dao.IsDirty())
 			{
 				// The instance checks run in the same order on both paths. Keep the two lists
 				// matching if either one changes.
-				ValidateRoot();
+				if (queryContext != null)
+				{
+					ValidateRoot();
+				}
 				ValidateSchemaRef();
 				ValidateInstanceLinkbaseRef();
 				ValidateContext();
@@ -237,10 +240,10 @@ namespace synobex.xbrl.validator.process
 			try
 			{
 				// Compares each document only with the ones after it, so each pair is checked
-				// once. The outer bound stops one short because the last document has nothing
-				// after it to compare with. With no documents, size() - 1 is -1 and the loop does
-				// not run.
-				for (int i = 0; i < documents.size() - 1; i++)
+				// once. The last document has nothing after it to compare with, but still gets
+				// its file entry and local-reference check. With no documents the loop does not
+				// run.
+				for (int i = 0; i < documents.size(); i++)
 				{
 					// A registered document is skipped unless dao.IsFinal2() is true. While the
 					// skip applies, that document gets no error entry and is not compared with
