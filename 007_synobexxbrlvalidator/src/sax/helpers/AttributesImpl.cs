@@ -207,11 +207,11 @@ namespace sax.helpers
 			global::sax.helpers.AttributesImpl.ListNode listNode = this.head;
 			int num = 0;
 			int result;
-			// Unlike getListNode, this loop compares every node, including those whose uri or
-			// local name is null. Duplicates resolve to the lowest index.
+			// Like getListNode, this loop skips nodes whose uri or local name is null.
+			// Duplicates resolve to the lowest index.
 			while (listNode != null)
 			{
-				if (java.lang.String.instancehelper_equals(listNode.uri, uri) && java.lang.String.instancehelper_equals(listNode.local, localName))
+				if (listNode.uri != null && listNode.local != null && java.lang.String.instancehelper_equals(listNode.uri, uri) && java.lang.String.instancehelper_equals(listNode.local, localName))
 				{
 					result = num;
 					return result;
