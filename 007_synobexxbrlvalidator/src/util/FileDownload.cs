@@ -66,19 +66,30 @@ namespace synobex.xbrl.validator.util
       connection.setDoOutput(true);
       connection.setUseCaches(true);
       connection.setRequestMethod(connection.getRequestMethod());
-      // The local file is created only after the response stream opens, so an HTTP failure leaves
-      // no empty file behind.
-      InputStream input = connection.getInputStream();
+      InputStream input = null;
       File file = new File(filePath);
-      FileOutputStream output = new FileOutputStream(file);
-      int nextByte;
-      // Copies one byte at a time, flushing after each.
-      while ((nextByte = input.read()) != -1)
+      FileOutputStream output = null;
+      try
       {
-        output.write(nextByte);
-        output.flush();
+        // The local file is created only after the response stream opens, so an HTTP failure leaves
+        // no empty file behind.
+        input = connection.getInputStream();
+        output = new FileOutputStream(file);
+        int nextByte;
+        // Copies one byte at a time, flushing after each.
+        while ((nextByte = input.read()) != -1)
+        {
+          output.write(nextByte);
+          output.flush();
+        }
+        output.close();
       }
-      output.close();
+      finally
+      {
+        if (input != null)
+          input.close();
+        connection.disconnect();
+      }
       // Every saved path is appended to a shared download list, one per line, with backslashes
       // turned into forward slashes.
       File downloadList = new File(SharedDAO.getDOWNLOADFILEPATH());
