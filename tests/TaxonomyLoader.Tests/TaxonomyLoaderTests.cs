@@ -102,6 +102,11 @@ namespace TaxonomyLoader.Tests
             search.SearchPresentation("receivab");
             Assert.Equal(new[] { Role + " :Presentation", Role + " :Defination", Role + " :Calculation" }.OrderBy(s => s), search.hs.Keys.OrderBy(s => s));
             Assert.Equal("core.xsd#core_Receivables", search.hs[Role + " :Presentation"].Single());
+
+            // An element inside a tree, not at its root.
+            search = new TaxonomySearch();
+            search.SearchPresentation("balancetable");
+            Assert.Equal(new[] { Role + " :Presentation", Role + " :Defination" }.OrderBy(s => s), search.hs.Keys.OrderBy(s => s));
         }
 
         [Fact]
