@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using TaxonomyLoader;
 using TaxonomyLoader.Render;
@@ -107,6 +109,22 @@ namespace TaxonomyLoader.Tests
             search = new TaxonomySearch();
             search.SearchPresentation("balancetable");
             Assert.Equal(new[] { Role + " :Presentation", Role + " :Defination" }.OrderBy(s => s), search.hs.Keys.OrderBy(s => s));
+        }
+
+        [Fact]
+        public void CalculationWeightsReadTheSameUnderADecimalCommaCulture()
+        {
+            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                new TaxonomyLoading(null, null, null).LoadEntireTaxonomy(EntryPath.Replace("/", "\\"), true, true);
+                Assert.Equal(new[] { 1.0, 1.0 }, txm.GetCalculationArcs(Role).Single().Children.Select(a => a.Weight));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
         }
 
         [Fact]
