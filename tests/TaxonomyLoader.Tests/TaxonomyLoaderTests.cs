@@ -147,6 +147,7 @@ namespace TaxonomyLoader.Tests
                 Assert.Equal("f1", insd.ResFootNote.Single().FootnoteId);
                 Assert.Equal("core.xsd#core_North", insd.insCtxs[1].explicitMembers.Single().DomainHref);
 
+                insd.insEls[1].value = "Loans & advances";
                 string xml = ic.GenerateInstance(insd, "tax/entry.xsd", txm.GetAllPrefixNamespaces(), new List<string> { CoreNs });
                 string copy = Path.Combine(DataDir, "instance-copy.xml");
                 File.WriteAllText(copy, xml);
