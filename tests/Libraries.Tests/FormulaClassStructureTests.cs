@@ -83,6 +83,19 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void ReadFindsTheFormulaLinkbaseNamedAfterAMissingOne()
+        {
+            // Data/005 without tax_pre.xml, which the schema names before tax_formula.xml.
+            string dir = Directory.CreateDirectory(Path.Combine(run.Dir, "nopre")).FullName;
+            foreach (string f in new[] { "tax.xsd", "tax_formula.xml" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "005", f), Path.Combine(dir, f));
+            string xsd = Path.Combine(dir, "tax.xsd");
+            Constant.fullPath = xsd;
+            ReadFormulaLinkbase.readSchemaFile(xsd, "tax.xsd");
+            Assert.Equal(new[] { "tax_formula.xml" }, ReadFormulaLinkbase.formulaXmlFiles);
+        }
+
+        [Fact]
         public void GenerateKeepsLinkbaseRefsWhoseFilesExist()
         {
             XNamespace xlink = "http://www.w3.org/1999/xlink";
