@@ -38,6 +38,19 @@ namespace Validator.Tests
             Assert.Equal(new[] { "abc-20240331.xsd PresentationCoverage" }, Errors(report, "BestPractice", false));
             Assert.Equal(new[] { "abc_Other@11" }, Details(report, "BestPractice", "PresentationCoverage"));
             AssertCounts(report, 3, 1);
+
+            // With a typed member in both segments, Copy repeats D2024 only while the member values are the same.
+            Func<string, string, Func<string, string>> typedMembers = (first, second) => text =>
+            {
+                string[] parts = text.Split(new[] { "</xbrli:identifier>" }, StringSplitOptions.None);
+                Func<string, string> segment = id => "</xbrli:identifier><xbrli:segment><xbrldi:typedMember xmlns:xbrldi=\"http://xbrl.org/2006/xbrldi\" dimension=\"abc:IdAxis\"><abc:Id>"
+                    + id + "</abc:Id></xbrldi:typedMember></xbrli:segment>";
+                return parts[0] + segment(first) + parts[1] + segment(second) + parts[2];
+            };
+            report = Validate("gaapvelix", "abc-20240331.xml", "-usgaap", out _, out dir, new[] { "usgaap", "usgaap-broken" }, "abc-20240331.xml", typedMembers("1", "1"));
+            Assert.Equal(new[] { "abc-20240331.xml 60507", "abc-20240331.xml 60508", "abc-20240331.xml 60520" }, Errors(report, "USGAAP", false));
+            report = Validate("gaapvelix", "abc-20240331.xml", "-usgaap", out _, out dir, new[] { "usgaap", "usgaap-broken" }, "abc-20240331.xml", typedMembers("1", "2"));
+            Assert.Equal(new[] { "abc-20240331.xml 60508", "abc-20240331.xml 60520" }, Errors(report, "USGAAP", false));
         }
 
         [Fact]
