@@ -84,7 +84,7 @@ namespace WebiDEAL.Controllers
                 string[] PropName = { "BankCode", "BankName" };
                 // PropName and PropValues line up by index; add or reorder entries in both arrays
                 // together.
-                string[] PropValues = { ObjBankDetailMod.PropPubStrBankCode.ToString(), ObjBankDetailMod.PropPubStrBankName.ToString() };
+                string[] PropValues = { ObjBankDetailMod.PropPubStrBankCode.ToString(), ObjBankDetailMod.PropPubStrBankName ?? string.Empty };
 
                 new ClsAudit(ControllerContext.RouteData.Values["Controller"].ToString(), ClsAudit.auditType.Update, Session["LoginId"].ToString(), "Bank detail updated", PropName, PropValues).FunPubInsertAudit();
 
