@@ -235,6 +235,10 @@ namespace WebiDEAL.Tests
                 Assert.Equal("5678", row.Attribute("BankCode").Value);
                 Assert.Equal("Other Bank", row.Attribute("BankName").Value);
                 Assert.Contains("value=\"Other Bank\"", Get(admin, "BankDetail/Index"));
+
+                // the name is not required: left empty it is saved empty
+                Assert.Contains("Records updated successfully", Body(Post(admin, "BankDetail/Index", "PropPubStrBankCode", "5678", "PropPubStrBankName", "")));
+                Assert.Equal("", Data("XML_BankDetail.xml").Root.Element("Row").Attribute("BankName").Value);
             }
         }
 
