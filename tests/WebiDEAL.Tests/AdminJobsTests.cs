@@ -283,6 +283,7 @@ namespace WebiDEAL.Tests
             {
                 Assert.Contains("id=\"tblDML\"", Get(auditor, "Audit/Index"));
                 Assert.Equal("[true,[]]", Get(auditor, "Audit/BindDataGridForDML"));
+                Assert.Equal("[true,[]]", Get(auditor, "Audit/BindDataGrid?PropPubAuditMode=Error"));
             }
         }
     }
