@@ -337,6 +337,8 @@ namespace WebiDEAL.Tests
                 {
                     log = CreateInstance(maker, "31-Mar-2024");
                     Assert.Contains("<td>11</td><td>maker</td>", Get(maker, "Home/Index"));
+                    // and downloads it by the link of the Create Instance list
+                    Assert.StartsWith("<?xml", maker.GetAsync("Audit/Get/" + JsonValue(log, "InstanceDocPath") + "?InstanceName=N1001").Result.Content.ReadAsStringAsync().Result);
                 }
                 string excel = JsonValue(log, "RenderedExcelDocPath"), instanceFile = JsonValue(log, "InstanceDocPath");
                 string link = "/Renderer/Get/1001?ExcelName=" + excel;
