@@ -29,6 +29,8 @@ namespace WebiDEAL.Tests
                 HttpResponseMessage login = Post(client, "Login/Login", "LoginId", "admin", "Password", "admin123");
                 Assert.Equal(HttpStatusCode.Found, login.StatusCode);
                 Assert.Equal("/Home/Index", login.Headers.Location.OriginalString);
+                // a file of the data folder downloads by its name
+                Assert.StartsWith("<?xml", client.GetAsync("Home/Get/XML_Option.xml").Result.Content.ReadAsStringAsync().Result);
 
                 string home = Get(client, "Home/Index");
                 Assert.Contains("id=\"menu\"", home);
@@ -66,6 +68,7 @@ namespace WebiDEAL.Tests
 
                 HttpResponseMessage home = client.GetAsync("Home/Index").Result;
                 Assert.Equal(HttpStatusCode.Found, home.StatusCode);
+                Assert.Empty(client.GetAsync("Home/Get/XML_Option.xml").Result.Content.ReadAsStringAsync().Result);
             }
         }
 
