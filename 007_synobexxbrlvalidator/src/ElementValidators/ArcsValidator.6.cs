@@ -372,8 +372,8 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				if (href.Contains("http:"))
 				{
-					href = href.Substring(href.LastIndexOf(global::java.io.File.pathSeparator, global::System.StringComparison
-						.Ordinal) + 1);
+					href = href.Substring(href.LastIndexOf("http:", global::System.StringComparison
+						.Ordinal));
 					global::java.net.HttpURLConnection.setFollowRedirects(false);
 					global::java.net.URLConnection con;
 					global::java.net.URL obj;
