@@ -84,11 +84,11 @@ namespace synobex.xbrl.validator.ElementValidators
             string stringBuilder = (string)null;
             try
             {
-                // An element is accepted when its footnoteRefs value equals the footnoteID of at
-                // least one ix:footnote, because = in XQuery is true if any pair matches. The
-                // value is compared as one whole string. Elements of any name that carry
+                // An element is accepted when each id of its footnoteRefs value, split on
+                // whitespace, equals the footnoteID of at least one ix:footnote, because = in
+                // XQuery is true if any pair matches. Elements of any name that carry
                 // footnoteRefs are checked, not only ix elements.
-                XQResultSequence xqResultSequence = XhtmlValidator.queryExpression.executeQuery(new StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("for $i in $footnoteRefs \n").append("return if($i[attribute::*[name()='footnoteRefs']=$footnote/attribute::*[name()='footnoteID']]) \n").append("then() \n").append("else($i)").toString());
+                XQResultSequence xqResultSequence = XhtmlValidator.queryExpression.executeQuery(new StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("for $i in $footnoteRefs \n").append("return if(normalize-space($i/attribute::*[name()='footnoteRefs']) != '' and (every $r in tokenize(normalize-space($i/attribute::*[name()='footnoteRefs']), ' ') satisfies $r = $footnote/attribute::*[name()='footnoteID'])) \n").append("then() \n").append("else($i)").toString());
                 while (xqResultSequence.next())
                 {
                     SaxonXQItem saxonXqItem = (SaxonXQItem)xqResultSequence.getItem();
@@ -401,7 +401,7 @@ namespace synobex.xbrl.validator.ElementValidators
             string stringBuilder = (string)null;
             try
             {
-                XQResultSequence xqResultSequence = XhtmlValidator.queryExpression.executeQuery(new StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n ").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("for $i in $footnoteRefs \n").append("return if($i[attribute::*[name()='footnoteRefs']=$footnote/attribute::*[name()='footnoteID']]) \n").append("then() \n").append("else($i)").toString());
+                XQResultSequence xqResultSequence = XhtmlValidator.queryExpression.executeQuery(new StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n ").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("for $i in $footnoteRefs \n").append("return if(normalize-space($i/attribute::*[name()='footnoteRefs']) != '' and (every $r in tokenize(normalize-space($i/attribute::*[name()='footnoteRefs']), ' ') satisfies $r = $footnote/attribute::*[name()='footnoteID'])) \n").append("then() \n").append("else($i)").toString());
                 while (xqResultSequence.next())
                 {
                     SaxonXQItem saxonXqItem = (SaxonXQItem)xqResultSequence.getItem();
