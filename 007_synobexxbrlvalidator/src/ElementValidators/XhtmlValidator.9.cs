@@ -108,10 +108,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering checkIXBRL_6_1_2_11 method of XHTMLValidator.");
 			try
 			{
-				// The whole attribute value is compared as one string, so a footnoteRefs listing
-				// several ids separated by spaces fails unless some footnoteID equals that whole
-				// string.
-				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("return $footnoteRefs[not(attribute::*[name()='footnoteRefs'] = $footnote/attribute::*[name()='footnoteID'])] ").toString());
+				// The attribute value is split on whitespace, and each id must equal some
+				// footnoteID.
+				XQResultSequence xQResultSequence = XhtmlValidator.queryExpression.executeQuery(new java.lang.StringBuilder().append(GetImportDeclaration()).append("declare variable $cdocs external; \n").append("let $footnoteRefs := $cdocs//*[attribute::*[name() = 'footnoteRefs']] \n").append("let $footnote := $cdocs//*[name() = 'ix:footnote'] \n").append("return $footnoteRefs[normalize-space(attribute::*[name()='footnoteRefs']) = '' or not(every $r in tokenize(normalize-space(attribute::*[name()='footnoteRefs']), ' ') satisfies $r = $footnote/attribute::*[name()='footnoteID'])] ").toString());
 				while (xQResultSequence.next())
 				{
 					SaxonXQItem saxonXQItem = (SaxonXQItem)xQResultSequence.getItem();
