@@ -81,6 +81,36 @@ namespace Validator.Tests
                 "dim-def.xml dim_arc_6 Error South@21",
             }, Findings(report, "Dimension"));
             AssertCounts(report, 3, 0);
+
+            // Domain-member arcs AllRegions -> North -> South -> AllRegions: a directed cycle that does not pass through the
+            // dimension is reported, where its search used to recurse until the stack overflowed and the arc checks were lost.
+            report = Validate("frtadim", "dim.xml", "-dimension", out output, out _, null, "dim-def.xml", text => text
+                .Replace("xlink:label=\"North\"/>", "xlink:label=\"North\"/><link:loc xlink:type=\"locator\" xlink:href=\"dim.xsd#d_South\" xlink:label=\"SouthMember\"/>")
+                .Replace("xlink:to=\"North\" order=\"1\"/>", "xlink:to=\"North\" order=\"1\"/>"
+                    + "<link:definitionArc xlink:type=\"arc\" xlink:arcrole=\"http://xbrl.org/int/dim/arcrole/domain-member\" xlink:from=\"North\" xlink:to=\"SouthMember\" order=\"2\"/>"
+                    + "<link:definitionArc xlink:type=\"arc\" xlink:arcrole=\"http://xbrl.org/int/dim/arcrole/domain-member\" xlink:from=\"SouthMember\" xlink:to=\"AllRegions\" order=\"3\"/>"));
+            Assert.Equal(new[]
+            {
+                "dim.xml dim_context_3 Error nodim@14",
+                "dim-def.xml dim_arc_6 Error South@21",
+                "dim-def.xml dimerr8 Error d_AllRegions extendedLink: http://www.xbrl.org/2003/role/link@",
+            }, Findings(report, "Dimension"));
+
+            // A typed dimension whose domain is declared in the same schema (typedDomainRef "#d_CustomerId"): its member is
+            // no illegal content.
+            string dir = CopyData(NewDirectory(), "frtadim");
+            string schema = Path.Combine(dir, "dim.xsd"), instance = Path.Combine(dir, "dim.xml");
+            File.WriteAllText(schema, File.ReadAllText(schema).Replace("</xsd:schema>",
+                "<xsd:element id=\"d_CustomerAxis\" name=\"CustomerAxis\" type=\"xbrli:stringItemType\" substitutionGroup=\"xbrldt:dimensionItem\" xbrli:periodType=\"duration\" abstract=\"true\" xbrldt:typedDomainRef=\"#d_CustomerId\"/>"
+                + "<xsd:element id=\"d_CustomerId\" name=\"CustomerId\" type=\"xsd:string\"/></xsd:schema>"));
+            File.WriteAllText(instance, File.ReadAllText(instance).Replace("<xbrldi:explicitMember dimension=\"d:North\">d:North</xbrldi:explicitMember>",
+                "<xbrldi:typedMember dimension=\"d:CustomerAxis\"><d:CustomerId>C1</d:CustomerId></xbrldi:typedMember>"));
+            Run(dir, "\"" + instance + "\" -dimension -taxpath \"" + TaxPath + "\"", out output);
+            Assert.Equal(new[]
+            {
+                "dim.xml dim_ins_element_1 Error d:Sales contextRef : south@21",
+                "dim-def.xml dim_arc_6 Error South@21",
+            }, Findings(XDocument.Load(Path.Combine(dir, "Error.xml")), "Dimension"));
         }
 
         [Fact]
