@@ -114,6 +114,12 @@ namespace Validator.Tests
             XNamespace bus = "http://www.xbrl.org/uk/cd/business/2009-09-01";
             Assert.Equal("100", (string)instance.Root.Element(bus + "Cash"));
             Assert.Equal("false", (string)instance.Root.Element(bus + "EntityDormant"));
+
+            // A footnoteRefs that lists two footnote ids, each that of an ix:footnote.
+            report = Validate("gaapvelix", "report.xhtml", "-ixbrl", out _, out dir, new[] { "inline" }, "report.xhtml", text => text
+                .Replace("contextRef=\"D\">ABC Limited", "contextRef=\"D\" footnoteRefs=\"fn1 fn2\">ABC Limited")
+                .Replace("</body>", "<p><ix:footnote footnoteID=\"fn1\" xml:lang=\"en\">One.</ix:footnote> <ix:footnote footnoteID=\"fn2\" xml:lang=\"en\">Two.</ix:footnote></p></body>"));
+            AssertCounts(report, 0, 0);
         }
 
         [Fact]
