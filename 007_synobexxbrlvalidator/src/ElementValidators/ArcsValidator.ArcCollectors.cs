@@ -3,7 +3,7 @@ using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.datamodel;
 using java.util;
 using java.lang;
-using synobex.xbrl.validator.b;
+using synobex.xbrl.validator.util;
 using org.apache.log4j;
 using org.apache.commons.lang;
 

@@ -1,7 +1,7 @@
 using System;
 using java.util;
 using org.apache.log4j;
-using synobex.xbrl.validator.b;
+using synobex.xbrl.validator.util;
 using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.datamodel;
 namespace synobex.xbrl.validator.ElementValidators

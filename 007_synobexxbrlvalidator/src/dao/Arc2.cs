@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using ikvm.@internal;
 using ikvm.runtime;
 using ikvm.lang;
@@ -14,7 +14,7 @@ namespace synobex.xbrl.validator.dao
 	/// </summary>
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.ArcDefinition",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ArcDefinition",
 		"java.io.Serializable"
 	})]
 	[Serializable]

@@ -1,7 +1,7 @@
 using System;
 using synobex.xbrl.validator.dao;
 using FileStructure = synobex.xbrl.validator.util.FileStructure;
-using NodeSequenceComparer = synobex.xbrl.validator.b.NodeSequenceComparer;
+using NodeSequenceComparer = synobex.xbrl.validator.util.NodeSequenceComparer;
 using XQueryConnection = synobex.xbrl.validator.connection.XQueryConnection;
 using Logger = org.apache.log4j.Logger;
 using Level = org.apache.log4j.Level;

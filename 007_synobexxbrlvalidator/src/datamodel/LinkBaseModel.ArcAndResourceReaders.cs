@@ -1,7 +1,7 @@
 using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.dao.Modes;
-using synobex.xbrl.validator.dao.a.c;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.Declarations;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using javax.xml.@namespace;
 using javax.xml.xquery;
 using net.sf.saxon.om;

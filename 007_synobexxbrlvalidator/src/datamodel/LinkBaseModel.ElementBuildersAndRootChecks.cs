@@ -8,8 +8,8 @@ using java.lang;
 using java.util;
 using ikvm.@internal;
 using synobex.xbrl.validator.dao;
-using synobex.xbrl.validator.dao.a.c;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.Declarations;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using synobex.xbrl.validator.dao.LinkbaseResources;
 using QName = javax.xml.@namespace.QName;
 

@@ -408,14 +408,14 @@ namespace synobex.xbrl.validator.datamodel {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ReadQNameFilterOperands(AxisIterator iterator, synobex.xbrl.validator.dao.a.f.BaseModel model) {
+        private void ReadQNameFilterOperands(AxisIterator iterator, synobex.xbrl.validator.dao.LinkbaseParts.BaseModel model) {
             while (iterator.moveNext()) {
                 var node = (NodeInfo)iterator.current();
                 // The operand is either a literal QName or an expression; both become a
                 // QNameBinding on the model, with the literal going into QualifiedName and the
                 // expression text into Value.
                 if (node.getDisplayName().Equals("cf:qname")) {
-                    var binding = new synobex.xbrl.validator.dao.a.c.QNameBinding();
+                    var binding = new synobex.xbrl.validator.dao.Declarations.QNameBinding();
                     // The QName is built from the text content, with its prefix resolved against
                     // the namespaces in scope on the operand element.
                     var text = node.getStringValue().Trim();
@@ -432,12 +432,12 @@ namespace synobex.xbrl.validator.datamodel {
                     namespaces.close();
                     var qualifiedName = new javax.xml.@namespace.QName(uri, text.Substring(colon + 1), prefix);
                     binding.QualifiedName(qualifiedName);
-                    ((synobex.xbrl.validator.dao.a.c.ComplexDeclaration)model).Children.add(binding);
+                    ((synobex.xbrl.validator.dao.Declarations.ComplexDeclaration)model).Children.add(binding);
                 }
                 if (node.getDisplayName().Equals("cf:qnameExpression")) {
-                    var binding = new synobex.xbrl.validator.dao.a.c.QNameBinding();
+                    var binding = new synobex.xbrl.validator.dao.Declarations.QNameBinding();
                     binding.Value(node.getStringValue());
-                    ((synobex.xbrl.validator.dao.a.c.ComplexDeclaration)model).Children.add(binding);
+                    ((synobex.xbrl.validator.dao.Declarations.ComplexDeclaration)model).Children.add(binding);
                 }
             }
         }

@@ -1,6 +1,6 @@
 using synobex.xbrl.validator.dao;
-using synobex.xbrl.validator.dao.a.c;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.Declarations;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using java.lang;
 using java.util;
 using javax.xml.@namespace;

@@ -1,8 +1,8 @@
 using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.dao.Modes;
 using synobex.xbrl.validator.dao.Options;
-using synobex.xbrl.validator.dao.a.c;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.Declarations;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 using java.lang;
 using java.util;

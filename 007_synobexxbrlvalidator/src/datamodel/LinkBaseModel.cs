@@ -3,7 +3,7 @@ using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.dao.Options;
 using synobex.xbrl.validator.dao.Modes;
 using synobex.xbrl.validator.dao.Linkbase;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using synobex.xbrl.validator.dao.LinkbaseResources;
 using java.lang;
 using java.util;

@@ -1,6 +1,4 @@
 using System;
-using synobex.xbrl.validator.a;
-using synobex.xbrl.validator.b;
 using synobex.xbrl.validator.dao;
 using synobex.xbrl.validator.datamodel;
 using synobex.xbrl.validator.ElementValidators;

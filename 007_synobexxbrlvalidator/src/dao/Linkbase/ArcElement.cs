@@ -7,10 +7,10 @@ namespace synobex.xbrl.validator.dao.Linkbase
 	[global::IKVM.Attributes.SourceFile(null)]
 	[global::IKVM.Attributes.Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink",
-		"synobex.xbrl.validator.dao.a.f.ArcOptionsTarget"
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget"
 	})]
-	public class ArcElement : ConceptRef, global::synobex.xbrl.validator.dao.a.f.ElementValueSink, global::synobex.xbrl.validator.dao.a.f.ArcOptionsTarget
+	public class ArcElement : ConceptRef, global::synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink, global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget
 	{
 		private string priority;
 
@@ -58,12 +58,12 @@ namespace synobex.xbrl.validator.dao.Linkbase
 			priority = str;
 		}
 
-		void global::synobex.xbrl.validator.dao.a.f.ArcOptionsTarget.k(string str)
+		void global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget.k(string str)
 		{
 			SetPriority(str);
 		}
 
-		void global::synobex.xbrl.validator.dao.a.f.ArcOptionsTarget.b(bool state)
+		void global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget.b(bool state)
 		{
 			SetComplement(state);
 		}

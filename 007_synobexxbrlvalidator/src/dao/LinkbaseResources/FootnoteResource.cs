@@ -7,9 +7,9 @@ namespace synobex.xbrl.validator.dao.LinkbaseResources
 	[global::IKVM.Attributes.SourceFile(null)]
 	[global::IKVM.Attributes.Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class FootnoteResource : LinkResource, global::synobex.xbrl.validator.dao.a.f.ElementValueSink
+	public class FootnoteResource : LinkResource, global::synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink
 	{
 		private string language;
 

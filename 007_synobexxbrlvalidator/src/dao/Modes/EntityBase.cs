@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
 namespace synobex.xbrl.validator.dao.Modes
@@ -13,7 +13,7 @@ namespace synobex.xbrl.validator.dao.Modes
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
 	public abstract class EntityBase : ConceptRef, ElementValueSink
 	{

@@ -1,4 +1,4 @@
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
 	/// A resource that takes the filter options of FilterMode: k the aspect model, b the

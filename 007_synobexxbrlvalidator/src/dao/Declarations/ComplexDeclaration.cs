@@ -1,11 +1,11 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 using java.util;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
 	/// Complex type declaration with an ordered child list, a content model string and a mixed
@@ -14,8 +14,8 @@ namespace synobex.xbrl.validator.dao.a.c
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
 	public class ComplexDeclaration : RecordBase, ElementValueSink, BaseModel
 	{

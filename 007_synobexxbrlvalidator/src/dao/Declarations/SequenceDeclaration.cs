@@ -1,27 +1,34 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Restriction declaration. It adds no fields of its own beyond the shared sink fields.
+	/// Sequence declaration with separate start and end bindings.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class RestrictionDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class SequenceDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
+		// The two bindings are independent, and either may stay null if it is never set.
+		internal QNameBinding startBinding;
+
+		internal QNameBinding endBinding;
+
+		protected internal string namespaceUri;
+
+		protected internal string localName;
+
 		private bool reservedFlag;
 
 		private bool reservedFlag2;
-
-		private bool reservedFlag3;
 
 		private string declaredPrefix;
 
@@ -33,12 +40,39 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string text;
 
+		private bool reservedFlag3;
+
+		private string reservedText;
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public RestrictionDeclaration()
+		public SequenceDeclaration()
 		{
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
 			this.reservedFlag3 = false;
+			this.reservedText = null;
+		}
+
+		public virtual void StartBinding(QNameBinding value)
+		{
+			this.startBinding = value;
+		}
+
+		public virtual void EndBinding(QNameBinding value)
+		{
+			this.endBinding = value;
+		}
+
+		// Sets the sequence's own namespaceUri. NamespaceUri(string) writes the inherited prefix
+		// instead.
+		public virtual void NamespaceUri5(string value)
+		{
+			this.namespaceUri = value;
+		}
+
+		public virtual void LocalName(string value)
+		{
+			this.localName = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -46,13 +80,12 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Returns the inherited prefix field as the namespace.
+		// Returns RecordBase.prefix.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
-		// Writes RecordBase.prefix, which differs from declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -114,7 +147,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		}
 
 		[HideFromJava]
-		protected RestrictionDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected SequenceDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

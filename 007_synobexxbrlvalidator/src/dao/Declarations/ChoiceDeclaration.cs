@@ -1,25 +1,36 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
+using java.util;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Simple type declaration. Its own namespaceUri is set only through NamespaceUri8.
+	/// Choice declaration with a binding, a list of alternatives and a nillable flag.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class SimpleDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class ChoiceDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		protected internal string namespaceUri;
+		internal QNameBinding binding;
+
+		// Created in the constructor and never replaced. Choices() returns this live list, not a
+		// copy.
+		protected internal List choices;
+
+		// Private here, unlike the protected namespaceUri of the sibling classes. It is written
+		// only by NamespaceUri6.
+		private string namespaceUri;
 
 		private bool reservedFlag;
+
+		private bool isNillable;
 
 		private bool reservedFlag2;
 
@@ -37,18 +48,32 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string reservedText;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SimpleDeclaration()
+		public virtual bool Nillable
 		{
+			set { int num = value ? 1 : 0;
+			this.isNillable = (num != 0); }
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ChoiceDeclaration()
+		{
+			this.namespaceUri = null;
+			this.choices = new ArrayList();
 			this.reservedFlag = false;
+			this.isNillable = false;
 			this.reservedFlag2 = false;
 			this.reservedFlag3 = false;
 			this.reservedText = null;
 		}
 
-		public virtual void NamespaceUri8(string value)
+		public virtual void Binding(QNameBinding value)
 		{
-			this.namespaceUri = value;
+			this.binding = value;
+		}
+
+		public virtual List Choices
+		{
+			get { return this.choices; }
 		}
 
 		public virtual void Ordinal(int value)
@@ -56,13 +81,12 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Returns the inherited prefix field, not namespaceUri.
+		// Returns RecordBase.prefix, not the private namespaceUri.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
-		// Writes RecordBase.prefix; namespaceUri is left unchanged.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -123,8 +147,13 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.text = value;
 		}
 
+		public virtual void NamespaceUri6(string value)
+		{
+			this.namespaceUri = value;
+		}
+
 		[HideFromJava]
-		protected SimpleDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected ChoiceDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -1,27 +1,27 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Extension declaration. Its own namespaceUri is written only by NamespaceUri4.
+	/// Annotation declaration holding appInfo text and a mixed flag, which starts false.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class ExtensionDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class AnnotationDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		protected internal string namespaceUri;
+		protected internal string appInfo;
+
+		protected internal bool isMixed;
 
 		private bool reservedFlag;
-
-		private bool reservedFlag2;
 
 		private string declaredPrefix;
 
@@ -33,22 +33,22 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string text;
 
-		private bool reservedFlag3;
+		private bool reservedFlag2;
 
 		private string reservedText;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ExtensionDeclaration()
+		public AnnotationDeclaration()
 		{
+			this.isMixed = false;
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
-			this.reservedFlag3 = false;
 			this.reservedText = null;
 		}
 
-		public virtual void NamespaceUri4(string value)
+		public virtual void AppInfo(string value)
 		{
-			this.namespaceUri = value;
+			this.appInfo = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -56,13 +56,13 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Returns RecordBase.prefix rather than namespaceUri.
+		// Returns the inherited prefix field.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
-		// Writes RecordBase.prefix and leaves namespaceUri unchanged.
+		// Stores into RecordBase.prefix, which is a different field from declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -124,7 +124,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		}
 
 		[HideFromJava]
-		protected ExtensionDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected AnnotationDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

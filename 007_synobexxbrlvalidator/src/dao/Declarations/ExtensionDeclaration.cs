@@ -1,29 +1,23 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Group declaration with name parts, documentation and annotation text.
+	/// Extension declaration. Its own namespaceUri is written only by NamespaceUri4.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class GroupDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class ExtensionDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
 		protected internal string namespaceUri;
-
-		protected internal string localName;
-
-		protected internal string documentation;
-
-		protected internal string annotation;
 
 		private bool reservedFlag;
 
@@ -44,7 +38,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		private string reservedText;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public GroupDeclaration()
+		public ExtensionDeclaration()
 		{
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
@@ -52,25 +46,9 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.reservedText = null;
 		}
 
-		// Sets namespaceUri. NamespaceUri(string) writes the inherited prefix field instead.
-		public virtual void NamespaceUri7(string value)
+		public virtual void NamespaceUri4(string value)
 		{
 			this.namespaceUri = value;
-		}
-
-		public virtual void LocalName(string value)
-		{
-			this.localName = value;
-		}
-
-		public virtual void Documentation(string value)
-		{
-			this.documentation = value;
-		}
-
-		public virtual void Annotation(string value)
-		{
-			this.annotation = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -78,12 +56,13 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Returns the inherited prefix field.
+		// Returns RecordBase.prefix rather than namespaceUri.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
+		// Writes RecordBase.prefix and leaves namespaceUri unchanged.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -145,7 +124,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		}
 
 		[HideFromJava]
-		protected GroupDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected ExtensionDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

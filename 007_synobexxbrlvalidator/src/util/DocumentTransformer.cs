@@ -1,6 +1,6 @@
 using org.apache.log4j;
 
-namespace synobex.xbrl.validator.a
+namespace synobex.xbrl.validator.util
 {
 	/// <summary>
 	/// Turns an inline XBRL document into an XBRL instance with the stylesheet under

@@ -1,27 +1,29 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Annotation declaration holding appInfo text and a mixed flag, which starts false.
+	/// Attribute declaration from a schema, with an optional QName binding and a usage string.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class AnnotationDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class AttributeDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		protected internal string appInfo;
+		internal QNameBinding binding;
 
-		protected internal bool isMixed;
+		protected internal string usage;
 
 		private bool reservedFlag;
+
+		private bool reservedFlag2;
 
 		private string declaredPrefix;
 
@@ -33,22 +35,28 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string text;
 
-		private bool reservedFlag2;
+		private bool reservedFlag3;
 
 		private string reservedText;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public AnnotationDeclaration()
+		public AttributeDeclaration()
 		{
-			this.isMixed = false;
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
+			this.reservedFlag3 = false;
 			this.reservedText = null;
 		}
 
-		public virtual void AppInfo(string value)
+		// Stores the reference as given; the binding object is shared with the caller.
+		public virtual void Binding(QNameBinding value)
 		{
-			this.appInfo = value;
+			this.binding = value;
+		}
+
+		public virtual void Usage(string value)
+		{
+			this.usage = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -56,13 +64,14 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Returns the inherited prefix field.
+		// Reads the inherited prefix field. The declared prefix is kept separately in
+		// declaredPrefix.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
-		// Stores into RecordBase.prefix, which is a different field from declaredPrefix.
+		// Stores into RecordBase.prefix, which is also a different field from declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -124,7 +133,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		}
 
 		[HideFromJava]
-		protected AnnotationDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected AttributeDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

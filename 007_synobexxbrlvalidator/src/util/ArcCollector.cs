@@ -1,6 +1,6 @@
 using java.util;
 
-namespace synobex.xbrl.validator.b
+namespace synobex.xbrl.validator.util
 {
 	/// <summary>
 	/// What ArcsValidator collects below one primary item of a hypercube: the arcs followed,

@@ -1,4 +1,4 @@
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
 	/// An arc as LinkBaseModel files it: h the arc element name, k the key it is filed under.

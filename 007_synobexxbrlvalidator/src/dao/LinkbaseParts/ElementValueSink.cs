@@ -1,4 +1,4 @@
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
 	/// A model object that takes the common attribute values of a linkbase element (prefix, id,

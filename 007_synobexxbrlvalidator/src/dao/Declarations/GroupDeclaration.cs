@@ -1,25 +1,29 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Element reference: the referenced QName and the element QName are kept separately.
+	/// Group declaration with name parts, documentation and annotation text.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class ElementRefDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class GroupDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		protected internal javax.xml.@namespace.QName refName;
+		protected internal string namespaceUri;
 
-		protected internal javax.xml.@namespace.QName elementName;
+		protected internal string localName;
+
+		protected internal string documentation;
+
+		protected internal string annotation;
 
 		private bool reservedFlag;
 
@@ -40,7 +44,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		private string reservedText;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ElementRefDeclaration()
+		public GroupDeclaration()
 		{
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
@@ -48,14 +52,25 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.reservedText = null;
 		}
 
-		public virtual void RefName(javax.xml.@namespace.QName value)
+		// Sets namespaceUri. NamespaceUri(string) writes the inherited prefix field instead.
+		public virtual void NamespaceUri7(string value)
 		{
-			this.refName = value;
+			this.namespaceUri = value;
 		}
 
-		public virtual void ElementName(javax.xml.@namespace.QName value)
+		public virtual void LocalName(string value)
 		{
-			this.elementName = value;
+			this.localName = value;
+		}
+
+		public virtual void Documentation(string value)
+		{
+			this.documentation = value;
+		}
+
+		public virtual void Annotation(string value)
+		{
+			this.annotation = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -69,7 +84,6 @@ namespace synobex.xbrl.validator.dao.a.c
 			return this.prefix;
 		}
 
-		// Stores into RecordBase.prefix, which is a different field from declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -131,7 +145,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		}
 
 		[HideFromJava]
-		protected ElementRefDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected GroupDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

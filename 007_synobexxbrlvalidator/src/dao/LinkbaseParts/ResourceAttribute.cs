@@ -1,6 +1,6 @@
 using System;
 
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	[global::System.Serializable]
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
@@ -8,22 +8,22 @@ namespace synobex.xbrl.validator.dao.a.f
 	public sealed class ResourceAttribute : global::java.lang.Enum
 	{
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute Type;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute Type;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute Label;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute Label;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute Title;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute Title;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute Role;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute Role;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute Id;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute Id;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
-		private static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute[] all;
+		private static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute[] all;
 
 		[global::System.Serializable]
 		[global::IKVM.Attributes.HideFromJava]
@@ -54,14 +54,14 @@ namespace synobex.xbrl.validator.dao.a.f
 		/// </summary>
 		static ResourceAttribute()
 		{
-			Type = new global::synobex.xbrl.validator.dao.a.f.ResourceAttribute("type", 0);
-			Label = new global::synobex.xbrl.validator.dao.a.f.ResourceAttribute("label", 1);
-			Title = new global::synobex.xbrl.validator.dao.a.f.ResourceAttribute("title", 2);
-			Role = new global::synobex.xbrl.validator.dao.a.f.ResourceAttribute("role", 3);
-			Id = new global::synobex.xbrl.validator.dao.a.f.ResourceAttribute("id", 4);
+			Type = new global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute("type", 0);
+			Label = new global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute("label", 1);
+			Title = new global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute("title", 2);
+			Role = new global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute("role", 3);
+			Id = new global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute("id", 4);
 			// The order must stay the same as the ordinals, because values() exposes this array's
 			// order.
-			all = new global::synobex.xbrl.validator.dao.a.f.ResourceAttribute[]
+			all = new global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute[]
 			{
 				Type,
 				Label,
@@ -71,16 +71,16 @@ namespace synobex.xbrl.validator.dao.a.f
 			};
 		}
 
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute[] values()
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute[] values()
 		{
-			global::synobex.xbrl.validator.dao.a.f.ResourceAttribute[] array = (global::synobex.xbrl.validator.dao.a.f.ResourceAttribute[])all.Clone();
+			global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute[] array = (global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute[])all.Clone();
 			return array;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static global::synobex.xbrl.validator.dao.a.f.ResourceAttribute valueOf(string text)
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute valueOf(string text)
 		{
-			return (global::synobex.xbrl.validator.dao.a.f.ResourceAttribute)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.a.f.ResourceAttribute>.Value, text);
+			return (global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.LinkbaseParts.ResourceAttribute>.Value, text);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
 	/// A schema declaration model that takes its schema location and text.

@@ -1,6 +1,6 @@
 using System;
 
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	[global::System.Serializable]
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
@@ -8,13 +8,13 @@ namespace synobex.xbrl.validator.dao.a.f
 	public sealed class FilterMode : global::java.lang.Enum
 	{
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.FilterMode AspectModel;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode AspectModel;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.FilterMode ImplicitFiltering;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode ImplicitFiltering;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
-		private static global::synobex.xbrl.validator.dao.a.f.FilterMode[] all;
+		private static global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode[] all;
 
 		[global::System.Serializable]
 		[global::IKVM.Attributes.HideFromJava]
@@ -44,25 +44,25 @@ namespace synobex.xbrl.validator.dao.a.f
 		static FilterMode()
 		{
 			// These lowercase names are the names that valueOf matches, not the C# field names.
-			AspectModel = new global::synobex.xbrl.validator.dao.a.f.FilterMode("aspectModel", 0);
-			ImplicitFiltering = new global::synobex.xbrl.validator.dao.a.f.FilterMode("implicitFiltering", 1);
-			all = new global::synobex.xbrl.validator.dao.a.f.FilterMode[]
+			AspectModel = new global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode("aspectModel", 0);
+			ImplicitFiltering = new global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode("implicitFiltering", 1);
+			all = new global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode[]
 			{
 				AspectModel,
 				ImplicitFiltering
 			};
 		}
 
-		public static global::synobex.xbrl.validator.dao.a.f.FilterMode[] values()
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode[] values()
 		{
-			global::synobex.xbrl.validator.dao.a.f.FilterMode[] array = (global::synobex.xbrl.validator.dao.a.f.FilterMode[])all.Clone();
+			global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode[] array = (global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode[])all.Clone();
 			return array;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static global::synobex.xbrl.validator.dao.a.f.FilterMode valueOf(string text)
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode valueOf(string text)
 		{
-			return (global::synobex.xbrl.validator.dao.a.f.FilterMode)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.a.f.FilterMode>.Value, text);
+			return (global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.LinkbaseParts.FilterMode>.Value, text);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using net.sf.saxon.om;
 using net.sf.saxon.sort;
 
-namespace synobex.xbrl.validator.b
+namespace synobex.xbrl.validator.util
 {
 	/// <summary>
 	/// Deep equality of two sequences as InstanceModel.ValuesEqual uses it: same length, and item

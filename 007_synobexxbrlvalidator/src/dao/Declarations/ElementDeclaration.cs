@@ -1,34 +1,36 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Sequence declaration with separate start and end bindings.
+	/// Element declaration from a taxonomy schema.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class SequenceDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class ElementDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		// The two bindings are independent, and either may stay null if it is never set.
-		internal QNameBinding startBinding;
-
-		internal QNameBinding endBinding;
-
+		// Set through NamespaceUri2, not through the NamespaceUri override.
 		protected internal string namespaceUri;
 
 		protected internal string localName;
 
-		private bool reservedFlag;
+		protected internal string typeName;
 
-		private bool reservedFlag2;
+		protected internal javax.xml.@namespace.QName qualifiedName;
+
+		protected internal string defaultValue;
+
+		protected internal bool isNillable;
+
+		private bool reservedFlag;
 
 		private string declaredPrefix;
 
@@ -40,32 +42,21 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string text;
 
-		private bool reservedFlag3;
+		private bool reservedFlag2;
 
 		private string reservedText;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SequenceDeclaration()
+		public ElementDeclaration()
 		{
+			// Elements are not nillable unless a caller changes isNillable.
+			this.isNillable = false;
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
-			this.reservedFlag3 = false;
 			this.reservedText = null;
 		}
 
-		public virtual void StartBinding(QNameBinding value)
-		{
-			this.startBinding = value;
-		}
-
-		public virtual void EndBinding(QNameBinding value)
-		{
-			this.endBinding = value;
-		}
-
-		// Sets the sequence's own namespaceUri. NamespaceUri(string) writes the inherited prefix
-		// instead.
-		public virtual void NamespaceUri5(string value)
+		public virtual void NamespaceUri2(string value)
 		{
 			this.namespaceUri = value;
 		}
@@ -75,17 +66,29 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.localName = value;
 		}
 
+		public virtual void TypeName(string value)
+		{
+			this.typeName = value;
+		}
+
+		public virtual void QualifiedName(javax.xml.@namespace.QName value)
+		{
+			this.qualifiedName = value;
+		}
+
 		public virtual void Ordinal(int value)
 		{
 			this.ordinal = value;
 		}
 
-		// Returns RecordBase.prefix.
+		// Reads the inherited prefix field, not namespaceUri. The two namespace setters therefore
+		// store to different fields.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
+		// Writes RecordBase.prefix; the declared prefix lives in declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -146,8 +149,13 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.text = value;
 		}
 
+		public virtual void DefaultValue(string value)
+		{
+			this.defaultValue = value;
+		}
+
 		[HideFromJava]
-		protected SequenceDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected ElementDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

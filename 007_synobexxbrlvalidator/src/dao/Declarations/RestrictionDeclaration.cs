@@ -1,29 +1,27 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Attribute declaration from a schema, with an optional QName binding and a usage string.
+	/// Restriction declaration. It adds no fields of its own beyond the shared sink fields.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class AttributeDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class RestrictionDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		internal QNameBinding binding;
-
-		protected internal string usage;
-
 		private bool reservedFlag;
 
 		private bool reservedFlag2;
+
+		private bool reservedFlag3;
 
 		private string declaredPrefix;
 
@@ -35,28 +33,12 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string text;
 
-		private bool reservedFlag3;
-
-		private string reservedText;
-
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public AttributeDeclaration()
+		public RestrictionDeclaration()
 		{
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
 			this.reservedFlag3 = false;
-			this.reservedText = null;
-		}
-
-		// Stores the reference as given; the binding object is shared with the caller.
-		public virtual void Binding(QNameBinding value)
-		{
-			this.binding = value;
-		}
-
-		public virtual void Usage(string value)
-		{
-			this.usage = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -64,14 +46,13 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Reads the inherited prefix field. The declared prefix is kept separately in
-		// declaredPrefix.
+		// Returns the inherited prefix field as the namespace.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
-		// Stores into RecordBase.prefix, which is also a different field from declaredPrefix.
+		// Writes RecordBase.prefix, which differs from declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -133,7 +114,7 @@ namespace synobex.xbrl.validator.dao.a.c
 		}
 
 		[HideFromJava]
-		protected AttributeDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected RestrictionDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

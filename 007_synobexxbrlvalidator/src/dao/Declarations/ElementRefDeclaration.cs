@@ -1,36 +1,29 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using synobex.xbrl.validator.dao.a.f;
+using synobex.xbrl.validator.dao.LinkbaseParts;
 using IKVM.Attributes;
 
-namespace synobex.xbrl.validator.dao.a.c
+namespace synobex.xbrl.validator.dao.Declarations
 {
 	/// <summary>
-	/// Element declaration from a taxonomy schema.
+	/// Element reference: the referenced QName and the element QName are kept separately.
 	/// </summary>
 	[Serializable]
 	[Implements(new string[]
 	{
-		"synobex.xbrl.validator.dao.a.f.BaseModel",
-		"synobex.xbrl.validator.dao.a.f.ElementValueSink"
+		"synobex.xbrl.validator.dao.LinkbaseParts.BaseModel",
+		"synobex.xbrl.validator.dao.LinkbaseParts.ElementValueSink"
 	})]
-	public class ElementDeclaration : RecordBase, ElementValueSink, BaseModel
+	public class ElementRefDeclaration : RecordBase, ElementValueSink, BaseModel
 	{
-		// Set through NamespaceUri2, not through the NamespaceUri override.
-		protected internal string namespaceUri;
+		protected internal javax.xml.@namespace.QName refName;
 
-		protected internal string localName;
-
-		protected internal string typeName;
-
-		protected internal javax.xml.@namespace.QName qualifiedName;
-
-		protected internal string defaultValue;
-
-		protected internal bool isNillable;
+		protected internal javax.xml.@namespace.QName elementName;
 
 		private bool reservedFlag;
+
+		private bool reservedFlag2;
 
 		private string declaredPrefix;
 
@@ -42,38 +35,27 @@ namespace synobex.xbrl.validator.dao.a.c
 
 		private string text;
 
-		private bool reservedFlag2;
+		private bool reservedFlag3;
 
 		private string reservedText;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ElementDeclaration()
+		public ElementRefDeclaration()
 		{
-			// Elements are not nillable unless a caller changes isNillable.
-			this.isNillable = false;
 			this.reservedFlag = false;
 			this.reservedFlag2 = false;
+			this.reservedFlag3 = false;
 			this.reservedText = null;
 		}
 
-		public virtual void NamespaceUri2(string value)
+		public virtual void RefName(javax.xml.@namespace.QName value)
 		{
-			this.namespaceUri = value;
+			this.refName = value;
 		}
 
-		public virtual void LocalName(string value)
+		public virtual void ElementName(javax.xml.@namespace.QName value)
 		{
-			this.localName = value;
-		}
-
-		public virtual void TypeName(string value)
-		{
-			this.typeName = value;
-		}
-
-		public virtual void QualifiedName(javax.xml.@namespace.QName value)
-		{
-			this.qualifiedName = value;
+			this.elementName = value;
 		}
 
 		public virtual void Ordinal(int value)
@@ -81,14 +63,13 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.ordinal = value;
 		}
 
-		// Reads the inherited prefix field, not namespaceUri. The two namespace setters therefore
-		// store to different fields.
+		// Returns the inherited prefix field.
 		public override string NamespaceUri()
 		{
 			return this.prefix;
 		}
 
-		// Writes RecordBase.prefix; the declared prefix lives in declaredPrefix.
+		// Stores into RecordBase.prefix, which is a different field from declaredPrefix.
 		public override void NamespaceUri(string value)
 		{
 			this.prefix = value;
@@ -149,13 +130,8 @@ namespace synobex.xbrl.validator.dao.a.c
 			this.text = value;
 		}
 
-		public virtual void DefaultValue(string value)
-		{
-			this.defaultValue = value;
-		}
-
 		[HideFromJava]
-		protected ElementDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected ElementRefDeclaration(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

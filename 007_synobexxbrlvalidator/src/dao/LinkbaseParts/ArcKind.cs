@@ -1,6 +1,6 @@
 using System;
 
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	[global::System.Serializable]
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
@@ -8,19 +8,19 @@ namespace synobex.xbrl.validator.dao.a.f
 	public sealed class ArcKind : global::java.lang.Enum
 	{
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcKind Arc;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind Arc;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcKind VariableArc;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind VariableArc;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcKind VariableFilterArc;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind VariableFilterArc;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcKind VariableSetFilterArc;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind VariableSetFilterArc;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
-		private static global::synobex.xbrl.validator.dao.a.f.ArcKind[] all;
+		private static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind[] all;
 
 		[global::System.Serializable]
 		[global::IKVM.Attributes.HideFromJava]
@@ -50,11 +50,11 @@ namespace synobex.xbrl.validator.dao.a.f
 		/// </summary>
 		static ArcKind()
 		{
-			Arc = new global::synobex.xbrl.validator.dao.a.f.ArcKind("arc", 0);
-			VariableArc = new global::synobex.xbrl.validator.dao.a.f.ArcKind("variableArc", 1);
-			VariableFilterArc = new global::synobex.xbrl.validator.dao.a.f.ArcKind("variableFilterArc", 2);
-			VariableSetFilterArc = new global::synobex.xbrl.validator.dao.a.f.ArcKind("variableSetFilterArc", 3);
-			all = new global::synobex.xbrl.validator.dao.a.f.ArcKind[]
+			Arc = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind("arc", 0);
+			VariableArc = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind("variableArc", 1);
+			VariableFilterArc = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind("variableFilterArc", 2);
+			VariableSetFilterArc = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind("variableSetFilterArc", 3);
+			all = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind[]
 			{
 				Arc,
 				VariableArc,
@@ -63,16 +63,16 @@ namespace synobex.xbrl.validator.dao.a.f
 			};
 		}
 
-		public static global::synobex.xbrl.validator.dao.a.f.ArcKind[] values()
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind[] values()
 		{
-			global::synobex.xbrl.validator.dao.a.f.ArcKind[] array = (global::synobex.xbrl.validator.dao.a.f.ArcKind[])all.Clone();
+			global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind[] array = (global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind[])all.Clone();
 			return array;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcKind valueOf(string text)
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind valueOf(string text)
 		{
-			return (global::synobex.xbrl.validator.dao.a.f.ArcKind)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.a.f.ArcKind>.Value, text);
+			return (global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.LinkbaseParts.ArcKind>.Value, text);
 		}
 	}
 }

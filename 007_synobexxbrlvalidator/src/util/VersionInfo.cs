@@ -1,4 +1,4 @@
-namespace synobex.xbrl.validator.a
+namespace synobex.xbrl.validator.util
 {
 	/// <summary>
 	/// Version and release date shown in the banner of Validator.getVersionInfo().

@@ -1,6 +1,6 @@
 using System;
 
-namespace synobex.xbrl.validator.dao.a.f
+namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	[global::System.Serializable]
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
@@ -8,46 +8,46 @@ namespace synobex.xbrl.validator.dao.a.f
 	public sealed class ArcAttribute : global::java.lang.Enum
 	{
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Type;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Type;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute From;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute From;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute To;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute To;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Arcrole;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Arcrole;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Use;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Use;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Order;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Order;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute TargetRole;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute TargetRole;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Show;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Show;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Actuate;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Actuate;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Complement;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Complement;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Cover;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Cover;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Name;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Name;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute Priority;
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute Priority;
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
-		private static global::synobex.xbrl.validator.dao.a.f.ArcAttribute[] all;
+		private static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute[] all;
 
 		/// <summary>
 		/// This .NET enum lists the members in the same order as the ordinals below, so each
@@ -92,21 +92,21 @@ namespace synobex.xbrl.validator.dao.a.f
 		{
 			// Constant names match the attribute spelling, such as "targetRole" and "arcrole",
 			// which is the text that valueOf accepts.
-			Type = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("type", 0);
-			From = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("from", 1);
-			To = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("to", 2);
-			Arcrole = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("arcrole", 3);
-			Use = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("use", 4);
-			Order = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("order", 5);
-			TargetRole = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("targetRole", 6);
-			Show = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("show", 7);
-			Actuate = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("actuate", 8);
-			Complement = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("complement", 9);
-			Cover = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("cover", 10);
-			Name = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("name", 11);
-			Priority = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute("priority", 12);
+			Type = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("type", 0);
+			From = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("from", 1);
+			To = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("to", 2);
+			Arcrole = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("arcrole", 3);
+			Use = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("use", 4);
+			Order = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("order", 5);
+			TargetRole = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("targetRole", 6);
+			Show = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("show", 7);
+			Actuate = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("actuate", 8);
+			Complement = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("complement", 9);
+			Cover = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("cover", 10);
+			Name = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("name", 11);
+			Priority = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute("priority", 12);
 			// The array order must follow the ordinals, so that values()[i].ordinal() == i.
-			all = new global::synobex.xbrl.validator.dao.a.f.ArcAttribute[]
+			all = new global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute[]
 			{
 				Type,
 				From,
@@ -124,16 +124,16 @@ namespace synobex.xbrl.validator.dao.a.f
 			};
 		}
 
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute[] values()
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute[] values()
 		{
-			global::synobex.xbrl.validator.dao.a.f.ArcAttribute[] array = (global::synobex.xbrl.validator.dao.a.f.ArcAttribute[])all.Clone();
+			global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute[] array = (global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute[])all.Clone();
 			return array;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static global::synobex.xbrl.validator.dao.a.f.ArcAttribute valueOf(string text)
+		public static global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute valueOf(string text)
 		{
-			return (global::synobex.xbrl.validator.dao.a.f.ArcAttribute)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.a.f.ArcAttribute>.Value, text);
+			return (global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::synobex.xbrl.validator.dao.LinkbaseParts.ArcAttribute>.Value, text);
 		}
 	}
 }

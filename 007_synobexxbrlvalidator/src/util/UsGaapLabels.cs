@@ -1,4 +1,4 @@
-namespace synobex.xbrl.validator.a
+namespace synobex.xbrl.validator.util
 {
 	/// <summary>
 	/// Which US GAAP label linkbase belongs to which taxonomy schema. A key is the schema file
