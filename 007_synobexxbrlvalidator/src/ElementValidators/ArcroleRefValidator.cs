@@ -243,8 +243,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateInstanceArcRoleRefForXbrl(HashMap errorFiles)
 		{
 			logger.log(Level.INFO, "Entering validateInstanceArcRoleRefForXBRL method of ArcroleRefValidator");
-			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().e()), errorFiles);
-			List arcroleRefs = localDao.Context().l();
+			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().GetFileName()), errorFiles);
+			List arcroleRefs = localDao.Context().Warnings2();
 			for (int i = 0; i < arcroleRefs.size(); i++)
 			{
 				if (CheckDuplicateRoleUri(((ArcroleRef)arcroleRefs.get(i)).ArcRoleUri(), arcroleRefs) == 1)

@@ -411,7 +411,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         // TypeResolver.a before the type is compared.
                         if (!(((ConceptItem)elEle.Locators2().get(elEle.Locators2().indexOf(attrBean))).GetSubstitutionGroup().Contains("xbrli:")))
                         {
-                            elType = TypeResolver.a(((ConceptItem)elEle.Locators2().get(elEle.Locators2().indexOf(attrBean))).GetSubstitutionGroup(), arcDao);
+                            elType = TypeResolver.CheckType(((ConceptItem)elEle.Locators2().get(elEle.Locators2().indexOf(attrBean))).GetSubstitutionGroup(), arcDao);
                         }
                         else
                         {

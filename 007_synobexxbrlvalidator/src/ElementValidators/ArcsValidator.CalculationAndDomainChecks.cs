@@ -40,11 +40,11 @@ namespace synobex.xbrl.validator.ElementValidators
 					// name.
 					if (!fromType.Contains("xbrli"))
 					{
-						fromType = TypeResolver.a(fromType, arcDao);
+						fromType = TypeResolver.CheckType(fromType, arcDao);
 					}
 					if (!toType.Contains("xbrli"))
 					{
-						toType = TypeResolver.a(toType, arcDao);
+						toType = TypeResolver.CheckType(toType, arcDao);
 					}
 					// This test runs before the balance rules, so a non-monetary pair with any
 					// weight returns 3 even when its balances would also conflict.
@@ -131,7 +131,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						string otherTo = GetRequiredLocator(link, ((Arc2)arcs.get(j)).GetHref());
 						if (java.lang.String.instancehelper_equalsIgnoreCase(from, otherFrom) && java.lang.String.instancehelper_equalsIgnoreCase(to, otherTo))
 						{
-							ErrorModel.AddErrorCode("inconsistency_500-0007", errors, "Extended Link  : " + link.c() + "  From:" + ((Arc2)arcs.get(i)).GetRole() + "  To:" + ((Arc2)arcs.get(i)).GetHref() + "!!" + ((Arc2)arcs.get(i)).GetLine());
+							ErrorModel.AddErrorCode("inconsistency_500-0007", errors, "Extended Link  : " + link.GetRoleUri() + "  From:" + ((Arc2)arcs.get(i)).GetRole() + "  To:" + ((Arc2)arcs.get(i)).GetHref() + "!!" + ((Arc2)arcs.get(i)).GetLine());
 						}
 					}
 				}
@@ -263,10 +263,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int j = 0; j < ((ConceptDefinition)groups.get(i)).GetParents().size(); j++)
 				{
-					if (java.lang.String.instancehelper_equals(link.h(), ((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).h()) && java.lang.String.instancehelper_equals(link.c(), ((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).c()))
+					if (java.lang.String.instancehelper_equals(link.GetElementName(), ((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).GetElementName()) && java.lang.String.instancehelper_equals(link.GetRoleUri(), ((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).GetRoleUri()))
 					{
-						locators.addAll((java.util.Collection)((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).g());
-						linkArcs.addAll((java.util.Collection)((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).f());
+						locators.addAll((java.util.Collection)((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).getLocNames());
+						linkArcs.addAll((java.util.Collection)((ExtendedLink)((ConceptDefinition)groups.get(i)).GetParents().get(j)).GetArcDetails());
 					}
 				}
 			}
@@ -298,12 +298,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int i = 0; i < groups.size(); i++)
 			{
 				ArrayList parents = ((ConceptDefinition)groups.get(i)).GetParents();
-				string linkName = ((ExtendedLink)parents.get(0)).h();
+				string linkName = ((ExtendedLink)parents.get(0)).GetElementName();
 				if (linkName.Contains("definitionLink") && parents.contains((object)link))
 				{
 					ExtendedLink definitionLink = (ExtendedLink)parents.get(parents.indexOf((object)link));
-					ArrayList linkLocators = definitionLink.g();
-					ArrayList linkArcs = definitionLink.f();
+					ArrayList linkLocators = definitionLink.getLocNames();
+					ArrayList linkArcs = definitionLink.GetArcDetails();
 					if (linkLocators.contains((object)locator))
 					{
 						string label = ((Locator)linkLocators.get(linkLocators.indexOf((object)locator))).GetHref();
@@ -434,8 +434,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			ArrayList result = new ArrayList();
 			IdentifierSet hypercube = new IdentifierSet();
 			Locator locator = arc.GetStart();
-			linkLocators.addAll((java.util.Collection)link.g());
-			linkArcs.addAll((java.util.Collection)link.f());
+			linkLocators.addAll((java.util.Collection)link.getLocNames());
+			linkArcs.addAll((java.util.Collection)link.GetArcDetails());
 			GetAllChildHypercube(result, hypercube, linkLocators, linkArcs, locator.GetDocument().GetCode());
 			IdentifierSet element = new IdentifierSet();
 			for (int i = 0; i < linkArcs.size(); i++)
@@ -450,7 +450,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					FindElement(element, hypercube.GetItems());
 					if (cycleCount > 1)
 					{
-						ErrorModel.AddErrorCode("61604", errors, "" + locator.GetDocument().GetCode() + " extendedLink: " + link.c() + "!!");
+						ErrorModel.AddErrorCode("61604", errors, "" + locator.GetDocument().GetCode() + " extendedLink: " + link.GetRoleUri() + "!!");
 					}
 					locator = ((Arc2)linkArcs.get(i)).GetEnd();
 					element.SetIdentifier(locator.GetDocument().GetCode());
@@ -458,7 +458,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					FindElement(element, hypercube.GetItems());
 					if (cycleCount > 1)
 					{
-						ErrorModel.AddErrorCode("61604", errors, "" + locator.GetDocument().GetCode() + " extendedLink: " + link.c() + "!!");
+						ErrorModel.AddErrorCode("61604", errors, "" + locator.GetDocument().GetCode() + " extendedLink: " + link.GetRoleUri() + "!!");
 					}
 				}
 			}

@@ -35,11 +35,11 @@ namespace synobex.xbrl.validator.ElementValidators
 						ExtendedLink link = (ExtendedLink)concept.GetParents().get(linkIndex);
 						// Locators are fetched once here, because the hypercube-dimension check
 						// below looks up the locator whose href matches the arc.
-						ArrayList locators = link.g();
-						ArrayList arcs = link.f();
-						for (int arcIndex = 0; arcIndex < link.f().size(); arcIndex++)
+						ArrayList locators = link.getLocNames();
+						ArrayList arcs = link.GetArcDetails();
+						for (int arcIndex = 0; arcIndex < link.GetArcDetails().size(); arcIndex++)
 						{
-							Arc2 arc = (Arc2)link.f().get(arcIndex);
+							Arc2 arc = (Arc2)link.GetArcDetails().get(arcIndex);
 							// The title comparison ignores case, so "Optional" and "OPTIONAL" are
 							// both reported.
 							if (arc.GetTitle().Equals("optional", StringComparison.OrdinalIgnoreCase))
@@ -78,9 +78,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						// The link name is matched with Contains, so any link whose name includes
 						// "definitionLink" gets these dimensional checks.
-						if (link.h().Contains("definitionLink"))
+						if (link.GetElementName().Contains("definitionLink"))
 						{
-							this.CheckArcroleAttrValue((List)link.f(), errorMap);
+							this.CheckArcroleAttrValue((List)link.GetArcDetails(), errorMap);
 							this.ReportDefinitionCycleInconsistency(arcs, link, errorMap);
 							for (int arcIndex = 0; arcIndex < arcs.size(); arcIndex++)
 							{
@@ -122,7 +122,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								}
 							}
 						}
-						if (link.h().Contains("calculationLink"))
+						if (link.GetElementName().Contains("calculationLink"))
 						{
 							for (int arcIndex = 0; arcIndex < arcs.size(); arcIndex++)
 							{
@@ -148,7 +148,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								this.CheckDuplicateCalculationRelationship(arcs, link, errorMap);
 							}
 						}
-						if (link.h().Contains("presentationLink"))
+						if (link.GetElementName().Contains("presentationLink"))
 						{
 							for (int arcIndex = 0; arcIndex < arcs.size(); arcIndex++)
 							{
@@ -162,7 +162,7 @@ namespace synobex.xbrl.validator.ElementValidators
 										// This check is handed the whole report map rather than
 										// this file's error map, so any errors it records go to
 										// whatever file it picks.
-										this.CheckInconsistencyWeight(arc.GetEnd().GetNamespaceUri(), link.c(), concepts, hm);
+										this.CheckInconsistencyWeight(arc.GetEnd().GetNamespaceUri(), link.GetRoleUri(), concepts, hm);
 									}
 								}
 							}
@@ -202,7 +202,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					for (int linkIndex = 0; linkIndex < links.size(); linkIndex++)
 					{
 						ExtendedLink link = (ExtendedLink)links.get(linkIndex);
-						ArrayList arcs = link.f();
+						ArrayList arcs = link.GetArcDetails();
 						for (int arcIndex = 0; arcIndex < arcs.size(); arcIndex++)
 						{
 							Arc2 arc = (Arc2)arcs.get(arcIndex);
@@ -212,7 +212,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								ErrorModel.AddErrorCode("xbrl_XLink_Arc_Duplication", errorMap,
 								                        "From = " + arc.GetRole() + " " + "To = " + arc.GetHref() + "!!" + arc.GetLine());
 							}
-							if (link.h().Contains("calculationLink"))
+							if (link.GetElementName().Contains("calculationLink"))
 							{
 								ArrayList endpoints = new ArrayList();
 								endpoints.add(arc.GetStart());
@@ -227,7 +227,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								}
 								// The weight check returns 2 or 3 for the two different balance
 								// errors; any other value means nothing to report.
-								result = this.CheckCalculationArcweight((List)link.g(), arc);
+								result = this.CheckCalculationArcweight((List)link.getLocNames(), arc);
 								if (result == 2)
 								{
 									ErrorModel.AddErrorCode("xbrl_balance", errorMap,

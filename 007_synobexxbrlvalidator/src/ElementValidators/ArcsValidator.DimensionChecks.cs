@@ -118,9 +118,9 @@ namespace synobex.xbrl.validator.ElementValidators
             }
             for (int i = 0; i < extendedLinks.size(); i++)
             {
-                if (String.instancehelper_equals(arc.GetActuate(), ((ExtendedLink)extendedLinks.get(i)).c()))
+                if (String.instancehelper_equals(arc.GetActuate(), ((ExtendedLink)extendedLinks.get(i)).GetRoleUri()))
                 {
-                    ArrayList locators = ((ExtendedLink)extendedLinks.get(i)).g();
+                    ArrayList locators = ((ExtendedLink)extendedLinks.get(i)).getLocNames();
                     for (int j = 0; j < locators.size(); j++)
                     {
                         if (String.instancehelper_equals(locator.GetNamespaceUri(), ((Locator)locators.get(j)).GetNamespaceUri()))
@@ -128,7 +128,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             labels.add(((Locator)locators.get(j)).GetHref());
                         }
                     }
-                    ArrayList arcs = ((ExtendedLink)extendedLinks.get(i)).f();
+                    ArrayList arcs = ((ExtendedLink)extendedLinks.get(i)).GetArcDetails();
                     for (int k = 0; k < arcs.size(); k++)
                     {
                         // Only arcs whose role is one of the collected locator hrefs are
@@ -186,10 +186,10 @@ namespace synobex.xbrl.validator.ElementValidators
                     ArrayList links = ((ConceptDefinition)definitions.get(i)).GetParents();
                     for (int j = 0; j < links.size(); j++)
                     {
-                        if (String.instancehelper_equals(((ExtendedLink)links.get(j)).c(), extendedLink.c()) && String.instancehelper_equals(((ExtendedLink)links.get(j)).h(), extendedLink.h()))
+                        if (String.instancehelper_equals(((ExtendedLink)links.get(j)).GetRoleUri(), extendedLink.GetRoleUri()) && String.instancehelper_equals(((ExtendedLink)links.get(j)).GetElementName(), extendedLink.GetElementName()))
                         {
                             arcs.addAll(((ExtendedLink)((ConceptDefinition)definitions.get(i)).GetParents()
-                                                                                              .get(j)).f());
+                                                                                              .get(j)).GetArcDetails());
                         }
                     }
                 }
@@ -238,9 +238,9 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckUSGAAPReferenceArc(Arc2 arc, ExtendedLink extendedLink, ConceptDefinition definition)
         {
             logger.log(Level.INFO, "Entering chkUSGAAPReferenceArc method of ArcsValidator.");
-            extendedLink.g();
-            extendedLink.f();
-            ArrayList conceptRefs = extendedLink.i();
+            extendedLink.getLocNames();
+            extendedLink.GetArcDetails();
+            ArrayList conceptRefs = extendedLink.GetSnippetDetails();
             string href = arc.GetHref();
             new Locator();
             Document document = new Document();
@@ -285,10 +285,10 @@ namespace synobex.xbrl.validator.ElementValidators
                                                                 .get(i)).GetParents();
                     for (int j = 0; j < links.size(); j++)
                     {
-                        string linkRole = ((ExtendedLink)links.get(j)).h();
+                        string linkRole = ((ExtendedLink)links.get(j)).GetElementName();
                         if (linkRole.Contains("referenceLink"))
                         {
-                            ArrayList linkArcs = ((ExtendedLink)links.get(j)).f();
+                            ArrayList linkArcs = ((ExtendedLink)links.get(j)).GetArcDetails();
                             for (int k = 0; k < linkArcs.size(); k++)
                             {
                                 if (String.instancehelper_equals(arc.GetTitle(), ((Arc2)linkArcs.get(k)).GetTitle()) && String.instancehelper_equals(arc.GetOrder(), ((Arc2)linkArcs.get(k)).GetOrder()))
@@ -316,8 +316,8 @@ namespace synobex.xbrl.validator.ElementValidators
             HashSet children = new HashSet();
             ArrayList locators = new ArrayList();
             List definitions = arcDao.Groups();
-            arcs.addAll(extendedLink.f());
-            locators.addAll(extendedLink.g());
+            arcs.addAll(extendedLink.GetArcDetails());
+            locators.addAll(extendedLink.getLocNames());
             // Links from other groups are merged in only when the arc names a target role. A link
             // is merged when its role matches the current link ignoring case, or matches the
             // target role exactly.
@@ -328,12 +328,12 @@ namespace synobex.xbrl.validator.ElementValidators
                     ArrayList links = ((ConceptDefinition)definitions.get(i)).GetParents();
                     for (int j = 0; j < links.size(); j++)
                     {
-                        if (String.instancehelper_equalsIgnoreCase(extendedLink.c(), ((ExtendedLink)links.get(j)).c()) || String.instancehelper_equals(((ExtendedLink)links.get(j)).c(), arc.GetActuate()))
+                        if (String.instancehelper_equalsIgnoreCase(extendedLink.GetRoleUri(), ((ExtendedLink)links.get(j)).GetRoleUri()) || String.instancehelper_equals(((ExtendedLink)links.get(j)).GetRoleUri(), arc.GetActuate()))
                         {
                             arcs.addAll(((ExtendedLink)((ConceptDefinition)definitions.get(i)).GetParents()
-                                                                                              .get(j)).f());
+                                                                                              .get(j)).GetArcDetails());
                             locators.addAll(((ExtendedLink)((ConceptDefinition)definitions.get(i)).GetParents()
-                                                                                                  .get(j)).g());
+                                                                                                  .get(j)).getLocNames());
                         }
                     }
                 }
@@ -388,10 +388,10 @@ namespace synobex.xbrl.validator.ElementValidators
             ArrayList linkArcs = new ArrayList();
             ArrayList allArcs = new ArrayList();
             ArrayList targetArcs = new ArrayList();
-            linkArcs.addAll(extendedLink.f());
-            allArcs.addAll(extendedLink.f());
+            linkArcs.addAll(extendedLink.GetArcDetails());
+            allArcs.addAll(extendedLink.GetArcDetails());
             ArrayList locators = new ArrayList();
-            locators.addAll(extendedLink.g());
+            locators.addAll(extendedLink.getLocNames());
             for (int i = 0; i < linkArcs.size(); i++)
             {
                 // Arcs with no target role, whether null, the literal "NULL" or empty, add nothing
@@ -402,10 +402,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 for (int j = 0; j < extendedLinks.size(); j++)
                 {
-                    if (String.instancehelper_equals(((Arc2)linkArcs.get(i)).GetActuate(), ((ExtendedLink)extendedLinks.get(j)).c()))
+                    if (String.instancehelper_equals(((Arc2)linkArcs.get(i)).GetActuate(), ((ExtendedLink)extendedLinks.get(j)).GetRoleUri()))
                     {
-                        targetArcs.addAll(((ExtendedLink)extendedLinks.get(j)).f());
-                        locators.addAll(((ExtendedLink)extendedLinks.get(j)).g());
+                        targetArcs.addAll(((ExtendedLink)extendedLinks.get(j)).GetArcDetails());
+                        locators.addAll(((ExtendedLink)extendedLinks.get(j)).getLocNames());
                     }
                 }
             }
@@ -428,7 +428,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         ErrorModel.AddErrorCode("dimerr8", errors, new StringBuilder().append(String.instancehelper_substring(end.GetNamespaceUri(), String.instancehelper_indexOf(end.GetNamespaceUri(), "#") + 1))
                                                                                       .append(" extendedLink: ")
-                                                                                      .append(extendedLink.c())
+                                                                                      .append(extendedLink.GetRoleUri())
                                                                                       .append("!!")
                                                                                       .toString());
                     }
@@ -451,8 +451,8 @@ namespace synobex.xbrl.validator.ElementValidators
             ArrayList locators = new ArrayList();
             string code = "";
             new Locator();
-            locators.addAll(extendedLink.g());
-            arcs.addAll(extendedLink.f());
+            locators.addAll(extendedLink.getLocNames());
+            arcs.addAll(extendedLink.GetArcDetails());
             Locator current = arc.GetStart();
             // cycleCount is a field, so it is reset here before counting.
             cycleCount = 0;
@@ -490,7 +490,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                                                             .append("     ")
                                                                             .append("extendedLink")
                                                                             .append(": ")
-                                                                            .append(extendedLink.c())
+                                                                            .append(extendedLink.GetRoleUri())
                                                                             .append("!!")
                                                                             .toString());
             }

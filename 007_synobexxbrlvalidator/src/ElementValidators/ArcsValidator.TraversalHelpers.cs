@@ -125,7 +125,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private string GetRequiredLocator(ExtendedLink extendedLink, string text)
 		{
 			logger.log(Level.INFO, "Entering getRequiredLocator method of ArcsValidator.");
-			ArrayList arrayList = extendedLink.g();
+			ArrayList arrayList = extendedLink.getLocNames();
 			Locator locator = new Locator();
 			locator.SetHref(text);
 			string text2 = null;
@@ -174,21 +174,21 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int j = 0; j < ((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().size(); j++)
 				{
-					if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).h(), "presentationLink"))
+					if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).GetElementName(), "presentationLink"))
 					{
 						LinkGroup linkGroup = new LinkGroup();
-						linkGroup.SetLabel(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).c());
+						linkGroup.SetLabel(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).GetRoleUri());
 						if (!arrayList.contains(linkGroup))
 						{
 							ArrayList arrayList2 = new ArrayList();
 							for (int k = 0; k < ((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().size(); k++)
 							{
-								if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).h(), "presentationLink"))
+								if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetElementName(), "presentationLink"))
 								{
-									if (String.instancehelper_equals(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).c(), ((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).c()))
+									if (String.instancehelper_equals(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetRoleUri(), ((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).GetRoleUri()))
 									{
-										arrayList2.addAll((Collection)((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).f());
-										text = ((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).c();
+										arrayList2.addAll((Collection)((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetArcDetails());
+										text = ((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetRoleUri();
 									}
 								}
 							}
@@ -273,8 +273,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// Locators and arcs of every extended link in the definition are pooled, so
 				// defaults declared in separate links are counted together.
-				arrayList.addAll((Collection)((ExtendedLink)conceptDefinition.GetParents().@get(i)).g());
-				arrayList2.addAll((Collection)((ExtendedLink)conceptDefinition.GetParents().@get(i)).f());
+				arrayList.addAll((Collection)((ExtendedLink)conceptDefinition.GetParents().@get(i)).getLocNames());
+				arrayList2.addAll((Collection)((ExtendedLink)conceptDefinition.GetParents().@get(i)).GetArcDetails());
 			}
 			for (int i = 0; i < arrayList.size(); i++)
 			{
@@ -325,7 +325,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private ArrayList GetChildElements(string text, ExtendedLink extendedLink, ArrayList arrayList, HashSet visited)
 		{
 			logger.log(Level.INFO, "Entering getChildElement1 method of ArcsValidator.");
-			ArrayList arrayList2 = extendedLink.f();
+			ArrayList arrayList2 = extendedLink.GetArcDetails();
 			for (int i = 0; i < arrayList2.size(); i++)
 			{
 				if (String.instancehelper_equals(text, ((Arc2)arrayList2.@get(i)).GetRole()) && !arrayList.contains(((Arc2)arrayList2.@get(i)).GetHref()) && visited.add(((Arc2)arrayList2.@get(i)).GetHref()))
@@ -444,7 +444,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int j = 0; j < ((ConceptDefinition)list.@get(i)).GetParents().size(); j++)
 				{
-					arrayList.addAll((Collection)((ExtendedLink)((ConceptDefinition)list.@get(i)).GetParents().@get(j)).f());
+					arrayList.addAll((Collection)((ExtendedLink)((ConceptDefinition)list.@get(i)).GetParents().@get(j)).GetArcDetails());
 				}
 			}
 			for (int i = 0; i < arrayList.size(); i++)

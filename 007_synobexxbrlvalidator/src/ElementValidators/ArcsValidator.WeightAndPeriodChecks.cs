@@ -19,7 +19,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // in any parent.
             while (index < linkBaseDocument.GetParents().size())
             {
-                locators.addAll(((synobex.xbrl.validator.dao.ExtendedLink)linkBaseDocument.GetParents().get(index)).g());
+                locators.addAll(((synobex.xbrl.validator.dao.ExtendedLink)linkBaseDocument.GetParents().get(index)).getLocNames());
                 index++;
             }
             index = 0;

@@ -67,10 +67,10 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int j = 0; j < links.size(); j++)
 				{
 					ExtendedLink candidate = (ExtendedLink)links.get(j);
-					if (candidate.h().Contains("presentationLink") && link.c().Equals(candidate.c()))
+					if (candidate.GetElementName().Contains("presentationLink") && link.GetRoleUri().Equals(candidate.GetRoleUri()))
 					{
-						locators.addAll(candidate.g());
-						arcs.addAll(candidate.f());
+						locators.addAll(candidate.getLocNames());
+						arcs.addAll(candidate.GetArcDetails());
 					}
 				}
 			}
@@ -157,10 +157,10 @@ namespace synobex.xbrl.validator.ElementValidators
 									for (int q = 0; q < links.size(); q++)
 									{
 										ExtendedLink candidate = (ExtendedLink)links.get(q);
-										if (link.h().Equals(candidate.h()) && link.c().Equals(candidate.c()))
+										if (link.GetElementName().Equals(candidate.GetElementName()) && link.GetRoleUri().Equals(candidate.GetRoleUri()))
 										{
-											locators.addAll(candidate.g());
-											arcs.addAll(candidate.f());
+											locators.addAll(candidate.getLocNames());
+											arcs.addAll(candidate.GetArcDetails());
 										}
 										// Locators and arcs pile up across every candidate link
 										// and definition. The label sets are rebuilt from the
@@ -275,9 +275,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int j = 0; j < links.size(); j++)
 				{
 					ExtendedLink candidate = (ExtendedLink)links.get(j);
-					if (candidate.h().Contains(linkName) && link.c().Equals(candidate.c()))
+					if (candidate.GetElementName().Contains(linkName) && link.GetRoleUri().Equals(candidate.GetRoleUri()))
 					{
-						presentationLocators.addAll(candidate.g());
+						presentationLocators.addAll(candidate.getLocNames());
 						if (presentationLocators.contains(from))
 						{
 							CollectHypercubePrimaryDefPre(collected, new ArcCollector(), candidate, from, presentationChildren);
@@ -305,11 +305,11 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			if (remaining.size() > 0)
 			{
-				ErrorModel.AddErrorCode("hypChildInDef", errors, link.c() + " child : " + remaining + "!!" + link.k());
+				ErrorModel.AddErrorCode("hypChildInDef", errors, link.GetRoleUri() + " child : " + remaining + "!!" + link.GetLineNumber());
 			}
 			if (presentationChildren.size() > 0)
 			{
-				ErrorModel.AddErrorCode("hypChildInDef", errors, link.c() + " child : " + presentationChildren + "!!" + link.k());
+				ErrorModel.AddErrorCode("hypChildInDef", errors, link.GetRoleUri() + " child : " + presentationChildren + "!!" + link.GetLineNumber());
 			}
 			logger.log(Level.INFO, "Exiting chkprimaryItemChildInPre method of ArcsValidator.");
 		}
@@ -325,13 +325,13 @@ namespace synobex.xbrl.validator.ElementValidators
 				ArrayList links = ((ConceptDefinition)definitions.get(i)).GetParents();
 				// Only the first parent link's role decides whether a definition counts as
 				// presentation. An empty parents list throws here.
-				if (!((ExtendedLink)links.get(0)).h().Contains("presentationLink") || !links.contains(link))
+				if (!((ExtendedLink)links.get(0)).GetElementName().Contains("presentationLink") || !links.contains(link))
 				{
 					continue;
 				}
 				ExtendedLink found = (ExtendedLink)links.get(links.indexOf(link));
-				ArrayList locators = found.g();
-				ArrayList arcs = found.f();
+				ArrayList locators = found.getLocNames();
+				ArrayList arcs = found.GetArcDetails();
 				if (!locators.contains(from) || !locators.contains(to))
 				{
 					continue;
@@ -350,7 +350,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							// current prefix of 2 with siblings at 3 and 4 adds two errors.
 							if (sibling.GetRole().Equals(toLabel) && java.lang.Double.parseDouble(sibling.GetPrefix()) > java.lang.Double.parseDouble(current.GetPrefix()))
 							{
-								ErrorModel.AddErrorCode("lineItemOrder", errors, " lineItem: " + fromLabel + " extendedLink: " + found.c() + "!!" + current.GetLine());
+								ErrorModel.AddErrorCode("lineItemOrder", errors, " lineItem: " + fromLabel + " extendedLink: " + found.GetRoleUri() + "!!" + current.GetLine());
 							}
 						}
 						// Only the first arc between these labels is checked per link.
@@ -371,7 +371,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			HashSet linkNames = new HashSet();
 			for (int i = 0; i < links.size(); i++)
 			{
-				ArrayList arcs = ((ExtendedLink)links.get(i)).f();
+				ArrayList arcs = ((ExtendedLink)links.get(i)).GetArcDetails();
 				for (int j = 0; j < arcs.size(); j++)
 				{
 					Arc2 arc = (Arc2)arcs.get(j);
@@ -395,8 +395,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckNotAllArcs(Locator locator, ExtendedLink link)
 		{
 			logger.log(Level.INFO, "Entering USGAAPchknotAllArcs, with LinkBaseDocument & String parameter, of ArcsValidator");
-			ArrayList locators = link.g();
-			ArrayList arcs = link.f();
+			ArrayList locators = link.getLocNames();
+			ArrayList arcs = link.GetArcDetails();
 			for (int i = 0; i < locators.size(); i++)
 			{
 				if (!locator.GetNamespaceUri().Equals(((Locator)locators.get(i)).GetNamespaceUri()))
@@ -428,10 +428,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int i = 0; i < definitions.size(); i++)
 			{
 				ArrayList links = ((ConceptDefinition)definitions.get(i)).GetParents();
-				if (((ExtendedLink)links.get(0)).h().Contains("presentationLink") && links.contains(link))
+				if (((ExtendedLink)links.get(0)).GetElementName().Contains("presentationLink") && links.contains(link))
 				{
 					ExtendedLink found = (ExtendedLink)links.get(links.indexOf(link));
-					if (found.g().contains(locator))
+					if (found.getLocNames().contains(locator))
 					{
 						return 0;
 					}
@@ -453,7 +453,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			ArrayList labels = new ArrayList();
 			for (int i = 0; i < links.size(); i++)
 			{
-				ArrayList locators = ((ExtendedLink)links.get(i)).g();
+				ArrayList locators = ((ExtendedLink)links.get(i)).getLocNames();
 				for (int j = 0; j < locators.size(); j++)
 				{
 					if (((Locator)locators.get(j)).GetNamespaceUri().Equals(locator.GetNamespaceUri()))
@@ -464,7 +464,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			for (int i = 0; i < links.size(); i++)
 			{
-				ArrayList arcs = ((ExtendedLink)links.get(i)).f();
+				ArrayList arcs = ((ExtendedLink)links.get(i)).GetArcDetails();
 				for (int j = 0; j < arcs.size(); j++)
 				{
 					Arc2 arc = (Arc2)arcs.get(j);

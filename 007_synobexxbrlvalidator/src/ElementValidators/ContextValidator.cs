@@ -48,7 +48,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering chkEntity, with Context parameter, of ContextValidator.");
 			int result;
-			if (String.instancehelper_equals(context.GetContext().c(), ""))
+			if (String.instancehelper_equals(context.GetContext().GetName(), ""))
 			{
 				ContextValidator.logger.log(Level.INFO, "Exiting chkEntity, with Context parameter, from first if of ContextValidator.");
 				result = 1;
@@ -334,7 +334,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			while (num < contexts.size())
 			{
 				// The first pass collects contexts whose b() equals the date exactly.
-				bool flag = String.instancehelper_equals(date, ((ContextAnalyzer)contexts.get(num)).GetPeriod().b());
+				bool flag = String.instancehelper_equals(date, ((ContextAnalyzer)contexts.get(num)).GetPeriod().StartDate());
 				if (flag)
 				{
 					arrayList.add(((ContextAnalyzer)contexts.get(num)).GetId());
@@ -346,10 +346,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// The second pass adds contexts whose c() equals the date, but only when their b()
 				// is null or empty. A context can therefore appear once from each pass.
-				bool flag2 = String.instancehelper_equals(date, ((ContextAnalyzer)contexts.get(num)).GetPeriod().c());
+				bool flag2 = String.instancehelper_equals(date, ((ContextAnalyzer)contexts.get(num)).GetPeriod().EndDate());
 				if (flag2)
 				{
-					bool flag3 = ((ContextAnalyzer)contexts.get(num)).GetPeriod().b() == null || String.instancehelper_equals(((ContextAnalyzer)contexts.get(num)).GetPeriod().b(), "");
+					bool flag3 = ((ContextAnalyzer)contexts.get(num)).GetPeriod().StartDate() == null || String.instancehelper_equals(((ContextAnalyzer)contexts.get(num)).GetPeriod().StartDate(), "");
 					if (flag3)
 					{
 						arrayList.add(((ContextAnalyzer)contexts.get(num)).GetId());
@@ -365,7 +365,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckIdentifier(ContextAnalyzer context)
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering chkIdentifier, with Context parameter, of ContextValidator.");
-			bool flag = context.GetContext().a().a() == null || String.instancehelper_equals(context.GetContext().a().a(), "");
+			bool flag = context.GetContext().GetQName().GetLocalName() == null || String.instancehelper_equals(context.GetContext().GetQName().GetLocalName(), "");
 			int result;
 			if (flag)
 			{
@@ -433,7 +433,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// startsWith lets a c() with a time suffix still match a bare date. Only contexts
 				// with a non-empty b() are taken.
-				bool flag = ((ContextAnalyzer)contexts.get(i)).GetPeriod().b() != null && !String.instancehelper_equals(((ContextAnalyzer)contexts.get(i)).GetPeriod().b(), "") && String.instancehelper_startsWith(((ContextAnalyzer)contexts.get(i)).GetPeriod().c(), date);
+				bool flag = ((ContextAnalyzer)contexts.get(i)).GetPeriod().StartDate() != null && !String.instancehelper_equals(((ContextAnalyzer)contexts.get(i)).GetPeriod().StartDate(), "") && String.instancehelper_startsWith(((ContextAnalyzer)contexts.get(i)).GetPeriod().EndDate(), date);
 				if (flag)
 				{
 					arrayList.add(((ContextAnalyzer)contexts.get(i)).GetId());
@@ -448,11 +448,11 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering chkPeriodType, with Context as parameter, of ContextValidator.");
 			int result;
-			if (String.instancehelper_equals(context.GetPeriod().b(), ""))
+			if (String.instancehelper_equals(context.GetPeriod().StartDate(), ""))
 			{
 				// With both b() and c() empty the period has neither value and is reported as
 				// malformed (2).
-				bool flag = String.instancehelper_equals(context.GetPeriod().c(), "");
+				bool flag = String.instancehelper_equals(context.GetPeriod().EndDate(), "");
 				if (flag)
 				{
 					ContextValidator.logger.log(Level.INFO, "Exiting chkPeriodType, with Context as parameter,from first else condition of ContextValidator");
@@ -462,14 +462,14 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					ContextValidator.logger.log(Level.INFO, "Exiting chkPeriodType,  of ContextValidator");
 					// "forever" is accepted in any letter case and skips the date-format check.
-					if (String.instancehelper_equalsIgnoreCase(context.GetPeriod().c(), "forever"))
+					if (String.instancehelper_equalsIgnoreCase(context.GetPeriod().EndDate(), "forever"))
 					{
 						result = 0;
 					}
 					else
 					{
 						ContextValidator.logger.log(Level.INFO, "Exiting chkPeriodType,of ContextValidator");
-						result = this.CheckDateFormat(context.GetPeriod().c());
+						result = this.CheckDateFormat(context.GetPeriod().EndDate());
 					}
 				}
 			}
@@ -477,11 +477,11 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// b() is already known to be non-empty here, so only an empty c() reaches the else
 				// branch and gives 2.
-				bool flag2 = !String.instancehelper_equals(context.GetPeriod().b(), "") && !String.instancehelper_equals(context.GetPeriod().c(), "");
+				bool flag2 = !String.instancehelper_equals(context.GetPeriod().StartDate(), "") && !String.instancehelper_equals(context.GetPeriod().EndDate(), "");
 				if (flag2)
 				{
 					ContextValidator.logger.log(Level.INFO, "Exiting chkPeriodType, with Context as parameter, of ContextValidator,returns chkStartEndDate");
-					result = this.CheckStartEndDate(context.GetPeriod().b(), context.GetPeriod().c());
+					result = this.CheckStartEndDate(context.GetPeriod().StartDate(), context.GetPeriod().EndDate());
 				}
 				else
 				{
@@ -583,7 +583,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			ContextValidator.logger.log(Level.INFO, "Entering chkEDGAARRuleIdentifierScheme,  of ContextValidator.");
 			// The comparison is exact and case-sensitive, so a trailing slash or a different case
 			// in the scheme gives 60501.
-			bool flag = !String.instancehelper_equals(context.GetContext().a().a(), "http://www.sec.gov/CIK");
+			bool flag = !String.instancehelper_equals(context.GetContext().GetQName().GetLocalName(), "http://www.sec.gov/CIK");
 			int result;
 			if (flag)
 			{
@@ -602,7 +602,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckEdgarIdentifierSchemeValue(ContextAnalyzer context)
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering chkEDGAARRuleIdentifierSchemeValue,  of ContextValidator.");
-			string identifier = String.instancehelper_trim(context.GetContext().a().b());
+			string identifier = String.instancehelper_trim(context.GetContext().GetQName().GetPrefix());
 			// The value is trimmed first, so surrounding whitespace does not fail the check. It
 			// must then be exactly ten digits: "0000123456" passes, while "123456" and
 			// "00001234567" do not.
@@ -662,10 +662,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			// non-empty b() contribute, one entry to each.
 			for (int i = 0; i < list.size(); i++)
 			{
-				bool flag2 = ((ContextAnalyzer)list.get(i)).GetPeriod().b() != null && !String.instancehelper_equals(((ContextAnalyzer)list.get(i)).GetPeriod().b(), "");
+				bool flag2 = ((ContextAnalyzer)list.get(i)).GetPeriod().StartDate() != null && !String.instancehelper_equals(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate(), "");
 				if (flag2)
 				{
-					string endDate = ((ContextAnalyzer)list.get(i)).GetPeriod().c();
+					string endDate = ((ContextAnalyzer)list.get(i)).GetPeriod().EndDate();
 					CharSequence charSequence = CharSequence.Cast("T");
 					bool flag3 = String.instancehelper_contains(endDate, charSequence);
 					if (flag3)
@@ -677,9 +677,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					else
 					{
-						arrayList.add(((ContextAnalyzer)list.get(i)).GetPeriod().c());
+						arrayList.add(((ContextAnalyzer)list.get(i)).GetPeriod().EndDate());
 					}
-					arrayList2.add(((ContextAnalyzer)list.get(i)).GetPeriod().b());
+					arrayList2.add(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate());
 				}
 			}
 			try
@@ -717,7 +717,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// A null b() would make the first test true, and the lookup would then search
 					// the list of c() values for null.
-					string startDate = ((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().b();
+					string startDate = ((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate();
 					// A non-empty b() that also appears among the collected c() values raises
 					// 60509, but only for the form types listed below.
 					bool flag9 = !String.instancehelper_equals(startDate, "") && this.CheckUsGaapDurationStartDateEndDate(startDate, arrayList) == 1 && this.localDao.IsSaved2();
@@ -726,18 +726,18 @@ namespace synobex.xbrl.validator.ElementValidators
 						bool flag12 = String.instancehelper_equals(text, "20-F") || String.instancehelper_equals(text, "40-F") || String.instancehelper_equals(text, "10-Q") || String.instancehelper_equals(text, "10-K") || String.instancehelper_equals(text, "10") || String.instancehelper_equals(text, "N-CSR") || String.instancehelper_equals(text, "N-Q") || String.instancehelper_equals(text, "N-CSRS");
 						if (flag12)
 						{
-							ErrorModel.AddErrorCode("60509", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().b()).append(" ").append(this.GetContextIdsForEndDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().b(), queryContext.Rules2())).append("!!").toString());
+							ErrorModel.AddErrorCode("60509", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate()).append(" ").append(this.GetContextIdsForEndDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate(), queryContext.Rules2())).append("!!").toString());
 						}
 					}
 					// A context with an empty b() whose c() appears among the collected b() values
 					// raises 60510, again only for the listed form types.
-					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().b(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().c(), arrayList2) == 1 && this.localDao.IsSaved2();
+					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate(), arrayList2) == 1 && this.localDao.IsSaved2();
 					if (flag14)
 					{
 						bool flag17 = String.instancehelper_equals(text, "20-F") || String.instancehelper_equals(text, "40-F") || String.instancehelper_equals(text, "10-Q") || String.instancehelper_equals(text, "10-K") || String.instancehelper_equals(text, "10") || String.instancehelper_equals(text, "N-CSR") || String.instancehelper_equals(text, "N-Q") || String.instancehelper_equals(text, "N-CSRS");
 						if (flag17)
 						{
-							ErrorModel.AddErrorCode("60510", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().c()).append(" ").append(this.GetContextIdsForStartDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().c(), queryContext.Rules2())).append("!!").toString());
+							ErrorModel.AddErrorCode("60510", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate()).append(" ").append(this.GetContextIdsForStartDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate(), queryContext.Rules2())).append("!!").toString());
 						}
 					}
 					num++;
@@ -807,17 +807,17 @@ namespace synobex.xbrl.validator.ElementValidators
 						bool flag3 = String.instancehelper_matches(String.instancehelper_substring(((ContextAnalyzer)list.get(num)).GetId(), 0, 1), "\\d");
 						if (flag3)
 						{
-							ErrorModel.AddErrorCode("xbrl_2.1_4.7.1", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetPeriod().d()).toString());
+							ErrorModel.AddErrorCode("xbrl_2.1_4.7.1", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetPeriod().Line()).toString());
 						}
 					}
 					catch (System.Exception)
 					{
 					}
 					int num2 = this.CheckId((ContextAnalyzer)list.get(num), this.localDao.Context());
-					bool flag4 = !((ContextAnalyzer)list.get(num)).GetPeriod().a();
+					bool flag4 = !((ContextAnalyzer)list.get(num)).GetPeriod().IsInstant();
 					if (flag4)
 					{
-						ErrorModel.AddErrorCode("xbrl_2.1_4.7.2", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetPeriod().d()).toString());
+						ErrorModel.AddErrorCode("xbrl_2.1_4.7.2", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetPeriod().Line()).toString());
 					}
 					bool flag5 = num2 == 1;
 					if (flag5)
@@ -879,12 +879,12 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					// Empty values are skipped here. Only non-empty values that fail the format
 					// get 60601, and both b() and c() can report for the same context.
-					bool flag = !String.instancehelper_isEmpty(((ContextAnalyzer)list.get(i)).GetPeriod().b()) && this.CheckDateFormat(((ContextAnalyzer)list.get(i)).GetPeriod().b()) == 2;
+					bool flag = !String.instancehelper_isEmpty(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate()) && this.CheckDateFormat(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate()) == 2;
 					if (flag)
 					{
 						ErrorModel.AddErrorCode("60601", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(i)).GetId()).append("!!").append(((ContextAnalyzer)list.get(i)).GetLine()).toString());
 					}
-					bool flag2 = !String.instancehelper_isEmpty(((ContextAnalyzer)list.get(i)).GetPeriod().c()) && this.CheckDateFormat(((ContextAnalyzer)list.get(i)).GetPeriod().c()) == 2;
+					bool flag2 = !String.instancehelper_isEmpty(((ContextAnalyzer)list.get(i)).GetPeriod().EndDate()) && this.CheckDateFormat(((ContextAnalyzer)list.get(i)).GetPeriod().EndDate()) == 2;
 					if (flag2)
 					{
 						ErrorModel.AddErrorCode("60601", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(i)).GetId()).append("!!").append(((ContextAnalyzer)list.get(i)).GetLine()).toString());
@@ -896,18 +896,18 @@ namespace synobex.xbrl.validator.ElementValidators
 					// The set gathers the value checked by CheckEdgarIdentifierSchemeValue for
 					// every context. More than one distinct value raises 60503 once for the whole
 					// file.
-					hashSet.add(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().a().b());
+					hashSet.add(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().GetQName().GetPrefix());
 					ArrayList arrayList = new ArrayList();
 					ArrayList arrayList3 = new ArrayList();
 					ArrayList arrayList4 = new ArrayList();
 					((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).BuildDimensions(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment(), ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext(), arrayList, arrayList3, arrayList4);
 					arrayList.addAll(arrayList4);
 					ArrayList arrayList5 = new ArrayList();
-					for (int k = 0; k < ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment().e().size(); k++)
+					for (int k = 0; k < ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment().GetExplicitMembers().size(); k++)
 					{
-						arrayList5.add(((DimensionKey)((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment().e().get(k)).GetDimension());
+						arrayList5.add(((DimensionKey)((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment().GetExplicitMembers().get(k)).GetDimension());
 					}
-					List list2 = ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().b().e();
+					List list2 = ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().GetAttributes().GetExplicitMembers();
 					for (int l = 0; l < list2.size(); l++)
 					{
 						// Null entries in this list are skipped.
@@ -925,7 +925,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					bool flag5 = this.CheckEdgarIdentifierSchemeValue((ContextAnalyzer)this.localDao.Context().Rules2().get(num)) == 1;
 					if (flag5)
 					{
-						string text = new StringBuilder().append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetId()).append(" - ").append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().a().b()).toString();
+						string text = new StringBuilder().append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetId()).append(" - ").append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().GetQName().GetPrefix()).toString();
 						ErrorModel.AddErrorCode("60502", treeMap, new StringBuilder().append(text).append("!!").append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetLine()).toString());
 					}
 					num++;

@@ -126,7 +126,7 @@ namespace synobex.xbrl.validator.ElementValidators
             log.log(org.apache.log4j.Level.INFO, "Entering chkID, with ExtendedLink parameter, of ExtendedLinkValidator.");
             // A link whose c() equals the standard link role passes. Any other value passes only
             // if some candidate document's resources declare it with a non-empty identifier.
-            if (!java.lang.String.instancehelper_equals(link.c(), "http://www.xbrl.org/2003/role/link"))
+            if (!java.lang.String.instancehelper_equals(link.GetRoleUri(), "http://www.xbrl.org/2003/role/link"))
             {
                 java.util.List documents = this.localDao.Candidates2();
                 for (int i = 0; i < documents.size(); i++)
@@ -134,7 +134,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     java.util.List contexts = ((Document)documents.get(i)).Resources2();
                     for (int j = 0; j < contexts.size(); j++)
                     {
-                        if (java.lang.String.instancehelper_equals(link.c(), ((Context)contexts.get(j)).GetScheme()) && !java.lang.String.instancehelper_equals(((Context)contexts.get(j)).GetIdentifier(), ""))
+                        if (java.lang.String.instancehelper_equals(link.GetRoleUri(), ((Context)contexts.get(j)).GetScheme()) && !java.lang.String.instancehelper_equals(((Context)contexts.get(j)).GetIdentifier(), ""))
                         {
                             log.log(org.apache.log4j.Level.INFO, "Exiting chkID, with ExtendedLink parameter, of ExtendedLinkValidator.");
                             return 0;
@@ -157,7 +157,7 @@ namespace synobex.xbrl.validator.ElementValidators
             log.log(org.apache.log4j.Level.INFO, "Entering chkEdgarExtendedTypeLabel,  of ExtendedLinkValidator.");
             for (int i = 0; i < definition.GetParents().size(); i++)
             {
-                if (!java.lang.String.instancehelper_equals(link.h(), ((ExtendedLink)definition.GetParents().get(i)).h()))
+                if (!java.lang.String.instancehelper_equals(link.GetElementName(), ((ExtendedLink)definition.GetParents().get(i)).GetElementName()))
                 {
                     log.log(org.apache.log4j.Level.INFO, "Exiting chkEdgarExtendedTypeLabel,  of ExtendedLinkValidator.");
                     return 1;
@@ -178,9 +178,9 @@ namespace synobex.xbrl.validator.ElementValidators
             java.util.ArrayList arcs = new java.util.ArrayList();
             for (int i = 0; i < definition.GetParents().size(); i++)
             {
-                if (java.lang.String.instancehelper_equals(((ExtendedLink)definition.GetParents().get(i)).c(), link.c()))
+                if (java.lang.String.instancehelper_equals(((ExtendedLink)definition.GetParents().get(i)).GetRoleUri(), link.GetRoleUri()))
                 {
-                    arcs.addAll((java.util.Collection)((ExtendedLink)definition.GetParents().get(i)).f());
+                    arcs.addAll((java.util.Collection)((ExtendedLink)definition.GetParents().get(i)).GetArcDetails());
                 }
             }
             for (int i = 0; i < arcs.size(); i++)
@@ -188,7 +188,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 Arc2 arc = (Arc2)arcs.get(i);
                 if (java.lang.String.instancehelper_equals(arc.GetRole(), arc.GetHref()))
                 {
-                    ErrorModel.AddErrorCode("frta_3.3.6", errors, new java.lang.StringBuilder("From = ").append(arc.GetRole()).append(" To = ").append(arc.GetHref()).append(" ExtendedLink role = ").append(link.c()).append("!!").append(arc.GetLine()).toString());
+                    ErrorModel.AddErrorCode("frta_3.3.6", errors, new java.lang.StringBuilder("From = ").append(arc.GetRole()).append(" To = ").append(arc.GetHref()).append(" ExtendedLink role = ").append(link.GetRoleUri()).append("!!").append(arc.GetLine()).toString());
                 }
                 // Prohibited arcs still get the self-loop check, but are never compared for
                 // duplicates.
@@ -201,7 +201,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     Arc2 other = (Arc2)arcs.get(j);
                     if (java.lang.String.instancehelper_equals(arc.GetRole(), other.GetRole()) && java.lang.String.instancehelper_equals(arc.GetHref(), other.GetHref()) && !java.lang.String.instancehelper_equals(other.GetTitle(), "prohibited"))
                     {
-                        ErrorModel.AddErrorCode("frta_distinctArc", errors, new java.lang.StringBuilder("From = ").append(other.GetRole()).append(" To = ").append(other.GetHref()).append(" ExtendedLink role = ").append(link.c()).append("!!").append(link.k()).toString());
+                        ErrorModel.AddErrorCode("frta_distinctArc", errors, new java.lang.StringBuilder("From = ").append(other.GetRole()).append(" To = ").append(other.GetHref()).append(" ExtendedLink role = ").append(link.GetRoleUri()).append("!!").append(link.GetLineNumber()).toString());
                         log.log(org.apache.log4j.Level.INFO, "Exiting chkfrtaarcdistict, with ExtendedLink parameter, of ExtendedLinkValidator.");
                         return 1;
                     }
@@ -218,10 +218,10 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             log.log(org.apache.log4j.Level.INFO, "Entering chkfrtaarc, with ExtendedLink parameter, of ExtendedLinkValidator.");
             java.util.HashSet arcTypes = new java.util.HashSet();
-            java.util.ArrayList arcs = link.f();
+            java.util.ArrayList arcs = link.GetArcDetails();
             // Outside definition links, more than one distinct arc type in the link is reported
             // once per type. The message starts with the number of types.
-            if (!link.h().Contains("definitionLink"))
+            if (!link.GetElementName().Contains("definitionLink"))
             {
                 for (int i = 0; i < arcs.size(); i++)
                 {
@@ -233,7 +233,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     distinctTypes.addAll((java.util.Collection)arcTypes);
                     for (int i = 0; i < distinctTypes.size(); i++)
                     {
-                        ErrorModel.AddErrorCode("frta_3.1.7", errors, new java.lang.StringBuilder(java.lang.String.valueOf(distinctTypes.size())).append(" - ").append(link.c()).append(",").append((string)distinctTypes.get(i)).append("!!").append(link.k()).toString());
+                        ErrorModel.AddErrorCode("frta_3.1.7", errors, new java.lang.StringBuilder(java.lang.String.valueOf(distinctTypes.size())).append(" - ").append(link.GetRoleUri()).append(",").append((string)distinctTypes.get(i)).append("!!").append(link.GetLineNumber()).toString());
                     }
                 }
             }
@@ -261,7 +261,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     distinctTypes.addAll((java.util.Collection)arcTypes);
                     for (int i = 0; i < distinctTypes.size(); i++)
                     {
-                        ErrorModel.AddErrorCode("frta_3.1.7", errors, new java.lang.StringBuilder(java.lang.String.valueOf(distinctTypes.size())).append(" - ").append(link.c()).append(",").append((string)distinctTypes.get(i)).append("!!").append(link.k()).toString());
+                        ErrorModel.AddErrorCode("frta_3.1.7", errors, new java.lang.StringBuilder(java.lang.String.valueOf(distinctTypes.size())).append(" - ").append(link.GetRoleUri()).append(",").append((string)distinctTypes.get(i)).append("!!").append(link.GetLineNumber()).toString());
                     }
                 }
             }
@@ -279,15 +279,15 @@ namespace synobex.xbrl.validator.ElementValidators
             java.util.ArrayList locators = new java.util.ArrayList();
             for (int i = 0; i < links.size(); i++)
             {
-                if (java.lang.String.instancehelper_equals(((ExtendedLink)links.get(i)).c(), link.c()))
+                if (java.lang.String.instancehelper_equals(((ExtendedLink)links.get(i)).GetRoleUri(), link.GetRoleUri()))
                 {
-                    arcs.addAll((java.util.Collection)((ExtendedLink)links.get(i)).f());
-                    locators.addAll((java.util.Collection)((ExtendedLink)links.get(i)).g());
+                    arcs.addAll((java.util.Collection)((ExtendedLink)links.get(i)).GetArcDetails());
+                    locators.addAll((java.util.Collection)((ExtendedLink)links.get(i)).getLocNames());
                 }
             }
             // Reference links are not checked for ordering. Arcs and locators are still merged
             // from every link in the document that shares link.c().
-            if (!link.h().Contains("referenceLink"))
+            if (!link.GetElementName().Contains("referenceLink"))
             {
                 int count = 0;
                 // With a single arc, one error is reported when more than one locator carries that
@@ -303,7 +303,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     if (count > 1)
                     {
-                        ErrorModel.AddErrorCode("frta_extendedlink_1", errors, new java.lang.StringBuilder("order = ").append(((Arc2)arcs.get(0)).GetPrefix()).append(" ").append(((Arc2)arcs.get(0)).GetHref()).append("!!").append(link.k()).toString());
+                        ErrorModel.AddErrorCode("frta_extendedlink_1", errors, new java.lang.StringBuilder("order = ").append(((Arc2)arcs.get(0)).GetPrefix()).append(" ").append(((Arc2)arcs.get(0)).GetHref()).append("!!").append(link.GetLineNumber()).toString());
                     }
                 }
                 // For each non-prohibited arc, collects the later arcs with the same GetRole(),
@@ -350,7 +350,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 }
                                 if (duplicates > 0)
                                 {
-                                    ErrorModel.AddErrorCode("frta_extendedlink_1", errors, new java.lang.StringBuilder("order = ").append((string)orders.get(j)).append(" ").append(sameOrderHrefs).append("!!").append(link.k()).toString());
+                                    ErrorModel.AddErrorCode("frta_extendedlink_1", errors, new java.lang.StringBuilder("order = ").append((string)orders.get(j)).append(" ").append(sameOrderHrefs).append("!!").append(link.GetLineNumber()).toString());
                                     duplicates = 0;
                                 }
                             }
@@ -376,7 +376,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < definition.GetParents().size(); i++)
                 {
-                    string linkName = ((ExtendedLink)definition.GetParents().get(i)).h();
+                    string linkName = ((ExtendedLink)definition.GetParents().get(i)).GetElementName();
                     if (linkName.Contains(":") && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(linkName, 0, java.lang.String.instancehelper_indexOf(linkName, ":")), "link"))
                     {
                         log.log(org.apache.log4j.Level.INFO, "Exiting chk_frtaextdtypelb, with LinkBaseDocument parameter, of ExtendedLinkValidator.");
@@ -691,23 +691,23 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int k = 0; k < ((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().size(); k++)
                     {
                         ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().get(k);
-                        if (link.h().Contains("labelLink"))
+                        if (link.GetElementName().Contains("labelLink"))
                         {
-                            int locatorIndex = link.g().indexOf(new Locator((string)percents.get(i)));
+                            int locatorIndex = link.getLocNames().indexOf(new Locator((string)percents.get(i)));
                             if (locatorIndex != -1)
                             {
-                                string role = ((Locator)link.g().get(locatorIndex)).GetHref();
-                                java.util.List labels = this.GetLabelList(role, link.f());
+                                string role = ((Locator)link.getLocNames().get(locatorIndex)).GetHref();
+                                java.util.List labels = this.GetLabelList(role, link.GetArcDetails());
                                 // GetLabelList never returns null; an empty list just skips the
                                 // inner loop.
                                 if (labels != null)
                                 {
                                     for (int m = 0; m < labels.size(); m++)
                                     {
-                                        int refIndex = link.i().indexOf(new ConceptRef((string)labels.get(m)));
-                                        if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), (string)weights.get(percents.get(i))))
+                                        int refIndex = link.GetSnippetDetails().indexOf(new ConceptRef((string)labels.get(m)));
+                                        if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.GetSnippetDetails().get(refIndex)).Value(), (string)weights.get(percents.get(i))))
                                         {
-                                            string labelText = ((ConceptRef)link.i().get(refIndex)).Key();
+                                            string labelText = ((ConceptRef)link.GetSnippetDetails().get(refIndex)).Key();
                                             // A percent label must contain "in hundredths"; the
                                             // search is case-sensitive.
                                             if (!labelText.Contains("in hundredths"))
@@ -733,21 +733,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         for (int k = 0; k < ((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().size(); k++)
                         {
                             ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().get(k);
-                            if (link.h().Contains("labelLink"))
+                            if (link.GetElementName().Contains("labelLink"))
                             {
-                                int locatorIndex = link.g().indexOf(new Locator((string)shares.get(i)));
+                                int locatorIndex = link.getLocNames().indexOf(new Locator((string)shares.get(i)));
                                 if (locatorIndex != -1)
                                 {
-                                    string role = ((Locator)link.g().get(locatorIndex)).GetHref();
-                                    java.util.List labels = this.GetLabelList(role, link.f());
+                                    string role = ((Locator)link.getLocNames().get(locatorIndex)).GetHref();
+                                    java.util.List labels = this.GetLabelList(role, link.GetArcDetails());
                                     if (labels != null)
                                     {
                                         for (int m = 0; m < labels.size(); m++)
                                         {
-                                            int refIndex = link.i().indexOf(new ConceptRef((string)labels.get(m)));
-                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), (string)weights.get(shares.get(i))))
+                                            int refIndex = link.GetSnippetDetails().indexOf(new ConceptRef((string)labels.get(m)));
+                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.GetSnippetDetails().get(refIndex)).Value(), (string)weights.get(shares.get(i))))
                                             {
-                                                string labelText = ((ConceptRef)link.i().get(refIndex)).Key();
+                                                string labelText = ((ConceptRef)link.GetSnippetDetails().get(refIndex)).Key();
                                                 if (!labelText.Contains("in shares"))
                                                 {
                                                     ErrorModel.AddErrorCode("bestPractice_10", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)(string)shares.get(i))).append("!!").append(line).toString());
@@ -772,21 +772,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         for (int k = 0; k < ((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().size(); k++)
                         {
                             ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().get(k);
-                            if (link.h().Contains("labelLink"))
+                            if (link.GetElementName().Contains("labelLink"))
                             {
-                                int locatorIndex = link.g().indexOf(new Locator((string)perShares.get(i)));
+                                int locatorIndex = link.getLocNames().indexOf(new Locator((string)perShares.get(i)));
                                 if (locatorIndex != -1)
                                 {
-                                    string role = ((Locator)link.g().get(locatorIndex)).GetHref();
-                                    java.util.List labels = this.GetLabelList(role, link.f());
+                                    string role = ((Locator)link.getLocNames().get(locatorIndex)).GetHref();
+                                    java.util.List labels = this.GetLabelList(role, link.GetArcDetails());
                                     if (labels != null)
                                     {
                                         for (int m = 0; m < labels.size(); m++)
                                         {
-                                            int refIndex = link.i().indexOf(new ConceptRef((string)labels.get(m)));
-                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.i().get(refIndex)).Value(), (string)weights.get(perShares.get(i))))
+                                            int refIndex = link.GetSnippetDetails().indexOf(new ConceptRef((string)labels.get(m)));
+                                            if (refIndex != -1 && java.lang.String.instancehelper_equals(((ConceptRef)link.GetSnippetDetails().get(refIndex)).Value(), (string)weights.get(perShares.get(i))))
                                             {
-                                                string labelText = ((ConceptRef)link.i().get(refIndex)).Key();
+                                                string labelText = ((ConceptRef)link.GetSnippetDetails().get(refIndex)).Key();
                                                 if (!labelText.Contains("in dollars per share"))
                                                 {
                                                     ErrorModel.AddErrorCode("bestPractice_10", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)(string)perShares.get(i))).append("!!").append(line).toString());
@@ -810,12 +810,12 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckType(ExtendedLink link)
         {
             log.log(org.apache.log4j.Level.INFO, "Entering chkType, with ExtendedLink parameter, of ExtendedLinkValidator.");
-            if (java.lang.String.instancehelper_equals(link.d(), ""))
+            if (java.lang.String.instancehelper_equals(link.GetXlinkType(), ""))
             {
                 log.log(org.apache.log4j.Level.INFO, "Exiting chkType, with ExtendedLink parameter, from first if of ExtendedLinkValidator.");
                 return 1;
             }
-            if (!java.lang.String.instancehelper_equals(link.d(), "extended"))
+            if (!java.lang.String.instancehelper_equals(link.GetXlinkType(), "extended"))
             {
                 log.log(org.apache.log4j.Level.INFO, "Exiting chkType, with ExtendedLink parameter, from second if of ExtendedLinkValidator.");
                 return 2;
@@ -829,18 +829,18 @@ namespace synobex.xbrl.validator.ElementValidators
             log.log(org.apache.log4j.Level.INFO, "Entering chkFRTAPrefferedLabel, with ExtendedLink parameter, of ExtendedLinkValidator.");
             try
             {
-                for (int i = 0; i < link.f().size() - 1; i++)
+                for (int i = 0; i < link.GetArcDetails().size() - 1; i++)
                 {
-                    for (int j = i + 1; j < link.f().size(); j++)
+                    for (int j = i + 1; j < link.GetArcDetails().size(); j++)
                     {
-                        Arc2 arc = (Arc2)link.f().get(i);
-                        Arc2 other = (Arc2)link.f().get(j);
+                        Arc2 arc = (Arc2)link.GetArcDetails().get(i);
+                        Arc2 other = (Arc2)link.GetArcDetails().get(j);
                         // Two arcs with equal start, end and GetWeight() are reported once, and
                         // the method returns on the first such pair. Exceptions are swallowed and
                         // yield 0.
                         if (arc.GetStart().equals(other.GetStart()) && arc.GetEnd().equals(other.GetEnd()) && java.lang.String.instancehelper_equals(arc.GetWeight(), other.GetWeight()))
                         {
-                            ErrorModel.AddErrorCode("frta_preferredlabel", errors, new java.lang.StringBuilder("From = ").append(arc.GetRole()).append(" To = ").append(arc.GetHref()).append(" ExtendedLink role = ").append(link.c()).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("frta_preferredlabel", errors, new java.lang.StringBuilder("From = ").append(arc.GetRole()).append(" To = ").append(arc.GetHref()).append(" ExtendedLink role = ").append(link.GetRoleUri()).append("!!").append(link.GetLineNumber()).toString());
                             log.log(org.apache.log4j.Level.INFO, "Exiting chkfrtaprefferedlabel, with ExtendedLink parameter, of ExtendedLinkValidator.");
                             return 1;
                         }
@@ -861,7 +861,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckRole(ExtendedLink link)
         {
             log.log(org.apache.log4j.Level.INFO, "Entering chkRole, with ExtendedLink parameter, of ExtendedLinkValidator.");
-            if (!java.lang.String.instancehelper_equals(link.c(), "http://www.xbrl.org/2003/role/link"))
+            if (!java.lang.String.instancehelper_equals(link.GetRoleUri(), "http://www.xbrl.org/2003/role/link"))
             {
                 log.log(org.apache.log4j.Level.INFO, "Exiting chkRole, with ExtendedLink parameter, from first if of ExtendedLinkValidator.");
                 return 1;
@@ -880,9 +880,9 @@ namespace synobex.xbrl.validator.ElementValidators
             java.util.HashSet monetaryCodes = new java.util.HashSet();
             java.util.HashSet sharesCodes = new java.util.HashSet();
             int index;
-            for (int i = 0; i < link.g().size(); i++)
+            for (int i = 0; i < link.getLocNames().size(); i++)
             {
-                string namespaceUri = ((Locator)link.g().get(i)).GetNamespaceUri();
+                string namespaceUri = ((Locator)link.getLocNames().get(i)).GetNamespaceUri();
                 string name = java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1);
                 for (int j = 0; j < this.localDao.Candidates2().size(); j++)
                 {
@@ -947,10 +947,10 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckEssenceAlias(ExtendedLink link)
         {
             log.log(org.apache.log4j.Level.INFO, "Entering chkEssenceAliase method, of ExtendedLinkValidator.");
-            if (java.lang.String.instancehelper_equals(link.h(), "definitionLink"))
+            if (java.lang.String.instancehelper_equals(link.GetElementName(), "definitionLink"))
             {
-                java.util.ArrayList arcs = link.f();
-                java.util.ArrayList locators = link.g();
+                java.util.ArrayList arcs = link.GetArcDetails();
+                java.util.ArrayList locators = link.getLocNames();
                 java.util.ArrayList aliasHrefs = new java.util.ArrayList();
                 QueryContext context = this.localDao.Context();
                 try
@@ -1038,7 +1038,7 @@ namespace synobex.xbrl.validator.ElementValidators
             log.log(org.apache.log4j.Level.INFO, "Entering chkRequireEle method,which takes ExtendedLink as parameter, of ExtendedLinkValidator");
             // The early return inside the loop means only the first requires-element arc in arc
             // order decides the result.
-            java.util.ArrayList arcs = link.f();
+            java.util.ArrayList arcs = link.GetArcDetails();
             QueryContext context = this.localDao.Context();
             try
             {
@@ -1093,11 +1093,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int j = 0; j < links.size(); j++)
                     {
                         ExtendedLink link = (ExtendedLink)links.get(j);
-                        java.util.ArrayList locators = link.g();
-                        java.util.ArrayList arcs = link.f();
+                        java.util.ArrayList locators = link.getLocNames();
+                        java.util.ArrayList arcs = link.GetArcDetails();
                         // Period-label pairing and unit-label conventions apply only to
                         // presentation links. The prefix check runs for every link.
-                        if (link.h().Contains("presentationLink"))
+                        if (link.GetElementName().Contains("presentationLink"))
                         {
                             for (int k = 0; k < arcs.size(); k++)
                             {
@@ -1109,11 +1109,11 @@ namespace synobex.xbrl.validator.ElementValidators
                                     ErrorModel.AddErrorCode("bestPractice_2", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)arc.GetHref())).append("!!").append(arc.GetLine()).toString());
                                 }
                             }
-                            this.CheckBestPracticeCondition10(locators, arcs, errors, link.k());
+                            this.CheckBestPracticeCondition10(locators, arcs, errors, link.GetLineNumber());
                         }
                         if (this.CheckBestPracticeCondition6(link) == 1)
                         {
-                            ErrorModel.AddErrorCode("bestPractice_6", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.c())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("bestPractice_6", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetRoleUri())).append("!!").append(link.GetLineNumber()).toString());
                         }
                     }
                 }
@@ -1149,11 +1149,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         // recorded in both maps.
                         if (this.localDao.IsSaved2())
                         {
-                            ErrorModel.AddErrorCode("60907", commonErrors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.h())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("60907", commonErrors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetElementName())).append("!!").append(link.GetLineNumber()).toString());
                         }
                         if (this.localDao.IsOpen2())
                         {
-                            ErrorModel.AddErrorCode("frta_4.2.6", frtaErrors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.h())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("frta_4.2.6", frtaErrors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetElementName())).append("!!").append(link.GetLineNumber()).toString());
                         }
                     }
                 }
@@ -1181,20 +1181,20 @@ namespace synobex.xbrl.validator.ElementValidators
                         ExtendedLink link = (ExtendedLink)links.get(j);
                         // A null or empty c() is reported, and the link is still run through the
                         // remaining checks.
-                        if (link.c() == null || java.lang.String.instancehelper_equals(link.c(), ""))
+                        if (link.GetRoleUri() == null || java.lang.String.instancehelper_equals(link.GetRoleUri(), ""))
                         {
-                            ErrorModel.AddErrorCode("frta_3.1.8", errors, new java.lang.StringBuilder("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("frta_3.1.8", errors, new java.lang.StringBuilder("!!").append(link.GetLineNumber()).toString());
                         }
-                        if (link.h().Contains("presentationLink") || link.h().Contains("calculationLink") || link.h().Contains("definitionLink"))
+                        if (link.GetElementName().Contains("presentationLink") || link.GetElementName().Contains("calculationLink") || link.GetElementName().Contains("definitionLink"))
                         {
                             this.CheckFrtaOrder(link, links, errors);
                         }
                         this.CheckFrtaArc(link, definition.GetKey(), errors);
-                        if (link.h().Contains("calculationLink"))
+                        if (link.GetElementName().Contains("calculationLink"))
                         {
                             this.CheckFrtaArcDistinct(link, definition, errors);
                         }
-                        if (link.h().Contains("presentationLink"))
+                        if (link.GetElementName().Contains("presentationLink"))
                         {
                             this.CheckFrtaPreferredLabel(link, definition.GetKey(), errors);
                         }
@@ -1204,16 +1204,16 @@ namespace synobex.xbrl.validator.ElementValidators
                     int typeResult = this.CheckFrtaExtendedTypeLinkbase(definition);
                     if (typeResult == 1)
                     {
-                        string linkName = ((ExtendedLink)links.get(0)).h();
+                        string linkName = ((ExtendedLink)links.get(0)).GetElementName();
                         if (linkName.Contains("presentationLink"))
                         {
                             ErrorModel.AddErrorCode("frta_extendedlink_3", errors, " ");
                         }
-                        else if (((ExtendedLink)links.get(0)).h().Contains("calculationLink"))
+                        else if (((ExtendedLink)links.get(0)).GetElementName().Contains("calculationLink"))
                         {
                             ErrorModel.AddErrorCode("frta_extendedlink_4", errors, " ");
                         }
-                        else if (((ExtendedLink)links.get(0)).h().Contains("definitionLink"))
+                        else if (((ExtendedLink)links.get(0)).GetElementName().Contains("definitionLink"))
                         {
                             ErrorModel.AddErrorCode("frta_extendedlink_5", errors, " ");
                         }
@@ -1252,21 +1252,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         // passing CheckId gets no further XBRL checks here.
                         if (this.CheckId(link) == 1)
                         {
-                            ErrorModel.AddErrorCode("xbrl_extendedLink_1", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.c())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("xbrl_extendedLink_1", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetRoleUri())).append("!!").append(link.GetLineNumber()).toString());
                             int typeResult = this.CheckType(link);
                             if (typeResult == 1)
                             {
-                                ErrorModel.AddErrorCode("xbrl_extendedLink_2", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.c())).append("!!").append(link.k()).toString());
+                                ErrorModel.AddErrorCode("xbrl_extendedLink_2", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetRoleUri())).append("!!").append(link.GetLineNumber()).toString());
                             }
                             else if (typeResult == 2)
                             {
-                                ErrorModel.AddErrorCode("xbrl_extendedLink_3", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.c())).append("!!").append(link.k()).toString());
+                                ErrorModel.AddErrorCode("xbrl_extendedLink_3", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetRoleUri())).append("!!").append(link.GetLineNumber()).toString());
                             }
                             if (this.CheckRole(link) == 1)
                             {
                                 bool found = false;
                                 int foundIndex = 0;
-                                string role = link.c();
+                                string role = link.GetRoleUri();
                                 // Looks for the role reference whose GetArcRole() equals link.c().
                                 // The first hit is used. With no hit, xbrl_extendedLink_5 is
                                 // recorded.
@@ -1354,13 +1354,13 @@ namespace synobex.xbrl.validator.ElementValidators
                                             // The message carries the text after the last '/' of
                                             // link.c(). If there is no '/', lastIndexOf gives -1
                                             // and the whole string is kept.
-                                            ErrorModel.AddErrorCode("xbrl_extendedLink_4", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)java.lang.String.instancehelper_substring(link.c(), java.lang.String.instancehelper_lastIndexOf(link.c(), '/') + 1))).append("!!").append(link.k()).toString());
+                                            ErrorModel.AddErrorCode("xbrl_extendedLink_4", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)java.lang.String.instancehelper_substring(link.GetRoleUri(), java.lang.String.instancehelper_lastIndexOf(link.GetRoleUri(), '/') + 1))).append("!!").append(link.GetLineNumber()).toString());
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    ErrorModel.AddErrorCode("xbrl_extendedLink_5", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)java.lang.String.instancehelper_substring(link.c(), java.lang.String.instancehelper_lastIndexOf(link.c(), '/') + 1))).append("!!").append(link.k()).toString());
+                                    ErrorModel.AddErrorCode("xbrl_extendedLink_5", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)java.lang.String.instancehelper_substring(link.GetRoleUri(), java.lang.String.instancehelper_lastIndexOf(link.GetRoleUri(), '/') + 1))).append("!!").append(link.GetLineNumber()).toString());
                                 }
                             }
                         }
@@ -1382,11 +1382,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         ExtendedLink link = (ExtendedLink)links.get(j);
                         if (this.CheckRequireElement(link) == 1)
                         {
-                            ErrorModel.AddErrorCode("5.2.6.2.4", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.e())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("5.2.6.2.4", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetDocumentUri())).append("!!").append(link.GetLineNumber()).toString());
                         }
                         if (this.CheckEssenceAlias(link) == 1)
                         {
-                            ErrorModel.AddErrorCode("5.2.6.2.2", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.e())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("5.2.6.2.2", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetDocumentUri())).append("!!").append(link.GetLineNumber()).toString());
                         }
                     }
                 }
@@ -1420,16 +1420,16 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int j = 0; j < definition.GetParents().size(); j++)
                     {
                         ExtendedLink link = (ExtendedLink)definition.GetParents().get(j);
-                        if (link.h().Contains("labelLink"))
+                        if (link.GetElementName().Contains("labelLink"))
                         {
-                            labelRefs.addAll((java.util.Collection)link.i());
-                            labelLocators.addAll((java.util.Collection)link.g());
-                            labelArcs.addAll((java.util.Collection)link.f());
+                            labelRefs.addAll((java.util.Collection)link.GetSnippetDetails());
+                            labelLocators.addAll((java.util.Collection)link.getLocNames());
+                            labelArcs.addAll((java.util.Collection)link.GetArcDetails());
                         }
-                        string role = link.c();
+                        string role = link.GetRoleUri();
                         if (this.CheckEdgarExtendedLinkRole(role) == 1)
                         {
-                            ErrorModel.AddErrorCode("60904", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.h())).append("!!").append(link.k()).toString());
+                            ErrorModel.AddErrorCode("60904", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetElementName())).append("!!").append(link.GetLineNumber()).toString());
                         }
                     }
                 }

@@ -233,12 +233,12 @@ namespace synobex.xbrl.validator.ElementValidators
 					for (int linkIndex = 0; linkIndex < definition.GetParents().size(); linkIndex++)
 					{
 						ExtendedLink link = (ExtendedLink)definition.GetParents().get(linkIndex);
-						string linkName = link.h();
+						string linkName = link.GetElementName();
 						if (linkName.Contains("labelLink"))
 						{
-							ArrayList locators = link.g();
-							ArrayList resources = link.i();
-							ArrayList arcs = link.f();
+							ArrayList locators = link.getLocNames();
+							ArrayList resources = link.GetSnippetDetails();
+							ArrayList arcs = link.GetArcDetails();
 							// The single key object is reused; only its namespace URI is set
 							// before each indexOf lookup.
 							locatorKey.SetNamespaceUri(factName);
@@ -283,10 +283,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int index = 0; index < contexts.size(); index++)
 			{
 				ContextAnalyzer context = (ContextAnalyzer)contexts.get(index);
-				if (context.GetContext().b().e().size() > 0 && context.GetId().Equals(contextId))
+				if (context.GetContext().GetAttributes().GetExplicitMembers().size() > 0 && context.GetId().Equals(contextId))
 				{
 					logger.log(Level.INFO, "Exiting getDimension method of InsElementValidator.");
-					return ((DimensionKey)context.GetContext().b().e().get(0)).GetMember();
+					return ((DimensionKey)context.GetContext().GetAttributes().GetExplicitMembers().get(0)).GetMember();
 				}
 			}
 			logger.log(Level.INFO, "Exiting getDimension method of InsElementValidator.");
@@ -306,7 +306,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ConceptDefinition definition = (ConceptDefinition)documents.get(index);
 				for (int linkIndex = 0; linkIndex < definition.GetParents().size(); linkIndex++)
 				{
-					string linkName = ((ExtendedLink)definition.GetParents().get(linkIndex)).h();
+					string linkName = ((ExtendedLink)definition.GetParents().get(linkIndex)).GetElementName();
 					if (linkName.Contains("presentationLink"))
 					{
 						presentationLinks.add((ExtendedLink)definition.GetParents().get(linkIndex));
@@ -318,8 +318,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				ArrayList locatorHrefs = new ArrayList();
 				ArrayList weights = new ArrayList();
-				ArrayList locators = ((ExtendedLink)presentationLinks.get(index)).g();
-				ArrayList arcs = ((ExtendedLink)presentationLinks.get(index)).f();
+				ArrayList locators = ((ExtendedLink)presentationLinks.get(index)).getLocNames();
+				ArrayList arcs = ((ExtendedLink)presentationLinks.get(index)).GetArcDetails();
 				ArrayList roles = new ArrayList();
 				for (int locatorIndex = 0; locatorIndex < locators.size(); locatorIndex++)
 				{

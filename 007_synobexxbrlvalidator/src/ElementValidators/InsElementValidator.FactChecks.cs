@@ -56,7 +56,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// This overwrites typeName. The monetary, numeric, date and boolean checks
 					// below all match against the resolved value.
-					typeName = TypeResolver.a(typeName, dataAccess);
+					typeName = TypeResolver.CheckType(typeName, dataAccess);
 				}
 				if (defined == -1)
 				{
@@ -255,8 +255,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					ExtendedLink link = (ExtendedLink)links.get(i);
 					// Only "all" and "notAll" arcs contribute targets. Arcs whose GetTo() is
 					// "true" are skipped.
-					ArrayList arcs = link.f();
-					ArrayList locators = link.g();
+					ArrayList arcs = link.GetArcDetails();
+					ArrayList locators = link.getLocNames();
 					for (int j = 0; j < arcs.size(); j++)
 					{
 						if (String.instancehelper_equals(((Arc2)arcs.get(j)).GetType(), "http://xbrl.org/int/dim/arcrole/all") || String.instancehelper_equals(((Arc2)arcs.get(j)).GetType(), "http://xbrl.org/int/dim/arcrole/notAll"))

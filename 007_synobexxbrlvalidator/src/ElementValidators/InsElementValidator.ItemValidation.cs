@@ -110,7 +110,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								{
 									break;
 								}
-								itemType = TypeResolver.a(itemType, this.dataAccess);
+								itemType = TypeResolver.CheckType(itemType, this.dataAccess);
 								break;
 							}
 						}

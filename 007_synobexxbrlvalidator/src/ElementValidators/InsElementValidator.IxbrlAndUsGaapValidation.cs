@@ -16,20 +16,20 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateInsElementForIXBRL of InsElementValidator");
             try
             {
-                java.util.List list = this.dataAccess.Context().h();
-                java.util.List list2 = this.dataAccess.Context().f();
+                java.util.List list = this.dataAccess.Context().GetFacts();
+                java.util.List list2 = this.dataAccess.Context().Rules2();
                 // The file name is HTML-escaped before it becomes the error-map key, so lookups
                 // elsewhere must use the escaped form.
-                java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().e()), hm);
+                java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().GetFileName()), hm);
                 new Element();
                 for (int i = 0; i < list2.size(); i++)
                 {
                     // Only contexts whose entity identifier scheme is the Companies House URI are
                     // checked here; identifiers under any other scheme never raise 3316 or the
                     // registered-number checks.
-                    if (((ContextAnalyzer)list2.get(i)).GetContext().a().a().Equals("http://www.companieshouse.gov.uk/"))
+                    if (((ContextAnalyzer)list2.get(i)).GetContext().GetQName().GetLocalName().Equals("http://www.companieshouse.gov.uk/"))
                     {
-                        string text = ((ContextAnalyzer)list2.get(i)).GetContext().a().b();
+                        string text = ((ContextAnalyzer)list2.get(i)).GetContext().GetQName().GetPrefix();
                         // Any space in the identifier is reported as 3316. The mismatch check
                         // below still runs, so one context can add 3316 more than once.
                         if (text.Contains(" "))
@@ -89,12 +89,12 @@ namespace synobex.xbrl.validator.ElementValidators
                 // The requirements depend on which taxonomies the schemaRef hrefs point to,
                 // matched by substring. A set that references several matching schemas repeats the
                 // check once per href.
-                for (int j = 0; j < this.dataAccess.Context().g().size(); j++)
+                for (int j = 0; j < this.dataAccess.Context().Bindings2.size(); j++)
                 {
                     // Directors' report signing facts are required for uk-gaap, uk-ifrs and
                     // uk-banking alike; the blocks below add the facts specific to each taxonomy
                     // family.
-                    if (((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-gaap") || ((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-banking"))
+                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-gaap") || ((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-banking"))
                     {
                         if (this.CheckIxbrlElement("uk-direp:DateSigningDirectorsReport", list) == 1)
                         {
@@ -105,7 +105,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             ErrorModel.AddErrorCode("3312", treemap, "uk-direp:DirectorSigningReport");
                         }
                     }
-                    if (((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-gaap"))
+                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-gaap"))
                     {
                         if (this.CheckIxbrlElement("uk-gaap:DateApprovalAccounts", list) == 1)
                         {
@@ -118,7 +118,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     // uk-banking filings are held to the uk-ifrs authorisation facts, not the
                     // uk-gaap approval facts.
-                    if (((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-banking"))
+                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-banking"))
                     {
                         if (this.CheckIxbrlElement("uk-ifrs:DateAuthorisationFinancialStatementsForIssue", list) == 1)
                         {
@@ -129,7 +129,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             ErrorModel.AddErrorCode("3312", treemap, "ifrs:ExplanationOfBodyOfAuthorisation");
                         }
                     }
-                    if (((SchemaRef)this.dataAccess.Context().g().get(j)).Href().Contains("uk-char"))
+                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-char"))
                     {
                         if (this.CheckIxbrlElement("uk-char:NameTrusteeSigningAccounts", list) == 1)
                         {
@@ -156,7 +156,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 // Runs last and fetches the fact and context lists again. It writes into the same
                 // per-file error map as the checks above.
-                this.CheckGenericDimensionMember(this.dataAccess.Context().h(), this.dataAccess.Context().f(), treemap);
+                this.CheckGenericDimensionMember(this.dataAccess.Context().GetFacts(), this.dataAccess.Context().Rules2(), treemap);
             }
             catch (System.Exception ex)
             {
@@ -186,9 +186,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         // Only extended links whose role text contains "presentationLink"
                         // contribute; calculation and definition links are ignored.
-                        if (((ExtendedLink)((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().get(j)).h().Contains("presentationLink"))
+                        if (((ExtendedLink)((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().get(j)).GetElementName().Contains("presentationLink"))
                         {
-                            arrayList.addAll(((ExtendedLink)((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().get(j)).g());
+                            arrayList.addAll(((ExtendedLink)((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().get(j)).getLocNames());
                         }
                     }
                 }
@@ -214,7 +214,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             // then picks the code: 60636 for dateString, 60637 for durationString,
                             // 60638 for periodString. Other groups add nothing even when the check
                             // returns 1.
-                            if (this.dataAccess.Context() != null && this.CheckUsgaapTypeDateString((ConceptItem)list.get(j), this.dataAccess.Context().h()) == 1)
+                            if (this.dataAccess.Context() != null && this.CheckUsgaapTypeDateString((ConceptItem)list.get(j), this.dataAccess.Context().GetFacts()) == 1)
                             {
                                 if (((ConceptItem)list.get(j)).GetSubstitutionGroup().Equals("us-types:dateString"))
                                 {
@@ -252,28 +252,28 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateContextForUSGAAP method of InsElementValidator");
             try
             {
-                java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().e()), hm);
+                java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().GetFileName()), hm);
                 // Collects distinct identifier values across all contexts; more than one distinct
                 // value gives 60503.
                 java.util.HashSet hashSet = new java.util.HashSet();
-                java.util.List list = this.dataAccess.Context().f();
-                for (int j = 0; j < this.dataAccess.Context().f().size(); j++)
+                java.util.List list = this.dataAccess.Context().Rules2();
+                for (int j = 0; j < this.dataAccess.Context().Rules2().size(); j++)
                 {
-                    hashSet.add(((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetContext().a().b());
+                    hashSet.add(((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext().GetQName().GetPrefix());
                     var arrayList3 = new java.util.ArrayList();
                     var arrayList4 = new java.util.ArrayList();
                     var arrayList5 = new java.util.ArrayList();
-                    ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).BuildDimensions(((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetSegment(), ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetContext(), arrayList3, arrayList4, arrayList5);
+                    ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).BuildDimensions(((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetSegment(), ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext(), arrayList3, arrayList4, arrayList5);
                     // The third list from BuildDimensions is merged into the first.
                     arrayList3.addAll(arrayList5);
                     java.util.List list2 = new java.util.ArrayList();
                     // Dimensions come from both the analyzer's own segment and the context's
                     // segment.
-                    for (int k = 0; k < ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetSegment().e().size(); k++)
+                    for (int k = 0; k < ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetSegment().GetExplicitMembers().size(); k++)
                     {
-                        list2.add(((DimensionKey)((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetSegment().e().get(k)).GetDimension());
+                        list2.add(((DimensionKey)((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetSegment().GetExplicitMembers().get(k)).GetDimension());
                     }
-                    java.util.List list3 = ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetContext().b().e();
+                    java.util.List list3 = ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext().GetAttributes().GetExplicitMembers();
                     for (int k = 0; k < list3.size(); k++)
                     {
                         if (list3.get(k) != null)
@@ -293,21 +293,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         if (this.CheckUsGaapFactLabel(((DimensionKey)list3.get(k)).GetValue()) == 1)
                         {
-                            ErrorModel.AddErrorCode("61002", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetLine());
+                            ErrorModel.AddErrorCode("61002", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetLine());
                         }
                         this.CheckFactEnglishLabel(((DimensionKey)list3.get(k)).GetValue(), treeMap, ((DimensionKey)list3.get(k)).GetPriority());
                         // The presentation check runs only for non-empty values. The context's
                         // line number is appended after "!!" so the entry can be located.
                         if (((DimensionKey)list3.get(k)).GetValue() != null && !((DimensionKey)list3.get(k)).GetValue().Equals("") && this.CheckUsGaapPresentation(((DimensionKey)list3.get(k)).GetValue(), (Element)null) == 1)
                         {
-                            ErrorModel.AddErrorCode("61203", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetLine());
+                            ErrorModel.AddErrorCode("61203", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetLine());
                         }
                     }
                     // When this flag is set on the context's segment, 60505 is recorded with the
                     // context id and the segment detail.
-                    if (((ContextAnalyzer)list.get(j)).GetContext().b().c())
+                    if (((ContextAnalyzer)list.get(j)).GetContext().GetAttributes().IsDirty())
                     {
-                        ErrorModel.AddErrorCode("60505", treeMap, ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetId() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().f().get(j)).GetContext().b().g());
+                        ErrorModel.AddErrorCode("60505", treeMap, ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetId() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext().GetAttributes().GetLine());
                     }
                 }
                 // The set's toString is the detail, for example "[123, 456]!!" when two
@@ -334,12 +334,12 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateFootNoteForUSGAAP of InsElementValidator.");
             try
             {
-                java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().e()), hm);
-                this.dataAccess.Context().h();
-                for (int i = 0; i < this.dataAccess.Context().j().size(); i++)
+                java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().GetFileName()), hm);
+                this.dataAccess.Context().GetFacts();
+                for (int i = 0; i < this.dataAccess.Context().Constants2().size(); i++)
                 {
-                    ((FootNoteLink)this.dataAccess.Context().j().get(i)).GetArcEntries();
-                    java.util.ArrayList arrayList = ((FootNoteLink)this.dataAccess.Context().j().get(i)).GetLocators();
+                    ((FootNoteLink)this.dataAccess.Context().Constants2().get(i)).GetArcEntries();
+                    java.util.ArrayList arrayList = ((FootNoteLink)this.dataAccess.Context().Constants2().get(i)).GetLocators();
                     for (int j = 0; j < arrayList.size(); j++)
                     {
                         string text = this.CheckUsGaapFactTextBlock(((FootNote)arrayList.get(j)).GetValue());

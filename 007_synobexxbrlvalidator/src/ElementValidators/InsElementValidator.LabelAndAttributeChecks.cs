@@ -16,7 +16,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering USGAAPchkEntityCentralIndexKey method which takes two String  & Context ArrayList as parameter,of InsElementValidator");
 			for (int i = 0; i < contexts.size(); i++)
 			{
-				if (contextId.Equals(((ContextAnalyzer)contexts.get(i)).GetId()) && entityIdentifier.Equals(((ContextAnalyzer)contexts.get(i)).GetContext().a().b()))
+				if (contextId.Equals(((ContextAnalyzer)contexts.get(i)).GetId()) && entityIdentifier.Equals(((ContextAnalyzer)contexts.get(i)).GetContext().GetQName().GetPrefix()))
 				{
 					logger.log(Level.INFO, "Exiting USGAAPchkEntityCentralIndexKey method which takes two String  & Context ArrayList as parameter,of InsElementValidator, return 0");
 					return 0;
@@ -61,12 +61,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			// therefore resolve against a locator from a different link.
 			for (int i = 0; i < extendedLinks.size(); i++)
 			{
-				locators.addAll(((ExtendedLink)extendedLinks.get(i)).g());
+				locators.addAll(((ExtendedLink)extendedLinks.get(i)).getLocNames());
 			}
 			ArrayList allArcs = new ArrayList();
 			for (int i = 0; i < extendedLinks.size(); i++)
 			{
-				allArcs.addAll(((ExtendedLink)extendedLinks.get(i)).f());
+				allArcs.addAll(((ExtendedLink)extendedLinks.get(i)).GetArcDetails());
 			}
 			arcs.addAll(FilterProhibitedArcs(allArcs, elementId));
 			if (!arcs.Equals("null") && arcs != null)
@@ -103,7 +103,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								// stand. Any other group is first resolved through TypeResolver.
 								if (!substitutionGroup.StartsWith("xbrli:", StringComparison.Ordinal) && !substitutionGroup.StartsWith("num:", StringComparison.Ordinal))
 								{
-									substitutionGroup = TypeResolver.a(((ConceptItem)documentLocators.get(documentLocators.indexOf(item))).GetSubstitutionGroup(), dataAccess);
+									substitutionGroup = TypeResolver.CheckType(((ConceptItem)documentLocators.get(documentLocators.indexOf(item))).GetSubstitutionGroup(), dataAccess);
 								}
 								// Entries end in "#1" when the concept's resolved substitution
 								// group equals typeName, otherwise "#0". The format is
@@ -116,7 +116,7 @@ namespace synobex.xbrl.validator.ElementValidators
 									// the full value is what prevents duplicates.
 									if (!childElements.contains(text + "~" + ((Arc2)arcs.get(i)).GetLang()))
 									{
-										string value = text.Replace('_', ':') + "~" + ((Arc2)arcs.get(i)).GetLang() + '$' + ((ExtendedLink)extendedLinks.get(0)).c() + '#' + '1';
+										string value = text.Replace('_', ':') + "~" + ((Arc2)arcs.get(i)).GetLang() + '$' + ((ExtendedLink)extendedLinks.get(0)).GetRoleUri() + '#' + '1';
 										if (!childElements.contains(value))
 										{
 											childElements.add(value);
@@ -125,7 +125,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								}
 								else if (!childElements.contains(text + "~" + ((Arc2)arcs.get(i)).GetLang()))
 								{
-									string value2 = text.Replace('_', ':') + "~" + ((Arc2)arcs.get(i)).GetLang() + '$' + ((ExtendedLink)extendedLinks.get(0)).c() + '#' + '0';
+									string value2 = text.Replace('_', ':') + "~" + ((Arc2)arcs.get(i)).GetLang() + '$' + ((ExtendedLink)extendedLinks.get(0)).GetRoleUri() + '#' + '0';
 									if (!childElements.contains(value2))
 									{
 										childElements.add(value2);
@@ -161,12 +161,12 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					if (((ContextAnalyzer)contexts.get(j)).GetContext().b().e().size() > 0 || ((ContextAnalyzer)contexts.get(j)).GetSegment().e().size() > 0)
+					if (((ContextAnalyzer)contexts.get(j)).GetContext().GetAttributes().GetExplicitMembers().size() > 0 || ((ContextAnalyzer)contexts.get(j)).GetSegment().GetExplicitMembers().size() > 0)
 					{
 						logger.log(Level.INFO, "Exiting USGAAPchkElementPeriod method of InsElementValidator.");
 						return 1;
 					}
-					if (((ContextAnalyzer)contexts.get(j)).GetContext().b().e().size() == 0 && ((ContextAnalyzer)contexts.get(j)).GetSegment().e().size() == 0 && ((ContextAnalyzer)contexts.get(j)).GetPeriod().c().Equals(((Element)elements.get(i)).GetText()))
+					if (((ContextAnalyzer)contexts.get(j)).GetContext().GetAttributes().GetExplicitMembers().size() == 0 && ((ContextAnalyzer)contexts.get(j)).GetSegment().GetExplicitMembers().size() == 0 && ((ContextAnalyzer)contexts.get(j)).GetPeriod().EndDate().Equals(((Element)elements.get(i)).GetText()))
 					{
 						num = 1;
 					}
@@ -199,13 +199,13 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					for (int j = 0; j < ((ConceptDefinition)documents.get(i)).GetParents().size(); j++)
 					{
-						if (!((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).h().Contains("labelLink"))
+						if (!((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).GetElementName().Contains("labelLink"))
 						{
 							continue;
 						}
-						ArrayList locators = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).g();
-						ArrayList resources = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).i();
-						ArrayList arcs = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).f();
+						ArrayList locators = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).getLocNames();
+						ArrayList resources = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).GetSnippetDetails();
+						ArrayList arcs = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).GetArcDetails();
 						// Locator lookup relies on Locator equality against a locator carrying
 						// only the underscore form of the name.
 						locator.SetNamespaceUri(elementName);
@@ -293,10 +293,10 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						for (int j = 0; j < ((ConceptDefinition)documents.get(i)).GetParents().size(); j++)
 						{
-							if (((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).h().Contains("labelLink"))
+							if (((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).GetElementName().Contains("labelLink"))
 							{
-								ArrayList arcs = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).f();
-								ArrayList resources = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).i();
+								ArrayList arcs = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).GetArcDetails();
+								ArrayList resources = ((ExtendedLink)((ConceptDefinition)documents.get(i)).GetParents().get(j)).GetSnippetDetails();
 								for (int k = 0; k < arcs.size(); k++)
 								{
 									if (((Arc2)arcs.get(k)).GetStart().GetNamespaceUri().Substring(((Arc2)arcs.get(k)).GetStart().GetNamespaceUri().IndexOf('#') + 1).Equals(memberName))

@@ -43,7 +43,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							// The pair is looked up in both orders, so "fact $ context" and
 							// "context $ fact" both count as a hit. The message always names the
 							// first collected fact, whatever num is.
-							if (dataAccess.Context().d().contains((object)new StringBuilder().append(contextRef).append(" $ ").append(((ContextAnalyzer)contexts.get(i)).GetId()).toString()) || dataAccess.Context().d().contains((object)new StringBuilder().append(((ContextAnalyzer)contexts.get(i)).GetId()).append(" $ ")
+							if (dataAccess.Context().Nodes().contains((object)new StringBuilder().append(contextRef).append(" $ ").append(((ContextAnalyzer)contexts.get(i)).GetId()).toString()) || dataAccess.Context().Nodes().contains((object)new StringBuilder().append(((ContextAnalyzer)contexts.get(i)).GetId()).append(" $ ")
 																																							.append(contextRef)
 																																							.toString()))
 							{
@@ -64,8 +64,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					((Element)commonStockFacts.get(0)).GetLocalName();
 					// With exactly one matched context, any entry at all in this collection is an
 					// error.
-					if (((ContextAnalyzer)matchingContexts.get(0)).GetContext().b()
-								.e().size()
+					if (((ContextAnalyzer)matchingContexts.get(0)).GetContext().GetAttributes()
+								.GetExplicitMembers().size()
 						> 0)
 					{
 						ErrorModel.AddErrorCode("60526", errors, new StringBuilder().append(((Element)commonStockFacts.get(0)).GetName()).append(" value: ").append(((Element)commonStockFacts.get(0)).GetText()).append("!!")
@@ -81,13 +81,13 @@ namespace synobex.xbrl.validator.ElementValidators
 						// A matched context with an empty collection is reported once for every
 						// DimensionKey in any matched context whose member is the class-of-stock
 						// axis. This can record several errors.
-						if (((ContextAnalyzer)((List)matchingContexts).get(j)).GetContext().b().e().size() == 0)
+						if (((ContextAnalyzer)((List)matchingContexts).get(j)).GetContext().GetAttributes().GetExplicitMembers().size() == 0)
 						{
 							for (int k = 0; k < ((List)matchingContexts).size(); k++)
 							{
-								for (int l = 0; l < ((ContextAnalyzer)matchingContexts.get(k)).GetContext().b().e().size(); l++)
+								for (int l = 0; l < ((ContextAnalyzer)matchingContexts.get(k)).GetContext().GetAttributes().GetExplicitMembers().size(); l++)
 								{
-									if (java.lang.String.instancehelper_equalsIgnoreCase(((DimensionKey)((ContextAnalyzer)((List)matchingContexts).get(k)).GetContext().b().e().get(l)).GetMember(), "us-gaap:StatementClassOfStockAxis"))
+									if (java.lang.String.instancehelper_equalsIgnoreCase(((DimensionKey)((ContextAnalyzer)((List)matchingContexts).get(k)).GetContext().GetAttributes().GetExplicitMembers().get(l)).GetMember(), "us-gaap:StatementClassOfStockAxis"))
 									{
 										// The fact is picked by j, the index into
 										// matchingContexts. This assumes facts and matched
@@ -101,16 +101,16 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						else
 						{
-							if (((ContextAnalyzer)matchingContexts.get(j)).GetContext().b().e().size() < 0)
+							if (((ContextAnalyzer)matchingContexts.get(j)).GetContext().GetAttributes().GetExplicitMembers().size() < 0)
 							{
 								continue;
 							}
 							int axisCount = 0;
 							for (int m = 0; m < ((List)matchingContexts).size(); m++)
 							{
-								for (int n = 0; n < ((ContextAnalyzer)((List)matchingContexts).get(m)).GetContext().b().e().size(); n++)
+								for (int n = 0; n < ((ContextAnalyzer)((List)matchingContexts).get(m)).GetContext().GetAttributes().GetExplicitMembers().size(); n++)
 								{
-									if (java.lang.String.instancehelper_equalsIgnoreCase(((DimensionKey)((ContextAnalyzer)((List)matchingContexts).get(m)).GetContext().b().e().get(n)).GetMember(), "us-gaap:StatementClassOfStockAxis"))
+									if (java.lang.String.instancehelper_equalsIgnoreCase(((DimensionKey)((ContextAnalyzer)((List)matchingContexts).get(m)).GetContext().GetAttributes().GetExplicitMembers().get(n)).GetMember(), "us-gaap:StatementClassOfStockAxis"))
 									{
 										axisCount++;
 									}
@@ -156,7 +156,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					// Links whose h() value lacks "calculationLink" are skipped. The index is
 					// advanced here because continue bypasses the increment at the loop end.
 					if (!((ExtendedLink)((ConceptDefinition)list.get(i)).GetParents()
-								.get(num)).h().Contains("calculationLink"))
+								.get(num)).GetElementName().Contains("calculationLink"))
 					{
 						num++;
 						continue;
@@ -170,13 +170,13 @@ namespace synobex.xbrl.validator.ElementValidators
 						for (int k = 0; k < ((ConceptDefinition)list.get(j)).GetParents().size(); k++)
 						{
 							if (((ExtendedLink)((ConceptDefinition)list.get(j)).GetParents()
-										.get(k)).h().Contains("calculationLink")
+										.get(k)).GetElementName().Contains("calculationLink")
 								&& java.lang.String.instancehelper_equals(((ExtendedLink)((ConceptDefinition)list.get(j)).GetParents()
 																	.get(k))
-															.c(),
+															.GetRoleUri(),
 									(object)((ExtendedLink)((ConceptDefinition)list.get(i)).GetParents()
 											.get(num))
-										.c()))
+										.GetRoleUri()))
 							{
 								((List)calculationLinks).add(((ConceptDefinition)list.get(j)).GetParents().get(k));
 							}

@@ -332,7 +332,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             // The document type must sit in a context whose two checked
                             // collections are both empty; if either has entries, the check fails.
-                            if (((ContextAnalyzer)ae.get(af)).GetContext().b().e().size() > 0 || ((ContextAnalyzer)ae.get(af)).GetSegment().e().size() > 0)
+                            if (((ContextAnalyzer)ae.get(af)).GetContext().GetAttributes().GetExplicitMembers().size() > 0 || ((ContextAnalyzer)ae.get(af)).GetSegment().GetExplicitMembers().size() > 0)
                             {
                                 return "1";
                             }

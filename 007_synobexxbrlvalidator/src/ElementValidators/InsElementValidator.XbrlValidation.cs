@@ -10,22 +10,22 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             logger.log((org.apache.log4j.Priority)org.apache.log4j.Level.INFO, "Entering validateInsElementXBRL of InsElementValidator");
             java.util.ArrayList facts = new java.util.ArrayList();
-            ((java.util.List)facts).addAll((java.util.Collection)dataAccess.Context().h());
+            ((java.util.List)facts).addAll((java.util.Collection)dataAccess.Context().GetFacts());
             java.util.ArrayList allFacts = new java.util.ArrayList();
             ((java.util.List)allFacts).addAll((java.util.Collection)facts);
             // Each tuple is flattened into allFacts so that report-value checks can see facts
             // nested in tuples. facts itself keeps only the top-level facts that the main loop
             // validates.
-            for (int i = 0; i < dataAccess.Context().x().size(); i++)
+            for (int i = 0; i < dataAccess.Context().Records2().size(); i++)
             {
-                var tuple = (synobex.xbrl.validator.dao.Element)dataAccess.Context().x().get(i);
+                var tuple = (synobex.xbrl.validator.dao.Element)dataAccess.Context().Records2().get(i);
                 FlattenFacts(tuple, (java.util.List)allFacts);
                 var tupleCopy = new synobex.xbrl.validator.dao.Element();
                 tupleCopy.SetName(tuple.GetName());
                 tupleCopy.SetSchemaLocation(tuple.GetSchemaLocation());
                 // AddFile is called with the same escaped name on every pass, and its map is used
                 // only for this tuple error.
-                var map = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().e()), hm);
+                var map = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().GetFileName()), hm);
                 if (tupleCopy.GetSchemaLocation() != null)
                 {
                     // Any tuple with a schema location is reported. The detail is the local name,
@@ -40,9 +40,9 @@ namespace synobex.xbrl.validator.ElementValidators
             var concept = new synobex.xbrl.validator.dao.ConceptItem();
             // Errors for the same file go to three maps: hm, ContextMap and labelMap. The labelMap
             // result is not kept and is not used again in this method.
-            var errorMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().e()), hm);
-            var contextErrorMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().e()), ContextMap);
-            synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().e()), labelMap);
+            var errorMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().GetFileName()), hm);
+            var contextErrorMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().GetFileName()), ContextMap);
+            synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(dataAccess.Context().GetFileName()), labelMap);
             try
             {
                 for (int factIndex = 0; factIndex < facts.size(); factIndex++)
@@ -97,7 +97,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     // and boolean checks compare against. The break ends the
                                     // document search at the first document whose locator name
                                     // matches.
-                                    itemType = TypeResolver.a(itemType, dataAccess);
+                                    itemType = TypeResolver.CheckType(itemType, dataAccess);
                                     break;
                                 }
                             }
@@ -143,9 +143,9 @@ namespace synobex.xbrl.validator.ElementValidators
                             unit.SetUnitId(fact.GetContent());
                             // The unit is looked up by id. If no unit has that id, the bare unit
                             // with only the id set is checked.
-                            if (dataAccess.Context().i().contains(unit))
+                            if (dataAccess.Context().Functions2().contains(unit))
                             {
-                                unit = (synobex.xbrl.validator.dao.Unit)dataAccess.Context().i().get(dataAccess.Context().i().indexOf(unit));
+                                unit = (synobex.xbrl.validator.dao.Unit)dataAccess.Context().Functions2().get(dataAccess.Context().Functions2().indexOf(unit));
                             }
                             if (!unit.GetDenominator().Equals("") && unit.GetDenominator() != null)
                             {

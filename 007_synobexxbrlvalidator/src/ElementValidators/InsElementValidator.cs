@@ -112,7 +112,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int i = 0; i < ar.size(); i++)
                     {
                         ExtendedLink hyper = (ExtendedLink)ar.get(i);
-                        ArrayList arr = hyper.g();
+                        ArrayList arr = hyper.getLocNames();
                         // The first hypercube whose list holds the locator ends the search with 0.
                         if (arr.contains(con))
                         {
@@ -158,7 +158,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // For "duration", the check returns 2 when c().b() is null or empty while
                     // c().c() holds a value.
-                    if ((ele.GetDataType().c().b() == null || String.instancehelper_equals(ele.GetDataType().c().b(), "")) && (ele.GetDataType().c().c() != null && !String.instancehelper_equals(ele.GetDataType().c().c(), "")))
+                    if ((ele.GetDataType().GetPeriod().StartDate() == null || String.instancehelper_equals(ele.GetDataType().GetPeriod().StartDate(), "")) && (ele.GetDataType().GetPeriod().EndDate() != null && !String.instancehelper_equals(ele.GetDataType().GetPeriod().EndDate(), "")))
                     {
                         logger.log(Level.INFO, "Exiting chkContextRef method,which takes InsElement and InstanceDocument as parameters, of InsElementValidator,return 2");
 
@@ -171,7 +171,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
                 // && binds tighter than ||, so a null or empty c().c() returns 2 whatever the
                 // period type is.
-                if (String.instancehelper_equalsIgnoreCase(x, "instant") && ele.GetDataType().c().b() != null && !String.instancehelper_equals(ele.GetDataType().c().b(), "") || (ele.GetDataType().c().c() == null || String.instancehelper_equals(ele.GetDataType().c().c(), "")))
+                if (String.instancehelper_equalsIgnoreCase(x, "instant") && ele.GetDataType().GetPeriod().StartDate() != null && !String.instancehelper_equals(ele.GetDataType().GetPeriod().StartDate(), "") || (ele.GetDataType().GetPeriod().EndDate() == null || String.instancehelper_equals(ele.GetDataType().GetPeriod().EndDate(), "")))
                 {
                     logger.log(Level.INFO, "Exiting chkContextRef method,which takes InsElement and InstanceDocument as parameters, of InsElementValidator,return 2");
 
@@ -182,7 +182,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 // An instant context is also rejected when c().c() is "forever", in any letter
                 // case.
-                if (String.instancehelper_equalsIgnoreCase(x, "instant") && String.instancehelper_equalsIgnoreCase(ele.GetDataType().c().c(), "forever"))
+                if (String.instancehelper_equalsIgnoreCase(x, "instant") && String.instancehelper_equalsIgnoreCase(ele.GetDataType().GetPeriod().EndDate(), "forever"))
                 {
                     logger.log(Level.INFO, "Exiting chkContextRef method,which takes InsElement and InstanceDocument as parameters, of InsElementValidator,return 2");
 

@@ -225,7 +225,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						for (int j = 0; j < ((ConceptDefinition)list.get(i)).GetParents().size(); j++)
 						{
 							ExtendedLink link = (ExtendedLink)((ConceptDefinition)list.get(i)).GetParents().get(j);
-							if (!java.lang.String.instancehelper_endsWith(link.h(), text))
+							if (!java.lang.String.instancehelper_endsWith(link.GetElementName(), text))
 							{
 								return 1;
 							}

@@ -61,8 +61,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int j = 0; j < document.GetParents().size(); j++)
                     {
                         ExtendedLink link = (ExtendedLink)document.GetParents().get(j);
-                        ArrayList locators = link.g();
-                        ArrayList arcs = link.f();
+                        ArrayList locators = link.getLocNames();
+                        ArrayList arcs = link.GetArcDetails();
                         for (int k = 0; k < locators.size(); k++)
                         {
                             Locator locator = (Locator)locators.get(k);
@@ -84,7 +84,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         // The five link kinds are tested separately by substring, so each matching
                         // name reruns the unused-locator check for that link.
-                        if (link.h().Contains("labelLink"))
+                        if (link.GetElementName().Contains("labelLink"))
                         {
                             for (int k = 0; k < locators.size(); k++)
                             {
@@ -95,7 +95,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 }
                             }
                         }
-                        if (link.h().Contains("referenceLink"))
+                        if (link.GetElementName().Contains("referenceLink"))
                         {
                             for (int k = 0; k < locators.size(); k++)
                             {
@@ -106,7 +106,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 }
                             }
                         }
-                        if (link.h().Contains("definitionLink"))
+                        if (link.GetElementName().Contains("definitionLink"))
                         {
                             for (int k = 0; k < locators.size(); k++)
                             {
@@ -117,7 +117,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 }
                             }
                         }
-                        if (link.h().Contains("calculationLink"))
+                        if (link.GetElementName().Contains("calculationLink"))
                         {
                             for (int k = 0; k < locators.size(); k++)
                             {
@@ -128,7 +128,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 }
                             }
                         }
-                        if (link.h().Contains("presentationLink"))
+                        if (link.GetElementName().Contains("presentationLink"))
                         {
                             for (int k = 0; k < locators.size(); k++)
                             {
@@ -172,7 +172,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.GetKey()), hm);
                     for (int j = 0; j < document.GetParents().size(); j++)
                     {
-                        ArrayList locators = ((ExtendedLink)document.GetParents().get(j)).g();
+                        ArrayList locators = ((ExtendedLink)document.GetParents().get(j)).getLocNames();
                         for (int k = 0; k < locators.size(); k++)
                         {
                             Locator locator = (Locator)locators.get(k);
@@ -243,10 +243,10 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateFootNoteForUSGAAP method, of LocatorValidator.");
             try
             {
-                TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().e()), hm);
-                for (int i = 0; i < this.localDao.Context().j().size(); i++)
+                TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().GetFileName()), hm);
+                for (int i = 0; i < this.localDao.Context().Constants2().size(); i++)
                 {
-                    ArrayList arcs = ((FootNoteLink)this.localDao.Context().j().get(i)).GetArcs();
+                    ArrayList arcs = ((FootNoteLink)this.localDao.Context().Constants2().get(i)).GetArcs();
                     for (int j = 0; j < arcs.size(); j++)
                     {
                         if (this.CheckFootNoteRole((Locator)arcs.get(j)) == 1)
@@ -320,9 +320,9 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             logger.log(Level.INFO, "Entering chkDuplicateLocHref, of LocatorValidator.");
             int num = 0;
-            for (int i = 0; i < link.g().size(); i++)
+            for (int i = 0; i < link.getLocNames().size(); i++)
             {
-                if (href.Equals(((Locator)link.g().get(i)).GetNamespaceUri()))
+                if (href.Equals(((Locator)link.getLocNames().get(i)).GetNamespaceUri()))
                 {
                     num++;
                 }
@@ -507,7 +507,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(index);
                             for (int i = 0; i < document.GetParents().size(); i++)
                             {
-                                references.addAll(((ExtendedLink)document.GetParents().get(i)).i());
+                                references.addAll(((ExtendedLink)document.GetParents().get(i)).GetSnippetDetails());
                             }
                             // A positional fragment matches the Line of a reference. An id
                             // fragment matches its SchemaLocation. Either match is enough.

@@ -233,8 +233,8 @@ namespace synobex.xbrl.validator.ElementValidators
             // the standard-role test only runs inside the loop.
             for (int i = 0; i < links.size(); ++i)
             {
-                ArrayList resources = ((ExtendedLink) links.get(i)).i();
-                if (java.lang.String.instancehelper_equals(roleUri, (object) ((ExtendedLink) links.get(i)).c()))
+                ArrayList resources = ((ExtendedLink) links.get(i)).GetSnippetDetails();
+                if (java.lang.String.instancehelper_equals(roleUri, (object) ((ExtendedLink) links.get(i)).GetRoleUri()))
                 {
                     logger.log((Priority) Level.INFO, (object) "Exiting chkRoleRef,  of RoleRefValidator.");
                     return 0;
@@ -404,16 +404,16 @@ namespace synobex.xbrl.validator.ElementValidators
                     ExtendedLink link = (ExtendedLink) ((ConceptDefinition) definitions.get(i)).GetParents().get(j);
                     // A link name containing both label and relationship text sets both flags, and
                     // the label flag then forces a failure.
-                    if (link.h().Contains("labelLink") || link.h().Contains("referenceLink"))
+                    if (link.GetElementName().Contains("labelLink") || link.GetElementName().Contains("referenceLink"))
                     {
-                        if (java.lang.String.instancehelper_equals(link.c(), (object) roleUri))
+                        if (java.lang.String.instancehelper_equals(link.GetRoleUri(), (object) roleUri))
                         {
                             usedInLabelOrReference = 1;
                         }
                     }
-                    if (link.h().Contains("calculationLink") || link.h().Contains("presentationLink") || link.h().Contains("definitionLink"))
+                    if (link.GetElementName().Contains("calculationLink") || link.GetElementName().Contains("presentationLink") || link.GetElementName().Contains("definitionLink"))
                     {
-                        if (java.lang.String.instancehelper_equals(link.c(), (object) roleUri))
+                        if (java.lang.String.instancehelper_equals(link.GetRoleUri(), (object) roleUri))
                         {
                             notUsedInRelations = 0;
                         }
@@ -458,10 +458,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 ArrayList links = ((ConceptDefinition) definitions.get(i)).GetParents();
                 for (int j = 0; j < links.size(); ++j)
                 {
-                    string linkName = ((ExtendedLink) links.get(j)).h();
+                    string linkName = ((ExtendedLink) links.get(j)).GetElementName();
                     if (linkName.Contains("presentationLink"))
                     {
-                        ArrayList arcs = ((ExtendedLink) links.get(j)).f();
+                        ArrayList arcs = ((ExtendedLink) links.get(j)).GetArcDetails();
                         for (int k = 0; k < arcs.size(); ++k)
                         {
                             if (java.lang.String.instancehelper_equals(((Arc2) arcs.get(k)).GetWeight(), (object) roleType.GetScheme()))
@@ -551,7 +551,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         // the fragment is compared with them.
                         for (int m = 0; m < ((ConceptDefinition) this.localDao.Documents2().get(index)).GetParents().size(); ++m)
                         {
-                            java.util.Collection collection = (java.util.Collection) ((ExtendedLink) ((ConceptDefinition) this.localDao.Documents2().get(index)).GetParents().get(m)).i();
+                            java.util.Collection collection = (java.util.Collection) ((ExtendedLink) ((ConceptDefinition) this.localDao.Documents2().get(index)).GetParents().get(m)).GetSnippetDetails();
                             resources.addAll(collection);
                         }
                         for (int m = 0; m < resources.size(); ++m)
@@ -832,8 +832,8 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ReportInstanceRoleRefs(HashMap hm)
         {
             logger.log((Priority) Level.INFO, (object) "Entering validateInstanceRoleRefForXBRL method of RoleRefValidator");
-            TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().e()), hm);
-            List roleRefs = this.localDao.Context().m();
+            TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().GetFileName()), hm);
+            List roleRefs = this.localDao.Context().Messages2();
             for (int i = 0; i < roleRefs.size(); ++i)
             {
                 if (this.CheckDuplicateRoleUri(((RoleReference) roleRefs.get(i)).GetArcRole(), roleRefs) == 1)

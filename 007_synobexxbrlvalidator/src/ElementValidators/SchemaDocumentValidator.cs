@@ -61,10 +61,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 for (int k = 0; k < ((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().size(); k++)
                 {
-                    string text = ((ExtendedLink)((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().get(k)).h();
+                    string text = ((ExtendedLink)((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().get(k)).GetElementName();
                     if (text.Contains("presentationLink"))
                     {
-                        arrayList.addAll((global::java.util.Collection)((ExtendedLink)((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().get(k)).g());
+                        arrayList.addAll((global::java.util.Collection)((ExtendedLink)((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().get(k)).getLocNames());
                     }
                 }
             }

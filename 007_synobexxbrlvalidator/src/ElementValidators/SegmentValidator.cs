@@ -30,7 +30,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering chkSegmentBlank method,  of SegmentValidator.");
             // A blank is only reported when the segment and the scenario are both named and both
             // have no explicit members.
-            if (analyzer.GetSegment().GetName() != null && analyzer.GetSegment().GetExplicitMembers().size() == 0 && analyzer.GetContext().b().GetName() != null && analyzer.GetContext().b().GetExplicitMembers().size() == 0)
+            if (analyzer.GetSegment().GetName() != null && analyzer.GetSegment().GetExplicitMembers().size() == 0 && analyzer.GetContext().GetAttributes().GetName() != null && analyzer.GetContext().GetAttributes().GetExplicitMembers().size() == 0)
             {
                 logger.log(Level.INFO, "Exiting chkSegmentBlank method,  of SegmentValidator.");
                 return 1;
@@ -233,12 +233,12 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckTypedMember(ContextAnalyzer analyzer)
         {
             logger.log(Level.INFO, "Entering chkTypedMember method,  of SegmentValidator.");
-            for (int i = 0; i < analyzer.GetContext().b().GetExplicitMembers().size(); i++)
+            for (int i = 0; i < analyzer.GetContext().GetAttributes().GetExplicitMembers().size(); i++)
             {
-                string dimension = ((DimensionKey)analyzer.GetContext().b().GetExplicitMembers().get(i)).GetDimension();
+                string dimension = ((DimensionKey)analyzer.GetContext().GetAttributes().GetExplicitMembers().get(i)).GetDimension();
                 // A typedMember in the scenario is flagged only when the scenario has more than
                 // one dimension entry.
-                if (dimension.Contains("typedMember") && analyzer.GetContext().b().GetDimensions().size() > 1)
+                if (dimension.Contains("typedMember") && analyzer.GetContext().GetAttributes().GetDimensions().size() > 1)
                 {
                     logger.log(Level.INFO, "Exiting chkTypedMember method,  of SegmentValidator.");
                     return 1;
@@ -288,7 +288,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckScenario(ContextAnalyzer analyzer)
         {
             logger.log(Level.INFO, "Entering chkScenario method,  of SegmentValidator.");
-            if (analyzer.GetContext().b().GetSegmentType().Contains("scenario"))
+            if (analyzer.GetContext().GetAttributes().GetSegmentType().Contains("scenario"))
             {
                 logger.log(Level.INFO, "Exiting chkScenario method,  of SegmentValidator.");
                 return 1;
@@ -372,7 +372,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int UsGaapCheckScenario(ContextAnalyzer analyzer)
         {
             logger.log(Level.INFO, "Entering USGAAPChkScenario method,  of SegmentValidator.");
-            if (analyzer.GetSegment().GetSegmentType().Contains("scenario") || analyzer.GetContext().b().GetSegmentType().Contains("scenario"))
+            if (analyzer.GetSegment().GetSegmentType().Contains("scenario") || analyzer.GetContext().GetAttributes().GetSegmentType().Contains("scenario"))
             {
                 logger.log(Level.INFO, "Exiting USGAAPChkScenario method,  of SegmentValidator.");
                 return 1;
@@ -424,9 +424,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int index = 0; index < contexts.size(); index++)
                 {
                     ContextAnalyzer analyzer = (ContextAnalyzer)contexts.get(index);
-                    for (int i = 0; i < analyzer.GetContext().b().GetDimensions().size(); i++)
+                    for (int i = 0; i < analyzer.GetContext().GetAttributes().GetDimensions().size(); i++)
                     {
-                        ContextRef dimension = (ContextRef)analyzer.GetContext().b().GetDimensions().get(i);
+                        ContextRef dimension = (ContextRef)analyzer.GetContext().GetAttributes().GetDimensions().get(i);
                         if (dimension.GetEntityId().Contains("typedMember"))
                         {
                             string typedDimension = FindTypedDimension(dimension.GetPeriod());
@@ -444,7 +444,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         dimension.GetNode().getDisplayName() + "!!" + dimension.GetIndex());
                             }
                         }
-                        else if (CheckSegment(((DimensionKey)analyzer.GetContext().b().GetExplicitMembers().get(i)).GetValue()) == 1)
+                        else if (CheckSegment(((DimensionKey)analyzer.GetContext().GetAttributes().GetExplicitMembers().get(i)).GetValue()) == 1)
                         {
                             ErrorModel
                                 .AddErrorCode("dim_context_4", errorFile,
@@ -471,20 +471,20 @@ namespace synobex.xbrl.validator.ElementValidators
                                         dimension.GetNode().getDisplayName() + "!!" + dimension.GetIndex());
                             }
                         }
-                        else if (CheckSegment(((DimensionKey)analyzer.GetContext().b().GetExplicitMembers().get(i)).GetValue()) == 1)
+                        else if (CheckSegment(((DimensionKey)analyzer.GetContext().GetAttributes().GetExplicitMembers().get(i)).GetValue()) == 1)
                         {
                             ErrorModel
                                 .AddErrorCode("dim_context_4", errorFile,
                                     analyzer.GetId() + "!!" + analyzer.GetLine());
                         }
                     }
-                    for (int i = 0; i < analyzer.GetContext().b().GetExplicitMembers().size(); i++)
+                    for (int i = 0; i < analyzer.GetContext().GetAttributes().GetExplicitMembers().size(); i++)
                     {
                         // Each member gets its own try, so one bad entry skips only that member.
                         // Such failures are swallowed without logging.
                         try
                         {
-                            DimensionKey member = (DimensionKey)analyzer.GetContext().b().GetExplicitMembers().get(i);
+                            DimensionKey member = (DimensionKey)analyzer.GetContext().GetAttributes().GetExplicitMembers().get(i);
                             if (!member.GetDimension().Contains("typedMember") && CheckSegment(member.GetValue()) == 1)
                             {
                                 ErrorModel
@@ -575,7 +575,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         // A dirty scenario or segment is reported once, and the per-member
                         // substitution check is then turned off so the same code is not raised
                         // twice.
-                        if (analyzer.GetContext().b().IsDirty() || analyzer.GetSegment().IsDirty())
+                        if (analyzer.GetContext().GetAttributes().IsDirty() || analyzer.GetSegment().IsDirty())
                         {
                             ErrorModel
                                 .AddErrorCode("xbrl_context_12", errorFile,
@@ -638,9 +638,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // Only contexts with a non-empty period value are counted. Error 60519 is
                     // raised when none of them lacks scenario members.
-                    if (((ContextAnalyzer)contexts.get(index)).GetPeriod().b() != null && !((ContextAnalyzer)contexts.get(index)).GetPeriod().b().Equals(""))
+                    if (((ContextAnalyzer)contexts.get(index)).GetPeriod().StartDate() != null && !((ContextAnalyzer)contexts.get(index)).GetPeriod().StartDate().Equals(""))
                     {
-                        if (((ContextAnalyzer)contexts.get(index)).GetContext().b().GetExplicitMembers().size() == 0)
+                        if (((ContextAnalyzer)contexts.get(index)).GetContext().GetAttributes().GetExplicitMembers().size() == 0)
                         {
                             hasContextWithoutMembers = 1;
                         }
@@ -655,7 +655,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     ContextAnalyzer analyzer = (ContextAnalyzer)localDao.Context().Rules2().get(index);
                     // Identifiers are gathered into a set, so duplicates collapse. More than one
                     // distinct identifier gives 60503.
-                    entityIds.add(analyzer.GetContext().a().b());
+                    entityIds.add(analyzer.GetContext().GetQName().GetPrefix());
                     List dimensionNames = new ArrayList();
                     List memberNames = new ArrayList();
                     List typedNames = new ArrayList();
@@ -664,8 +664,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     // Typed names are added to the explicit dimension names so that both go
                     // through the prefix check.
                     dimensionNames.addAll(typedNames);
-                    List scenarioMembers = analyzer.GetContext().b().GetExplicitMembers();
-                    Segment scenario = analyzer.GetContext().b();
+                    List scenarioMembers = analyzer.GetContext().GetAttributes().GetExplicitMembers();
+                    Segment scenario = analyzer.GetContext().GetAttributes();
                     if (scenario.IsValid())
                     {
                         ErrorModel
@@ -697,12 +697,12 @@ namespace synobex.xbrl.validator.ElementValidators
                                 analyzer.GetId() + "!!" + analyzer.GetLine());
                     }
                     // This error is reported with the scenario's own line, not the context line.
-                    if (analyzer.GetContext().b().IsDirty())
+                    if (analyzer.GetContext().GetAttributes().IsDirty())
                     {
                         ErrorModel
                             .AddErrorCode("60505", errorFile,
                                 analyzer.GetId() + "!!" +
-                                analyzer.GetContext().b().GetLine());
+                                analyzer.GetContext().GetAttributes().GetLine());
                     }
                 }
                 if (entityIds.size() > 1)

@@ -7,18 +7,15 @@ namespace synobex.xbrl.validator.ElementValidators
 	[SourceFile(null)]
 	public class TypeResolver : global::java.lang.Object
 	{
-		// The names the validators resolve types by: a, ResolveType, ResolveBaseType and
-		// CheckXsdTypeExistAndReturnRequiredNS follow the chain to an xbrli: type (CheckType); b and
-		// CheckDerivedElementType also stop at nonnum:, num: and us-types: types (CheckTypeDomain).
-		public static string a(string str, LocalDao dao) { return CheckType(str, dao); }
+		// The names the validators resolve types by: ResolveType, ResolveBaseType and
+		// CheckXsdTypeExistAndReturnRequiredNS follow the chain to an xbrli: type (CheckType);
+		// CheckDerivedElementType also stops at nonnum:, num: and us-types: types (CheckTypeDomain).
 
 		public static string ResolveType(string str, LocalDao dao) { return CheckType(str, dao); }
 
 		public static string ResolveBaseType(string str, LocalDao dao) { return CheckType(str, dao); }
 
 		public static string CheckXsdTypeExistAndReturnRequiredNS(string str, LocalDao dao) { return CheckType(str, dao); }
-
-		public static string b(string str, LocalDao dao) { return CheckTypeDomain(str, dao); }
 
 		public static string CheckDerivedElementType(string str, LocalDao dao) { return CheckTypeDomain(str, dao); }
 

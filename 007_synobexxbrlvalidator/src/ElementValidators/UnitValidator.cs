@@ -646,7 +646,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					// regard to case. Each other fact is reported with its name, value and line.
 					for (int elementIndex = 0; elementIndex < elements.size(); elementIndex++)
 					{
-						if (String.instancehelper_equals(((Element) elements.@get(elementIndex)).GetContent(), (object) ((Unit) units.@get(index)).GetUnitId()) && !String.instancehelper_equalsIgnoreCase(((Element) elements.@get(elementIndex)).GetDocument().s(), "xbrli:pureItemType"))
+						if (String.instancehelper_equals(((Element) elements.@get(elementIndex)).GetContent(), (object) ((Unit) units.@get(index)).GetUnitId()) && !String.instancehelper_equalsIgnoreCase(((Element) elements.@get(elementIndex)).GetDocument().GetDataType(), "xbrli:pureItemType"))
 						{
 							ErrorModel.AddErrorCode("60815", errors, new StringBuilder().append((object) "id = ").append(((Element) elements.@get(elementIndex)).GetName()).append((object) " Reportvalue = ").append(((Element) elements.@get(elementIndex)).GetText()).append('!').append('!').append(((Element) elements.@get(elementIndex)).GetLine()).ToString());
 						}

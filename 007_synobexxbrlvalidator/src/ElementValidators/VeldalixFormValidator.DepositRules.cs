@@ -88,9 +88,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					global::synobex.xbrl.validator.dao.ExtendedLink link = (global::synobex.xbrl.validator.dao.ExtendedLink) links.get(linkIndex);
 					// Only links whose h() ends with "presentationLink" are searched. Other links
 					// are skipped even if they hold a matching locator.
-					if (global::java.lang.String.instancehelper_endsWith(link.h(), "presentationLink"))
+					if (global::java.lang.String.instancehelper_endsWith(link.GetElementName(), "presentationLink"))
 					{
-						global::java.util.ArrayList locators = link.g();
+						global::java.util.ArrayList locators = link.getLocNames();
 						for (int locatorIndex = 0; locatorIndex < locators.size(); locatorIndex++)
 						{
 							string reference = ((global::synobex.xbrl.validator.dao.Locator) locators.get(locatorIndex)).GetNamespaceUri();
@@ -103,7 +103,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								// The first match wins, following the order of LinkbaseDocuments,
 								// then links, then locators. An element placed in several sections
 								// resolves to the earliest one found.
-								string role = link.c();
+								string role = link.GetRoleUri();
 								// Returns only the last path segment of c(). For example,
 								// ".../role/Section3" yields "Section3". With no "/", the whole
 								// string is returned.

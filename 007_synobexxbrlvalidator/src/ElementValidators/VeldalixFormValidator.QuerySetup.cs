@@ -83,7 +83,7 @@ namespace synobex.xbrl.validator.ElementValidators
             XQItem ab = null;
             try
             {
-                InputStreamReader reader = FileReaderUtil.a(aa);
+                InputStreamReader reader = FileReaderUtil.getReader(aa);
                 // The cast assumes the shared connection is a SaxonXQConnection; any other kind
                 // throws ClassCastException, which the generic catch below turns into a null
                 // result.

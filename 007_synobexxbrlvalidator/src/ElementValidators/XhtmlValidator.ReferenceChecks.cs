@@ -322,8 +322,8 @@ namespace synobex.xbrl.validator.ElementValidators {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckUndefinedPrefixes(LocalDao xdao) {
             HashMap ValidateId = ErrorModel.AddErrorType("IXBRL", xdao.Lookup2());
-            TreeMap hshLineNoWithMessage = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(xdao.Context().e()), ValidateId);
-            List localN = xdao.Context().f();
+            TreeMap hshLineNoWithMessage = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(xdao.Context().GetFileName()), ValidateId);
+            List localN = xdao.Context().Rules2();
             for (int p = 0; (p < localN.size()); p++) {
                 ArrayList hshAttributeLocalName = new ArrayList();
                 ArrayList prefix = new ArrayList();
@@ -333,7 +333,7 @@ namespace synobex.xbrl.validator.ElementValidators {
                             < hshAttributeLocalName.size()); k++) {
                     // The check is against the declaration values as full "xmlns:prefix" strings.
                     // An entry with no colon uses the whole string as its prefix.
-                    if (!xdao.Context().c().containsValue(("xmlns:" + ((string)(hshAttributeLocalName.@get(k))).Split(':')[0]))) {
+                    if (!xdao.Context().NamespaceAttributes.containsValue(("xmlns:" + ((string)(hshAttributeLocalName.@get(k))).Split(':')[0]))) {
                         ErrorModel.AddErrorCode("Undefined_Prefix", hshLineNoWithMessage, ((ContextAnalyzer)(localN.@get(p))).GetId() + " - " 
                                         + ((string)(hshAttributeLocalName.@get(k))).Split(':')[0] 
                                         + "!!" 

@@ -50,7 +50,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering getXQItem method of XHTMLValidator.");
 			XQItem result = null;
 			try {
-				java.io.InputStreamReader reader = util.FileReaderUtil.a(schemaFile);
+				java.io.InputStreamReader reader = util.FileReaderUtil.getReader(schemaFile);
 				SaxonXQConnection connection = (SaxonXQConnection)XQueryConnection.getConnection();
 				// Null base URI and item type let the connection choose its defaults for a
 				// document node.

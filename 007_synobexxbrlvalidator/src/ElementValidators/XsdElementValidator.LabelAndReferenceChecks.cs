@@ -178,7 +178,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				if (prefix.Equals("xbrli")) {
 					baseType = xsdElement.GetSubstitutionGroup().Substring((xsdElement.GetSubstitutionGroup().IndexOf(':') + 1));
 				} else
-					baseType = TypeResolver.a(xsdElement.GetSubstitutionGroup(), document);
+					baseType = TypeResolver.CheckType(xsdElement.GetSubstitutionGroup(), document);
 			} else {
 				baseType = xsdElement.GetSubstitutionGroup();
 			}
@@ -219,8 +219,8 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int j = 0; j < ((ConceptDefinition) refList.get(i)).GetParents().size(); j++) {
 					// Only extended links whose h() contains "referenceLink" are searched; a match
 					// on either end of any arc counts as a reference.
-					if (((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).h().Contains("referenceLink")) {
-						ArrayList arCust = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).f();
+					if (((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetElementName().Contains("referenceLink")) {
+						ArrayList arCust = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetArcDetails();
 						for (int k = 0; k < arCust.size(); k++) {
 							// The id after '#' on the arc's start or end locator is compared with
 							// the concept code.
@@ -261,9 +261,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int j = 0; j < ((ConceptDefinition) refList.get(i)).GetParents().size(); j++) {
 					// The first label link holding a locator for this concept settles the result,
 					// and the outer loops stop through conditionFlag.
-					if (((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).h().Contains("labelLink")) {
-						ArrayList arrLoc = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).g();
-						ArrayList arrLabel = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).i();
+					if (((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetElementName().Contains("labelLink")) {
+						ArrayList arrLoc = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).getLocNames();
+						ArrayList arrLabel = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetSnippetDetails();
 						for (int k = 0; k < arrLoc.size(); k++) {
 							// The flag is reset for each locator, so a break of the outer loops
 							// needs the last locator checked to be a match.
@@ -314,8 +314,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			try {
 				for (int i = 0; i < refList.size(); i++) {
 					for (int j = 0; j < ((ConceptDefinition) refList.get(i)).GetParents().size(); j++) {
-						ArrayList arrLoc = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).g();
-						ArrayList arrLabel = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).i();
+						ArrayList arrLoc = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).getLocNames();
+						ArrayList arrLabel = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetSnippetDetails();
 						for (int k = 0; k < arrLoc.size(); k++) {
 							// cont and cont2 are reset for each locator and label, so the outer
 							// breaks fire only after a matched locator whose standard label was
@@ -392,9 +392,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				ArrayList arrLoc = ((ConceptDefinition) refList.get(i)).GetParents();
 
 				for (int j = 0; j < arrLoc.size(); j++) {
-					if (((ExtendedLink) arrLoc.get(j)).h().Contains("labelLink")) {
+					if (((ExtendedLink) arrLoc.get(j)).GetElementName().Contains("labelLink")) {
 						labelLinkFound = 1;
-						ArrayList arrLink = ((ExtendedLink) arrLoc.get(j)).g();
+						ArrayList arrLink = ((ExtendedLink) arrLoc.get(j)).getLocNames();
 
 						for (int k = 0; k < arrLink.size(); k++) {
 							if (locator.Equals(
@@ -403,7 +403,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								// locator; labels reached by other locators are ignored.
 								ArrayList arrCase = GetArcLabelConcept((ExtendedLink) arrLoc.get(j), (Locator) arrLink.get(k));
 
-								ArrayList arrLabel1 = ((ExtendedLink) arrLoc.get(j)).i();
+								ArrayList arrLabel1 = ((ExtendedLink) arrLoc.get(j)).GetSnippetDetails();
 
 								if (arrLabel1.size() > 0) {
 									ArrayList arrStdValidLabel = new ArrayList();

@@ -218,7 +218,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // others go through TypeResolver.b with the taxonomy.
             if (!element.GetSubstitutionGroup().Equals("us-types:domainItemType") && !element.GetSubstitutionGroup().Equals("nonnum:domainItemType"))
             {
-                itemType = synobex.xbrl.validator.ElementValidators.TypeResolver.b(element.GetSubstitutionGroup(), document);
+                itemType = synobex.xbrl.validator.ElementValidators.TypeResolver.CheckTypeDomain(element.GetSubstitutionGroup(), document);
             }
             else
             {
@@ -258,7 +258,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // agree on what counts as a domain type.
             if (!element.GetSubstitutionGroup().Equals("us-types:domainItemType") && !element.GetSubstitutionGroup().Equals("nonnum:domainItemType"))
             {
-                itemType = synobex.xbrl.validator.ElementValidators.TypeResolver.b(element.GetSubstitutionGroup(), document);
+                itemType = synobex.xbrl.validator.ElementValidators.TypeResolver.CheckTypeDomain(element.GetSubstitutionGroup(), document);
             }
             else
             {
@@ -342,10 +342,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 global::java.util.ArrayList links = ((synobex.xbrl.validator.dao.ConceptDefinition)document.Documents2().@get(definitionIndex)).GetParents();
                 for (int linkIndex = 0; linkIndex < links.size(); linkIndex++)
                 {
-                    if (((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).h().Contains("referenceLink"))
+                    if (((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).GetElementName().Contains("referenceLink"))
                     {
-                        global::java.util.ArrayList arcs = ((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).f();
-                        global::java.util.ArrayList locators = ((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).g();
+                        global::java.util.ArrayList arcs = ((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).GetArcDetails();
+                        global::java.util.ArrayList locators = ((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).getLocNames();
                         for (int locatorIndex = 0; locatorIndex < locators.size(); locatorIndex++)
                         {
                             string conceptId = ((synobex.xbrl.validator.dao.Locator)locators.@get(locatorIndex)).GetNamespaceUri();
@@ -463,7 +463,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     // Only links whose h() ends with "presentationLink" take part. Setting
                     // presentationFound here means "some presentation link was seen", even if the
                     // tuple is not in it.
-                    if (link.h().EndsWith("presentationLink", StringComparison.Ordinal))
+                    if (link.GetElementName().EndsWith("presentationLink", StringComparison.Ordinal))
                     {
                         locators.clear();
                         arcs.clear();
@@ -472,7 +472,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         tupleLabel = null;
                         searchLocator = new synobex.xbrl.validator.dao.Locator();
                         searchLocator.SetNamespaceUri(element.GetCode());
-                        this.CollectLocatorsAndArcs(link.c(), locators, arcs);
+                        this.CollectLocatorsAndArcs(link.GetRoleUri(), locators, arcs);
                         int childCount = 0;
                         presentationFound = 1;
                         // Locator matching uses the Locator type's own equality against

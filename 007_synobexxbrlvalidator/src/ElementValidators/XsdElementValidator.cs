@@ -18,22 +18,22 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int j = 0; j < links.size(); j++)
                 {
                     synobex.xbrl.validator.dao.ExtendedLink link = (synobex.xbrl.validator.dao.ExtendedLink)links.get(j);
-                    if (!link.h().Contains("labelLink"))
+                    if (!link.GetElementName().Contains("labelLink"))
                     {
                         continue;
                     }
-                    for (int k = 0; k < link.g().size(); k++)
+                    for (int k = 0; k < link.getLocNames().size(); k++)
                     {
-                        synobex.xbrl.validator.dao.Locator labelLocator = (synobex.xbrl.validator.dao.Locator)link.g().get(k);
+                        synobex.xbrl.validator.dao.Locator labelLocator = (synobex.xbrl.validator.dao.Locator)link.getLocNames().get(k);
                         string labelHref = labelLocator.GetNamespaceUri() ?? "";
                         if (!concept.Equals(labelHref.Substring(labelHref.IndexOf('#') + 1)))
                         {
                             continue;
                         }
                         java.util.ArrayList labelIds = GetArcLabelConcept(link, labelLocator);
-                        for (int l = 0; l < link.i().size(); l++)
+                        for (int l = 0; l < link.GetSnippetDetails().size(); l++)
                         {
-                            synobex.xbrl.validator.dao.ConceptRef label = (synobex.xbrl.validator.dao.ConceptRef)link.i().get(l);
+                            synobex.xbrl.validator.dao.ConceptRef label = (synobex.xbrl.validator.dao.ConceptRef)link.GetSnippetDetails().get(l);
                             string role = label.Value() ?? "";
                             if (labelIds.contains(label.Id()) && (role.Equals("http://www.xbrl.org/2003/role/label") || role.Equals("")))
                             {
@@ -252,11 +252,11 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     for (int j = 0; j < ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().size(); j++)
                     {
-                        string role = ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).h();
+                        string role = ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).GetElementName();
                         if (java.lang.String.instancehelper_contains(role, java.lang.CharSequence.Cast("referenceLink")))
                         {
-                            ((java.util.List) arcs).addAll((java.util.Collection) ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).f());
-                            ((java.util.List) locators).addAll((java.util.Collection) ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).g());
+                            ((java.util.List) arcs).addAll((java.util.Collection) ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).GetArcDetails());
+                            ((java.util.List) locators).addAll((java.util.Collection) ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).getLocNames());
                         }
                     }
                 }
@@ -417,10 +417,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     for (int j = 0; j < ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().size(); j++)
                     {
-                        string role = ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).h();
+                        string role = ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).GetElementName();
                         if (java.lang.String.instancehelper_contains(role, java.lang.CharSequence.Cast("calculationLink")))
                         {
-                            java.util.ArrayList arcs = ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).f();
+                            java.util.ArrayList arcs = ((synobex.xbrl.validator.dao.ExtendedLink) ((synobex.xbrl.validator.dao.ConceptDefinition) definitions.@get(i)).GetParents().@get(j)).GetArcDetails();
                             for (int k = 0; k < ((java.util.List) arcs).size(); k++)
                             {
                                 synobex.xbrl.validator.dao.Arc2 arc = (synobex.xbrl.validator.dao.Arc2) ((java.util.List) arcs).@get(k);
@@ -595,8 +595,8 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void CheckPreferredLabel(synobex.xbrl.validator.dao.ExtendedLink aa, java.util.TreeMap tm)
         {
             logger.log((org.apache.log4j.Priority) org.apache.log4j.Level.INFO, (object) "Entering chkpreffered_label method of XsdELementValidator.");
-            java.util.ArrayList locators = aa.g();
-            java.util.ArrayList arcs = aa.f();
+            java.util.ArrayList locators = aa.getLocNames();
+            java.util.ArrayList arcs = aa.GetArcDetails();
             try
             {
                 for (int i = 0; i < ((java.util.List) locators).size(); i++)

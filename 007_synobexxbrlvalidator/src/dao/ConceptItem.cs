@@ -8,9 +8,6 @@ namespace synobex.xbrl.validator.dao
 	[Serializable]
 	public class ConceptItem
 	{
-		// The data type under the short name UnitValidator uses.
-		public virtual System.String s() { return GetDataType(); }
-
 		private System.String description;
 		private int order;
 		private System.String prefix;

@@ -23,16 +23,6 @@ namespace synobex.xbrl.validator.dao
 	})]
 	public class ContextAnalyzer : java.lang.Object, Serializable.__Interface, ISerializable
 	{
-		// Short names the validators use: b the segment, c the period, d the entity, a the
-		// dimension map of segment and entity.
-		public virtual Segment b() { return GetSegment(); }
-
-		public virtual Period c() { return GetPeriod(); }
-
-		public virtual Entity d() { return GetContext(); }
-
-		public virtual HashMap a(Segment segment, Entity entity, HashMap dimensionMap, List periods) { return BuildDimensionMap(segment, entity, dimensionMap, periods); }
-
 		private static Logger log;
 
 		private XQItem item;
@@ -332,7 +322,7 @@ namespace synobex.xbrl.validator.dao
 				// side's segment is not checked here.
 				if (other.GetContext().GetAttributes().GetExplicitMembers().size() == 0)
 				{
-					if (GetContext().GetQName().a(other.GetContext().GetQName()) && GetPeriod().IsSamePeriod(other.GetPeriod()))
+					if (GetContext().GetQName().IsSameAs(other.GetContext().GetQName()) && GetPeriod().IsSamePeriod(other.GetPeriod()))
 					{
 						log.log(Level.INFO, (object)"Exiting usgaapequals method, of Context");
 						return true;
@@ -347,7 +337,7 @@ namespace synobex.xbrl.validator.dao
 			{
 				if (GetContext().GetAttributes().GetExplicitMembers().size() == 0)
 				{
-					if (GetContext().GetQName().a(other.GetContext().GetQName()) && GetPeriod().IsSamePeriod(other.GetPeriod()))
+					if (GetContext().GetQName().IsSameAs(other.GetContext().GetQName()) && GetPeriod().IsSamePeriod(other.GetPeriod()))
 					{
 						log.log(Level.INFO, (object)"Exiting usgaapequals method, of Context");
 						return true;

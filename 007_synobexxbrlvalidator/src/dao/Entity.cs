@@ -12,14 +12,7 @@ namespace synobex.xbrl.validator.dao
 	[SourceFile(null)]
 	public class Entity : java.lang.Object
 	{
-		// Short names the validators use: a the identifier, b the segment, c the name.
-		public virtual QName a() { return GetQName(); }
-
-		public virtual Segment b() { return GetAttributes(); }
-
 		public virtual Segment GetSegment() { return GetAttributes(); }
-
-		public virtual string c() { return GetName(); }
 
 		public virtual QName GetQName()
 		{

@@ -75,6 +75,12 @@ namespace synobex.xbrl.validator.dao
 			this.linkType = linkType;
 		}
 
+		// xlink:type.
+		public virtual string GetXlinkType()
+		{
+			return this.linkType;
+		}
+
 		/// <summary>
 		/// The callers test the link kind ("presentationLink", "labelLink"): the element name;
 		/// xlink:type stays readable through d().
@@ -190,10 +196,6 @@ namespace synobex.xbrl.validator.dao
 
 		public virtual string GetElementName() { return this.name; }
 
-		public virtual string h() { return this.name; }
-
-		public virtual string a() { return this.name; }
-
 		// Role URI.
 		public virtual string GetRoleUri() { return this.role; }
 
@@ -203,35 +205,20 @@ namespace synobex.xbrl.validator.dao
 
 		public virtual string GetRoleRef() { return this.role; }
 
-		public virtual string c() { return this.role; }
-
-		// xlink:type.
-		public virtual string d() { return this.linkType; }
-
 		// Key of the linkbase document the link was read from.
-		public virtual string e() { return this.key; }
-
 		public virtual string GetDocumentUri() { return this.key; }
 
 		// Source line.
-		public virtual int k() { return this.line; }
-
 		public virtual int GetLineNumber() { return this.line; }
 
 		// Arcs, locators and resources.
-		public virtual ArrayList f() { return this.arcs; }
-
 		public virtual ArrayList getArcsList() { return this.arcs; }
 
 		public virtual ArrayList GetArcDetails() { return this.arcs; }
 
-		public virtual ArrayList g() { return this.locators; }
-
 		public virtual ArrayList getLocNames() { return this.locators; }
 
 		public virtual ArrayList GetLocDetails() { return this.locators; }
-
-		public virtual ArrayList i() { return this.resources; }
 
 		public virtual ArrayList getResourceList() { return this.locators; }
 
@@ -241,29 +228,14 @@ namespace synobex.xbrl.validator.dao
 
 		public virtual ArrayList GetNodes() { return this.referenceNodes; }
 
-		// Formula parts: t the formulas, r the assertions, u the variables, s the filters, j the
-		// parsed references, m the variable arcs.
-		public virtual ArrayList t() { return this.formulas; }
+		// Arcs filed by the label they start from.
+		public virtual HashMap GetVariableArcsByFrom() { return this.variableArcsByFrom; }
 
-		public virtual ArrayList r() { return this.assertions; }
+		public virtual HashMap GetFilterArcsByFrom() { return this.filterArcsByFrom; }
 
-		public virtual ArrayList u() { return this.variables; }
+		public virtual HashMap GetSetFilterArcsByFrom() { return this.setFilterArcsByFrom; }
 
-		public virtual ArrayList s() { return this.filters; }
-
-		public virtual ArrayList j() { return this.references; }
-
-		public virtual ArrayList m() { return this.variableArcs; }
-
-		// Arcs filed by the label they start from: n variable arcs, o variable-filter arcs,
-		// p variable-set-filter arcs, q generic arcs.
-		public virtual HashMap n() { return this.variableArcsByFrom; }
-
-		public virtual HashMap o() { return this.filterArcsByFrom; }
-
-		public virtual HashMap p() { return this.setFilterArcsByFrom; }
-
-		public virtual HashMap q() { return this.genericArcsByFrom; }
+		public virtual HashMap GetGenericArcsByFrom() { return this.genericArcsByFrom; }
 
 		// Two links are the same link when element name and role agree, whichever file they
 		// came from; LinkBaseModel merges such links into one.

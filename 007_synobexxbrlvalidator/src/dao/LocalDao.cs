@@ -485,7 +485,7 @@ namespace synobex.xbrl.validator.dao
         {
           // A definition counts only when its first parent's h() text contains "definition"; one
           // with no parents is skipped.
-          if (((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().size() > 0 && global::java.lang.String.instancehelper_contains(((global::synobex.xbrl.validator.dao.ExtendedLink) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().@get(0)).h(), (global::java.lang.CharSequence) "definition"))
+          if (((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().size() > 0 && global::java.lang.String.instancehelper_contains(((global::synobex.xbrl.validator.dao.ExtendedLink) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().@get(0)).GetElementName(), (global::java.lang.CharSequence) "definition"))
           {
             hashSet.add((object) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetKey());
           }

@@ -12,16 +12,6 @@ namespace synobex.xbrl.validator.dao
 	[SourceFile(null)]
 	public class Period : java.lang.Object
 	{
-		// Short names the validators use: b the start date, c the end date (or instant),
-		// d the source line, a whether the period is an instant.
-		public virtual string b() { return StartDate(); }
-
-		public virtual string c() { return EndDate(); }
-
-		public virtual int d() { return Line(); }
-
-		public virtual bool a() { return IsInstant(); }
-
 		private string startDate;
 
 		private string endDate;

@@ -12,14 +12,6 @@ namespace synobex.xbrl.validator.dao
 	[SourceFile(null)]
 	public class QName : java.lang.Object
 	{
-		// Short names the validators use: a the local name (or, with an argument, sameness),
-		// b the prefix.
-		public virtual string a() { return GetLocalName(); }
-
-		public virtual string b() { return GetPrefix(); }
-
-		public virtual bool a(QName qName) { return IsSameAs(qName); }
-
 		public virtual string GetLocalName()
 		{
 			return this.localName;

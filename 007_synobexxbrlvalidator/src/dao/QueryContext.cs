@@ -18,41 +18,19 @@ namespace synobex.xbrl.validator.dao
 
     public virtual string GetEntityName() { return Name(); }
 
-    public virtual string e() { return Name(); }
-
     public virtual string FileName
     {
         get { return Name(); }
     }
 
-    public virtual global::java.util.List f() { return Rules2(); }
-
-    public virtual global::java.util.List h() { return Variables2(); }
-
     public virtual global::java.util.List GetElementList() { return Variables2(); }
 
     public virtual global::java.util.List GetFacts() { return Variables2(); }
-
-    public virtual global::java.util.List i() { return Functions2(); }
-
-    public virtual global::java.util.List j() { return Constants2(); }
-
-    public virtual global::java.util.List x() { return Records2(); }
-
-    public virtual global::java.util.List d() { return Nodes(); }
-
-    public virtual global::java.util.HashMap c() { return Index2; }
 
     public virtual global::java.util.HashMap NamespaceAttributes
     {
         get { return Index2; }
     }
-
-    public virtual global::java.util.List l() { return Warnings2(); }
-
-    public virtual global::java.util.List m() { return Messages2(); }
-
-    public virtual global::java.util.List g() { return Bindings2; }
 
     public virtual global::java.util.List getSchemaList() { return Imports2(); }
 

@@ -8,19 +8,7 @@ namespace synobex.xbrl.validator.dao
 	/// </summary>
 	public class Segment
 	{
-		// Short names the validators use: e the explicit members, f the segment type, a the
-		// non-dimensional content flag (IsValid), c the item-content flag (IsDirty), g the line.
-		public virtual java.util.List e() { return GetExplicitMembers(); }
-
 		public virtual java.util.List GetMembers() { return GetExplicitMembers(); }
-
-		public virtual System.String f() { return GetSegmentType(); }
-
-		public virtual bool a() { return IsValid(); }
-
-		public virtual bool c() { return IsDirty(); }
-
-		public virtual int g() { return GetLine(); }
 
 		private System.String NameV;
 		private java.util.List ExplicitMembersV;

@@ -132,7 +132,7 @@ namespace synobex.xbrl.validator.datamodel
                     if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsPending() == true)
                     {
                         java.util.HashMap errorType = AddErrorType("FRIS", instance.Lookup2());
-                        java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().e()), errorType);
+                        java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().GetFileName()), errorType);
                         AddErrorCode("fris_2.1.2", writeTreeMap, "");
                         instance.Depth2++;
                     }
@@ -408,7 +408,7 @@ namespace synobex.xbrl.validator.datamodel
                     if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsPending() == true)
                     {
                         java.util.HashMap errorType = AddErrorType("FRIS", instance.Lookup2());
-                        java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().e()), errorType);
+                        java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().GetFileName()), errorType);
                         AddErrorCode("fris_2.1.2", writeTreeMap, "");
                         instance.Depth2++;
                     }

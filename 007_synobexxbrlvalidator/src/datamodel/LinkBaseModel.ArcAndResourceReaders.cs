@@ -28,7 +28,7 @@ namespace synobex.xbrl.validator.datamodel
 				NodeInfo attribute = (NodeInfo)attributes.current();
 				// This runs once per attribute, so an arc element with no attributes never gets a
 				// name.
-				arc.SetName(extendedLink.a());
+				arc.SetName(extendedLink.GetElementName());
 				// This test runs first and matches any name containing "type", such as
 				// "xlink:type". A new attribute whose name contains "type" would land here, so put
 				// its branch above this one.

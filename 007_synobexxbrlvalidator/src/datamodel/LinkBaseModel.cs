@@ -116,8 +116,8 @@ namespace synobex.xbrl.validator.datamodel
 			// One key holder is reused for every lookup in this call; its key is overwritten
 			// before each use.
 			ConceptDefinition text3 = new ConceptDefinition();
-			ArrayList arrayList = text1.f();
-			ArrayList arrayList2 = text1.g();
+			ArrayList arrayList = text1.GetArcDetails();
+			ArrayList arrayList2 = text1.getLocNames();
 			for (int i = 0; i < arrayList.size(); i++)
 			{
 				Arc2 arc = (Arc2)arrayList.get(i);
@@ -169,9 +169,9 @@ namespace synobex.xbrl.validator.datamodel
 									ExtendedLink text6 = (ExtendedLink)text5.GetParents().get(text5.GetParents().indexOf(text1));
 									if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference"))
 									{
-										for (int k = 0; k < text6.j().size(); k++)
+										for (int k = 0; k < text6.GetReferences().size(); k++)
 										{
-											LinkElement element = (LinkElement)text6.j().get(k);
+											LinkElement element = (LinkElement)text6.GetReferences().get(k);
 											// A reference resource matches when the locator uri
 											// ends with "#" plus the resource's span, so
 											// "lab.xml#r1" matches span "r1". Every match
@@ -186,9 +186,9 @@ namespace synobex.xbrl.validator.datamodel
 									}
 									else if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-label"))
 									{
-										for (int k = 0; k < text6.i().size(); k++)
+										for (int k = 0; k < text6.GetSnippetDetails().size(); k++)
 										{
-											ConceptRef label = (ConceptRef)text6.i().get(k);
+											ConceptRef label = (ConceptRef)text6.GetSnippetDetails().get(k);
 											if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(label.SchemaLocation()).toString()))
 											{
 												// Labels are keyed by their Value, so a later label
@@ -211,9 +211,9 @@ namespace synobex.xbrl.validator.datamodel
 					// comparison is case-sensitive here, unlike the href tests.
 					if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference"))
 					{
-						for (int j = 0; j < text1.j().size(); j++)
+						for (int j = 0; j < text1.GetReferences().size(); j++)
 						{
-							LinkElement element = (LinkElement)text1.j().get(j);
+							LinkElement element = (LinkElement)text1.GetReferences().get(j);
 							if (String.instancehelper_equals(element.GetOwner(), arc.GetHref()))
 							{
 								text0.SetOwner(element);
@@ -223,9 +223,9 @@ namespace synobex.xbrl.validator.datamodel
 					}
 					else if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-label"))
 					{
-						for (int j = 0; j < text1.i().size(); j++)
+						for (int j = 0; j < text1.GetSnippetDetails().size(); j++)
 						{
-							ConceptRef label = (ConceptRef)text1.i().get(j);
+							ConceptRef label = (ConceptRef)text1.GetSnippetDetails().get(j);
 							if (String.instancehelper_equals(label.Id(), arc.GetHref()))
 							{
 								text0.GetAttributes().put(label.Value(), label);
@@ -264,9 +264,9 @@ namespace synobex.xbrl.validator.datamodel
 								ExtendedLink text6 = (ExtendedLink)text5.GetParents().get(text5.GetParents().indexOf(text1));
 								if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference"))
 								{
-									for (int k = 0; k < text6.j().size(); k++)
+									for (int k = 0; k < text6.GetReferences().size(); k++)
 									{
-										LinkElement element = (LinkElement)text6.j().get(k);
+										LinkElement element = (LinkElement)text6.GetReferences().get(k);
 										if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(element.GetSpan()).toString()))
 										{
 											text0.SetOwner(element);
@@ -276,9 +276,9 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-label"))
 								{
-									for (int k = 0; k < text6.i().size(); k++)
+									for (int k = 0; k < text6.GetSnippetDetails().size(); k++)
 									{
-										ConceptRef label = (ConceptRef)text6.i().get(k);
+										ConceptRef label = (ConceptRef)text6.GetSnippetDetails().get(k);
 										if (String.instancehelper_endsWith(uri, new StringBuilderR().append("#").append(label.SchemaLocation()).toString()))
 										{
 											text0.GetAttributes().put(label.Value(), label);
@@ -309,11 +309,11 @@ namespace synobex.xbrl.validator.datamodel
 			if (String.instancehelper_equals(text2, "http://xbrl.org/arcrole/2008/variable-set"))
 			{
 				text3 = 0;
-				while (text3 < text1.t().size())
+				while (text3 < text1.GetFormulas().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.t().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.GetFormulas().get(text3)).Id()))
 					{
-						text0.SetAttributes((ConceptRef)text1.t().get(text3));
+						text0.SetAttributes((ConceptRef)text1.GetFormulas().get(text3));
 						break;
 					}
 					text3++;
@@ -323,22 +323,22 @@ namespace synobex.xbrl.validator.datamodel
 				if (text0.GetAttributes() == null)
 				{
 					text3 = 0;
-					while (text3 < text1.r().size())
+					while (text3 < text1.GetAssertions().size())
 					{
-						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id()))
+						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.GetAssertions().get(text3)).Id()))
 						{
-							text0.SetAttributes((ConceptRef)text1.r().get(text3));
+							text0.SetAttributes((ConceptRef)text1.GetAssertions().get(text3));
 							break;
 						}
 						text3++;
 					}
 				}
 				text3 = 0;
-				while (text3 < text1.u().size())
+				while (text3 < text1.GetVariables().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.GetVariables().get(text3)).Id()))
 					{
-						text0.SetExtraAttributes((ConceptRef)text1.u().get(text3));
+						text0.SetExtraAttributes((ConceptRef)text1.GetVariables().get(text3));
 						break;
 					}
 					text3++;
@@ -348,21 +348,21 @@ namespace synobex.xbrl.validator.datamodel
 			if (String.instancehelper_equals(text2, "http://xbrl.org/arcrole/2008/variable-filter"))
 			{
 				text3 = 0;
-				while (text3 < text1.u().size())
+				while (text3 < text1.GetVariables().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.u().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.GetVariables().get(text3)).Id()))
 					{
-						text0.SetAttributes((ConceptRef)text1.u().get(text3));
+						text0.SetAttributes((ConceptRef)text1.GetVariables().get(text3));
 						break;
 					}
 					text3++;
 				}
 				text3 = 0;
-				while (text3 < text1.s().size())
+				while (text3 < text1.GetFilters().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.s().get(text3)).d()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.GetFilters().get(text3)).d()))
 					{
-						text0.SetExtraAttributes((ConceptRef)text1.s().get(text3));
+						text0.SetExtraAttributes((ConceptRef)text1.GetFilters().get(text3));
 						break;
 					}
 					text3++;
@@ -372,23 +372,23 @@ namespace synobex.xbrl.validator.datamodel
 			if (String.instancehelper_equals(text2, "http://xbrl.org/arcrole/2008/equality-definition"))
 			{
 				text3 = 0;
-				while (text3 < text1.g().size())
+				while (text3 < text1.getLocNames().size())
 				{
 					// For equality definitions the start is a locator, matched by its href rather
 					// than by a resource id.
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((Locator)text1.g().get(text3)).GetHref()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((Locator)text1.getLocNames().get(text3)).GetHref()))
 					{
-						text0.SetStart((Locator)text1.g().get(text3));
+						text0.SetStart((Locator)text1.getLocNames().get(text3));
 						break;
 					}
 					text3++;
 				}
 				text3 = 0;
-				while (text3 < text1.u().size())
+				while (text3 < text1.GetVariables().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.GetVariables().get(text3)).Id()))
 					{
-						text0.SetExtraAttributes((ConceptRef)text1.u().get(text3));
+						text0.SetExtraAttributes((ConceptRef)text1.GetVariables().get(text3));
 						break;
 					}
 					text3++;
@@ -398,21 +398,21 @@ namespace synobex.xbrl.validator.datamodel
 			if (String.instancehelper_equals(text2, "http://xbrl.org/arcrole/2008/variable-set-filter"))
 			{
 				text3 = 0;
-				while (text3 < text1.u().size())
+				while (text3 < text1.GetVariables().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.u().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((LinkResource)text1.GetVariables().get(text3)).Id()))
 					{
-						text0.SetAttributes((ConceptRef)text1.u().get(text3));
+						text0.SetAttributes((ConceptRef)text1.GetVariables().get(text3));
 						break;
 					}
 					text3++;
 				}
 				text3 = 0;
-				while (text3 < text1.s().size())
+				while (text3 < text1.GetFilters().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.s().get(text3)).d()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.GetFilters().get(text3)).d()))
 					{
-						text0.SetExtraAttributes((ConceptRef)text1.s().get(text3));
+						text0.SetExtraAttributes((ConceptRef)text1.GetFilters().get(text3));
 						break;
 					}
 					text3++;
@@ -422,11 +422,11 @@ namespace synobex.xbrl.validator.datamodel
 			if (String.instancehelper_equals(text2, "http://xbrl.org/arcrole/2008/variable-set-precondition"))
 			{
 				text3 = 0;
-				while (text3 < text1.t().size())
+				while (text3 < text1.GetFormulas().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.t().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((ArcElement)text1.GetFormulas().get(text3)).Id()))
 					{
-						text0.SetAttributes((ConceptRef)text1.t().get(text3));
+						text0.SetAttributes((ConceptRef)text1.GetFormulas().get(text3));
 						break;
 					}
 					text3++;
@@ -434,22 +434,22 @@ namespace synobex.xbrl.validator.datamodel
 				if (text0.GetAttributes() == null)
 				{
 					text3 = 0;
-					while (text3 < text1.r().size())
+					while (text3 < text1.GetAssertions().size())
 					{
-						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id()))
+						if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.GetAssertions().get(text3)).Id()))
 						{
-							text0.SetAttributes((ConceptRef)text1.r().get(text3));
+							text0.SetAttributes((ConceptRef)text1.GetAssertions().get(text3));
 							break;
 						}
 						text3++;
 					}
 				}
 				text3 = 0;
-				while (text3 < text1.u().size())
+				while (text3 < text1.GetVariables().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.u().get(text3)).Id()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((LinkResource)text1.GetVariables().get(text3)).Id()))
 					{
-						text0.SetExtraAttributes((ConceptRef)text1.u().get(text3));
+						text0.SetExtraAttributes((ConceptRef)text1.GetVariables().get(text3));
 						break;
 					}
 					text3++;
@@ -463,21 +463,21 @@ namespace synobex.xbrl.validator.datamodel
 				return;
 			}
 			text3 = 0;
-			while (text3 < text1.r().size())
+			while (text3 < text1.GetAssertions().size())
 			{
-				if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.r().get(text3)).Id()))
+				if (String.instancehelper_equalsIgnoreCase(text0.GetRole(), ((EntityBase)text1.GetAssertions().get(text3)).Id()))
 				{
-					text0.SetAttributes((ConceptRef)text1.r().get(text3));
+					text0.SetAttributes((ConceptRef)text1.GetAssertions().get(text3));
 					break;
 				}
 				text3++;
 			}
 			text3 = 0;
-			while (text3 < text1.t().size())
+			while (text3 < text1.GetFormulas().size())
 			{
-				if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ArcElement)text1.t().get(text3)).Id()))
+				if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ArcElement)text1.GetFormulas().get(text3)).Id()))
 				{
-					text0.SetExtraAttributes((ConceptRef)text1.t().get(text3));
+					text0.SetExtraAttributes((ConceptRef)text1.GetFormulas().get(text3));
 					break;
 				}
 				text3++;
@@ -493,64 +493,64 @@ namespace synobex.xbrl.validator.datamodel
 		{
 			if (String.instancehelper_equals(text1.h(), "variable:variableArc"))
 			{
-				if (text0.n().containsKey(text1.k()))
+				if (text0.GetVariableArcsByFrom().containsKey(text1.k()))
 				{
-					ArrayList arrayList = (ArrayList)text0.n().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetVariableArcsByFrom().get(text1.k());
 					arrayList.add((StrictOption)text1);
-					text0.n().put(text1.k(), arrayList);
+					text0.GetVariableArcsByFrom().put(text1.k(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((StrictOption)text1);
-					text0.n().put(text1.k(), arrayList);
+					text0.GetVariableArcsByFrom().put(text1.k(), arrayList);
 				}
 			}
 			else if (String.instancehelper_equals(text1.h(), "variable:variableFilterArc"))
 			{
-				if (text0.o().containsKey(text1.k()))
+				if (text0.GetFilterArcsByFrom().containsKey(text1.k()))
 				{
-					ArrayList arrayList = (ArrayList)text0.o().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetFilterArcsByFrom().get(text1.k());
 					arrayList.add((AssertionOption)text1);
-					text0.o().put(text1.k(), arrayList);
+					text0.GetFilterArcsByFrom().put(text1.k(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((AssertionOption)text1);
-					text0.o().put(text1.k(), arrayList);
+					text0.GetFilterArcsByFrom().put(text1.k(), arrayList);
 				}
 			}
 			else if (String.instancehelper_equals(text1.h(), "variable:variableSetFilterArc"))
 			{
-				if (text0.p().containsKey(text1.k()))
+				if (text0.GetSetFilterArcsByFrom().containsKey(text1.k()))
 				{
-					ArrayList arrayList = (ArrayList)text0.p().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetSetFilterArcsByFrom().get(text1.k());
 					arrayList.add((RadiusOption)text1);
-					text0.p().put(text1.k(), arrayList);
+					text0.GetSetFilterArcsByFrom().put(text1.k(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((RadiusOption)text1);
-					text0.p().put(text1.k(), arrayList);
+					text0.GetSetFilterArcsByFrom().put(text1.k(), arrayList);
 				}
 			}
 			// This is a separate if, not an else-if, so generic arcs are grouped in addition to
 			// any variable-arc grouping above.
 			if (String.instancehelper_equals(text1.h(), "gen:arc") || String.instancehelper_equals(text1.h(), "generic:arc"))
 			{
-				if (text0.q().containsKey(text1.k()))
+				if (text0.GetGenericArcsByFrom().containsKey(text1.k()))
 				{
-					ArrayList arrayList = (ArrayList)text0.q().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetGenericArcsByFrom().get(text1.k());
 					arrayList.add((DefaultOption)text1);
-					text0.q().put(text1.k(), arrayList);
+					text0.GetGenericArcsByFrom().put(text1.k(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((DefaultOption)text1);
-					text0.q().put(text1.k(), arrayList);
+					text0.GetGenericArcsByFrom().put(text1.k(), arrayList);
 				}
 			}
 		}
@@ -561,13 +561,13 @@ namespace synobex.xbrl.validator.datamodel
 		/// </summary>
 		private void ProcessExtendedLink(ExtendedLink text0, LocalDao text1)
 		{
-			for (int i = 0; i < text0.g().size(); i++)
+			for (int i = 0; i < text0.getLocNames().size(); i++)
 			{
-				ProcessLocatorHrefs((Locator)text0.g().get(i), text0, text1);
+				ProcessLocatorHrefs((Locator)text0.getLocNames().get(i), text0, text1);
 			}
-			for (int i = 0; i < text0.m().size(); i++)
+			for (int i = 0; i < text0.GetVariableArcs().size(); i++)
 			{
-				ResolveArcTargets((Arc2)text0.m().get(i), text0);
+				ResolveArcTargets((Arc2)text0.GetVariableArcs().get(i), text0);
 			}
 		}
 

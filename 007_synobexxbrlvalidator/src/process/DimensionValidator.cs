@@ -95,9 +95,9 @@ namespace synobex.xbrl.validator.process
 				int num2 = 0;
 				while (num2 < arrayList.size())
 				{
-					ArrayList arrayList2 = ((ExtendedLink)arrayList.get(num2)).g();
+					ArrayList arrayList2 = ((ExtendedLink)arrayList.get(num2)).getLocNames();
 					List list2 = GetLabelList(k, arrayList2);
-					ArrayList arrayList3 = ((ExtendedLink)arrayList.get(num2)).f();
+					ArrayList arrayList3 = ((ExtendedLink)arrayList.get(num2)).GetArcDetails();
 					int num3 = 0;
 					while (num3 < arrayList3.size())
 					{
@@ -608,7 +608,7 @@ namespace synobex.xbrl.validator.process
 				// Fills hashMap2 with explicit dimension-to-member pairs and arrayList with the
 				// other dimension names, taken from the fact's context. A null key is removed so
 				// it cannot count as a dimension.
-				t.GetDataType().a(t.GetDataType().b(), t.GetDataType().d(), hashMap2, arrayList);
+				t.GetDataType().BuildDimensionMap(t.GetDataType().GetSegment(), t.GetDataType().GetContext(), hashMap2, arrayList);
 				hashMap2.remove(null);
 				Iterator enumerator = hashMap.keySet().iterator();
 				while (enumerator.hasNext())
@@ -631,15 +631,15 @@ namespace synobex.xbrl.validator.process
 							{
 								valid = false;
 							}
-							else if ("true".Equals(hypercube.GetRoot().GetTo()) && (t.GetDataType().b().a() || t.GetDataType().d().b().a()))
+							else if ("true".Equals(hypercube.GetRoot().GetTo()) && (t.GetDataType().GetSegment().IsValid() || t.GetDataType().GetContext().GetAttributes().IsValid()))
 							{
 								valid = false;
 							}
-							else if (t.GetDataType().b().f().EndsWith("scenario", StringComparison.Ordinal) && !t.GetDataType().d().b().f().EndsWith("segment", StringComparison.Ordinal) && hypercube.GetRoot().GetFrom().EndsWith("segment", StringComparison.Ordinal))
+							else if (t.GetDataType().GetSegment().GetSegmentType().EndsWith("scenario", StringComparison.Ordinal) && !t.GetDataType().GetContext().GetAttributes().GetSegmentType().EndsWith("segment", StringComparison.Ordinal) && hypercube.GetRoot().GetFrom().EndsWith("segment", StringComparison.Ordinal))
 							{
 								valid = false;
 							}
-							else if (!t.GetDataType().b().f().EndsWith("scenario", StringComparison.Ordinal) && t.GetDataType().d().b().f().EndsWith("segment", StringComparison.Ordinal) && hypercube.GetRoot().GetFrom().EndsWith("scenario", StringComparison.Ordinal))
+							else if (!t.GetDataType().GetSegment().GetSegmentType().EndsWith("scenario", StringComparison.Ordinal) && t.GetDataType().GetContext().GetAttributes().GetSegmentType().EndsWith("segment", StringComparison.Ordinal) && hypercube.GetRoot().GetFrom().EndsWith("scenario", StringComparison.Ordinal))
 							{
 								valid = false;
 							}
@@ -701,11 +701,11 @@ namespace synobex.xbrl.validator.process
 				for (int j = 0; j < links.size(); j++)
 				{
 					ExtendedLink link = (ExtendedLink)links.get(j);
-					if (!arcsByRole.containsKey(link.c()))
+					if (!arcsByRole.containsKey(link.GetRoleUri()))
 					{
-						arcsByRole.put(link.c(), new ArrayList());
+						arcsByRole.put(link.GetRoleUri(), new ArrayList());
 					}
-					((List)arcsByRole.get(link.c())).addAll(link.f());
+					((List)arcsByRole.get(link.GetRoleUri())).addAll(link.GetArcDetails());
 				}
 			}
 			Iterator roles = arcsByRole.keySet().iterator();

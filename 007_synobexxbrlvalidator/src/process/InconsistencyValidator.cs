@@ -156,7 +156,7 @@ namespace synobex.xbrl.validator.process
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((ConceptDefinition)this.documents.@get(i)).GetKey()), this.inconsistencyTree);
 				for (int j = 0; j < ((ConceptDefinition)this.documents.@get(i)).GetParents().size(); j++)
 				{
-					ArrayList arrayList2 = ((ExtendedLink)((ConceptDefinition)this.documents.@get(i)).GetParents().@get(j)).f();
+					ArrayList arrayList2 = ((ExtendedLink)((ConceptDefinition)this.documents.@get(i)).GetParents().@get(j)).GetArcDetails();
 					for (int k = 0; k < arrayList2.size(); k++)
 					{
 						this.validateConceptValue((Arc2)arrayList2.@get(k), arrayList);
@@ -182,11 +182,11 @@ namespace synobex.xbrl.validator.process
 				int j = 0;
 				while (j < ((ConceptDefinition)this.documents.@get(i)).GetParents().size())
 				{
-					string text = ((ExtendedLink)((ConceptDefinition)this.documents.@get(i)).GetParents().@get(j)).h();
+					string text = ((ExtendedLink)((ConceptDefinition)this.documents.@get(i)).GetParents().@get(j)).GetElementName();
 					// Only calculation links carry the weights checked here.
 					if (text.Contains("calculationLink"))
 					{
-						ArrayList arrayList3 = ((ExtendedLink)((ConceptDefinition)this.documents.@get(i)).GetParents().@get(j)).f();
+						ArrayList arrayList3 = ((ExtendedLink)((ConceptDefinition)this.documents.@get(i)).GetParents().@get(j)).GetArcDetails();
 						for (int k = 0; k < arrayList3.size(); k++)
 						{
 							string text2 = ((Arc2)arrayList3.@get(k)).GetLang();

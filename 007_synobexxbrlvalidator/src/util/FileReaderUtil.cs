@@ -14,9 +14,5 @@ namespace synobex.xbrl.validator.util
 			return new InputStreamReader(stream.SkipBom(), "UTF-8");
 		}
 
-		public static InputStreamReader a(string fileName)
-		{
-			return getReader(fileName);
-		}
 	}
 }
