@@ -479,7 +479,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					Document document = (Document)documents.@get(docIndex);
 					// Saved documents are skipped unless the run is final, so they are checked
 					// only on the final pass.
-					if (document.IsSaved2() && !localDao.IsFinal2())
+					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -490,14 +490,14 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						if (ChkArcRoleType((LinkGroup2)arcRoleTypes.@get(index), documents) == 1)
 						{
-							if (localDao.IsOpen2())
+							if (localDao.IsFrta())
 							{
 								// Resources2 is read at the Extensions2 index, so both lists are
 								// assumed parallel; if Resources2 is shorter, get throws and the
 								// catch below ends the run.
 								ErrorModel.AddErrorCode("frta_arcroletype_1", frtaErrors, ((Context)document.Resources2().@get(index)).GetIdentifier() + "!!" + ((Context)document.Resources2().@get(index)).GetLine());
 							}
-							if (localDao.IsResolved2())
+							if (localDao.IsXbrl())
 							{
 								ErrorModel.AddErrorCode("xbrl_arcroletype_1", xbrlErrors, ((LinkGroup2)arcRoleTypes.@get(index)).Id() + "!!" + ((LinkGroup2)arcRoleTypes.@get(index)).Order);
 							}
@@ -521,7 +521,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
 				{
 					Document document = (Document)localDao.Candidates2().@get(docIndex);
-					if (document.IsSaved2() && !localDao.IsFinal2())
+					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -583,7 +583,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
 				{
 					Document document = (Document)localDao.Candidates2().@get(docIndex);
-					if (document.IsSaved2() && !localDao.IsFinal2())
+					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
 					}

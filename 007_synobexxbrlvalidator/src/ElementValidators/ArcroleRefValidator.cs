@@ -262,7 +262,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int i = 0; i < localDao.Documents2().size(); i++)
 				{
-					if (((ConceptDefinition)localDao.Documents2().get(i)).IsRegistered() && !localDao.IsFinal2())
+					if (((ConceptDefinition)localDao.Documents2().get(i)).IsRegistered() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -298,7 +298,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcroleRefForUSGAAP method of ArcroleRefValidator");
 			for (int i = 0; i < localDao.Documents2().size(); i++)
 			{
-				if (((ConceptDefinition)localDao.Documents2().get(i)).IsRegistered() && !localDao.IsFinal2())
+				if (((ConceptDefinition)localDao.Documents2().get(i)).IsRegistered() && !localDao.IsImport())
 				{
 					continue;
 				}

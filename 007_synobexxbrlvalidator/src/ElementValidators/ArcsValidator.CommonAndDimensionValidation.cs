@@ -20,7 +20,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     ConceptDefinition definition = (ConceptDefinition) documents.get(i);
                     // Registered documents are skipped unless arcDao.IsFinal2 is set, so on a
                     // non-final pass only unregistered documents get file entries and errors.
-                    if (definition.IsRegistered() && !arcDao.IsFinal2())
+                    if (definition.IsRegistered() && !arcDao.IsImport())
                         continue;
                     // The same HTML-escaped key files this document into all four maps. Each rule
                     // set then gets its own entry, and errors stay apart by rule set.
@@ -43,13 +43,13 @@ namespace synobex.xbrl.validator.ElementValidators
                             // CheckDimensionTarget returning 1 is reported only in strict mode,
                             // and the code depends on the arcrole: dim_arc_8 here, dim_arc_18 for
                             // dimension-default.
-                            if (this.CheckDimensionTarget(arc, definition) == 1 && arcDao.IsStrictMode2())
+                            if (this.CheckDimensionTarget(arc, definition) == 1 && arcDao.IsDimension())
                             {
                                 ErrorModel.AddErrorCode("dim_arc_8", dimensionErrors, arc.GetHref() + "!!" + arc.GetLine());
                             }
                             // Arcs titled "prohibited" are exempt. A hit adds two codes together,
                             // so the usGaap entry always receives 61603 and 60818 as a pair.
-                            if (CheckDimensionTargetUsGaap(arc, definition) == 1 && arcDao.IsSaved2() && !arc.GetTitle().Equals("prohibited"))
+                            if (CheckDimensionTargetUsGaap(arc, definition) == 1 && arcDao.IsUsGaap() && !arc.GetTitle().Equals("prohibited"))
                             {
                                 ErrorModel.AddErrorCode("61603", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
                                 ErrorModel.AddErrorCode("60818", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
@@ -57,11 +57,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         if (arc.GetType().Equals("http://xbrl.org/int/dim/arcrole/dimension-default"))
                         {
-                            if (this.CheckDimensionTarget(arc, definition) == 1 && arcDao.IsStrictMode2())
+                            if (this.CheckDimensionTarget(arc, definition) == 1 && arcDao.IsDimension())
                             {
                                 ErrorModel.AddErrorCode("dim_arc_18", dimensionErrors, arc.GetHref() + "!!" + arc.GetLine());
                             }
-                            if (CheckDimensionTargetUsGaap(arc, definition) == 1 && arcDao.IsSaved2() && !arc.GetTitle().Equals("prohibited"))
+                            if (CheckDimensionTargetUsGaap(arc, definition) == 1 && arcDao.IsUsGaap() && !arc.GetTitle().Equals("prohibited"))
                             {
                                 ErrorModel.AddErrorCode("61603", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
                                 ErrorModel.AddErrorCode("60818", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
@@ -72,11 +72,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         int result = this.CheckClosed(arc);
                         // A CheckClosed value of 2 counts only on notAll arcs and only when
                         // IsSaved2 is set. A value of 1 counts for any arcrole in strict mode.
-                        if (result == 2 && arc.GetType().Equals("http://xbrl.org/int/dim/arcrole/notAll") && arcDao.IsSaved2())
+                        if (result == 2 && arc.GetType().Equals("http://xbrl.org/int/dim/arcrole/notAll") && arcDao.IsUsGaap())
                         {
                             ErrorModel.AddErrorCode("61606", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
                         }
-                        if (result == 1 && arcDao.IsStrictMode2())
+                        if (result == 1 && arcDao.IsDimension())
                         {
                             ErrorModel.AddErrorCode("dim_arc_11", dimensionErrors, arc.GetHref() + "!!" + arc.GetLine());
                         }
@@ -86,23 +86,23 @@ namespace synobex.xbrl.validator.ElementValidators
                         // below, because that check sits outside this guard.
                         if (!arc.GetLocalName().Contains("labelArc") && !arc.GetLocalName().Contains("referenceArc"))
                         {
-                            if (result == 2 && arcDao.IsOpen2())
+                            if (result == 2 && arcDao.IsFrta())
                             {
                                 ErrorModel.AddErrorCode("frta_arc_1", frtaErrors, arc.GetHref() + "!!" + arc.GetLine());
                             }
                         }
-                        if (result == 1 && arcDao.IsResolved2())
+                        if (result == 1 && arcDao.IsXbrl())
                         {
                             ErrorModel.AddErrorCode("xbrl_arc_11", xbrlErrors, arc.GetHref() + "!!" + arc.GetLine());
                         }
                         // CheckUse maps to two rule sets: 1 goes to the xbrl map when IsResolved2
                         // is set, and 2 goes to the frta map when IsOpen2 is set.
                         result = this.CheckUse(arc);
-                        if (result == 1 && arcDao.IsResolved2())
+                        if (result == 1 && arcDao.IsXbrl())
                         {
                             ErrorModel.AddErrorCode("xbrl_arc_9", xbrlErrors, arc.GetHref() + "!!" + arc.GetLine());
                         }
-                        if (result == 2 && arcDao.IsOpen2())
+                        if (result == 2 && arcDao.IsFrta())
                         {
                             ErrorModel.AddErrorCode("frta_arc_2", frtaErrors, arc.GetHref() + "!!" + arc.GetLine());
                         }
@@ -135,7 +135,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < groups.size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition) groups.get(i);
-                    if (definition.IsRegistered() && !arcDao.IsFinal2())
+                    if (definition.IsRegistered() && !arcDao.IsImport())
                         continue;
                     // Each group gets one entry in hm, keyed by its escaped key. All dimensional
                     // codes for that group go into this one map.

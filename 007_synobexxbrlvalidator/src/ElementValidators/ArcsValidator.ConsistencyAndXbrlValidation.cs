@@ -193,7 +193,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int conceptIndex = 0; conceptIndex < arcDao.Documents2().size(); conceptIndex++)
 				{
 					ConceptDefinition concept = (ConceptDefinition)arcDao.Documents2().get(conceptIndex);
-					if (concept.IsRegistered() && !arcDao.IsFinal2())
+					if (concept.IsRegistered() && !arcDao.IsImport())
 					{
 						continue;
 					}

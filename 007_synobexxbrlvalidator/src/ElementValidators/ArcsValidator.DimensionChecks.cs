@@ -108,9 +108,9 @@ namespace synobex.xbrl.validator.ElementValidators
             ArrayList extendedLinks = new ArrayList();
             for (int i = 0; i < definitions.size(); i++)
             {
-                // Registered definitions are skipped unless the DAO reports IsFinal2, so only
+                // Registered definitions are skipped unless the DAO reports IsImport, so only
                 // unregistered definitions feed the link search in the other case.
-                if (((ConceptDefinition)definitions.get(i)).IsRegistered() && !arcDao.IsFinal2())
+                if (((ConceptDefinition)definitions.get(i)).IsRegistered() && !arcDao.IsImport())
                 {
                     continue;
                 }

@@ -27,7 +27,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					ConceptDefinition definition = (ConceptDefinition)definitions.get(i);
 					string linkbaseRole = null;
 					// A registered definition is skipped unless the DAO reports the final pass.
-					if (definition.IsRegistered() && !arcDao.IsFinal2())
+					if (definition.IsRegistered() && !arcDao.IsImport())
 					{
 						continue;
 					}

@@ -244,12 +244,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			num = 0;
 			while (num < arrayList.size())
 			{
-				bool flag6 = this.localDao.IsPending();
+				bool flag6 = this.localDao.IsFris();
 				if (flag6)
 				{
 					ErrorModel.AddErrorCode("fris_2.4.1", commonErrors, new StringBuilder().append(" equal context : ").append(Object.instancehelper_toString((Set)arrayList.get(num))).append("!!").toString());
 				}
-				bool flag7 = this.localDao.IsSaved2();
+				bool flag7 = this.localDao.IsUsGaap();
 				if (flag7)
 				{
 					ErrorModel.AddErrorCode("60507", edgarErrors, new StringBuilder().append(" equal context : ").append(Object.instancehelper_toString((Set)arrayList.get(num))).append("!!").toString());
@@ -685,7 +685,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				// The grouped equal-context report runs once, before the per-context loop.
-				bool flag4 = this.localDao.IsPending() || this.localDao.IsSaved2();
+				bool flag4 = this.localDao.IsFris() || this.localDao.IsUsGaap();
 				if (flag4)
 				{
 					this.ReportEqualContexts(queryContext, treeMap, treeMap2);
@@ -693,7 +693,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				int num = 0;
 				while (num < list.size())
 				{
-					bool flag5 = this.localDao.IsSaved2();
+					bool flag5 = this.localDao.IsUsGaap();
 					if (flag5)
 					{
 						// When IsSaved2 holds, 60507 can come both from the grouped report above
@@ -703,13 +703,13 @@ namespace synobex.xbrl.validator.ElementValidators
 					bool flag6 = this.CheckUnusedContext((ContextAnalyzer)list.get(num), queryContext) == 1;
 					if (flag6)
 					{
-						bool flag7 = this.localDao.IsSaved2();
+						bool flag7 = this.localDao.IsUsGaap();
 						if (flag7)
 						{
 							// In messages, "!!" separates the context id from its line number.
 							ErrorModel.AddErrorCode("60508", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetId()).append("!!").append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetLine()).toString());
 						}
-						bool flag8 = this.localDao.IsPending();
+						bool flag8 = this.localDao.IsFris();
 						if (flag8)
 						{
 							ErrorModel.AddErrorCode("fris_2.4.2", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetLine()).toString());
@@ -720,7 +720,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					string startDate = ((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate();
 					// A non-empty b() that also appears among the collected c() values raises
 					// 60509, but only for the form types listed below.
-					bool flag9 = !String.instancehelper_equals(startDate, "") && this.CheckUsGaapDurationStartDateEndDate(startDate, arrayList) == 1 && this.localDao.IsSaved2();
+					bool flag9 = !String.instancehelper_equals(startDate, "") && this.CheckUsGaapDurationStartDateEndDate(startDate, arrayList) == 1 && this.localDao.IsUsGaap();
 					if (flag9)
 					{
 						bool flag12 = String.instancehelper_equals(text, "20-F") || String.instancehelper_equals(text, "40-F") || String.instancehelper_equals(text, "10-Q") || String.instancehelper_equals(text, "10-K") || String.instancehelper_equals(text, "10") || String.instancehelper_equals(text, "N-CSR") || String.instancehelper_equals(text, "N-Q") || String.instancehelper_equals(text, "N-CSRS");
@@ -731,7 +731,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// A context with an empty b() whose c() appears among the collected b() values
 					// raises 60510, again only for the listed form types.
-					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate(), arrayList2) == 1 && this.localDao.IsSaved2();
+					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate(), arrayList2) == 1 && this.localDao.IsUsGaap();
 					if (flag14)
 					{
 						bool flag17 = String.instancehelper_equals(text, "20-F") || String.instancehelper_equals(text, "40-F") || String.instancehelper_equals(text, "10-Q") || String.instancehelper_equals(text, "10-K") || String.instancehelper_equals(text, "10") || String.instancehelper_equals(text, "N-CSR") || String.instancehelper_equals(text, "N-Q") || String.instancehelper_equals(text, "N-CSRS");

@@ -1084,7 +1084,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // Registered documents are skipped unless IsFinal2() is set; every public
                     // entry point applies the same rule.
-                    if (definitions.get(i) != null && ((ConceptDefinition)definitions.get(i)).IsRegistered() && !this.localDao.IsFinal2())
+                    if (definitions.get(i) != null && ((ConceptDefinition)definitions.get(i)).IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
                     }
@@ -1132,7 +1132,7 @@ namespace synobex.xbrl.validator.ElementValidators
             for (int i = 0; i < definitions.size(); i++)
             {
                 ConceptDefinition definition = (ConceptDefinition)definitions.get(i);
-                if (definition.IsRegistered() && !this.localDao.IsFinal2())
+                if (definition.IsRegistered() && !this.localDao.IsImport())
                 {
                     continue;
                 }
@@ -1147,11 +1147,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         // IsSaved2() and IsOpen2() are tested independently, so one link can be
                         // recorded in both maps.
-                        if (this.localDao.IsSaved2())
+                        if (this.localDao.IsUsGaap())
                         {
                             ErrorModel.AddErrorCode("60907", commonErrors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetElementName())).append("!!").append(link.GetLineNumber()).toString());
                         }
-                        if (this.localDao.IsOpen2())
+                        if (this.localDao.IsFrta())
                         {
                             ErrorModel.AddErrorCode("frta_4.2.6", frtaErrors, new java.lang.StringBuilder(java.lang.String.valueOf((object)link.GetElementName())).append("!!").append(link.GetLineNumber()).toString());
                         }
@@ -1170,7 +1170,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < definitions.size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition)definitions.get(i);
-                    if (definition.IsRegistered() && !this.localDao.IsFinal2())
+                    if (definition.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
                     }
@@ -1239,7 +1239,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < this.localDao.Documents2().size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition)this.localDao.Documents2().get(i);
-                    if (definition.IsRegistered() && !this.localDao.IsFinal2())
+                    if (definition.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
                     }
@@ -1371,7 +1371,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < this.localDao.Groups().size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition)this.localDao.Groups().get(i);
-                    if (definition.IsRegistered() && !this.localDao.IsFinal2())
+                    if (definition.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
                     }
@@ -1407,7 +1407,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < this.localDao.Documents2().size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition)this.localDao.Documents2().get(i);
-                    if (definition.IsRegistered() && !this.localDao.IsFinal2())
+                    if (definition.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
                     }

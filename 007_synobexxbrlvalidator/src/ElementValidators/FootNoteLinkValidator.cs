@@ -379,26 +379,26 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					if (this.CheckLinkRole((FootNoteLink)footNoteLinks.@get(i)) == 1)
 					{
-						if (this.Context.IsPending())
+						if (this.Context.IsFris())
 						{
 							ErrorModel.AddErrorCode("fris_2.9.5", frisTarget, new StringBuilder().append(((FootNoteLink)footNoteLinks.@get(i)).GetRole()).append("!!").append(((FootNoteLink)footNoteLinks.@get(i)).GetLine()).toString());
 						}
-						if (this.Context.IsSaved2())
+						if (this.Context.IsUsGaap())
 						{
 							ErrorModel.AddErrorCode("60526a", usGaapTarget, "");
 						}
 					}
-					else if (this.CheckLinkRole((FootNoteLink)footNoteLinks.@get(i)) == 2 && this.Context.IsPending())
+					else if (this.CheckLinkRole((FootNoteLink)footNoteLinks.@get(i)) == 2 && this.Context.IsFris())
 					{
 						ErrorModel.AddErrorCode("fris_2.9.3b", frisTarget, "");
 					}
 					if (this.CheckArcRolesConsistent((FootNoteLink)footNoteLinks.@get(i)) == 1)
 					{
-						if (this.Context.IsPending())
+						if (this.Context.IsFris())
 						{
 							ErrorModel.AddErrorCode("fris_2.9.4", frisTarget, new StringBuilder().append(((FootNoteLink)footNoteLinks.@get(i)).GetRole()).append("!!").append(((FootNoteLink)footNoteLinks.@get(i)).GetLine()).toString());
 						}
-						if (this.Context.IsSaved2())
+						if (this.Context.IsUsGaap())
 						{
 							ErrorModel.AddErrorCode("usgaap_footnote_8", usGaapTarget, "");
 						}
@@ -406,28 +406,28 @@ namespace synobex.xbrl.validator.ElementValidators
 					List arcs = ((FootNoteLink)footNoteLinks.@get(i)).GetResources();
 					for (int j = 0; j < arcs.size(); j++)
 					{
-						if (!String.instancehelper_equals(((Arc2)arcs.@get(j)).GetLabel(), "arc") && this.Context.IsPending())
+						if (!String.instancehelper_equals(((Arc2)arcs.@get(j)).GetLabel(), "arc") && this.Context.IsFris())
 						{
 							ErrorModel.AddErrorCode("fris_2.9.1a", frisTarget, new StringBuilder().append(((Arc2)arcs.@get(j)).GetHref()).append("!!").append(((Arc2)arcs.@get(j)).GetLine()).toString());
 						}
 						int arcRoleResult = this.CheckArcRole((Arc2)arcs.@get(j));
 						if (arcRoleResult == 1)
 						{
-							if (this.Context.IsResolved2())
+							if (this.Context.IsXbrl())
 							{
 								ErrorModel.AddErrorCode("xbrl_footnote_6", xbrlTarget, new StringBuilder().append(((Arc2)arcs.@get(j)).GetHref()).append("!!").append(((Arc2)arcs.@get(j)).GetLine()).toString());
 							}
-							if (this.Context.IsSaved2())
+							if (this.Context.IsUsGaap())
 							{
 								ErrorModel.AddErrorCode("60530", usGaapTarget, new StringBuilder().append(((Arc2)arcs.@get(j)).GetType()).append("!!").append(((Arc2)arcs.@get(j)).GetLine()).toString());
 							}
 						}
-						else if (arcRoleResult == 2 && this.Context.IsSaved2())
+						else if (arcRoleResult == 2 && this.Context.IsUsGaap())
 						{
 							ErrorModel.AddErrorCode("60530", usGaapTarget, new StringBuilder().append(((Arc2)arcs.@get(j)).GetType()).append("!!").append(((Arc2)arcs.@get(j)).GetLine()).toString());
 						}
 					}
-					if (this.Context.IsPending())
+					if (this.Context.IsFris())
 					{
 						List locators = ((FootNoteLink)footNoteLinks.@get(i)).GetArcs();
 						int k = 0;

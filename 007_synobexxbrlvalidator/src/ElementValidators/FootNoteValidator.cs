@@ -159,19 +159,19 @@ namespace synobex.xbrl.validator.ElementValidators
 					// Under the pending rule set, the type check here is the same test
 					// CheckFootNoteType applies, but it is recorded under the general code
 					// instead.
-					if (this.localDao.IsPending() && !footNote.GetLabel().Equals("resource"))
+					if (this.localDao.IsFris() && !footNote.GetLabel().Equals("resource"))
 					{
 						ErrorModel.AddErrorCode("fris_2.9.1b", commonErrors, java.lang.String.valueOf(footNote.GetLanguage()) + "!!" + footNote.GetLine());
 					}
 					if (this.CheckFootNoteRole(footNote) == 1)
 					{
-						if (this.localDao.IsPending())
+						if (this.localDao.IsFris())
 						{
 							ErrorModel.AddErrorCode("fris_2.9.2", commonErrors, java.lang.String.valueOf(footNote.GetLanguage()) + "!!" + footNote.GetLine());
 						}
 						// The pending and saved flags are tested separately, so one failed role
 						// check can be reported to both error reports.
-						if (this.localDao.IsSaved2())
+						if (this.localDao.IsUsGaap())
 						{
 							ErrorModel.AddErrorCode("60528", regulatorErrors, java.lang.String.valueOf(footNote.GetLanguage()) + "!!" + footNote.GetLine());
 						}

@@ -160,7 +160,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < this.localDao.Candidates2().size(); i++)
 				{
 					Document document = (Document)this.localDao.Candidates2().get(i);
-					if (document.IsSaved2() && !this.localDao.IsFinal2())
+					if (document.IsSaved2() && !this.localDao.IsImport())
 					{
 						continue;
 					}

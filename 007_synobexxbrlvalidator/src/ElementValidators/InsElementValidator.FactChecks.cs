@@ -50,7 +50,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// not the declared one.
 				if (defined == 0 && !String.instancehelper_startsWith(typeName, "xbrli:") && !String.instancehelper_startsWith(typeName, "num:"))
 				{
-					if (dataAccess.IsReady2() && (String.instancehelper_equals(typeName, "entityAccountsTypeItemType") || String.instancehelper_equals(typeName, "reportPeriodItemType") || String.instancehelper_equals(typeName, "entityFormItemType") || String.instancehelper_equals(typeName, "fixedItemType") || String.instancehelper_equals(typeName, "uk-types:entityAccountsTypeItemType") || String.instancehelper_equals(typeName, "uk-types:reportPeriodItemType") || String.instancehelper_equals(typeName, "uk-types:entityFormItemType") || String.instancehelper_equals(typeName, "uk-types:fixedItemType")) && CheckEnumeratedValue(fact.GetText(), typeName) == 1)
+					if (dataAccess.IsIxbrl() && (String.instancehelper_equals(typeName, "entityAccountsTypeItemType") || String.instancehelper_equals(typeName, "reportPeriodItemType") || String.instancehelper_equals(typeName, "entityFormItemType") || String.instancehelper_equals(typeName, "fixedItemType") || String.instancehelper_equals(typeName, "uk-types:entityAccountsTypeItemType") || String.instancehelper_equals(typeName, "uk-types:reportPeriodItemType") || String.instancehelper_equals(typeName, "uk-types:entityFormItemType") || String.instancehelper_equals(typeName, "uk-types:fixedItemType")) && CheckEnumeratedValue(fact.GetText(), typeName) == 1)
 					{
 						ErrorModel.AddErrorCode("ixbrl_fact_valueInvalid", errors, String.valueOf(fact.GetName()) + "Value : " + fact.GetText() + "!!" + fact.GetLine());
 					}

@@ -38,7 +38,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						{
 							// The two duplicate codes are gated independently, so a fact can be
 							// recorded under both, either or neither map.
-							if (this.dataAccess.IsPending())
+							if (this.dataAccess.IsFris())
 							{
 								// Message format is "name value: text!!line"; the report side
 								// splits on "!!" to recover the line.
@@ -46,7 +46,7 @@ namespace synobex.xbrl.validator.ElementValidators
 									.append(((Element)arrayList.get(i)).GetLine())
 									.ToString());
 							}
-							if (this.dataAccess.IsSaved2())
+							if (this.dataAccess.IsUsGaap())
 							{
 								ErrorModel.AddErrorCode("60512", treeMap3, new StringBuilder().append(((Element)arrayList.get(i)).GetName()).append(" value: ").append(((Element)arrayList.get(i)).GetText()).append("!!")
 									.append(((Element)arrayList.get(i)).GetLine())
@@ -160,7 +160,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < list.size(); i++)
 				{
 					// Saved documents are skipped unless the access is final.
-					if (!((Document)list.get(i)).IsSaved2() || this.dataAccess.IsFinal2())
+					if (!((Document)list.get(i)).IsSaved2() || this.dataAccess.IsImport())
 					{
 						TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key2()), hm);
 						for (int j = 0; j < ((Document)list.get(i)).Locators2().size(); j++)

@@ -180,7 +180,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 // Already-registered concepts are skipped unless IsFinal2 is set, which forces
                 // every concept to be processed.
-                if (!((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() || this.dataAccess.IsFinal2())
+                if (!((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() || this.dataAccess.IsImport())
                 {
                     for (int j = 0; j < ((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().size(); j++)
                     {
@@ -199,7 +199,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // Documents already saved are skipped unless IsFinal2 is set, mirroring the
                     // concept filter above.
-                    if (!((Document)this.dataAccess.Candidates2().get(i)).IsSaved2() || this.dataAccess.IsFinal2())
+                    if (!((Document)this.dataAccess.Candidates2().get(i)).IsSaved2() || this.dataAccess.IsImport())
                     {
                         // Each document gets an entry in both hm and elementMap under the same
                         // escaped key. Only the hm map receives error codes here.

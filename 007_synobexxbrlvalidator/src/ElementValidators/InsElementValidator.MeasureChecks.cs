@@ -54,7 +54,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			// Only the unit whose id equals the fact's content is checked; with no match, nothing
 			// is recorded for this fact.
-			if (text.EndsWith(":monetaryItemType", StringComparison.Ordinal) && this.dataAccess.IsResolved2())
+			if (text.EndsWith(":monetaryItemType", StringComparison.Ordinal) && this.dataAccess.IsXbrl())
 			{
 				for (int i = 0; i < queryContext.Functions2().size(); i++)
 				{
@@ -123,7 +123,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				InsElementValidator.logger.log(Level.INFO, "Exiting chkMeasure method,which takes InsElement and InstanceDocument as parameters, of InsElementValidator,return 2");
 			}
-			if (text.EndsWith(":sharesItemType", StringComparison.Ordinal) && this.dataAccess.IsResolved2())
+			if (text.EndsWith(":sharesItemType", StringComparison.Ordinal) && this.dataAccess.IsXbrl())
 			{
 				for (int i = 0; i < queryContext.Functions2().size(); i++)
 				{
@@ -154,11 +154,11 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						// Unlike the shares branch, the IsResolved2 test is inside each condition,
 						// so the ISO check below runs even when IsResolved2 is false.
-						if (this.CheckMeasure(unit) == 1 && this.dataAccess.IsResolved2())
+						if (this.CheckMeasure(unit) == 1 && this.dataAccess.IsXbrl())
 						{
 							ErrorModel.AddErrorCode("xbrl_measure2", errorMap, "id = " + element.GetNamespaceUri() + " Reportvalue = " + element.GetText() + "!!" + element.GetLine());
 						}
-						else if (unitValidator.CheckMeasureType(unit, queryContext) == 1 && this.dataAccess.IsResolved2())
+						else if (unitValidator.CheckMeasureType(unit, queryContext) == 1 && this.dataAccess.IsXbrl())
 						{
 							ErrorModel.AddErrorCode("xbrl_measure4", errorMap, "id = " + element.GetNamespaceUri() + " Reportvalue = " + element.GetText() + "!!" + element.GetLine());
 						}
@@ -181,7 +181,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						// with or without the "xbrli:" prefix, and have no denominator.
 						if ((!((string)unit.GetMeasure1().get(0)).Equals("xbrli:pure") && !((string)unit.GetMeasure1().get(0)).Equals("pure")) || unit.GetMeasure2().size() != 0)
 						{
-							if (this.dataAccess.IsResolved2())
+							if (this.dataAccess.IsXbrl())
 							{
 								ErrorModel.AddErrorCode("xbrl_measure_pure", errorMap, "fact = " + element.GetName() + " Reportvalue = " + element.GetText() + "!!" + element.GetLine());
 							}
@@ -210,7 +210,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						{
 							str = (string)unit.GetMeasure1().get(0);
 						}
-						if (SharedDAO.getArrCurrencyCode().contains(str) && this.dataAccess.IsResolved2())
+						if (SharedDAO.getArrCurrencyCode().contains(str) && this.dataAccess.IsXbrl())
 						{
 							ErrorModel.AddErrorCode("xbrl_fact_8", errorMap, "fact = " + element.GetName() + " Reportvalue = " + element.GetText() + "!!" + element.GetLine());
 						}
@@ -227,7 +227,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							{
 								str = (string)unit.GetMeasure2().get(0);
 							}
-							if (SharedDAO.getArrCurrencyCode().contains(str) && this.dataAccess.IsResolved2())
+							if (SharedDAO.getArrCurrencyCode().contains(str) && this.dataAccess.IsXbrl())
 							{
 								ErrorModel.AddErrorCode("xbrl_fact_8", errorMap, "fact = " + element.GetName() + " Reportvalue = " + element.GetText() + "!!" + element.GetLine());
 							}

@@ -30,7 +30,7 @@ namespace synobex.xbrl.validator.ElementValidators{
 			// while IsFinal2() is false. If none matches, usgaap_links_list stays null and is
 			// still passed to CollectHypercubeMembers and CheckItemDimensionHypercube.
 			for( int i = 0 ; i < link_list.size() ; ++i ) {
-				if(  ((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() && (! this.dataAccess.IsFinal2())){
+				if(  ((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() && (! this.dataAccess.IsImport())){
 					continue;
 				}
 				// GetParents().get(0) assumes every entry has at least one parent extended link;

@@ -89,7 +89,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     // the "uk-types:" prefix. A result of 1 from
                                     // CheckEnumeratedValue is reported as an invalid value; the
                                     // type name is compared before TypeResolver rewrites it.
-                                    if (dataAccess.IsReady2() && (itemType == "entityAccountsTypeItemType" || itemType == "reportPeriodItemType" || itemType == "entityFormItemType" || itemType == "fixedItemType" || itemType == "uk-types:entityAccountsTypeItemType" || itemType == "uk-types:reportPeriodItemType" || itemType == "uk-types:entityFormItemType" || itemType == "uk-types:fixedItemType") && CheckEnumeratedValue(fact.GetText(), itemType) == 1)
+                                    if (dataAccess.IsIxbrl() && (itemType == "entityAccountsTypeItemType" || itemType == "reportPeriodItemType" || itemType == "entityFormItemType" || itemType == "fixedItemType" || itemType == "uk-types:entityAccountsTypeItemType" || itemType == "uk-types:reportPeriodItemType" || itemType == "uk-types:entityFormItemType" || itemType == "uk-types:fixedItemType") && CheckEnumeratedValue(fact.GetText(), itemType) == 1)
                                     {
                                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("ixbrl_fact_valueInvalid", errorMap, new StringBuilder(fact.GetName()).Append("Value : ").Append(fact.GetText()).Append("!!").Append(fact.GetLine()).ToString());
                                     }

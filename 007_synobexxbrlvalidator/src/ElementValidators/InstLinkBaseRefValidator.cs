@@ -106,7 +106,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int index = 0; index < list.size(); ++index)
 				{
 					int num1 = this.CheckHref((LinkArc) list.get(index));
-					if (num1 == 1 && this.localDao.IsResolved2())
+					if (num1 == 1 && this.localDao.IsXbrl())
 					{
 						// Code 1 means an empty href; it is reported only when the DAO says
 						// IsResolved2, so the same empty href yields nothing otherwise.
@@ -117,11 +117,11 @@ namespace synobex.xbrl.validator.ElementValidators
 						// Code 2 can raise two independent errors: one into treeMap2 when
 						// IsResolved2, one into treeMap1 when IsPending. Both, either or neither
 						// may fire.
-						if (this.localDao.IsResolved2())
+						if (this.localDao.IsXbrl())
 						{
 							ErrorModel.AddErrorCode("xbrl_linkbaseref_2", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 						}
-						if (this.localDao.IsPending())
+						if (this.localDao.IsFris())
 						{
 							// This key starts with the href rather than "linkbaseRef", e.g.
 							// "a.xml!!12" for href "a.xml" on line 12.

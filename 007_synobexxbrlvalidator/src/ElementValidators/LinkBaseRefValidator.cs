@@ -48,7 +48,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					// Saved documents are skipped unless the run is final, so a non-final run
 					// checks only unsaved documents.
-					if (((Document)list.get(i2)).IsSaved2() && !this.dataAccess.IsFinal2())
+					if (((Document)list.get(i2)).IsSaved2() && !this.dataAccess.IsImport())
 					{
 						continue;
 					}
@@ -59,9 +59,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key2()), hm2);
 					for (i = 0; i < ((Document)list.get(i2)).Links.size(); i++)
 					{
-						// The missing-role error is reported only while IsOpen2() holds. The role
+						// The missing-role error is reported only while IsFrta() holds. The role
 						// is checked for every link regardless.
-						if (this.CheckRole((LinkArc)((Document)list.get(i2)).Links.get(i)) == 1 && this.dataAccess.IsOpen2())
+						if (this.CheckRole((LinkArc)((Document)list.get(i2)).Links.get(i)) == 1 && this.dataAccess.IsFrta())
 						{
 							ErrorModel.AddErrorCode("frta_linkbaseref_1", treeMap, "");
 						}
@@ -89,7 +89,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				int i = 0;
 				for (int i2 = 0; i2 < this.dataAccess.Candidates2().size(); i2++)
 				{
-					if (((Document)this.dataAccess.Candidates2().get(i2)).IsSaved2() && !this.dataAccess.IsFinal2())
+					if (((Document)this.dataAccess.Candidates2().get(i2)).IsSaved2() && !this.dataAccess.IsImport())
 					{
 						continue;
 					}

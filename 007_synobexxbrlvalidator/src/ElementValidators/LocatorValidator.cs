@@ -165,7 +165,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(i);
                     // Registered documents are validated only when IsFinal2 is set.
-                    if (document.IsRegistered() && !this.localDao.IsFinal2())
+                    if (document.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
                     }

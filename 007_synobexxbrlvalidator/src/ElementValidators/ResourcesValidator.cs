@@ -2047,7 +2047,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int index = 0; index < labelLinkbaseDocument.size(); ++index)
                 {
                     ConceptDefinition linkBaseDocument = (ConceptDefinition) labelLinkbaseDocument.get(index);
-                    if (linkBaseDocument.IsRegistered() && !this.localDao.IsFinal2())
+                    if (linkBaseDocument.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap validation = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkBaseDocument.GetKey()), instance);
                     if (this.chkfrtalang(linkBaseDocument) == 1)
@@ -2277,7 +2277,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int index1 = 0; index1 < this.localDao.Documents2().size(); ++index1)
                 {
                     ConceptDefinition linkBaseDocument = (ConceptDefinition) this.localDao.Documents2().get(index1);
-                    if (linkBaseDocument.IsRegistered() && !this.localDao.IsFinal2())
+                    if (linkBaseDocument.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap messageCode = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkBaseDocument.GetKey()), instance);
                     for (int index2 = 0; index2 < linkBaseDocument.GetParents().size(); ++index2)
@@ -2325,7 +2325,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int index1 = 0; index1 < this.localDao.Documents2().size(); ++index1)
                 {
                     ConceptDefinition linkBaseDocument = (ConceptDefinition) this.localDao.Documents2().get(index1);
-                    if (linkBaseDocument.IsRegistered() && !this.localDao.IsFinal2())
+                    if (linkBaseDocument.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap messageCode = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkBaseDocument.GetKey()), instance);
                     TreeMap treeMapBP = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkBaseDocument.GetKey()), this.businessRulesValidation);

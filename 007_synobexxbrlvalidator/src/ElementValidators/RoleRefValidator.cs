@@ -726,7 +726,7 @@ namespace synobex.xbrl.validator.ElementValidators
             List definitions = this.localDao.Documents2();
             for (int i = 0; i < documents.size(); ++i)
             {
-                if (((Document) documents.get(i)).IsSaved2() && !this.localDao.IsFinal2())
+                if (((Document) documents.get(i)).IsSaved2() && !this.localDao.IsImport())
                     continue;
                 // The file key is HTML-escaped before use as the report key, so the same escaped
                 // name must be used wherever errors for this file are added.
@@ -858,7 +858,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < this.localDao.Documents2().size(); ++i)
                 {
                     ConceptDefinition linkbase = (ConceptDefinition) this.localDao.Documents2().get(i);
-                    if (linkbase.IsRegistered() && !this.localDao.IsFinal2())
+                    if (linkbase.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkbase.GetKey()), hm);
                     ArrayList roleRefs = linkbase.GetChildren();

@@ -161,7 +161,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 				{
 					Document document = (Document)documents.get(docIndex);
-					if (document.IsSaved2() && !localDao.IsFinal2())
+					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -174,16 +174,16 @@ namespace synobex.xbrl.validator.ElementValidators
 						Context roleType = (Context)roleTypes.get(index);
 						if (ChkRoleTypeId(roleType, documents) == 1)
 						{
-							if (localDao.IsOpen2())
+							if (localDao.IsFrta())
 							{
 								ErrorModel.AddErrorCode("frta_roletype_1", frtaErrors, roleType.GetIdentifier() + "!!" + roleType.GetLine());
 							}
-							if (localDao.IsResolved2())
+							if (localDao.IsXbrl())
 							{
 								ErrorModel.AddErrorCode("xbrl_roletype_1", xbrlErrors, roleType.GetIdentifier() + "!!" + roleType.GetLine());
 							}
 						}
-						if (localDao.IsSaved2() && ChkUsgaapUsedOn(roleType) == 1)
+						if (localDao.IsUsGaap() && ChkUsgaapUsedOn(roleType) == 1)
 						{
 							ErrorModel.AddErrorCode("60711", usGaapErrors, roleType.GetScheme() + "!!" + roleType.GetLine());
 						}
@@ -206,7 +206,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
 				{
 					Document document = (Document)localDao.Candidates2().get(docIndex);
-					if (document.IsSaved2() && !localDao.IsFinal2())
+					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -254,7 +254,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
 				{
 					Document document = (Document)localDao.Candidates2().get(docIndex);
-					if (document.IsSaved2() && !localDao.IsFinal2())
+					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
 					}

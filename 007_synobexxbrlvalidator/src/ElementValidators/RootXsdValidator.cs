@@ -126,7 +126,7 @@ namespace synobex.xbrl.validator.ElementValidators
             int j;
             for (; k < this.schemaDoc.Candidates2().size(); k++)
             {
-                if (((Document)this.schemaDoc.Candidates2().get(k)).IsSaved2() && !this.schemaDoc.IsFinal2())
+                if (((Document)this.schemaDoc.Candidates2().get(k)).IsSaved2() && !this.schemaDoc.IsImport())
                 {
                     continue;
                 }
@@ -282,7 +282,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < list.size(); i++)
                 {
-                    if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsFinal2())
+                    if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }
@@ -295,19 +295,19 @@ namespace synobex.xbrl.validator.ElementValidators
                         int num = this.chk_targetnamespace(((Document)list.get(i)).Parent);
                         if (num == 1)
                         {
-                            if (this.schemaDoc.IsOpen2())
+                            if (this.schemaDoc.IsFrta())
                             {
                                 ErrorModel.AddErrorCode("frta_root_4", map, "");
                                 ErrorModel.AddErrorCode("frta_prefix", map, "");
                             }
-                            if (this.schemaDoc.IsResolved2())
+                            if (this.schemaDoc.IsXbrl())
                             {
                                 ErrorModel.AddErrorCode("xbrl_targetNamespace", map2, "");
                             }
                         }
                         // A missing target namespace is reported only to the XBRL map; the FRTA
                         // map gets nothing for this case.
-                        if (num == 2 && this.schemaDoc.IsResolved2())
+                        if (num == 2 && this.schemaDoc.IsXbrl())
                         {
                             ErrorModel.AddErrorCode("xbrl_targetNamespace_absance", map2, "");
                         }
@@ -330,7 +330,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 global::java.util.List list = this.schemaDoc.Candidates2();
                 for (int i = 0; i < list.size(); i++)
                 {
-                    if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsFinal2())
+                    if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }
@@ -372,7 +372,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < this.schemaDoc.Candidates2().size(); i++)
                 {
-                    if (((Document)this.schemaDoc.Candidates2().get(i)).IsSaved2() && !this.schemaDoc.IsFinal2())
+                    if (((Document)this.schemaDoc.Candidates2().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }

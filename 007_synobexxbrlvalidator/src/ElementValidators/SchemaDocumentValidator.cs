@@ -55,7 +55,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // definitions are skipped unless the DAO is final.
             for (; i < this.schemaDoc.Documents2().size(); i++)
             {
-                if (((ConceptDefinition)this.schemaDoc.Documents2().get(i)).IsRegistered() && !this.schemaDoc.IsFinal2())
+                if (((ConceptDefinition)this.schemaDoc.Documents2().get(i)).IsRegistered() && !this.schemaDoc.IsImport())
                 {
                     continue;
                 }
@@ -76,7 +76,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // Same skip rule as the other validators: saved documents are checked only
                     // once the DAO is final.
-                    if (((Document)this.schemaDoc.Candidates2().get(i)).IsSaved2() && !this.schemaDoc.IsFinal2())
+                    if (((Document)this.schemaDoc.Candidates2().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }

@@ -198,11 +198,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     int num = CheckSchemaRef((SchemaRef)list.get(i));
                     if (num == 1)
                     {
-                        if (localDao.IsResolved2())
+                        if (localDao.IsXbrl())
                         {
                             ErrorModel.AddErrorCode("xbrl_schemaref_1", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
-                        if (localDao.IsPending())
+                        if (localDao.IsFris())
                         {
                             // This detail carries the Href itself rather than "schemaRef". For an
                             // empty Href, the detail starts with "!!".
@@ -211,11 +211,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     else if (num == 2)
                     {
-                        if (localDao.IsResolved2())
+                        if (localDao.IsXbrl())
                         {
                             ErrorModel.AddErrorCode("xbrl_schemaref_2", tm2, "schemaRef!!" + ((SchemaRef)list.get(i)).Line());
                         }
-                        if (localDao.IsPending())
+                        if (localDao.IsFris())
                         {
                             // Empty and non-".xsd" references share this same code, so hashMap1
                             // cannot tell the two cases apart.

@@ -209,7 +209,7 @@ namespace synobex.xbrl.validator.ElementValidators
             for (int i = 0; i < Context.Candidates2().size(); i++)
             {
                 // Saved documents are skipped unless the run is final.
-                if ((((Document)Context.Candidates2().get(i)).IsSaved2())&&!(Context.IsFinal2()))
+                if ((((Document)Context.Candidates2().get(i)).IsSaved2())&&!(Context.IsImport()))
                 {
                     continue;
                 }

@@ -513,7 +513,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				TreeMap usGaapErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), usGaapErrorFiles);
 				for (int index = 0; index < units.size(); index++)
 				{
-					this.CheckDuplicateUnits(java.lang.Boolean.valueOf(this.Context.IsPending()), java.lang.Boolean.valueOf(this.Context.IsSaved2()), (Unit) units.@get(index), queryContext, frisErrors, usGaapErrors);
+					this.CheckDuplicateUnits(java.lang.Boolean.valueOf(this.Context.IsFris()), java.lang.Boolean.valueOf(this.Context.IsUsGaap()), (Unit) units.@get(index), queryContext, frisErrors, usGaapErrors);
 				}
 			}
 			catch (System.Exception ex)

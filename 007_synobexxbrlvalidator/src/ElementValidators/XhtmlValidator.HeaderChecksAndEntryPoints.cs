@@ -277,7 +277,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			long num = java.lang.System.currentTimeMillis();
 			// IsPending chooses the tuple-aware path, which also receives tm2; otherwise tm2 is
 			// not used.
-			if (at.IsPending())
+			if (at.IsFris())
 			{
 				validator.ValidateIxbrlWithTuples(str, tm1, tm2, list, at);
 			}

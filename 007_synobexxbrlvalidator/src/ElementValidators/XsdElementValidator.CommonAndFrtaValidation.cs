@@ -37,7 +37,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     // Saved documents are skipped for the nillable, prefix and name/id checks
                     // until the owning document reports final. The label results above have
                     // already been recorded at this point.
-                    if (doc.IsSaved2() && !document.IsFinal2())
+                    if (doc.IsSaved2() && !document.IsImport())
                     {
                         continue;
                     }
@@ -47,13 +47,13 @@ namespace synobex.xbrl.validator.ElementValidators
                         global::synobex.xbrl.validator.dao.ConceptItem item = (global::synobex.xbrl.validator.dao.ConceptItem)arrayList.get(k);
                         if (this.CheckNilable(item) == 1)
                         {
-                            if (document.IsOpen2())
+                            if (document.IsFrta())
                             {
                                 // The error detail is "name!!order", with "!!" as the separator
                                 // between the element and its position.
                                 global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_xsd_element_2", treeMap2, "" + item.GetName() + "!!" + item.GetOrder());
                             }
-                            if (document.IsSaved2())
+                            if (document.IsUsGaap())
                             {
                                 global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60718", treeMap, "" + item.GetName() + "!!" + item.GetOrder());
                             }
@@ -63,18 +63,18 @@ namespace synobex.xbrl.validator.ElementValidators
                         int num = this.CheckPrefix(doc.Parent, item);
                         if (num == 1)
                         {
-                            if (document.IsOpen2())
+                            if (document.IsFrta())
                             {
                                 global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_xsd_element_4", treeMap2, item.GetName());
                             }
                         }
                         else if (num == 2)
                         {
-                            if (document.IsOpen2())
+                            if (document.IsFrta())
                             {
                                 global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_xsd_element_5", treeMap2, "" + item.GetName() + "!!" + item.GetOrder());
                             }
-                            if (document.IsSaved2())
+                            if (document.IsUsGaap())
                             {
                                 // Each problem is recorded once per applicable report: an
                                 // FRTA-style code when the document is open, and a numeric code in
@@ -86,7 +86,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         // The name/id check writes into the hm2 map and the hm3 map, not into the
                         // hm1 map used for the FRTA codes.
-                        if (document.IsSaved2() || document.IsFinished2())
+                        if (document.IsUsGaap() || document.IsInconsistency())
                         {
                             this.CheckEleNameId(item, treeMap3, treeMap);
                         }
@@ -112,7 +112,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);
-                    if (doc.IsSaved2() && !document.IsFinal2())
+                    if (doc.IsSaved2() && !document.IsImport())
                     {
                         continue;
                     }
@@ -185,7 +185,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);
-                    if (doc.IsSaved2() && !document.IsFinal2())
+                    if (doc.IsSaved2() && !document.IsImport())
                     {
                         continue;
                     }

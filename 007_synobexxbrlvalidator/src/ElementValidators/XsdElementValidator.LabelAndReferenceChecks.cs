@@ -492,20 +492,20 @@ namespace synobex.xbrl.validator.ElementValidators
 			// A missing standard label is reported only when some label link exists at all.
 			// IsOpen2 and IsFinished2 choose which map gets the error, and both may apply.
 			if (labelLinkFound != 0 && matchCustomLabelfound == 0) {
-				if (document.IsOpen2()) {
+				if (document.IsFrta()) {
 					ErrorModel.AddErrorCode("frta_xsd_element_6", frtaTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
 				}
 
-				if (document.IsFinished2()) {
+				if (document.IsInconsistency()) {
 					ErrorModel.AddErrorCode("inconsistency_200-0005", inconTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
 				}
 			}
 
-			if (inValidAbs != 0 && document.IsFinished2()) {
+			if (inValidAbs != 0 && document.IsInconsistency()) {
 				ErrorModel.AddErrorCode("inconsistency_200-0006", inconTreeMap, xsdElement.GetCode() + "!!" + xsdElement.GetOrder());
 			}
 			if (multipleLink > 1 && href1.size() == 1) {
-				if (document.IsOpen2()) {
+				if (document.IsFrta()) {
 					ErrorModel.AddErrorCode("frta_2.1.18", frtaTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
 				}
 			}

@@ -63,7 +63,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					var schema = (synobex.xbrl.validator.dao.Document)document.Candidates2().get(i);
 					// Saved schemas are skipped unless the document is final, so they are
 					// validated only in the final run.
-					if (schema.IsSaved2() && !document.IsFinal2())
+					if (schema.IsSaved2() && !document.IsImport())
 					{
 						continue;
 					}

@@ -30,7 +30,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ConceptDefinition definition = (ConceptDefinition)document.Documents2().get(i);
 				// Registered definitions are skipped unless the document is final; the same rule
 				// is applied to saved schemas and in ValidateArcsForUsGaap.
-				if (definition.IsRegistered() && !document.IsFinal2())
+				if (definition.IsRegistered() && !document.IsImport())
 				{
 					continue;
 				}
@@ -51,7 +51,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < document.Candidates2().size(); i++)
 				{
 					Document schema = (Document)document.Candidates2().get(i);
-					if (schema.IsSaved2() && !document.IsFinal2())
+					if (schema.IsSaved2() && !document.IsImport())
 					{
 						continue;
 					}
@@ -235,7 +235,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < document.Documents2().size(); i++)
 				{
 					ConceptDefinition definition = (ConceptDefinition)document.Documents2().get(i);
-					if (definition.IsRegistered() && !document.IsFinal2())
+					if (definition.IsRegistered() && !document.IsImport())
 					{
 						continue;
 					}

@@ -499,22 +499,22 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 // matches needs the whole string to fit the pattern, so the class is wrapped in
                 // ".*" and a name or id containing any of the listed characters is flagged.
-                if (java.lang.String.instancehelper_matches(name, "(?s).*[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $].*") && document.IsSaved2())
+                if (java.lang.String.instancehelper_matches(name, "(?s).*[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $].*") && document.IsUsGaap())
                 {
                     synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60805a", errors, new java.lang.StringBuilder().append((concept.GetCode())).append("!!").append(concept.GetOrder()).ToString());
                 }
                 if (java.lang.String.instancehelper_matches(id, "(?s).*[\\( ) * + \\[ \\] ? \\\\ / ^ { } | @ # % ^ = ~ ` “ „ ; : , < > & $].*"))
                 {
-                    if (document.IsSaved2())
+                    if (document.IsUsGaap())
                     {
                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60805e", errors, new java.lang.StringBuilder().append((concept.GetCode())).append("!!").append(concept.GetOrder()).ToString());
                     }
-                    if (document.IsFinished2())
+                    if (document.IsInconsistency())
                     {
                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("inconsistency_100-0013a", inconsistencies, new java.lang.StringBuilder().append((concept.GetCode())).append("!!").append(concept.GetOrder()).ToString());
                     }
                 }
-                if (document.IsSaved2())
+                if (document.IsUsGaap())
                 {
                     // The start-of-name checks are exclusive: an underscore start gives 60805b;
                     // otherwise a first character outside 'A'–'Z' gives 60805c; only a name
@@ -548,11 +548,11 @@ namespace synobex.xbrl.validator.ElementValidators
                 // on the saved and finished flags.
                 if (this.ValidateStandardLabelForLc3(id, name, document.Documents2()) == 1)
                 {
-                    if (document.IsSaved2())
+                    if (document.IsUsGaap())
                     {
                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60805", errors, new java.lang.StringBuilder().append((concept.GetCode())).append("!!").append(concept.GetOrder()).ToString());
                     }
-                    if (document.IsFinished2())
+                    if (document.IsInconsistency())
                     {
                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("inconsistency_100-0013", inconsistencies, new java.lang.StringBuilder().append((concept.GetCode())).append("!!").append(concept.GetOrder()).ToString());
                     }

@@ -567,7 +567,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 					}
 					// Runs once after all filings against the single dao.Context, so namespace
 					// entries are filed under Context.FileName.
-					if (dao.IsReady2())
+					if (dao.IsIxbrl())
 					{
 						ReportNamespacesWithSpaces(dao);
 					}

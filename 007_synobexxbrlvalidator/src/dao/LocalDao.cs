@@ -9,11 +9,11 @@ namespace synobex.xbrl.validator.dao
   [global::System.Serializable]
   public class LocalDao : global::java.lang.Object, global::java.io.Serializable.__Interface
   {
-    // The linkbase documents (Documents2) and the -import flag (IsFinal2) under the names
+    // The linkbase documents (Documents2) and the -import flag (IsImport) under the names
     // ArcsValidator uses.
     public virtual global::java.util.List GetSchemas() { return Documents2(); }
 
-    public virtual bool IsValidateRegistered() { return IsFinal2(); }
+    public virtual bool IsValidateRegistered() { return IsImport(); }
 
     // The schema documents (Candidates2), the linkbase documents (Documents2) and the -import flag
     // under the names XsdElementValidator uses.
@@ -21,7 +21,7 @@ namespace synobex.xbrl.validator.dao
 
     public virtual global::java.util.List getConceptList() { return Documents2(); }
 
-    public virtual bool shouldValidateStandardCollection() { return IsFinal2(); }
+    public virtual bool shouldValidateStandardCollection() { return IsImport(); }
 
     private global::java.util.List documents;
     private global::java.util.List groups;
@@ -95,7 +95,7 @@ namespace synobex.xbrl.validator.dao
       get { return pendingList; }
     }
     
-    public virtual bool IsReady2()
+    public virtual bool IsIxbrl()
     {
       return ready;
     }
@@ -147,12 +147,12 @@ namespace synobex.xbrl.validator.dao
       filtered = b;
     }
     
-    public virtual bool IsFinished2()
+    public virtual bool IsInconsistency()
     {
       return finished;
     }
     
-    public virtual void IsFinished2(bool b)
+    public virtual void IsInconsistency(bool b)
     {
       finished = b;
     }
@@ -162,27 +162,27 @@ namespace synobex.xbrl.validator.dao
       set { stale = value; }
     }
     
-    public virtual void IsReady2(bool b)
+    public virtual void IsIxbrl(bool b)
     {
       ready = b;
     }
     
-    public virtual bool IsOpen2()
+    public virtual bool IsFrta()
     {
       return open;
     }
     
-    public virtual void IsOpen2(bool b)
+    public virtual void IsFrta(bool b)
     {
       open = b;
     }
     
-    public virtual bool IsStrictMode2()
+    public virtual bool IsDimension()
     {
       return strictMode;
     }
     
-    public virtual void IsStrictMode2(bool b)
+    public virtual void IsDimension(bool b)
     {
       strictMode = b;
     }
@@ -269,22 +269,22 @@ namespace synobex.xbrl.validator.dao
       get { return resourceList; }
     }
     
-    public virtual bool IsValidated2()
+    public virtual bool IsVeldalix()
     {
       return validated;
     }
     
-    public virtual void IsValidated2(bool b)
+    public virtual void IsVeldalix(bool b)
     {
       validated = b;
     }
     
-    public virtual bool IsSaved2()
+    public virtual bool IsUsGaap()
     {
       return saved;
     }
     
-    public virtual void IsSaved2(bool b)
+    public virtual void IsUsGaap(bool b)
     {
       saved = b;
     }
@@ -341,42 +341,42 @@ namespace synobex.xbrl.validator.dao
       schemaName = str;
     }
     
-    public virtual bool IsFinal2()
+    public virtual bool IsImport()
     {
       return isFinal;
     }
     
-    public virtual void IsFinal2(bool b)
+    public virtual void IsImport(bool b)
     {
       isFinal = b;
     }
     
-    public virtual bool IsResolved2()
+    public virtual bool IsXbrl()
     {
       return resolved;
     }
     
-    public virtual void IsResolved2(bool b)
+    public virtual void IsXbrl(bool b)
     {
       resolved = b;
     }
     
-    public virtual bool IsPending()
+    public virtual bool IsFris()
     {
       return pending;
     }
     
-    public virtual void IsPending(bool b)
+    public virtual void IsFris(bool b)
     {
       pending = b;
     }
     
-    public virtual bool IsDirty()
+    public virtual bool IsInstance()
     {
       return dirty;
     }
     
-    public virtual void IsDirty(bool b)
+    public virtual void IsInstance(bool b)
     {
       dirty = b;
     }
@@ -527,7 +527,7 @@ namespace synobex.xbrl.validator.dao
       set { tracing = value; }
     }
     
-    public virtual void IsVerbose2(bool b)
+    public virtual void IsFormula(bool b)
     {
       verbose = b;
     }

@@ -298,7 +298,7 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							text = text2.Substring(0, text2.LastIndexOf('/') + 1);
 						}
-						if (!SharedDAO.getHrefList().contains(text2) && this.dafXBRL.IsSaved2())
+						if (!SharedDAO.getHrefList().contains(text2) && this.dafXBRL.IsUsGaap())
 						{
 							ErrorModel.AddErrorCode("60309", entryLine, text2);
 							continue;

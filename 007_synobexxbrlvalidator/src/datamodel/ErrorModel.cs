@@ -129,7 +129,7 @@ namespace synobex.xbrl.validator.datamodel
                 }
                 try
                 {
-                    if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsPending() == true)
+                    if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsFris() == true)
                     {
                         java.util.HashMap errorType = AddErrorType("FRIS", instance.Lookup2());
                         java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().GetFileName()), errorType);
@@ -405,7 +405,7 @@ namespace synobex.xbrl.validator.datamodel
                 }
                 try
                 {
-                    if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsPending() == true)
+                    if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsFris() == true)
                     {
                         java.util.HashMap errorType = AddErrorType("FRIS", instance.Lookup2());
                         java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().GetFileName()), errorType);

@@ -332,15 +332,15 @@ namespace synobex.xbrl.validator.process
 		}
 
 		/// <summary>
-		/// When the data is dirty, only the instance-side checks run. Otherwise the instance checks
-		/// run only if a context exists, and the schema-side checks run only while IsReady2 is
+		/// With -instance, only the instance-side checks run. Otherwise the instance checks
+		/// run only if a context exists, and the schema-side checks run only while IsIxbrl is
 		/// false.
 		/// </summary>
 		private void StartValidation()
 		{
 			logger.log(Level.INFO, ("Entering startValidation method of CommonValidator"));
 			System.@out.println((new StringBuilder()).append("Common Validation start ").append(System.currentTimeMillis() / 1000L).ToString());
-			if (dataAccess.IsDirty())
+			if (dataAccess.IsInstance())
 			{
 				ValidateSchemaRef();
 				this.ValidateContext();
@@ -360,7 +360,7 @@ namespace synobex.xbrl.validator.process
 					this.ValidateFootNoteLink();
 					this.ValidateItem();
 				}
-				if (!dataAccess.IsReady2())
+				if (!dataAccess.IsIxbrl())
 				{
 					ValidateRootXsd();
 					this.ValidateArcRoleType();

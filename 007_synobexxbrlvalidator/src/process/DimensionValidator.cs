@@ -59,9 +59,9 @@ namespace synobex.xbrl.validator.process
 			// A null entry in the document list would break the validators that run next, so it is
 			// removed first.
 			dao.Documents2().remove((object)null);
-			// A dirty dao is limited to context and fact checks. Arc and schema checks run only
-			// when the dao is clean and IsReady2 is false.
-			if (dao.IsDirty())
+			// With -instance, only the context and fact checks run. Arc and schema checks run only
+			// without it and while IsIxbrl is false.
+			if (dao.IsInstance())
 			{
 				ValidateContext();
 				ValidateInsElement();
@@ -73,7 +73,7 @@ namespace synobex.xbrl.validator.process
 					ValidateContext();
 					ValidateInsElement();
 				}
-				if (!dao.IsReady2())
+				if (!dao.IsIxbrl())
 				{
 					java.lang.System.@out.println(new java.lang.StringBuilder().append("Arcs Validaion start: ").append(java.lang.System.currentTimeMillis() / 1000L).toString());
 					ValidateArcs();

@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.process
                 {
                     // Saved documents are skipped unless the run is final. Skipped documents get
                     // no file entry in the error map.
-                    if (((Document)(candidates.get(i))).IsSaved2() && !validationData.IsFinal2())
+                    if (((Document)(candidates.get(i))).IsSaved2() && !validationData.IsImport())
                     {
                         continue;
                     }

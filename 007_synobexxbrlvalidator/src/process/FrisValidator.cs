@@ -211,9 +211,9 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         {
             java.lang.Throwable.instancehelper_printStackTrace(exception);
         }
-        // The ixt prefix is excused only when IsReady2 is set. Every prefix still left in Keys at
+        // The ixt prefix is excused only when IsIxbrl is set. Every prefix still left in Keys at
         // this point is reported together as fris_2.1.7.
-        if (localDao.IsReady2() && context.Keys.contains("ixt"))
+        if (localDao.IsIxbrl() && context.Keys.contains("ixt"))
         {
             context.Keys.remove("ixt");
         }

@@ -280,7 +280,7 @@ namespace synobex.xbrl.validator.process
             }
             for (int i = 0; i < this.referencedSchemas.size(); i++)
             {
-                if (((synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i)).IsRegistered() && !this.ppOut.IsFinal2())
+                if (((synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i)).IsRegistered() && !this.ppOut.IsImport())
                 {
                     continue;
                 }
@@ -335,7 +335,7 @@ namespace synobex.xbrl.validator.process
                 for (int index = 0; index < this.referencedSchemas.size(); index++)
                 {
                     synobex.xbrl.validator.dao.ConceptDefinition schema = (synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(index);
-                    if (schema.IsRegistered() && !this.ppOut.IsFinal2())
+                    if (schema.IsRegistered() && !this.ppOut.IsImport())
                     {
                         continue;
                     }
@@ -493,7 +493,7 @@ namespace synobex.xbrl.validator.process
             logger.log((org.apache.log4j.Priority) org.apache.log4j.Level.INFO, "Entering roleRefValidation method of USGAAPValidator");
             for (int i = 0; i < this.referencedSchemas.size(); i++)
             {
-                if (((synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i)).IsRegistered() && !this.ppOut.IsFinal2())
+                if (((synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i)).IsRegistered() && !this.ppOut.IsImport())
                 {
                     continue;
                 }
@@ -558,7 +558,7 @@ namespace synobex.xbrl.validator.process
                 string str = this.ppOut.Context().Name().Substring(0, this.ppOut.Context().Name().IndexOf('-'));
                 for (int i = 0; i < this.referencedSchemaURIs.size(); i++)
                 {
-                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsFinal2())
+                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsImport())
                     {
                         continue;
                     }
@@ -675,7 +675,7 @@ namespace synobex.xbrl.validator.process
                 for (int i = 0; i < this.referencedSchemas.size(); i++)
                 {
                     synobex.xbrl.validator.dao.ConceptDefinition schema = (synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i);
-                    if (schema.IsRegistered() && !this.ppOut.IsFinal2() && !targetDocFileNames.contains(schema.GetKey()))
+                    if (schema.IsRegistered() && !this.ppOut.IsImport() && !targetDocFileNames.contains(schema.GetKey()))
                     {
                         continue;
                     }
@@ -708,7 +708,7 @@ namespace synobex.xbrl.validator.process
                 new synobex.xbrl.validator.ElementValidators.RootXsdValidator(this.ppOut);
                 for (int i = 0; i < this.referencedSchemaURIs.size(); i++)
                 {
-                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsFinal2())
+                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsImport())
                     {
                         continue;
                     }

@@ -518,22 +518,22 @@ namespace synobex.xbrl.validator.process
             // it also loads the US GAAP labels.
             if (list.contains("-all"))
             {
-                document.IsSaved2(true);
-                document.IsStrictMode2(true);
-                document.IsOpen2(true);
-                document.IsPending(true);
-                document.IsResolved2(true);
-                document.IsFinished2(true);
+                document.IsUsGaap(true);
+                document.IsDimension(true);
+                document.IsFrta(true);
+                document.IsFris(true);
+                document.IsXbrl(true);
+                document.IsInconsistency(true);
                 this.loadLbelFile(document);
             }
             if (list.contains("-usgaap"))
             {
-                document.IsSaved2(true);
+                document.IsUsGaap(true);
                 this.loadLbelFile(document);
             }
             if (list.contains("-xbrl"))
             {
-                document.IsResolved2(true);
+                document.IsXbrl(true);
             }
             if (list.contains("-fris"))
             {
@@ -541,42 +541,42 @@ namespace synobex.xbrl.validator.process
                 // "-frtaDisable" is given. "-frta" enables them regardless.
                 if (!list.contains("-ixbrl") && !list.contains("-frtaDisable"))
                 {
-                    document.IsOpen2(true);
+                    document.IsFrta(true);
                 }
-                document.IsPending(true);
+                document.IsFris(true);
             }
             if (list.contains("-frta"))
             {
-                document.IsOpen2(true);
+                document.IsFrta(true);
             }
             if (list.contains("-dimension"))
             {
-                document.IsStrictMode2(true);
+                document.IsDimension(true);
             }
             if (list.contains("-import"))
             {
-                document.IsFinal2(true);
+                document.IsImport(true);
             }
             if (list.contains("-instance"))
             {
-                document.IsDirty(true);
+                document.IsInstance(true);
             }
             if (list.contains("-ixbrl"))
             {
-                document.IsReady2(true);
-                document.IsDirty(true);
+                document.IsIxbrl(true);
+                document.IsInstance(true);
             }
             if (list.contains("-veldalix"))
             {
-                document.IsValidated2(true);
+                document.IsVeldalix(true);
             }
             if (list.contains("-inconsistency"))
             {
-                document.IsFinished2(true);
+                document.IsInconsistency(true);
             }
             if (list.contains("-formula"))
             {
-                document.IsVerbose2(true);
+                document.IsFormula(true);
             }
             logger.log(Level.INFO, "Exiting setFlag method of Validator.");
         }
@@ -637,36 +637,36 @@ namespace synobex.xbrl.validator.process
                 java.lang.Thread ixbrlThread = new java.lang.Thread(new IxbrlValidator(document));
                 java.lang.Thread veldalixThread = new java.lang.Thread(new EvtaBexTask(document));
                 commonThread.start();
-                if (document.IsReady2())
+                if (document.IsIxbrl())
                 {
                     ixbrlThread.start();
                 }
-                if (document.IsResolved2())
+                if (document.IsXbrl())
                 {
                     xbrlThread.start();
                 }
-                if (document.IsOpen2())
+                if (document.IsFrta())
                 {
                     frtaThread.start();
                 }
-                if (document.IsPending())
+                if (document.IsFris())
                 {
                     frisThread.start();
                 }
-                if (document.IsStrictMode2())
+                if (document.IsDimension())
                 {
                     dimensionThread.start();
                 }
-                if (document.IsSaved2())
+                if (document.IsUsGaap())
                 {
                     usGaapThread.start();
                     bestPracticeThread.start();
                 }
-                if (document.IsValidated2())
+                if (document.IsVeldalix())
                 {
                     veldalixThread.start();
                 }
-                if (document.IsFinished2())
+                if (document.IsInconsistency())
                 {
                     inconsistencyThread.start();
                 }
@@ -674,36 +674,36 @@ namespace synobex.xbrl.validator.process
                 // checks run, or a running thread could be left unjoined. After all joins, every
                 // started check has finished before the report is built.
                 commonThread.join();
-                if (document.IsReady2())
+                if (document.IsIxbrl())
                 {
                     ixbrlThread.join();
                 }
-                if (document.IsResolved2())
+                if (document.IsXbrl())
                 {
                     xbrlThread.join();
                 }
-                if (document.IsOpen2())
+                if (document.IsFrta())
                 {
                     frtaThread.join();
                 }
-                if (document.IsPending())
+                if (document.IsFris())
                 {
                     frisThread.join();
                 }
-                if (document.IsStrictMode2())
+                if (document.IsDimension())
                 {
                     dimensionThread.join();
                 }
-                if (document.IsSaved2())
+                if (document.IsUsGaap())
                 {
                     bestPracticeThread.join();
                     usGaapThread.join();
                 }
-                if (document.IsValidated2())
+                if (document.IsVeldalix())
                 {
                     veldalixThread.join();
                 }
-                if (document.IsFinished2())
+                if (document.IsInconsistency())
                 {
                     inconsistencyThread.join();
                 }
@@ -769,7 +769,7 @@ namespace synobex.xbrl.validator.process
                         arcsValidator.Validate(document);
                         if (list.contains("-ixbrl"))
                         {
-                            document.IsReady2(true);
+                            document.IsIxbrl(true);
                         }
                         ModelLoader.ValidateSchemaSet(document);
                         if (!document.IsComplete())
@@ -1473,7 +1473,7 @@ namespace synobex.xbrl.validator.process
         /// <summary>
         /// Starts the enabled checks without joining any of them. The method returns while the
         /// threads may still be running, so the caller must wait before reading the results. Here
-        /// the inconsistency checks follow the FRTA flag rather than IsFinished2.
+        /// the inconsistency checks follow the FRTA flag rather than IsInconsistency.
         /// </summary>
         public virtual void startWebValidation(LocalDao document)
         {
@@ -1492,33 +1492,33 @@ namespace synobex.xbrl.validator.process
                 java.lang.Thread ixbrlThread = new java.lang.Thread(new IxbrlValidator(document));
                 java.lang.Thread veldalixThread = new java.lang.Thread(new EvtaBexTask(document));
                 commonThread.start();
-                if (document.IsReady2())
+                if (document.IsIxbrl())
                 {
                     ixbrlThread.start();
                 }
-                if (document.IsResolved2())
+                if (document.IsXbrl())
                 {
                     xbrlThread.start();
                 }
-                if (document.IsOpen2())
+                if (document.IsFrta())
                 {
                     frtaThread.start();
                     inconsistencyThread.start();
                 }
-                if (document.IsPending())
+                if (document.IsFris())
                 {
                     frisThread.start();
                 }
-                if (document.IsStrictMode2())
+                if (document.IsDimension())
                 {
                     dimensionThread.start();
                 }
-                if (document.IsSaved2())
+                if (document.IsUsGaap())
                 {
                     usGaapThread.start();
                     bestPracticeThread.start();
                 }
-                if (document.IsValidated2())
+                if (document.IsVeldalix())
                 {
                     veldalixThread.start();
                 }

@@ -54,7 +54,7 @@ namespace synobex.xbrl.validator.process
 			Log.log(Level.INFO, "Entering startValidation method of XBRLValidator");
 			// A dirty dao runs only the instance checks, even when the context is null; the root
 			// check is skipped without a context. The taxonomy checks below never run on this path.
-			if (dao.IsDirty())
+			if (dao.IsInstance())
 			{
 				// The instance checks run in the same order on both paths. Keep the two lists
 				// matching if either one changes.
@@ -74,7 +74,7 @@ namespace synobex.xbrl.validator.process
 			else
 			{
 				// On a clean dao, the instance checks need a context and are skipped without one.
-				// The taxonomy checks after them depend only on IsReady2.
+				// The taxonomy checks after them depend only on IsIxbrl.
 				if (dao.Context() != null)
 				{
 					ValidateRoot();
@@ -87,10 +87,10 @@ namespace synobex.xbrl.validator.process
 					ValidateInstanceRoleRef();
 					ValidateInstanceArcRoleRef();
 				}
-				// The taxonomy checks run only while IsReady2 is false. They share the same
+				// The taxonomy checks run only while IsIxbrl is false. They share the same
 				// xbrlErrors map as the instance checks, so errors from both passes build up
 				// together.
-				if (!dao.IsReady2())
+				if (!dao.IsIxbrl())
 				{
 					ValidateArcRoleType();
 					ValidateArcRoleRef();
@@ -245,10 +245,10 @@ namespace synobex.xbrl.validator.process
 				// run.
 				for (int i = 0; i < documents.size(); i++)
 				{
-					// A registered document is skipped unless dao.IsFinal2() is true. While the
+					// A registered document is skipped unless dao.IsImport() is true. While the
 					// skip applies, that document gets no error entry and is not compared with
 					// later documents.
-					if (((ConceptDefinition)documents.get(i)).IsRegistered() && !dao.IsFinal2())
+					if (((ConceptDefinition)documents.get(i)).IsRegistered() && !dao.IsImport())
 					{
 						continue;
 					}
