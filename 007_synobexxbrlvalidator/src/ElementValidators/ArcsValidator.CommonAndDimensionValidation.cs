@@ -18,7 +18,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < documents.size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition) documents.get(i);
-                    // Registered documents are skipped unless arcDao.IsFinal2 is set, so on a
+                    // Registered documents are skipped unless arcDao.IsImport is set, so on a
                     // non-final pass only unregistered documents get file entries and errors.
                     if (definition.IsRegistered() && !arcDao.IsImport())
                         continue;
@@ -71,7 +71,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         // before the next call overwrites it.
                         int result = this.CheckClosed(arc);
                         // A CheckClosed value of 2 counts only on notAll arcs and only when
-                        // IsSaved2 is set. A value of 1 counts for any arcrole in strict mode.
+                        // IsUsGaap is set. A value of 1 counts for any arcrole in strict mode.
                         if (result == 2 && arc.GetType().Equals("http://xbrl.org/int/dim/arcrole/notAll") && arcDao.IsUsGaap())
                         {
                             ErrorModel.AddErrorCode("61606", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
@@ -95,8 +95,8 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             ErrorModel.AddErrorCode("xbrl_arc_11", xbrlErrors, arc.GetHref() + "!!" + arc.GetLine());
                         }
-                        // CheckUse maps to two rule sets: 1 goes to the xbrl map when IsResolved2
-                        // is set, and 2 goes to the frta map when IsOpen2 is set.
+                        // CheckUse maps to two rule sets: 1 goes to the xbrl map when IsXbrl
+                        // is set, and 2 goes to the frta map when IsFrta is set.
                         result = this.CheckUse(arc);
                         if (result == 1 && arcDao.IsXbrl())
                         {

@@ -696,7 +696,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					bool flag5 = this.localDao.IsUsGaap();
 					if (flag5)
 					{
-						// When IsSaved2 holds, 60507 can come both from the grouped report above
+						// When IsUsGaap holds, 60507 can come both from the grouped report above
 						// and from this per-context check.
 						this.CheckEqualContexts((ContextAnalyzer)list.get(num), queryContext, treeMap2);
 					}

@@ -1082,7 +1082,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < definitions.size(); i++)
                 {
-                    // Registered documents are skipped unless IsFinal2() is set; every public
+                    // Registered documents are skipped unless IsImport() is set; every public
                     // entry point applies the same rule.
                     if (definitions.get(i) != null && ((ConceptDefinition)definitions.get(i)).IsRegistered() && !this.localDao.IsImport())
                     {
@@ -1145,7 +1145,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     int result = this.CheckEdgarExtendedTypeLabel(link, definition);
                     if (result == 1)
                     {
-                        // IsSaved2() and IsOpen2() are tested independently, so one link can be
+                        // IsUsGaap() and IsFrta() are tested independently, so one link can be
                         // recorded in both maps.
                         if (this.localDao.IsUsGaap())
                         {

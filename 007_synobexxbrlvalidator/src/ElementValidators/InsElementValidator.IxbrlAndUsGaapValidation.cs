@@ -167,7 +167,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
         /// <summary>
         /// Collects presentation-link members for unregistered concepts, or for all concepts when
-        /// IsFinal2 is set. It then checks the US-GAAP string-typed items in each candidate
+        /// IsImport is set. It then checks the US-GAAP string-typed items in each candidate
         /// document and files errors per document.
         /// </summary>
         public virtual void ValidateXsdElementForUSGAAP(java.util.HashMap hm)
@@ -178,7 +178,7 @@ namespace synobex.xbrl.validator.ElementValidators
             java.util.ArrayList arrayList = new java.util.ArrayList();
             for (int i = 0; i < this.dataAccess.Documents2().size(); i++)
             {
-                // Already-registered concepts are skipped unless IsFinal2 is set, which forces
+                // Already-registered concepts are skipped unless IsImport is set, which forces
                 // every concept to be processed.
                 if (!((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() || this.dataAccess.IsImport())
                 {
@@ -197,7 +197,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < this.dataAccess.Candidates2().size(); i++)
                 {
-                    // Documents already saved are skipped unless IsFinal2 is set, mirroring the
+                    // Documents already saved are skipped unless IsImport is set, mirroring the
                     // concept filter above.
                     if (!((Document)this.dataAccess.Candidates2().get(i)).IsSaved2() || this.dataAccess.IsImport())
                     {

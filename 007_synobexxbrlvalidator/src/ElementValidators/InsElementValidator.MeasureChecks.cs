@@ -152,8 +152,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					Unit unit = (Unit)queryContext.Functions2().get(i);
 					if (element.GetContent().Equals(unit.GetUnitId()))
 					{
-						// Unlike the shares branch, the IsResolved2 test is inside each condition,
-						// so the ISO check below runs even when IsResolved2 is false.
+						// Unlike the shares branch, the IsXbrl test is inside each condition,
+						// so the ISO check below runs even when IsXbrl is false.
 						if (this.CheckMeasure(unit) == 1 && this.dataAccess.IsXbrl())
 						{
 							ErrorModel.AddErrorCode("xbrl_measure2", errorMap, "id = " + element.GetNamespaceUri() + " Reportvalue = " + element.GetText() + "!!" + element.GetLine());

@@ -27,7 +27,7 @@ namespace synobex.xbrl.validator.ElementValidators{
 			ConceptDefinition usgaap_links_list = null;
 
 			// Picks the first definition-linkbase concept definition, skipping registered ones
-			// while IsFinal2() is false. If none matches, usgaap_links_list stays null and is
+			// while IsImport() is false. If none matches, usgaap_links_list stays null and is
 			// still passed to CollectHypercubeMembers and CheckItemDimensionHypercube.
 			for( int i = 0 ; i < link_list.size() ; ++i ) {
 				if(  ((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() && (! this.dataAccess.IsImport())){

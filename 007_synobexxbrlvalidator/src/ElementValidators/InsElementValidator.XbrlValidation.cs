@@ -84,7 +84,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     {
                                         break;
                                     }
-                                    // Enumerated values are checked only when IsReady2 is true and
+                                    // Enumerated values are checked only when IsIxbrl is true and
                                     // the type is one of the eight listed names, with or without
                                     // the "uk-types:" prefix. A result of 1 from
                                     // CheckEnumeratedValue is reported as an invalid value; the

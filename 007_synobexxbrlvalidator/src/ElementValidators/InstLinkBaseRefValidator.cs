@@ -109,13 +109,13 @@ namespace synobex.xbrl.validator.ElementValidators
 					if (num1 == 1 && this.localDao.IsXbrl())
 					{
 						// Code 1 means an empty href; it is reported only when the DAO says
-						// IsResolved2, so the same empty href yields nothing otherwise.
+						// IsXbrl, so the same empty href yields nothing otherwise.
 						ErrorModel.AddErrorCode("xbrl_linkbaseref_1", treeMap2, new StringBuilder("linkbaseRef!!").append(((LinkArc) list.get(index)).Line()).toString());
 					}
 					else if (num1 == 2)
 					{
 						// Code 2 can raise two independent errors: one into treeMap2 when
-						// IsResolved2, one into treeMap1 when IsPending. Both, either or neither
+						// IsXbrl, one into treeMap1 when IsFris. Both, either or neither
 						// may fire.
 						if (this.localDao.IsXbrl())
 						{

@@ -164,7 +164,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < this.localDao.Documents2().size(); i++)
                 {
                     ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(i);
-                    // Registered documents are validated only when IsFinal2 is set.
+                    // Registered documents are validated only when IsImport is set.
                     if (document.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;

@@ -179,7 +179,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
         /// <summary>
         /// Both maps get an entry for the same file. The "xbrl" codes go to hashMap2 only when
-        /// IsResolved2 is set, and "fris_schemaref_1" goes to hashMap1 only when IsPending is set.
+        /// IsXbrl is set, and "fris_schemaref_1" goes to hashMap1 only when IsFris is set.
         /// With both flags set, one bad reference is reported in both maps.
         /// </summary>
         public virtual void ValidateSchemaRefForCommonValidator(HashMap hashMap1, HashMap hashMap2)

@@ -496,7 +496,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		}
 
 		/// <summary>
-		/// Runs only the duplicate-measure check. IsPending enables the fris finding and IsSaved2
+		/// Runs only the duplicate-measure check. IsFris enables the fris finding and IsUsGaap
 		/// enables the 60511 finding.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -275,7 +275,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			java.util.List list = at.Candidates2();
 			XhtmlValidator validator = new XhtmlValidator();
 			long num = java.lang.System.currentTimeMillis();
-			// IsPending chooses the tuple-aware path, which also receives tm2; otherwise tm2 is
+			// IsFris chooses the tuple-aware path, which also receives tm2; otherwise tm2 is
 			// not used.
 			if (at.IsFris())
 			{

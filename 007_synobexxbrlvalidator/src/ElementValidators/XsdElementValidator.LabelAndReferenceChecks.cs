@@ -490,7 +490,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 
 			// A missing standard label is reported only when some label link exists at all.
-			// IsOpen2 and IsFinished2 choose which map gets the error, and both may apply.
+			// IsFrta and IsInconsistency choose which map gets the error, and both may apply.
 			if (labelLinkFound != 0 && matchCustomLabelfound == 0) {
 				if (document.IsFrta()) {
 					ErrorModel.AddErrorCode("frta_xsd_element_6", frtaTreeMap, xsdElement.GetName() + "!!" + xsdElement.GetOrder());
