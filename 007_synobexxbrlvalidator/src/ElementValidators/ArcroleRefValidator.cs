@@ -244,7 +244,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering validateInstanceArcRoleRefForXBRL method of ArcroleRefValidator");
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().GetFileName()), errorFiles);
-			List arcroleRefs = localDao.Context().Warnings2();
+			List arcroleRefs = localDao.Context().ArcroleRefs();
 			for (int i = 0; i < arcroleRefs.size(); i++)
 			{
 				if (CheckDuplicateRoleUri(((ArcroleRef)arcroleRefs.get(i)).ArcRoleUri(), arcroleRefs) == 1)

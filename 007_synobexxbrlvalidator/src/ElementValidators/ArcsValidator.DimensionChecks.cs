@@ -542,7 +542,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // A null instance has no contexts to check and returns 0.
             if (instance != null)
             {
-                List contexts = instance.Rules2();
+                List contexts = instance.Contexts();
                 string memberName = String.instancehelper_split(arc.GetEnd()
                                                                    .GetNamespaceUri(), "#")[1];
                 for (int i = 0; i < contexts.size(); i++)

@@ -131,7 +131,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private bool MatchesPeriodTypes(synobex.xbrl.validator.dao.Arc2 arc)
         {
             synobex.xbrl.validator.dao.QueryContext versionArcStructure = arcDao.Context();
-            List vArcDiscoverableElementInformationHasPeriodTypeStructure_List = versionArcStructure.Variables2();
+            List vArcDiscoverableElementInformationHasPeriodTypeStructure_List = versionArcStructure.Facts();
             // Keeps the text after "#" and then after the first "_". With "a.xsd#pre_Assets" the
             // name becomes "Assets". With no "_", IndexOf gives -1 and the whole fragment is kept.
             string fromName = arc.GetStart().GetNamespaceUri().Substring(arc.GetStart().GetNamespaceUri().IndexOf("#") + 1);

@@ -30,7 +30,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			bool result;
 			// A pair of equal contexts is stored as a single "a $ b" string in either order, so
 			// both orders are looked up. Identical ids count as equal without a lookup.
-			if (String.instancehelper_equals(str1, str2) || queryContext.Nodes().contains(new StringBuilder().append(str1).append(" $ ").append(str2).toString()) || queryContext.Nodes().contains(new StringBuilder().append(str2).append(" $ ").append(str1).toString()))
+			if (String.instancehelper_equals(str1, str2) || queryContext.DuplicateContexts().contains(new StringBuilder().append(str1).append(" $ ").append(str2).toString()) || queryContext.DuplicateContexts().contains(new StringBuilder().append(str2).append(" $ ").append(str1).toString()))
 			{
 				ContextValidator.logger.log(Level.INFO, "Exiting chkContextSEqual, of ContextValidator.");
 				result = true;
@@ -66,7 +66,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering chkId, with String parameter, of ContextValidator.");
 			int num = 0;
-			List list = queryContext.Rules2();
+			List list = queryContext.Contexts();
 			int result;
 			// An empty id returns 1 without scanning the list, so an empty id is reported as
 			// missing and never as a duplicate.
@@ -108,7 +108,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			ContextValidator.logger.log(Level.INFO, "Entering chkContextSEqual, with Context and InstanceDocument parameters, of ContextValidator.");
 			int num = 0;
 			ArrayList arrayList = new ArrayList();
-			List list = queryContext.Rules2();
+			List list = queryContext.Contexts();
 			int num2 = 0;
 			while (num2 < list.size())
 			{
@@ -175,12 +175,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			ContextValidator.logger.log(Level.INFO, "Entering chkContextSEqual, with Context and InstanceDocument parameters, of ContextValidator.");
 			ArrayList arrayList = new ArrayList();
 			int num = 0;
-			while (num < queryContext.Nodes().size())
+			while (num < queryContext.DuplicateContexts().size())
 			{
 				string[] array = new string[2];
 				int num2 = 0;
 				int num3 = 0;
-				StringTokenizer stringTokenizer = new StringTokenizer((string)queryContext.Nodes().get(num), "$");
+				StringTokenizer stringTokenizer = new StringTokenizer((string)queryContext.DuplicateContexts().get(num), "$");
 				while (stringTokenizer.hasMoreElements())
 				{
 					// Each node must split on "$" into at most two tokens, as in "id1 $ id2"; a
@@ -384,33 +384,33 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckUnusedContext(ContextAnalyzer context, QueryContext queryContext)
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering chkUnUsedContext, with Context and InstanceDocument parameters, of ContextValidator.");
-			// A context is used if any element in Variables2 has a local name equal to its id,
+			// A context is used if any element in Facts has a local name equal to its id,
 			// ignoring case. That is checked before the nested records.
-			for (int i = 0; i < queryContext.Variables2().size(); i++)
+			for (int i = 0; i < queryContext.Facts().size(); i++)
 			{
-				bool flag = String.instancehelper_equalsIgnoreCase(context.GetId(), ((Element)queryContext.Variables2().get(i)).GetLocalName());
+				bool flag = String.instancehelper_equalsIgnoreCase(context.GetId(), ((Element)queryContext.Facts().get(i)).GetLocalName());
 				if (flag)
 				{
 					return 0;
 				}
 			}
-			for (int j = 0; j < queryContext.Records2().size(); j++)
+			for (int j = 0; j < queryContext.Tuples().size(); j++)
 			{
-				for (int k = 0; k < ((Element)queryContext.Records2().get(j)).GetChildren().size(); k++)
+				for (int k = 0; k < ((Element)queryContext.Tuples().get(j)).GetChildren().size(); k++)
 				{
 					// As in CheckTupleElement, a child with sequence 1 is searched recursively; only
 					// a match there ends the search, otherwise later children and records are examined.
-					bool flag2 = ((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetSequence() == 1;
+					bool flag2 = ((Element)((Element)queryContext.Tuples().get(j)).GetChildren().get(k)).GetSequence() == 1;
 					if (flag2)
 					{
-						if (this.CheckTupleElement(context, ((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetChildren()) == 0)
+						if (this.CheckTupleElement(context, ((Element)((Element)queryContext.Tuples().get(j)).GetChildren().get(k)).GetChildren()) == 0)
 						{
 							ContextValidator.logger.log(Level.INFO, "Exiting chkUnUsedContext, with Context and InstanceDocument parameters, of ContextValidator.");
 							return 0;
 						}
 						continue;
 					}
-					bool flag3 = String.instancehelper_equalsIgnoreCase(((Element)((Element)queryContext.Records2().get(j)).GetChildren().get(k)).GetLocalName(), context.GetId());
+					bool flag3 = String.instancehelper_equalsIgnoreCase(((Element)((Element)queryContext.Tuples().get(j)).GetChildren().get(k)).GetLocalName(), context.GetId());
 					if (flag3)
 					{
 						ContextValidator.logger.log(Level.INFO, "Exiting chkUnUsedContext, with Context and InstanceDocument parameters, of ContextValidator.");
@@ -639,7 +639,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering validateContextForCommonValidator method of ContextValidator");
 			QueryContext queryContext = this.localDao.Context();
-			List list = queryContext.Rules2();
+			List list = queryContext.Contexts();
 			// Each error map is keyed by the HTML-escaped file name, so one file's errors are kept
 			// together in the report.
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), hm1);
@@ -649,12 +649,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			string text = null;
 			// Only the first dei:DocumentType element is used. If there is none, text stays null
 			// and the form-type tests below throw, which ends the per-context loop.
-			for (int i = 0; i < queryContext.Variables2().size(); i++)
+			for (int i = 0; i < queryContext.Facts().size(); i++)
 			{
-				bool flag = String.instancehelper_equals(((Element)queryContext.Variables2().get(i)).GetName(), "dei:DocumentType");
+				bool flag = String.instancehelper_equals(((Element)queryContext.Facts().get(i)).GetName(), "dei:DocumentType");
 				if (flag)
 				{
-					text = ((Element)queryContext.Variables2().get(i)).GetText();
+					text = ((Element)queryContext.Facts().get(i)).GetText();
 					break;
 				}
 			}
@@ -707,7 +707,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						if (flag7)
 						{
 							// In messages, "!!" separates the context id from its line number.
-							ErrorModel.AddErrorCode("60508", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetId()).append("!!").append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetLine()).toString());
+							ErrorModel.AddErrorCode("60508", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Contexts().get(num)).GetId()).append("!!").append(((ContextAnalyzer)queryContext.Contexts().get(num)).GetLine()).toString());
 						}
 						bool flag8 = this.localDao.IsFris();
 						if (flag8)
@@ -717,7 +717,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// A null b() would make the first test true, and the lookup would then search
 					// the list of c() values for null.
-					string startDate = ((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate();
+					string startDate = ((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate();
 					// A non-empty b() that also appears among the collected c() values raises
 					// 60509, but only for the form types listed below.
 					bool flag9 = !String.instancehelper_equals(startDate, "") && this.CheckUsGaapDurationStartDateEndDate(startDate, arrayList) == 1 && this.localDao.IsUsGaap();
@@ -726,18 +726,18 @@ namespace synobex.xbrl.validator.ElementValidators
 						bool flag12 = String.instancehelper_equals(text, "20-F") || String.instancehelper_equals(text, "40-F") || String.instancehelper_equals(text, "10-Q") || String.instancehelper_equals(text, "10-K") || String.instancehelper_equals(text, "10") || String.instancehelper_equals(text, "N-CSR") || String.instancehelper_equals(text, "N-Q") || String.instancehelper_equals(text, "N-CSRS");
 						if (flag12)
 						{
-							ErrorModel.AddErrorCode("60509", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate()).append(" ").append(this.GetContextIdsForEndDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate(), queryContext.Rules2())).append("!!").toString());
+							ErrorModel.AddErrorCode("60509", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate()).append(" ").append(this.GetContextIdsForEndDate(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate(), queryContext.Contexts())).append("!!").toString());
 						}
 					}
 					// A context with an empty b() whose c() appears among the collected b() values
 					// raises 60510, again only for the listed form types.
-					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().StartDate(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate(), arrayList2) == 1 && this.localDao.IsUsGaap();
+					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().EndDate(), arrayList2) == 1 && this.localDao.IsUsGaap();
 					if (flag14)
 					{
 						bool flag17 = String.instancehelper_equals(text, "20-F") || String.instancehelper_equals(text, "40-F") || String.instancehelper_equals(text, "10-Q") || String.instancehelper_equals(text, "10-K") || String.instancehelper_equals(text, "10") || String.instancehelper_equals(text, "N-CSR") || String.instancehelper_equals(text, "N-Q") || String.instancehelper_equals(text, "N-CSRS");
 						if (flag17)
 						{
-							ErrorModel.AddErrorCode("60510", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate()).append(" ").append(this.GetContextIdsForStartDate(((ContextAnalyzer)queryContext.Rules2().get(num)).GetPeriod().EndDate(), queryContext.Rules2())).append("!!").toString());
+							ErrorModel.AddErrorCode("60510", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().EndDate()).append(" ").append(this.GetContextIdsForStartDate(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().EndDate(), queryContext.Contexts())).append("!!").toString());
 						}
 					}
 					num++;
@@ -758,7 +758,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				QueryContext queryContext = this.localDao.Context();
-				List list = queryContext.Rules2();
+				List list = queryContext.Contexts();
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), hm);
 				for (int i = 0; i < list.size(); i++)
 				{
@@ -782,7 +782,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateContextForXbrl(HashMap hm)
 		{
 			ContextValidator.logger.log(Level.INFO, "Entering validateContextForXBRL method of ContextValidator ...");
-			List list = this.localDao.Context().Rules2();
+			List list = this.localDao.Context().Contexts();
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name()), hm);
 			try
 			{
@@ -874,7 +874,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name()), hm);
 				HashSet hashSet = new HashSet();
-				List list = this.localDao.Context().Rules2();
+				List list = this.localDao.Context().Contexts();
 				for (int i = 0; i < list.size(); i++)
 				{
 					// Empty values are skipped here. Only non-empty values that fail the format
@@ -891,23 +891,23 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 				}
 				int num = 0;
-				while (num < this.localDao.Context().Rules2().size())
+				while (num < this.localDao.Context().Contexts().size())
 				{
 					// The set gathers the value checked by CheckEdgarIdentifierSchemeValue for
 					// every context. More than one distinct value raises 60503 once for the whole
 					// file.
-					hashSet.add(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().GetQName().GetPrefix());
+					hashSet.add(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetContext().GetQName().GetPrefix());
 					ArrayList arrayList = new ArrayList();
 					ArrayList arrayList3 = new ArrayList();
 					ArrayList arrayList4 = new ArrayList();
-					((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).BuildDimensions(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment(), ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext(), arrayList, arrayList3, arrayList4);
+					((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).BuildDimensions(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetSegment(), ((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetContext(), arrayList, arrayList3, arrayList4);
 					arrayList.addAll(arrayList4);
 					ArrayList arrayList5 = new ArrayList();
-					for (int k = 0; k < ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment().GetExplicitMembers().size(); k++)
+					for (int k = 0; k < ((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetSegment().GetExplicitMembers().size(); k++)
 					{
-						arrayList5.add(((DimensionKey)((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetSegment().GetExplicitMembers().get(k)).GetDimension());
+						arrayList5.add(((DimensionKey)((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetSegment().GetExplicitMembers().get(k)).GetDimension());
 					}
-					List list2 = ((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().GetAttributes().GetExplicitMembers();
+					List list2 = ((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetContext().GetAttributes().GetExplicitMembers();
 					for (int l = 0; l < list2.size(); l++)
 					{
 						// Null entries in this list are skipped.
@@ -917,16 +917,16 @@ namespace synobex.xbrl.validator.ElementValidators
 							arrayList5.add(((DimensionKey)list2.get(l)).GetDimension());
 						}
 					}
-					bool flag4 = this.CheckEdgarIdentifierScheme((ContextAnalyzer)this.localDao.Context().Rules2().get(num)) == 1;
+					bool flag4 = this.CheckEdgarIdentifierScheme((ContextAnalyzer)this.localDao.Context().Contexts().get(num)) == 1;
 					if (flag4)
 					{
-						ErrorModel.AddErrorCode("60501", treeMap, new StringBuilder().append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetId()).append("!!").append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetLine()).toString());
+						ErrorModel.AddErrorCode("60501", treeMap, new StringBuilder().append(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetId()).append("!!").append(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetLine()).toString());
 					}
-					bool flag5 = this.CheckEdgarIdentifierSchemeValue((ContextAnalyzer)this.localDao.Context().Rules2().get(num)) == 1;
+					bool flag5 = this.CheckEdgarIdentifierSchemeValue((ContextAnalyzer)this.localDao.Context().Contexts().get(num)) == 1;
 					if (flag5)
 					{
-						string text = new StringBuilder().append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetId()).append(" - ").append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetContext().GetQName().GetPrefix()).toString();
-						ErrorModel.AddErrorCode("60502", treeMap, new StringBuilder().append(text).append("!!").append(((ContextAnalyzer)this.localDao.Context().Rules2().get(num)).GetLine()).toString());
+						string text = new StringBuilder().append(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetId()).append(" - ").append(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetContext().GetQName().GetPrefix()).toString();
+						ErrorModel.AddErrorCode("60502", treeMap, new StringBuilder().append(text).append("!!").append(((ContextAnalyzer)this.localDao.Context().Contexts().get(num)).GetLine()).toString());
 					}
 					num++;
 				}

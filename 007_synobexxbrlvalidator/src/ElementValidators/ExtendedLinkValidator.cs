@@ -418,12 +418,12 @@ namespace synobex.xbrl.validator.ElementValidators
             // locator's document code. The same index can be added more than once.
             for (int i = 0; i < aliasHrefs.size(); i++)
             {
-                for (int j = 0; j < context.Variables2().size(); j++)
+                for (int j = 0; j < context.Facts().size(); j++)
                 {
                     for (int k = 0; k < locators.size(); k++)
                     {
                         Locator locator = (Locator)locators.get(k);
-                        string elementName = ((Element)context.Variables2().get(j)).GetName();
+                        string elementName = ((Element)context.Facts().get(j)).GetName();
                         if (java.lang.String.instancehelper_equals(locator.GetHref(), essenceHref))
                         {
                             if (java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(elementName, java.lang.String.instancehelper_indexOf(elementName, ":") + 1), locator.GetDocument().GetCode()))
@@ -441,17 +441,17 @@ namespace synobex.xbrl.validator.ElementValidators
             if (matches.size() > 0)
             {
                 // Matches are compared in consecutive pairs (0-1, 1-2, …). The first differing
-                // pair returns 1. A pair that is neither linked through Nodes() nor equal in local
+                // pair returns 1. A pair that is neither linked through DuplicateContexts() nor equal in local
                 // name returns 0 immediately, and the remaining pairs are not checked.
                 for (int i = 0; i < matches.size(); i++)
                 {
                     if (matches.size() > 1 && i + 1 < matches.size())
                     {
-                        Element first = (Element)context.Variables2().get(((java.lang.Integer)matches.get(i)).intValue());
-                        Element second = (Element)context.Variables2().get(((java.lang.Integer)matches.get(i + 1)).intValue());
-                        // Two facts count as the same concept when Nodes() holds "a$b" in either
+                        Element first = (Element)context.Facts().get(((java.lang.Integer)matches.get(i)).intValue());
+                        Element second = (Element)context.Facts().get(((java.lang.Integer)matches.get(i + 1)).intValue());
+                        // Two facts count as the same concept when DuplicateContexts() holds "a$b" in either
                         // order, or when their local names are equal.
-                        if (context.Nodes().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)first.GetLocalName())).append("$").append(second.GetLocalName()).toString()) || context.Nodes().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)second.GetLocalName())).append("$").append(first.GetLocalName()).toString()) || java.lang.String.instancehelper_equals(first.GetLocalName(), second.GetLocalName()))
+                        if (context.DuplicateContexts().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)first.GetLocalName())).append("$").append(second.GetLocalName()).toString()) || context.DuplicateContexts().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)second.GetLocalName())).append("$").append(first.GetLocalName()).toString()) || java.lang.String.instancehelper_equals(first.GetLocalName(), second.GetLocalName()))
                         {
                             // Differing content on the two facts is only an error if the
                             // referenced units differ. Units differ when the second unit's
@@ -460,14 +460,14 @@ namespace synobex.xbrl.validator.ElementValidators
                             // this step.
                             if (!java.lang.String.instancehelper_equals(first.GetContent(), second.GetContent()))
                             {
-                                for (int j = 0; j < context.Functions2().size(); j++)
+                                for (int j = 0; j < context.Units().size(); j++)
                                 {
-                                    Unit firstUnit = (Unit)context.Functions2().get(j);
+                                    Unit firstUnit = (Unit)context.Units().get(j);
                                     if (java.lang.String.instancehelper_equals(firstUnit.GetUnitId(), first.GetContent()))
                                     {
-                                        for (int k = 0; k < context.Functions2().size(); k++)
+                                        for (int k = 0; k < context.Units().size(); k++)
                                         {
-                                            Unit secondUnit = (Unit)context.Functions2().get(k);
+                                            Unit secondUnit = (Unit)context.Units().get(k);
                                             if (java.lang.String.instancehelper_equals(secondUnit.GetUnitId(), second.GetContent()))
                                             {
                                                 if (firstUnit.GetMeasure1().containsAll((java.util.Collection)secondUnit.GetMeasure1()) && firstUnit.GetMeasure2().containsAll((java.util.Collection)secondUnit.GetMeasure2()))
@@ -534,12 +534,12 @@ namespace synobex.xbrl.validator.ElementValidators
             }
             else
             {
-                // When no top-level variable matched, the children of each record in Records2()
+                // When no top-level variable matched, the children of each record in Tuples()
                 // are searched instead. In this branch, an unrelated pair returns 1 rather than 0,
                 // and differing content returns 1 without comparing units.
-                for (int i = 0; i < context.Records2().size(); i++)
+                for (int i = 0; i < context.Tuples().size(); i++)
                 {
-                    java.util.List children = ((Element)context.Records2().get(i)).GetChildren();
+                    java.util.List children = ((Element)context.Tuples().get(i)).GetChildren();
                     matches.clear();
                     for (int j = 0; j < children.size(); j++)
                     {
@@ -571,7 +571,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             Element first = (Element)children.get(((java.lang.Integer)matches.get(j)).intValue());
                             Element second = (Element)children.get(((java.lang.Integer)matches.get(j + 1)).intValue());
-                            if (context.Nodes().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)first.GetLocalName())).append("$").append(second.GetLocalName()).toString()) || context.Nodes().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)second.GetLocalName())).append("$").append(first.GetLocalName()).toString()) || java.lang.String.instancehelper_equals(first.GetLocalName(), second.GetLocalName()))
+                            if (context.DuplicateContexts().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)first.GetLocalName())).append("$").append(second.GetLocalName()).toString()) || context.DuplicateContexts().contains(new java.lang.StringBuilder(java.lang.String.valueOf((object)second.GetLocalName())).append("$").append(first.GetLocalName()).toString()) || java.lang.String.instancehelper_equals(first.GetLocalName(), second.GetLocalName()))
                             {
                                 if (!java.lang.String.instancehelper_equals(first.GetContent(), second.GetContent()))
                                 {
@@ -909,10 +909,10 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 while (iterator.hasNext())
                 {
-                    index = this.localDao.Context().Variables2().indexOf(new Element((string)iterator.next()));
+                    index = this.localDao.Context().Facts().indexOf(new Element((string)iterator.next()));
                     if (index != -1)
                     {
-                        prefixes.add(((Element)this.localDao.Context().Variables2().get(index)).GetPrefix());
+                        prefixes.add(((Element)this.localDao.Context().Facts().get(index)).GetPrefix());
                     }
                 }
                 if (prefixes.size() > 1)
@@ -924,10 +924,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 prefixes = new java.util.HashSet();
                 while (iterator.hasNext())
                 {
-                    index = this.localDao.Context().Variables2().indexOf(new Element((string)iterator.next()));
+                    index = this.localDao.Context().Facts().indexOf(new Element((string)iterator.next()));
                     if (index != -1)
                     {
-                        prefixes.add(((Element)this.localDao.Context().Variables2().get(index)).GetPrefix());
+                        prefixes.add(((Element)this.localDao.Context().Facts().get(index)).GetPrefix());
                     }
                 }
                 if (prefixes.size() > 1)
@@ -1052,9 +1052,9 @@ namespace synobex.xbrl.validator.ElementValidators
                             return 1;
                         }
                         string requiredName = target.GetDocument().GetCode();
-                        for (int j = 0; j < context.Variables2().size(); j++)
+                        for (int j = 0; j < context.Facts().size(); j++)
                         {
-                            string elementName = ((Element)context.Variables2().get(j)).GetName();
+                            string elementName = ((Element)context.Facts().get(j)).GetName();
                             if (java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(elementName, java.lang.String.instancehelper_indexOf(elementName, ":") + 1), requiredName))
                             {
                                 return 0;

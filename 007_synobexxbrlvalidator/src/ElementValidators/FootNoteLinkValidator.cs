@@ -371,7 +371,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				QueryContext query = this.Context.Context();
-				List footNoteLinks = query.Constants2();
+				List footNoteLinks = query.FootnoteLinks();
 				TreeMap frisTarget = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(query.Name()), frisErrors);
 				TreeMap usGaapTarget = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(query.Name()), usGaapErrors);
 				TreeMap xbrlTarget = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(query.Name()), xbrlErrors);
@@ -462,16 +462,16 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				QueryContext query = this.Context.Context();
-				List footNoteLinks = query.Constants2();
+				List footNoteLinks = query.FootnoteLinks();
 				TreeMap target = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(query.Name()), errors);
 				for (int i = 0; i < footNoteLinks.size(); i++)
 				{
-					List children = ((FootNoteLink)query.Constants2().@get(i)).GetArcEntries();
+					List children = ((FootNoteLink)query.FootnoteLinks().@get(i)).GetArcEntries();
 					for (int j = 0; j < children.size(); j++)
 					{
 						if (!String.instancehelper_equals((string)children.@get(j), "#text") && !String.instancehelper_equals((string)children.@get(j), "") && this.CheckFootNoteLinkChild((string)children.@get(j)) == 1)
 						{
-							ErrorModel.AddErrorCode("fris_2.9.1", target, new StringBuilder().append((string)children.@get(j)).append("!!").append(((FootNoteLink)query.Constants2().@get(i)).GetLine()).toString());
+							ErrorModel.AddErrorCode("fris_2.9.1", target, new StringBuilder().append((string)children.@get(j)).append("!!").append(((FootNoteLink)query.FootnoteLinks().@get(i)).GetLine()).toString());
 						}
 					}
 					if (this.CheckLinkType((FootNoteLink)footNoteLinks.@get(i)) == 1)
@@ -499,12 +499,12 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateFootNoteLinksForXbrl(HashMap errors)
 		{
 			FootNoteLinkValidator.logger.log(Level.INFO, "Entering validateFootNoteLinkForXBRL of FootNoteLinkValidator.");
-			List footNoteLinks = this.Context.Context().Constants2();
+			List footNoteLinks = this.Context.Context().FootnoteLinks();
 			ArrayList elements = new ArrayList();
-			elements.addAll(this.Context.Context().Variables2());
-			for (int i = 0; i < this.Context.Context().Records2().size(); i++)
+			elements.addAll(this.Context.Context().Facts());
+			for (int i = 0; i < this.Context.Context().Tuples().size(); i++)
 			{
-				elements.addAll(((Element)this.Context.Context().Records2().@get(i)).GetChildren());
+				elements.addAll(((Element)this.Context.Context().Tuples().@get(i)).GetChildren());
 			}
 			TreeMap target = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.Context.Context().Name()), errors);
 			try
@@ -566,10 +566,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				TreeMap target = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.Context.Context().Name()), errors);
-				this.Context.Context().Variables2();
-				for (int i = 0; i < this.Context.Context().Constants2().size(); i++)
+				this.Context.Context().Facts();
+				for (int i = 0; i < this.Context.Context().FootnoteLinks().size(); i++)
 				{
-					List children = ((FootNoteLink)this.Context.Context().Constants2().@get(i)).GetArcEntries();
+					List children = ((FootNoteLink)this.Context.Context().FootnoteLinks().@get(i)).GetArcEntries();
 					for (int j = 0; j < children.size(); j++)
 					{
 						if (!String.instancehelper_equals((string)children.@get(j), "#text") && !String.instancehelper_equals((string)children.@get(j), "") && this.CheckFootNoteLinkChild((string)children.@get(j)) == 1)
@@ -577,7 +577,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("60527", target, (string)children.@get(j));
 						}
 					}
-					List footNotes = ((FootNoteLink)this.Context.Context().Constants2().@get(i)).GetLocators();
+					List footNotes = ((FootNoteLink)this.Context.Context().FootnoteLinks().@get(i)).GetLocators();
 					for (int j = 0; j < footNotes.size(); j++)
 					{
 						if (String.instancehelper_equals(((FootNote)footNotes.@get(j)).GetLabel(), "resource"))
@@ -588,7 +588,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								ErrorModel.AddErrorCode("60904", target, new StringBuilder().append(((FootNote)footNotes.@get(j)).GetLanguage()).append("!!").append(((FootNote)footNotes.@get(j)).GetLine()).toString());
 							}
 						}
-						if (this.CheckFootNoteHasFact((FootNote)footNotes.@get(j), (List)((FootNoteLink)this.Context.Context().Constants2().@get(i)).GetResources()) == 1)
+						if (this.CheckFootNoteHasFact((FootNote)footNotes.@get(j), (List)((FootNoteLink)this.Context.Context().FootnoteLinks().@get(i)).GetResources()) == 1)
 						{
 							ErrorModel.AddErrorCode("60533", target, new StringBuilder().append(((FootNote)footNotes.@get(j)).GetLanguage()).append("!!").append(((FootNote)footNotes.@get(j)).GetLine()).toString());
 						}
@@ -598,7 +598,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("5020101", target, new StringBuilder().append(((FootNote)footNotes.@get(j)).GetLanguage()).append("!!").append(((FootNote)footNotes.@get(j)).GetLine()).toString());
 						}
 					}
-					ArrayList locators = ((FootNoteLink)this.Context.Context().Constants2().@get(i)).GetArcs();
+					ArrayList locators = ((FootNoteLink)this.Context.Context().FootnoteLinks().@get(i)).GetArcs();
 					for (int j = 0; j < locators.size(); j++)
 					{
 						if (this.CheckHref(((Locator)locators.@get(j)).GetNamespaceUri()) == 1)
@@ -610,7 +610,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("60532", target, new StringBuilder().append(((Locator)locators.@get(j)).GetHref()).append("!!").append(((Locator)locators.@get(j)).GetLine()).toString());
 						}
 					}
-					ArrayList arcs = ((FootNoteLink)this.Context.Context().Constants2().@get(i)).GetResources();
+					ArrayList arcs = ((FootNoteLink)this.Context.Context().FootnoteLinks().@get(i)).GetResources();
 					for (int j = 0; j < arcs.size(); j++)
 					{
 						if (this.CheckArcOrderPresent((Arc2)arcs.@get(j)) == 1)

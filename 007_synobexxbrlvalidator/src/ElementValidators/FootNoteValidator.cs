@@ -145,7 +145,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering validateFootNoteForCommonValidator, of FootNoteValidator.");
 			QueryContext context = this.localDao.Context();
-			List footNoteLinks = context.Constants2();
+			List footNoteLinks = context.FootnoteLinks();
 			// Both reports are keyed by the HTML-escaped filing name, so the same name reaches the
 			// same entry in each map.
 			TreeMap commonErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hm1);
@@ -184,7 +184,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateFootNoteLinkXBRL(HashMap hm)
 		{
 			logger.log(Level.INFO, "Entering validateFootNoteLinkXBRL of FootNoteValidator.");
-			List footNoteLinks = this.localDao.Context().Constants2();
+			List footNoteLinks = this.localDao.Context().FootnoteLinks();
 			TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name()), hm);
 			// Any exception, including a bad cast or a null from a getter, is only logged; checks
 			// after the failing item are skipped and errors already added stay.

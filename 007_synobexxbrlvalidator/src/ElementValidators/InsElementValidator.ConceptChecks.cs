@@ -117,7 +117,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckUsGaapElement(string name, List elements)
 		{
 			logger.log(Level.INFO, "Entering USGAAPchkElement method which takes InsElement arrayList & String as parameter,of InsElementValidator");
-			List contexts = dataAccess.Context().Rules2();
+			List contexts = dataAccess.Context().Contexts();
 			int found = 0;
 			for (int i = 0; i < elements.size(); i++)
 			{
@@ -151,7 +151,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering USGAAPchkElement method which takes InsElement arrayList & String as parameter,of InsElementValidator");
 			int found = 0;
-			List contexts = dataAccess.Context().Rules2();
+			List contexts = dataAccess.Context().Contexts();
 			for (int i = 0; i < elements.size(); i++)
 			{
 				Element element = (Element)elements.get(i);
@@ -396,15 +396,15 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering chkduplicate_item method,which takes InsElement as parameter, of InsElementValidator");
 			int count = 0;
-			List items = queryContext.Variables2();
+			List items = queryContext.Facts();
 			for (int i = 0; i < items.size(); i++)
 			{
 				Element other = (Element)items.get(i);
 				if (element.GetName() == other.GetName())
 				{
 					// Two facts count as the same item if they share a context id, or if their
-					// context pair is recorded in Nodes as "a $ b" in either order.
-					if (other.GetLocalName() == element.GetLocalName() || queryContext.Nodes().contains(element.GetLocalName() + " $ " + other.GetLocalName()) || queryContext.Nodes().contains(other.GetLocalName() + " $ " + element.GetLocalName()))
+					// context pair is recorded in DuplicateContexts as "a $ b" in either order.
+					if (other.GetLocalName() == element.GetLocalName() || queryContext.DuplicateContexts().contains(element.GetLocalName() + " $ " + other.GetLocalName()) || queryContext.DuplicateContexts().contains(other.GetLocalName() + " $ " + element.GetLocalName()))
 					{
 						try
 						{

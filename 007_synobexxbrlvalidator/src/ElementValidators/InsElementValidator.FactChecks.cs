@@ -94,9 +94,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						// list holds no equal entry, the probe itself is checked, and it carries
 						// no denominator.
 						unit.SetUnitId(fact.GetContent());
-						if (dataAccess.Context().Functions2().contains(unit))
+						if (dataAccess.Context().Units().contains(unit))
 						{
-							unit = (Unit)dataAccess.Context().Functions2().get(dataAccess.Context().Functions2().indexOf(unit));
+							unit = (Unit)dataAccess.Context().Units().get(dataAccess.Context().Units().indexOf(unit));
 						}
 						// A unit with a denominator is a ratio, so it is reported for a monetary
 						// fact. Both an empty and a null denominator count as no denominator.
@@ -324,7 +324,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// and name "Assets".
 				text = String.instancehelper_replace(text, ':', '_');
 				string prefix = String.instancehelper_substring(text, 0, String.instancehelper_indexOf(text, "_"));
-				HashMap index = dataAccess.Context().Index2;
+				HashMap index = dataAccess.Context().NamespaceAttributes;
 				// An element's own base URI takes precedence. The namespace index is searched only
 				// when there is none, and its values are compared on the part after ':'.
 				if (element != null && !String.instancehelper_isEmpty(element.GetBaseUri()))
@@ -385,11 +385,11 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering chkPrefix method of InsElementValidator.");
 			int found = 0;
-			Iterator iterator = context.Index2.keySet().iterator();
+			Iterator iterator = context.NamespaceAttributes.keySet().iterator();
 			while (iterator.hasNext())
 			{
 				string key = (string)iterator.next();
-				string value = (string)context.Index2.get(key);
+				string value = (string)context.NamespaceAttributes.get(key);
 				// Only index entries whose key's last path segment is "iso4217" are considered.
 				// The match is a substring test on the value, and later entries cannot clear an
 				// earlier match.

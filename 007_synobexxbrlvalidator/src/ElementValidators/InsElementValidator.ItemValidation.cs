@@ -22,7 +22,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				QueryContext queryContext = this.dataAccess.Context();
 				ArrayList arrayList = new ArrayList();
-				arrayList.addAll(queryContext.Variables2());
+				arrayList.addAll(queryContext.Facts());
 				// The same file key is registered in each of the three maps, so the codes stay
 				// separate per map.
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), hm1);
@@ -77,7 +77,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			ArrayList arrayList = new ArrayList();
 			try
 			{
-				arrayList.addAll(queryContext.Variables2());
+				arrayList.addAll(queryContext.Facts());
 				List list = this.dataAccess.Candidates2();
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), hm);
 				if (queryContext.IsCached2())

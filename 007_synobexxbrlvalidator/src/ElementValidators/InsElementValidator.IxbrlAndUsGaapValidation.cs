@@ -17,7 +17,7 @@ namespace synobex.xbrl.validator.ElementValidators
             try
             {
                 java.util.List list = this.dataAccess.Context().GetFacts();
-                java.util.List list2 = this.dataAccess.Context().Rules2();
+                java.util.List list2 = this.dataAccess.Context().Contexts();
                 // The file name is HTML-escaped before it becomes the error-map key, so lookups
                 // elsewhere must use the escaped form.
                 java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().GetFileName()), hm);
@@ -89,12 +89,12 @@ namespace synobex.xbrl.validator.ElementValidators
                 // The requirements depend on which taxonomies the schemaRef hrefs point to,
                 // matched by substring. A set that references several matching schemas repeats the
                 // check once per href.
-                for (int j = 0; j < this.dataAccess.Context().Bindings2.size(); j++)
+                for (int j = 0; j < this.dataAccess.Context().SchemaRefs.size(); j++)
                 {
                     // Directors' report signing facts are required for uk-gaap, uk-ifrs and
                     // uk-banking alike; the blocks below add the facts specific to each taxonomy
                     // family.
-                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-gaap") || ((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-banking"))
+                    if (((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-gaap") || ((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-banking"))
                     {
                         if (this.CheckIxbrlElement("uk-direp:DateSigningDirectorsReport", list) == 1)
                         {
@@ -105,7 +105,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             ErrorModel.AddErrorCode("3312", treemap, "uk-direp:DirectorSigningReport");
                         }
                     }
-                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-gaap"))
+                    if (((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-gaap"))
                     {
                         if (this.CheckIxbrlElement("uk-gaap:DateApprovalAccounts", list) == 1)
                         {
@@ -118,7 +118,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     // uk-banking filings are held to the uk-ifrs authorisation facts, not the
                     // uk-gaap approval facts.
-                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-banking"))
+                    if (((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-ifrs") || ((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-banking"))
                     {
                         if (this.CheckIxbrlElement("uk-ifrs:DateAuthorisationFinancialStatementsForIssue", list) == 1)
                         {
@@ -129,7 +129,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             ErrorModel.AddErrorCode("3312", treemap, "ifrs:ExplanationOfBodyOfAuthorisation");
                         }
                     }
-                    if (((SchemaRef)this.dataAccess.Context().Bindings2.get(j)).Href().Contains("uk-char"))
+                    if (((SchemaRef)this.dataAccess.Context().SchemaRefs.get(j)).Href().Contains("uk-char"))
                     {
                         if (this.CheckIxbrlElement("uk-char:NameTrusteeSigningAccounts", list) == 1)
                         {
@@ -156,7 +156,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 // Runs last and fetches the fact and context lists again. It writes into the same
                 // per-file error map as the checks above.
-                this.CheckGenericDimensionMember(this.dataAccess.Context().GetFacts(), this.dataAccess.Context().Rules2(), treemap);
+                this.CheckGenericDimensionMember(this.dataAccess.Context().GetFacts(), this.dataAccess.Context().Contexts(), treemap);
             }
             catch (System.Exception ex)
             {
@@ -256,24 +256,24 @@ namespace synobex.xbrl.validator.ElementValidators
                 // Collects distinct identifier values across all contexts; more than one distinct
                 // value gives 60503.
                 java.util.HashSet hashSet = new java.util.HashSet();
-                java.util.List list = this.dataAccess.Context().Rules2();
-                for (int j = 0; j < this.dataAccess.Context().Rules2().size(); j++)
+                java.util.List list = this.dataAccess.Context().Contexts();
+                for (int j = 0; j < this.dataAccess.Context().Contexts().size(); j++)
                 {
-                    hashSet.add(((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext().GetQName().GetPrefix());
+                    hashSet.add(((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetContext().GetQName().GetPrefix());
                     var arrayList3 = new java.util.ArrayList();
                     var arrayList4 = new java.util.ArrayList();
                     var arrayList5 = new java.util.ArrayList();
-                    ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).BuildDimensions(((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetSegment(), ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext(), arrayList3, arrayList4, arrayList5);
+                    ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).BuildDimensions(((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetSegment(), ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetContext(), arrayList3, arrayList4, arrayList5);
                     // The third list from BuildDimensions is merged into the first.
                     arrayList3.addAll(arrayList5);
                     java.util.List list2 = new java.util.ArrayList();
                     // Dimensions come from both the analyzer's own segment and the context's
                     // segment.
-                    for (int k = 0; k < ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetSegment().GetExplicitMembers().size(); k++)
+                    for (int k = 0; k < ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetSegment().GetExplicitMembers().size(); k++)
                     {
-                        list2.add(((DimensionKey)((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetSegment().GetExplicitMembers().get(k)).GetDimension());
+                        list2.add(((DimensionKey)((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetSegment().GetExplicitMembers().get(k)).GetDimension());
                     }
-                    java.util.List list3 = ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext().GetAttributes().GetExplicitMembers();
+                    java.util.List list3 = ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetContext().GetAttributes().GetExplicitMembers();
                     for (int k = 0; k < list3.size(); k++)
                     {
                         if (list3.get(k) != null)
@@ -293,21 +293,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         if (this.CheckUsGaapFactLabel(((DimensionKey)list3.get(k)).GetValue()) == 1)
                         {
-                            ErrorModel.AddErrorCode("61002", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetLine());
+                            ErrorModel.AddErrorCode("61002", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetLine());
                         }
                         this.CheckFactEnglishLabel(((DimensionKey)list3.get(k)).GetValue(), treeMap, ((DimensionKey)list3.get(k)).GetPriority());
                         // The presentation check runs only for non-empty values. The context's
                         // line number is appended after "!!" so the entry can be located.
                         if (((DimensionKey)list3.get(k)).GetValue() != null && !((DimensionKey)list3.get(k)).GetValue().Equals("") && this.CheckUsGaapPresentation(((DimensionKey)list3.get(k)).GetValue(), (Element)null) == 1)
                         {
-                            ErrorModel.AddErrorCode("61203", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetLine());
+                            ErrorModel.AddErrorCode("61203", treeMap, ((DimensionKey)list3.get(k)).GetValue() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetLine());
                         }
                     }
                     // When this flag is set on the context's segment, 60505 is recorded with the
                     // context id and the segment detail.
                     if (((ContextAnalyzer)list.get(j)).GetContext().GetAttributes().IsDirty())
                     {
-                        ErrorModel.AddErrorCode("60505", treeMap, ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetId() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Rules2().get(j)).GetContext().GetAttributes().GetLine());
+                        ErrorModel.AddErrorCode("60505", treeMap, ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetId() + "!!" + ((ContextAnalyzer)this.dataAccess.Context().Contexts().get(j)).GetContext().GetAttributes().GetLine());
                     }
                 }
                 // The set's toString is the detail, for example "[123, 456]!!" when two
@@ -336,10 +336,10 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.dataAccess.Context().GetFileName()), hm);
                 this.dataAccess.Context().GetFacts();
-                for (int i = 0; i < this.dataAccess.Context().Constants2().size(); i++)
+                for (int i = 0; i < this.dataAccess.Context().FootnoteLinks().size(); i++)
                 {
-                    ((FootNoteLink)this.dataAccess.Context().Constants2().get(i)).GetArcEntries();
-                    java.util.ArrayList arrayList = ((FootNoteLink)this.dataAccess.Context().Constants2().get(i)).GetLocators();
+                    ((FootNoteLink)this.dataAccess.Context().FootnoteLinks().get(i)).GetArcEntries();
+                    java.util.ArrayList arrayList = ((FootNoteLink)this.dataAccess.Context().FootnoteLinks().get(i)).GetLocators();
                     for (int j = 0; j < arrayList.size(); j++)
                     {
                         string text = this.CheckUsGaapFactTextBlock(((FootNote)arrayList.get(j)).GetValue());

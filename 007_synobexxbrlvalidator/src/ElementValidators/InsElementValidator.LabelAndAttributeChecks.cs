@@ -147,7 +147,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckElementPeriod(string elementName, List elements, TreeMap errors)
 		{
 			logger.log(Level.INFO, "Entering USGAAPchkElementPeriod method which takes InsElement arrayList & String as parameter,of InsElementValidator");
-			List contexts = dataAccess.Context().Rules2();
+			List contexts = dataAccess.Context().Contexts();
 			int num = 0;
 			for (int i = 0; i < elements.size(); i++)
 			{

@@ -56,9 +56,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			// is recorded for this fact.
 			if (text.EndsWith(":monetaryItemType", StringComparison.Ordinal) && this.dataAccess.IsXbrl())
 			{
-				for (int i = 0; i < queryContext.Functions2().size(); i++)
+				for (int i = 0; i < queryContext.Units().size(); i++)
 				{
-					Unit unit = (Unit)queryContext.Functions2().get(i);
+					Unit unit = (Unit)queryContext.Units().get(i);
 					if (element.GetContent().Equals(unit.GetUnitId()))
 					{
 						// A result of 1 means the unit failed the basic measure check, and the
@@ -125,9 +125,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			if (text.EndsWith(":sharesItemType", StringComparison.Ordinal) && this.dataAccess.IsXbrl())
 			{
-				for (int i = 0; i < queryContext.Functions2().size(); i++)
+				for (int i = 0; i < queryContext.Units().size(); i++)
 				{
-					Unit unit = (Unit)queryContext.Functions2().get(i);
+					Unit unit = (Unit)queryContext.Units().get(i);
 					if (element.GetContent().Equals(unit.GetUnitId()))
 					{
 						// The basic measure failure takes priority; the measure type check runs
@@ -147,9 +147,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			if (text.EndsWith(":perShareItemType", StringComparison.Ordinal))
 			{
-				for (int i = 0; i < queryContext.Functions2().size(); i++)
+				for (int i = 0; i < queryContext.Units().size(); i++)
 				{
-					Unit unit = (Unit)queryContext.Functions2().get(i);
+					Unit unit = (Unit)queryContext.Units().get(i);
 					if (element.GetContent().Equals(unit.GetUnitId()))
 					{
 						// Unlike the shares branch, the IsXbrl test is inside each condition,
@@ -172,9 +172,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			if (text.EndsWith(":percentItemType", StringComparison.Ordinal) || text.EndsWith(":pureItemType", StringComparison.Ordinal))
 			{
-				for (int i = 0; i < queryContext.Functions2().size(); i++)
+				for (int i = 0; i < queryContext.Units().size(); i++)
 				{
-					Unit unit = (Unit)queryContext.Functions2().get(i);
+					Unit unit = (Unit)queryContext.Units().get(i);
 					if (element.GetContent().Equals(unit.GetUnitId()))
 					{
 						// get(0) assumes measure1 holds at least one entry. The unit must be pure,
@@ -192,9 +192,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			if (text.EndsWith(":integerItemType", StringComparison.Ordinal))
 			{
-				for (int i = 0; i < queryContext.Functions2().size(); i++)
+				for (int i = 0; i < queryContext.Units().size(); i++)
 				{
-					Unit unit = (Unit)queryContext.Functions2().get(i);
+					Unit unit = (Unit)queryContext.Units().get(i);
 					if (element.GetContent().Equals(unit.GetUnitId()))
 					{
 						// The prefix is dropped before the lookup, so "iso4217:USD" becomes "USD";

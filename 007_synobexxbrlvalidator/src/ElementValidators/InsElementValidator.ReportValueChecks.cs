@@ -249,11 +249,11 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			// A null unit reference never matches any unit id, so it falls through and returns 2,
 			// the same code as an unknown unit id.
-			for (int i = 0; i < instanceDoc.Functions2().size(); i++)
+			for (int i = 0; i < instanceDoc.Units().size(); i++)
 			{
 				if (insElement.GetContent() != null)
 				{
-					if (insElement.GetContent().Equals(((synobex.xbrl.validator.dao.Unit)instanceDoc.Functions2().get(i)).GetUnitId()))
+					if (insElement.GetContent().Equals(((synobex.xbrl.validator.dao.Unit)instanceDoc.Units().get(i)).GetUnitId()))
 					{
 						flag = 1;
 						break;

@@ -43,7 +43,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							// The pair is looked up in both orders, so "fact $ context" and
 							// "context $ fact" both count as a hit. The message always names the
 							// first collected fact, whatever num is.
-							if (dataAccess.Context().Nodes().contains((object)new StringBuilder().append(contextRef).append(" $ ").append(((ContextAnalyzer)contexts.get(i)).GetId()).toString()) || dataAccess.Context().Nodes().contains((object)new StringBuilder().append(((ContextAnalyzer)contexts.get(i)).GetId()).append(" $ ")
+							if (dataAccess.Context().DuplicateContexts().contains((object)new StringBuilder().append(contextRef).append(" $ ").append(((ContextAnalyzer)contexts.get(i)).GetId()).toString()) || dataAccess.Context().DuplicateContexts().contains((object)new StringBuilder().append(((ContextAnalyzer)contexts.get(i)).GetId()).append(" $ ")
 																																							.append(contextRef)
 																																							.toString()))
 							{

@@ -114,11 +114,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         // A non-English fact passes only if some variable with the same local name
                         // and name is in "en-US" or has no language. This lets translated facts
                         // stand beside an English one.
-                        for (int af = 0; af < ab.Variables2().size(); af++)
+                        for (int af = 0; af < ab.Facts().size(); af++)
                         {
-                            if (((Element)ab.Variables2().get(af)).GetLocalName().Equals(aa.GetLocalName()) && ((Element)ab.Variables2().get(af)).GetName().Equals(aa.GetName()))
+                            if (((Element)ab.Facts().get(af)).GetLocalName().Equals(aa.GetLocalName()) && ((Element)ab.Facts().get(af)).GetName().Equals(aa.GetName()))
                             {
-                                if (((Element)ab.Variables2().get(af)).GetTypeReference().Equals("en-US") || ((Element)ab.Variables2().get(af)).GetTypeReference().Equals(""))
+                                if (((Element)ab.Facts().get(af)).GetTypeReference().Equals("en-US") || ((Element)ab.Facts().get(af)).GetTypeReference().Equals(""))
                                 {
                                     ae = 1;
                                     break;
@@ -325,7 +325,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 if (aa.Equals(((Element)ab.get(ad)).GetName()) && ac.contains(((Element)ab.get(ad)).GetText()))
                 {
                     java.util.List ae;
-                    ae = this.dataAccess.Context().Rules2();
+                    ae = this.dataAccess.Context().Contexts();
                     for (int af = 0; af < ae.size(); af++)
                     {
                         if (((Element)ab.get(ad)).GetLocalName().Equals(((ContextAnalyzer)ae.get(af)).GetId()))
@@ -361,13 +361,13 @@ namespace synobex.xbrl.validator.ElementValidators
                 return false;
             }
             java.util.Iterator af;
-            af = ab.Index2.keySet().iterator();
+            af = ab.NamespaceAttributes.keySet().iterator();
             for (; af.hasNext(); )
             {
                 string ag;
                 ag = (string)af.next();
                 string ah;
-                ah = (string)ab.Index2.get(ag);
+                ah = (string)ab.NamespaceAttributes.get(ag);
                 // The part before the colon in the value must equal the part after the colon in
                 // some entry of the index map. Any one match is enough.
                 if (ah.Substring(ah.IndexOf(':') + 1).Equals(aa.GetText().Substring(0, aa.GetText().IndexOf(':'))))

@@ -35,9 +35,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				string substitutionGroup = concept.GetSubstitutionGroup();
 				if (substitutionGroup.Contains("percentItemType"))
 				{
-					for (int i = 0; i < context.Functions2().size(); i++)
+					for (int i = 0; i < context.Units().size(); i++)
 					{
-						Unit unit = (Unit)context.Functions2().get(i);
+						Unit unit = (Unit)context.Units().get(i);
 						if (!unit.GetUnitId().Equals((object)element.GetContent()))
 						{
 							continue;
@@ -65,9 +65,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					// gives 0.
 					numeratorValid = 0;
 					denominatorValid = 0;
-					for (int i = 0; i < context.Functions2().size(); i++)
+					for (int i = 0; i < context.Units().size(); i++)
 					{
-						Unit unit = (Unit)context.Functions2().get(i);
+						Unit unit = (Unit)context.Units().get(i);
 						if (!unit.GetUnitId().Equals((object)element.GetContent()))
 						{
 							continue;
@@ -151,9 +151,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						numeratorValid = 0;
 						denominatorValid = 0;
-						for (int i = 0; i < context.Functions2().size(); i++)
+						for (int i = 0; i < context.Units().size(); i++)
 						{
-							Unit unit = (Unit)context.Functions2().get(i);
+							Unit unit = (Unit)context.Units().get(i);
 							if (!unit.GetUnitId().Equals((object)element.GetContent()))
 							{
 								continue;

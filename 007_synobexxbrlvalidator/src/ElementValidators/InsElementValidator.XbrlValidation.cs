@@ -16,9 +16,9 @@ namespace synobex.xbrl.validator.ElementValidators
             // Each tuple is flattened into allFacts so that report-value checks can see facts
             // nested in tuples. facts itself keeps only the top-level facts that the main loop
             // validates.
-            for (int i = 0; i < dataAccess.Context().Records2().size(); i++)
+            for (int i = 0; i < dataAccess.Context().Tuples().size(); i++)
             {
-                var tuple = (synobex.xbrl.validator.dao.Element)dataAccess.Context().Records2().get(i);
+                var tuple = (synobex.xbrl.validator.dao.Element)dataAccess.Context().Tuples().get(i);
                 FlattenFacts(tuple, (java.util.List)allFacts);
                 var tupleCopy = new synobex.xbrl.validator.dao.Element();
                 tupleCopy.SetName(tuple.GetName());
@@ -143,9 +143,9 @@ namespace synobex.xbrl.validator.ElementValidators
                             unit.SetUnitId(fact.GetContent());
                             // The unit is looked up by id. If no unit has that id, the bare unit
                             // with only the id set is checked.
-                            if (dataAccess.Context().Functions2().contains(unit))
+                            if (dataAccess.Context().Units().contains(unit))
                             {
-                                unit = (synobex.xbrl.validator.dao.Unit)dataAccess.Context().Functions2().get(dataAccess.Context().Functions2().indexOf(unit));
+                                unit = (synobex.xbrl.validator.dao.Unit)dataAccess.Context().Units().get(dataAccess.Context().Units().indexOf(unit));
                             }
                             if (!unit.GetDenominator().Equals("") && unit.GetDenominator() != null)
                             {

@@ -46,7 +46,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO,"Entering chknilValue method of InsElementValidator.");
             // The arcs of every footnote link are collected before the nil test, so this lookup
             // runs for non-nil facts too.
-            List conList = insInstanceDoc.Constants2();
+            List conList = insInstanceDoc.FootnoteLinks();
             ArrayList dimList=new ArrayList();
             Locator Cont= new Locator();
             for (int i = 0; i < conList.size(); i++)
@@ -100,7 +100,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
 
                 ar = ln.GetParents();
-                s = GetDimension(ele.GetLocalName(), ins_doc.Rules2());
+                s = GetDimension(ele.GetLocalName(), ins_doc.Contexts());
                 if (s != null)
                 {
                     Locator con = new Locator();
@@ -221,9 +221,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
 
 
-                    // Two local names match when they are equal, or when Nodes() holds the pair as
+                    // Two local names match when they are equal, or when DuplicateContexts() holds the pair as
                     // "a $ b" in either order.
-                    if (String.instancehelper_equals(((Element)insele.get(i)).GetLocalName(), ele_a.GetLocalName()) || ins_doc.Nodes().contains(new StringBuilder().append(ele_a.GetLocalName()).append(" $ ").append(((Element)insele.get(i)).GetLocalName()).toString()) || ins_doc.Nodes().contains(new StringBuilder().append(((Element)insele.get(i)).GetLocalName()).append(" $ ").append(ele_a.GetLocalName()).toString()))
+                    if (String.instancehelper_equals(((Element)insele.get(i)).GetLocalName(), ele_a.GetLocalName()) || ins_doc.DuplicateContexts().contains(new StringBuilder().append(ele_a.GetLocalName()).append(" $ ").append(((Element)insele.get(i)).GetLocalName()).toString()) || ins_doc.DuplicateContexts().contains(new StringBuilder().append(((Element)insele.get(i)).GetLocalName()).append(" $ ").append(ele_a.GetLocalName()).toString()))
                     {
                         try
                         {

@@ -95,7 +95,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering validateLinkBaseForCommonValidator method of InstLinkBaseRefValidator");
 			QueryContext context = this.localDao.Context();
-			List list = context.Imports2();
+			List list = context.LinkbaseRefs();
 			new InstLinkBaseRefValidator();
 			// Both error maps are keyed by the HTML-escaped context name, so hm1 and hm2 each gain
 			// or reuse an entry for this file.
@@ -137,7 +137,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateInstanceLinkbaseRefForXBRL(HashMap hm)
 		{
 			logger.log((Priority) org.apache.log4j.Level.INFO, (object) "Entering validateInstanceLinkbaseRefForXBRL,of InstLinkBaseRefValidator.");
-			List list = this.localDao.Context().Imports2();
+			List list = this.localDao.Context().LinkbaseRefs();
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().Name()), hm);
 			try
 			{

@@ -244,9 +244,9 @@ namespace synobex.xbrl.validator.ElementValidators
             try
             {
                 TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().GetFileName()), hm);
-                for (int i = 0; i < this.localDao.Context().Constants2().size(); i++)
+                for (int i = 0; i < this.localDao.Context().FootnoteLinks().size(); i++)
                 {
-                    ArrayList arcs = ((FootNoteLink)this.localDao.Context().Constants2().get(i)).GetArcs();
+                    ArrayList arcs = ((FootNoteLink)this.localDao.Context().FootnoteLinks().get(i)).GetArcs();
                     for (int j = 0; j < arcs.size(); j++)
                     {
                         if (this.CheckFootNoteRole((Locator)arcs.get(j)) == 1)

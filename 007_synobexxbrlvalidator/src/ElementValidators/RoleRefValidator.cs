@@ -833,7 +833,7 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             logger.log((Priority) Level.INFO, (object) "Entering validateInstanceRoleRefForXBRL method of RoleRefValidator");
             TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.localDao.Context().GetFileName()), hm);
-            List roleRefs = this.localDao.Context().Messages2();
+            List roleRefs = this.localDao.Context().RoleRefs();
             for (int i = 0; i < roleRefs.size(); ++i)
             {
                 if (this.CheckDuplicateRoleUri(((RoleReference) roleRefs.get(i)).GetArcRole(), roleRefs) == 1)

@@ -134,7 +134,7 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             logger.log(Level.INFO, "Entering validateSchemaRefForXBRL method of SchemaRefValidator...");
             Document document = new Document();
-            List list = localDao.Context().Bindings2;
+            List list = localDao.Context().SchemaRefs;
             TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().Name()), hashMap);
             try
             {
@@ -188,7 +188,7 @@ namespace synobex.xbrl.validator.ElementValidators
             QueryContext context = localDao.Context();
             try
             {
-                List list = context.Bindings2;
+                List list = context.SchemaRefs;
                 TreeMap tm = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hashMap1);
                 TreeMap tm2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hashMap2);
                 // Unlike the XBRL check, this loop has no null guard. A null list throws and ends

@@ -417,7 +417,7 @@ namespace synobex.xbrl.validator.ElementValidators
             try
             {
                 QueryContext context = localDao.Context();
-                List contexts = context.Rules2();
+                List contexts = context.Contexts();
                 // Every error code below goes into this one per-file error map, keyed by the
                 // escaped context name.
                 TreeMap errorFile = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(context.Name()), hm);
@@ -538,7 +538,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateSegmentForXBRL(HashMap hm)
         {
             logger.log(Level.INFO, "Entering validateSegmentForXBRL method of SegmentValidator ...");
-            List contexts = localDao.Context().Rules2();
+            List contexts = localDao.Context().Contexts();
             TreeMap errorFile = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().Name()), hm);
             try
             {
@@ -626,7 +626,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 TreeMap errorFile = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(localDao.Context().Name()), hm);
                 HashSet entityIds = new HashSet();
-                List contexts = localDao.Context().Rules2();
+                List contexts = localDao.Context().Contexts();
                 int hasContextWithoutMembers = 0;
                 // An empty expected suffix means the date part runs from the '-' to the end of the
                 // name.
@@ -650,9 +650,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     ErrorModel.AddErrorCode("60519", errorFile, "");
                 }
-                for (int index = 0; index < localDao.Context().Rules2().size(); index++)
+                for (int index = 0; index < localDao.Context().Contexts().size(); index++)
                 {
-                    ContextAnalyzer analyzer = (ContextAnalyzer)localDao.Context().Rules2().get(index);
+                    ContextAnalyzer analyzer = (ContextAnalyzer)localDao.Context().Contexts().get(index);
                     // Identifiers are gathered into a set, so duplicates collapse. More than one
                     // distinct identifier gives 60503.
                     entityIds.add(analyzer.GetContext().GetQName().GetPrefix());

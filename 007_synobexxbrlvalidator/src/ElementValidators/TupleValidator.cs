@@ -39,7 +39,7 @@ namespace synobex.xbrl.validator.ElementValidators
             QueryContext instanceDoc = Context.Context();
             try
             {
-                List tup = instanceDoc.Records2();
+                List tup = instanceDoc.Tuples();
                 // The file name is HTML-escaped because it becomes the key of the error map.
                 TreeMap fErrMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(instanceDoc.Name()), hm);
                 for (int b = 0; b < tup.size(); b++)
@@ -110,24 +110,24 @@ namespace synobex.xbrl.validator.ElementValidators
             // Tuples with an empty name are never reported as duplicates.
             if (!tuple.GetName().Equals(""))
             {
-                for (int i = 0; i < instanceDoc.Records2().size(); i++)
+                for (int i = 0; i < instanceDoc.Tuples().size(); i++)
                 {
                     // The children counts must match first. This allows the match test below to
                     // require every child of the other record to be found.
-                    if ((tuple.GetName().Equals(((Element)instanceDoc.Records2().get(i)).GetName()))
+                    if ((tuple.GetName().Equals(((Element)instanceDoc.Tuples().get(i)).GetName()))
                             && (tuple.GetChildren().size() == ((Element)instanceDoc
-                            .Records2().get(i)).GetChildren().size()))
+                            .Tuples().get(i)).GetChildren().size()))
                     {
                         int p = 0;
                         for (int j = 0; j < tuple.GetChildren().size(); j++)
                         {
-                            for (int l = 0; l < ((Element)instanceDoc.Records2().get(i)).GetChildren().size(); l++)
+                            for (int l = 0; l < ((Element)instanceDoc.Tuples().get(i)).GetChildren().size(); l++)
                             {
                                 // Each child of the tuple counts once when any equal child exists
                                 // in the other record. Order does not matter, and one child of the
                                 // other record can satisfy several of the tuple's children.
                                 if ((((Element)tuple.GetChildren().get(j))
-                                        .Equals(((Element)instanceDoc.Records2().get(i)).GetChildren().get(l))))
+                                        .Equals(((Element)instanceDoc.Tuples().get(i)).GetChildren().get(l))))
                                 {
                                     p++;
                                     break;
@@ -136,7 +136,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         // p != 0 keeps tuples without children from ever counting as duplicates of
                         // each other.
-                        if ((p == ((Element)instanceDoc.Records2().get(i)).GetChildren().size())
+                        if ((p == ((Element)instanceDoc.Tuples().get(i)).GetChildren().size())
                                 && (p != 0))
                         {
                             count = count + 1;
@@ -178,8 +178,8 @@ namespace synobex.xbrl.validator.ElementValidators
                         for (int j = 0; j < list.size(); j++)
                         {
                             ArrayList arlist = new ArrayList();
-                            arlist.addAll(instanceDoc.Context().Variables2());
-                            arlist.addAll(instanceDoc.Context().Records2());
+                            arlist.addAll(instanceDoc.Context().Facts());
+                            arlist.addAll(instanceDoc.Context().Tuples());
                             for (int i = 0; i < arlist.size(); i++)
                             {
                                 // Compares against both variables and records. For example, a

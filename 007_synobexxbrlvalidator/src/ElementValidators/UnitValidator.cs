@@ -161,7 +161,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual bool AreUnitsEqual(string unitId1, string unitId2, QueryContext queryContext)
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering chkUnitSEqual,  of UnitValidator.");
-			List units = queryContext.Functions2();
+			List units = queryContext.Units();
 			Unit first = new Unit();
 			Unit second = new Unit();
 			for (int index = 0; index < units.size(); index++)
@@ -195,7 +195,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private bool CheckDefaultNamespace(QueryContext queryContext)
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering chkDefaultNameSpace,  of UnitValidator.");
-			Iterator prefixes = queryContext.Index2.keySet().iterator();
+			Iterator prefixes = queryContext.NamespaceAttributes.keySet().iterator();
 			while (true)
 			{
 				if (!prefixes.hasNext())
@@ -204,7 +204,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					return false;
 				}
 				string prefix = (string) prefixes.next();
-				string namespaceUri = (string) queryContext.Index2.@get((object) prefix);
+				string namespaceUri = (string) queryContext.NamespaceAttributes.@get((object) prefix);
 				if (String.instancehelper_equals(prefix, (object) "xmlns") && String.instancehelper_equals(namespaceUri, (object) "http://www.xbrl.org/2003/instance"))
 				{
 					break;
@@ -225,12 +225,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			Log.log((Priority) Level.INFO, (object) "Entering chkUnitSEqual method,which takes Unit and InstanceDocument as parameter, of UnitValidator");
 			int equalCount = 0;
 			ArrayList equalIds = new ArrayList();
-			for (int index = 0; index < queryContext.Functions2().size(); index++)
+			for (int index = 0; index < queryContext.Units().size(); index++)
 			{
-				if (unit.GetMeasure1().size() == ((Unit) queryContext.Functions2().@get(index)).GetMeasure1().size() && unit.GetMeasure1().containsAll((Collection) ((Unit) queryContext.Functions2().@get(index)).GetMeasure1()) && unit.GetMeasure2().size() == ((Unit) queryContext.Functions2().@get(index)).GetMeasure2().size() && unit.GetMeasure2().containsAll((Collection) ((Unit) queryContext.Functions2().@get(index)).GetMeasure2()))
+				if (unit.GetMeasure1().size() == ((Unit) queryContext.Units().@get(index)).GetMeasure1().size() && unit.GetMeasure1().containsAll((Collection) ((Unit) queryContext.Units().@get(index)).GetMeasure1()) && unit.GetMeasure2().size() == ((Unit) queryContext.Units().@get(index)).GetMeasure2().size() && unit.GetMeasure2().containsAll((Collection) ((Unit) queryContext.Units().@get(index)).GetMeasure2()))
 				{
 					equalCount++;
-					((List) equalIds).add((object) ((Unit) queryContext.Functions2().@get(index)).GetUnitId());
+					((List) equalIds).add((object) ((Unit) queryContext.Units().@get(index)).GetUnitId());
 				}
 			}
 			if (equalCount > 1)
@@ -293,9 +293,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				Log.log((Priority) Level.INFO, (object) "Exiting if statement  chkID method,which takes Unit and InstanceDocument as parameter, of UnitValidator,return 1");
 				return 1;
 			}
-			for (int index = 0; index < queryContext.Functions2().size(); index++)
+			for (int index = 0; index < queryContext.Units().size(); index++)
 			{
-				if (String.instancehelper_equals(unit.GetUnitId(), (object) ((Unit) queryContext.Functions2().@get(index)).GetUnitId()))
+				if (String.instancehelper_equals(unit.GetUnitId(), (object) ((Unit) queryContext.Units().@get(index)).GetUnitId()))
 				{
 					sameIdCount++;
 				}
@@ -341,27 +341,27 @@ namespace synobex.xbrl.validator.ElementValidators
 		}
 
 		/// <summary>
-		/// A unit counts as used if its id equals the content of any element in Variables2, or the
-		/// content of any child of an element in Records2. Returns 1 only when neither list has a
+		/// A unit counts as used if its id equals the content of any element in Facts, or the
+		/// content of any child of an element in Tuples. Returns 1 only when neither list has a
 		/// match.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int CheckUnusedUnit(Unit unit, QueryContext queryContext)
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering chkUnUsedUnit method,which takes Unit as parameter, of UnitValidator");
-			for (int index = 0; index < queryContext.Variables2().size(); index++)
+			for (int index = 0; index < queryContext.Facts().size(); index++)
 			{
-				if (String.instancehelper_equals(unit.GetUnitId(), (object) ((Element) queryContext.Variables2().@get(index)).GetContent()))
+				if (String.instancehelper_equals(unit.GetUnitId(), (object) ((Element) queryContext.Facts().@get(index)).GetContent()))
 				{
 					Log.log((Priority) Level.INFO, (object) "Exiting if statement chkUnUsedUnit method,which takes Unit as parameter, of UnitValidator,return 0");
 					return 0;
 				}
 			}
-			for (int index = 0; index < queryContext.Records2().size(); index++)
+			for (int index = 0; index < queryContext.Tuples().size(); index++)
 			{
-				for (int childIndex = 0; childIndex < ((Element) queryContext.Records2().@get(index)).GetChildren().size(); childIndex++)
+				for (int childIndex = 0; childIndex < ((Element) queryContext.Tuples().@get(index)).GetChildren().size(); childIndex++)
 				{
-					if (String.instancehelper_equals(unit.GetUnitId(), (object) ((Element) ((Element) queryContext.Records2().@get(index)).GetChildren().@get(childIndex)).GetContent()))
+					if (String.instancehelper_equals(unit.GetUnitId(), (object) ((Element) ((Element) queryContext.Tuples().@get(index)).GetChildren().@get(childIndex)).GetContent()))
 					{
 						Log.log((Priority) Level.INFO, (object) "Exiting if statement chkUnUsedUnit method,which takes Unit as parameter, of UnitValidator,return 0");
 						return 0;
@@ -506,7 +506,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				QueryContext queryContext = this.Context.Context();
-				List units = queryContext.Functions2();
+				List units = queryContext.Units();
 				// Each rule set gets its own error map for the same file name, so one finding can
 				// appear in both.
 				TreeMap frisErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), frisErrorFiles);
@@ -534,7 +534,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				QueryContext queryContext = this.Context.Context();
-				List units = queryContext.Functions2();
+				List units = queryContext.Units();
 				TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), errorFiles);
 				for (int index = 0; index < units.size(); index++)
 				{
@@ -560,7 +560,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateUnitForXbrl(HashMap errorFiles)
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering validateUnitForXBRL of UnitValidator");
-			List units = this.Context.Context().Functions2();
+			List units = this.Context.Context().Units();
 			TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.Context.Context().Name()), errorFiles);
 			try
 			{
@@ -628,8 +628,8 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			Log.log((Priority) Level.INFO, (object) "Entering validateUnitForUSGAAP of UnitValidator");
 			TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(this.Context.Context().Name()), errorFiles);
-			List units = this.Context.Context().Functions2();
-			List elements = this.Context.Context().Variables2();
+			List units = this.Context.Context().Units();
+			List elements = this.Context.Context().Facts();
 			for (int index = 0; index < units.size(); index++)
 			{
 				if (this.CheckMeasureLength((Unit) units.@get(index)) == 1)

@@ -323,7 +323,7 @@ namespace synobex.xbrl.validator.ElementValidators {
         private void CheckUndefinedPrefixes(LocalDao xdao) {
             HashMap ValidateId = ErrorModel.AddErrorType("IXBRL", xdao.Lookup2());
             TreeMap hshLineNoWithMessage = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(xdao.Context().GetFileName()), ValidateId);
-            List localN = xdao.Context().Rules2();
+            List localN = xdao.Context().Contexts();
             for (int p = 0; (p < localN.size()); p++) {
                 ArrayList hshAttributeLocalName = new ArrayList();
                 ArrayList prefix = new ArrayList();

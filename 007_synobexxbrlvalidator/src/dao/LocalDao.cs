@@ -443,7 +443,7 @@ namespace synobex.xbrl.validator.dao
       // names found so far are still matched.
       try
       {
-        list1 = dao.Context().Imports2();
+        list1 = dao.Context().LinkbaseRefs();
         i = 0;
         for (; i < list1.size(); i++)
         {

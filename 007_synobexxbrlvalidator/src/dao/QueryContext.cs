@@ -9,11 +9,7 @@ namespace synobex.xbrl.validator.dao
   [global::System.Serializable]
   public class QueryContext : global::java.lang.Object, global::java.io.Serializable.__Interface
   {
-    // The validators read the instance under these names as well: the file name, the contexts
-    // (Rules2), the facts (Variables2), the units (Functions2), the footnote links (Constants2),
-    // the tuples (Records2), the duplicate facts (Nodes), the root attributes (Index2), the
-    // arcroleRefs (Warnings2), the roleRefs (Messages2), the linkbaseRefs (Imports2) and the
-    // schemaRefs (Bindings2).
+    // The validators read the file name and the facts under these names as well.
     public virtual string GetFileName() { return Name(); }
 
     public virtual string GetEntityName() { return Name(); }
@@ -23,20 +19,15 @@ namespace synobex.xbrl.validator.dao
         get { return Name(); }
     }
 
-    public virtual global::java.util.List GetElementList() { return Variables2(); }
+    public virtual global::java.util.List GetElementList() { return Facts(); }
 
-    public virtual global::java.util.List GetFacts() { return Variables2(); }
+    public virtual global::java.util.List GetFacts() { return Facts(); }
 
-    public virtual global::java.util.HashMap NamespaceAttributes
-    {
-        get { return Index2; }
-    }
-
-    public virtual global::java.util.List getSchemaList() { return Imports2(); }
+    public virtual global::java.util.List getSchemaList() { return LinkbaseRefs(); }
 
     public virtual void incLinkBaseRef(global::java.util.List schemaRefs) { bindings.addAll(schemaRefs); }
 
-    public virtual global::java.util.List GetLocatorList() { return Imports2(); }
+    public virtual global::java.util.List GetLocatorList() { return LinkbaseRefs(); }
 
     public virtual global::java.util.List GetCikList() { return ciks; }
 
@@ -70,7 +61,7 @@ namespace synobex.xbrl.validator.dao
     private bool compiled;
     private global::java.util.List nodes;
 
-    public virtual global::java.util.HashMap Index2
+    public virtual global::java.util.HashMap NamespaceAttributes
     {
       get { return index; }
     }
@@ -80,7 +71,7 @@ namespace synobex.xbrl.validator.dao
       return name;
     }
     
-    public virtual global::java.util.List Imports2()
+    public virtual global::java.util.List LinkbaseRefs()
     {
       return imports;
     }
@@ -134,12 +125,12 @@ namespace synobex.xbrl.validator.dao
       results = l;
     }
     
-    public virtual global::java.util.List Nodes()
+    public virtual global::java.util.List DuplicateContexts()
     {
       return nodes;
     }
     
-    public virtual void Nodes(global::java.util.List l)
+    public virtual void DuplicateContexts(global::java.util.List l)
     {
       nodes = l;
     }
@@ -149,74 +140,74 @@ namespace synobex.xbrl.validator.dao
       name = str;
     }
     
-    public virtual global::java.util.List Rules2()
+    public virtual global::java.util.List Contexts()
     {
       return rules;
     }
     
-    public virtual void Rules2(global::java.util.List l)
+    public virtual void Contexts(global::java.util.List l)
     {
       rules = l;
     }
     
-    public virtual global::java.util.List Bindings2
+    public virtual global::java.util.List SchemaRefs
     {
       get { return bindings; }
       set { bindings = value; }
     }
     
     
-    public virtual global::java.util.List Variables2()
+    public virtual global::java.util.List Facts()
     {
       return variables;
     }
     
-    public virtual void Variables2(global::java.util.List l)
+    public virtual void Facts(global::java.util.List l)
     {
       variables = l;
     }
     
-    public virtual global::java.util.List Functions2()
+    public virtual global::java.util.List Units()
     {
       return functions;
     }
     
-    public virtual void Functions2(global::java.util.List l)
+    public virtual void Units(global::java.util.List l)
     {
       functions = l;
     }
     
-    public virtual global::java.util.List Constants2()
+    public virtual global::java.util.List FootnoteLinks()
     {
       return constants;
     }
     
-    public virtual void Constants2(global::java.util.List l)
+    public virtual void FootnoteLinks(global::java.util.List l)
     {
       constants = l;
     }
     
-    public virtual void Imports2(global::java.util.List l)
+    public virtual void LinkbaseRefs(global::java.util.List l)
     {
       imports = l;
     }
     
-    public virtual global::java.util.List Warnings2()
+    public virtual global::java.util.List ArcroleRefs()
     {
       return warnings;
     }
     
-    public virtual void Warnings2(global::java.util.List l)
+    public virtual void ArcroleRefs(global::java.util.List l)
     {
       warnings = l;
     }
     
-    public virtual global::java.util.List Messages2()
+    public virtual global::java.util.List RoleRefs()
     {
       return messages;
     }
     
-    public virtual void Messages2(global::java.util.List l)
+    public virtual void RoleRefs(global::java.util.List l)
     {
       messages = l;
     }
@@ -336,12 +327,12 @@ namespace synobex.xbrl.validator.dao
       expression = sxqe;
     }
 
-    public virtual global::java.util.List Records2()
+    public virtual global::java.util.List Tuples()
     {
       return records;
     }
     
-    public virtual void Records2(global::java.util.List l)
+    public virtual void Tuples(global::java.util.List l)
     {
       records = l;
     }

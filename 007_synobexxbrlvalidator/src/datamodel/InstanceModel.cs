@@ -83,22 +83,22 @@ namespace synobex.xbrl.validator.datamodel
                 // linkbaseRef from context.Encoding2(), the root xml:base directory.
                 context.IsStrict(this.ChkBaseAttribute());
                 context.Encoding2(this.InstanceRootBase());
-                context.Imports2(this.ReadLinkBaseRef(dao, context));
-                context.Warnings2(this.ReadArcRoleRef());
-                context.Messages2(this.ReadRoleRefData());
-                context.Functions2(this.ReadUnitData(context));
+                context.LinkbaseRefs(this.ReadLinkBaseRef(dao, context));
+                context.ArcroleRefs(this.ReadArcRoleRef());
+                context.RoleRefs(this.ReadRoleRefData());
+                context.Units(this.ReadUnitData(context));
                 // ReadContextData fills contextBindings, which ReadElements uses in the next step
                 // to resolve each fact's contextRef. Contexts must therefore be read before
                 // elements.
-                context.Rules2(this.ReadContextData(dao, context));
+                context.Contexts(this.ReadContextData(dao, context));
                 this.ReadElements(dao, context);
                 // Footnote links are read after contexts and elements. Only the links and the dao
                 // are passed in, so footnote resolution does not depend on the element list.
-                context.Constants2(this.ReadFootNoteLinkData(path, dao));
+                context.FootnoteLinks(this.ReadFootNoteLinkData(path, dao));
                 // Every pair of contexts whose XML nodes compare equal under ValuesEqual becomes
                 // one entry of the form "idA $ idB". The comparison is pairwise, so three equal
                 // contexts give three entries.
-                this.FindDuplicateContexts(context.Rules2(), context);
+                this.FindDuplicateContexts(context.Contexts(), context);
                 context.IsCached2(this.IsInvalidElement());
                 context.IsOpen2(this.IsRoot(context));
                 context.IsClosed2(this.IsFirstChild());
@@ -230,14 +230,14 @@ namespace synobex.xbrl.validator.datamodel
                             target.Name(href.Substring(0, href.IndexOf('#')));
                         }
                         // target is a fresh QueryContext created at the top of this method, so its
-                        // Constants2 list is the one being searched for this link here.
+                        // FootnoteLinks list is the one being searched for this link here.
                         if (target.Name() != null || target.Name().Equals(dao.Context().Name(), StringComparison.OrdinalIgnoreCase))
                         {
                             try
                             {
                                 // Any failure in this lookup, including a missing link or an index
                                 // of -1, is swallowed by the empty catch below.
-                                FootNoteLink targetLink = (FootNoteLink)target.Constants2().get(target.Constants2().indexOf(link));
+                                FootNoteLink targetLink = (FootNoteLink)target.FootnoteLinks().get(target.FootnoteLinks().indexOf(link));
                                 if (arc.GetType().Equals("http://www.xbrl.org/2003/arcrole/fact-footnote", StringComparison.OrdinalIgnoreCase))
                                 {
                                     for (int o = 0; o < targetLink.GetLocators().size(); o++)
@@ -381,10 +381,10 @@ namespace synobex.xbrl.validator.datamodel
                 }
                 // Index2 maps a namespace URI to the attribute name that declared it, such as
                 // "xmlns:foo". The prefix after the colon becomes a candidate unused prefix.
-                java.util.Iterator keys = context.Index2.keySet().iterator();
+                java.util.Iterator keys = context.NamespaceAttributes.keySet().iterator();
                 while (keys.hasNext())
                 {
-                    string attributeName = (string)context.Index2.get(keys.next());
+                    string attributeName = (string)context.NamespaceAttributes.get(keys.next());
                     // Names ending in ":xml", ":xmlns", ":link" or ":xlink" are never reported as
                     // unused.
                     if (!attributeName.EndsWith(":xml", StringComparison.Ordinal) && !attributeName.EndsWith(":xmlns", StringComparison.Ordinal) && !attributeName.EndsWith(":link", StringComparison.Ordinal) && !attributeName.EndsWith(":xlink", StringComparison.Ordinal))
@@ -821,7 +821,7 @@ namespace synobex.xbrl.validator.datamodel
                     }
                 }
             }
-            context.Nodes(duplicates);
+            context.DuplicateContexts(duplicates);
         }
 
         private Period ReadPeriod(NodeInfo node)
@@ -1557,7 +1557,7 @@ namespace synobex.xbrl.validator.datamodel
                                     // Namespaces in scope on a simple measure go straight into
                                     // Index2, while the other unit namespaces are merged later
                                     // only when their URI is not already present.
-                                    context.Index2.put(ns.getStringValue(), ns.getDisplayName());
+                                    context.NamespaceAttributes.put(ns.getStringValue(), ns.getDisplayName());
                                 }
                                 this.AddPrefix(child.getStringValue());
                                 unit.GetMeasure1().add(child.getStringValue());
@@ -1631,8 +1631,8 @@ namespace synobex.xbrl.validator.datamodel
             {
                 ex.printStackTrace();
             }
-            context.Variables2(items);
-            context.Records2(tuples);
+            context.Facts(items);
+            context.Tuples(tuples);
         }
 
         /// <summary>
@@ -1779,7 +1779,7 @@ namespace synobex.xbrl.validator.datamodel
                             {
                                 // Keyed by value, so two attributes with the same value keep only
                                 // the last name.
-                                context.Index2.put(attributes.item(index).getNodeValue(), attributes.item(index).getNodeName());
+                                context.NamespaceAttributes.put(attributes.item(index).getNodeValue(), attributes.item(index).getNodeName());
                             }
                             return true;
                         }
@@ -1844,10 +1844,10 @@ namespace synobex.xbrl.validator.datamodel
             while (keys.hasNext())
             {
                 string uri = (string)keys.next();
-                // Existing Index2 entries take precedence over unit namespaces.
-                if (!context.Index2.containsKey(uri))
+                // Existing NamespaceAttributes entries take precedence over unit namespaces.
+                if (!context.NamespaceAttributes.containsKey(uri))
                 {
-                    context.Index2.put(uri, (string)this.unitNamespaces.get(uri));
+                    context.NamespaceAttributes.put(uri, (string)this.unitNamespaces.get(uri));
                 }
             }
             logger.log(Level.INFO, "Exiting addUnitNameSpaceList method, of InstanceModel");

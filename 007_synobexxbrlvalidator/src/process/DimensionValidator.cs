@@ -594,7 +594,7 @@ namespace synobex.xbrl.validator.process
 		{
 			HashMap hashMap = dao.Registry;
 			FillRegistry(hashMap);
-			List list = dao.Context().Variables2();
+			List list = dao.Context().Facts();
 			bool valid = false;
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(dao.Context().Name()), errorMap);
 			for (int i = 0; i < list.size(); i++)

@@ -95,15 +95,15 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
                     }
                 }
             }
-            // Index2 maps an attribute value to the attribute name that carries it. The
+            // NamespaceAttributes maps an attribute value to the attribute name that carries it. The
             // schemaLocation value is found by looking up which key is held by
             // "xsi:schemaLocation" or "schemaLocation".
-            java.util.Iterator iterator = context.Index2.keySet().iterator();
+            java.util.Iterator iterator = context.NamespaceAttributes.keySet().iterator();
             string[] schemaLocations = null;
             while (iterator.hasNext())
             {
                 string namespaceValue = (string) iterator.next();
-                if (!(java.lang.String.instancehelper_equals((string) context.Index2.get(namespaceValue), "xsi:schemaLocation") || java.lang.String.instancehelper_equals((string) context.Index2.get(namespaceValue), "schemaLocation")))
+                if (!(java.lang.String.instancehelper_equals((string) context.NamespaceAttributes.get(namespaceValue), "xsi:schemaLocation") || java.lang.String.instancehelper_equals((string) context.NamespaceAttributes.get(namespaceValue), "schemaLocation")))
                 {
                     continue;
                 }
@@ -126,9 +126,9 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             // Every schemaRef href is cut down to its last path segment. The namespace collection
             // of the matching candidate document is then gathered. If no candidate matches,
             // indexOf returns -1, get throws, and the outer catch ends the checks that follow.
-            for (int refIndex = 0; refIndex < context.Bindings2.size(); refIndex++)
+            for (int refIndex = 0; refIndex < context.SchemaRefs.size(); refIndex++)
             {
-                string href = ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href();
+                string href = ((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href();
                 if (java.lang.String.instancehelper_contains(href, "/")) {
                     schemaDocument.Key2(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "/") + 1));
                 }
@@ -171,26 +171,26 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             // The XBRL instance namespace may be bound to "xbrli" or used as the default
             // namespace. Any other binding, or none, is fris_2.1.5a, with the found attribute name
             // as the detail.
-            if (!java.lang.String.instancehelper_equals("xmlns:xbrli", (string) context.Index2.get("http://www.xbrl.org/2003/instance")) && !java.lang.String.instancehelper_equals("xmlns", (string) context.Index2.get("http://www.xbrl.org/2003/instance")))
+            if (!java.lang.String.instancehelper_equals("xmlns:xbrli", (string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/instance")) && !java.lang.String.instancehelper_equals("xmlns", (string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/instance")))
             {
-                synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5a", errors, (string) context.Index2.get("http://www.xbrl.org/2003/instance"));
+                synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5a", errors, (string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/instance"));
             }
-            if (!java.lang.String.instancehelper_equals("xmlns:xlink", (string) context.Index2.get("http://www.w3.org/1999/xlink")))
+            if (!java.lang.String.instancehelper_equals("xmlns:xlink", (string) context.NamespaceAttributes.get("http://www.w3.org/1999/xlink")))
             {
-                synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5b", errors, (string) context.Index2.get("http://www.w3.org/1999/xlink"));
+                synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5b", errors, (string) context.NamespaceAttributes.get("http://www.w3.org/1999/xlink"));
             }
-            if (!java.lang.String.instancehelper_equals("xmlns:link", (string) context.Index2.get("http://www.xbrl.org/2003/linkbase")))
+            if (!java.lang.String.instancehelper_equals("xmlns:link", (string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/linkbase")))
             {
-                synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5c", errors, (string) context.Index2.get("http://www.xbrl.org/2003/linkbase"));
+                synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5c", errors, (string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/linkbase"));
             }
             // The xsi and iso4217 checks have their own catch blocks, so a failure in one does not
             // stop the other. iso4217 is also accepted when its attribute name is "iso4217"
             // without the "xmlns:" part.
             try
             {
-                if (!java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.w3.org/2001/XMLSchema-instance"), "xmlns:xsi"))
+                if (!java.lang.String.instancehelper_equals((string) context.NamespaceAttributes.get("http://www.w3.org/2001/XMLSchema-instance"), "xmlns:xsi"))
                 {
-                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5d", errors, (string) context.Index2.get("http://www.w3.org/2001/XMLSchema-instance"));
+                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5d", errors, (string) context.NamespaceAttributes.get("http://www.w3.org/2001/XMLSchema-instance"));
                 }
             }
             catch (System.Exception)
@@ -198,9 +198,9 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             }
             try
             {
-                if (!java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.xbrl.org/2003/iso4217"), "xmlns:iso4217") && !java.lang.String.instancehelper_equals((string) context.Index2.get("http://www.xbrl.org/2003/iso4217"), "iso4217"))
+                if (!java.lang.String.instancehelper_equals((string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/iso4217"), "xmlns:iso4217") && !java.lang.String.instancehelper_equals((string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/iso4217"), "iso4217"))
                 {
-                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5e", errors, (string) context.Index2.get("http://www.xbrl.org/2003/iso4217"));
+                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.5e", errors, (string) context.NamespaceAttributes.get("http://www.xbrl.org/2003/iso4217"));
                 }
             }
             catch (System.Exception)
@@ -242,11 +242,11 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
         java.util.List documents = localDao.Candidates2();
         synobex.xbrl.validator.dao.ResourceRef taxonomyRef = new synobex.xbrl.validator.dao.ResourceRef();
-        for (int refIndex = 0; refIndex < context.Bindings2.size(); refIndex++)
+        for (int refIndex = 0; refIndex < context.SchemaRefs.size(); refIndex++)
         {
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
-                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2()))
+                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2()))
                 {
                     java.util.List arcs = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Arcs2;
                     // The targetNamespace value is at the same index in GetLinks as the name
@@ -255,9 +255,9 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
                     if (synobex.xbrl.validator.dao.SharedDAO.getTaxonomiesDetail().contains(taxonomyRef))
                     {
                         string location = ((synobex.xbrl.validator.dao.ResourceRef) synobex.xbrl.validator.dao.SharedDAO.getTaxonomiesDetail().get(synobex.xbrl.validator.dao.SharedDAO.getTaxonomiesDetail().indexOf(taxonomyRef))).GetArcRole();
-                        if (!java.lang.String.instancehelper_endsWith(location, ((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href()))
+                        if (!java.lang.String.instancehelper_endsWith(location, ((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href()))
                         {
-                            synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.2.1", errors, new java.lang.StringBuilder().append(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Href()).append("!!").append(((synobex.xbrl.validator.dao.SchemaRef) context.Bindings2.get(refIndex)).Line()).toString());
+                            synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.2.1", errors, new java.lang.StringBuilder().append(((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href()).append("!!").append(((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Line()).toString());
                         }
                     }
                     for (int arcIndex = 0; arcIndex < arcs.size(); arcIndex++)
@@ -338,7 +338,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     private void CheckNamespacePrefix()
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering chkNameSapcePrefix method of FRISValidator...");
-        java.util.List schemaRefs = context.Bindings2;
+        java.util.List schemaRefs = context.SchemaRefs;
         java.util.List documents = localDao.Candidates2();
         java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
         for (int refIndex = 0; refIndex < schemaRefs.size(); refIndex++)
@@ -350,11 +350,11 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
                     synobex.xbrl.validator.dao.ElementCollection namespaces = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Parent;
                     for (int index = 0; index < namespaces.GetLinks().size(); index++)
                     {
-                        if (java.lang.String.instancehelper_equalsIgnoreCase((string) namespaces.GetNodes().get(index), "targetNamespace") || !context.Index2.containsKey(namespaces.GetLinks().get(index)))
+                        if (java.lang.String.instancehelper_equalsIgnoreCase((string) namespaces.GetNodes().get(index), "targetNamespace") || !context.NamespaceAttributes.containsKey(namespaces.GetLinks().get(index)))
                         {
                             continue;
                         }
-                        string instancePrefix = (string) context.Index2.get(namespaces.GetLinks().get(index));
+                        string instancePrefix = (string) context.NamespaceAttributes.get(namespaces.GetLinks().get(index));
                         string schemaPrefix = (string) namespaces.GetNodes().get(index);
                         // The XBRL instance namespace is not compared, because 2.1.5a already
                         // allows "xbrli" or the default namespace for it. Bindings to the default
@@ -363,7 +363,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
                         {
                             continue;
                         }
-                        synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.6", errors, new java.lang.StringBuilder().append((string) context.Index2.get(namespaces.GetLinks().get(index))).append(" is different from schema prefix ").append((string) namespaces.GetNodes().get(index)).toString());
+                        synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("fris_2.1.6", errors, new java.lang.StringBuilder().append((string) context.NamespaceAttributes.get(namespaces.GetLinks().get(index))).append(" is different from schema prefix ").append((string) namespaces.GetNodes().get(index)).toString());
                     }
                 }
             }

@@ -289,9 +289,9 @@ namespace synobex.xbrl.validator.process
                     synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("50101", map, ((synobex.xbrl.validator.dao.ConceptDefinition) this.referencedSchemas.get(i)).GetKey() + "!!");
                 }
             }
-            for (int i = 0; i < this.schemaRef.Bindings2.size(); i++)
+            for (int i = 0; i < this.schemaRef.SchemaRefs.size(); i++)
             {
-                string filename = ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Href();
+                string filename = ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.SchemaRefs.get(i)).Href();
                 if (filename.Contains(@"\"))
                 {
                     if (!synobex.xbrl.validator.process.CommonValidator.IsValidFileName(filename.Substring(filename.LastIndexOf('\\') + 1)))
@@ -303,18 +303,18 @@ namespace synobex.xbrl.validator.process
                 {
                     synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("50101", map, filename + "!!");
                 }
-                if (this.chkUSGAAPhref(((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Href()) == 1)
+                if (this.chkUSGAAPhref(((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.SchemaRefs.get(i)).Href()) == 1)
                 {
-                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60306", map, ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Href() + "!!" + ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.Bindings2.get(i)).Line());
+                    synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60306", map, ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.SchemaRefs.get(i)).Href() + "!!" + ((synobex.xbrl.validator.dao.SchemaRef) this.schemaRef.SchemaRefs.get(i)).Line());
                 }
             }
-            if (this.schemaRef.Imports2() != null)
+            if (this.schemaRef.LinkbaseRefs() != null)
             {
-                for (int i = 0; i < this.schemaRef.Imports2().size(); i++)
+                for (int i = 0; i < this.schemaRef.LinkbaseRefs().size(); i++)
                 {
-                    if (this.chkUSGAAPhref(((synobex.xbrl.validator.dao.LinkArc) this.schemaRef.Imports2().get(i)).Href()) == 1)
+                    if (this.chkUSGAAPhref(((synobex.xbrl.validator.dao.LinkArc) this.schemaRef.LinkbaseRefs().get(i)).Href()) == 1)
                     {
-                        synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60306", map, ((synobex.xbrl.validator.dao.LinkArc) this.schemaRef.Imports2().get(i)).Href() + "!!" + ((synobex.xbrl.validator.dao.LinkArc) this.schemaRef.Imports2().get(i)).Line());
+                        synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60306", map, ((synobex.xbrl.validator.dao.LinkArc) this.schemaRef.LinkbaseRefs().get(i)).Href() + "!!" + ((synobex.xbrl.validator.dao.LinkArc) this.schemaRef.LinkbaseRefs().get(i)).Line());
                     }
                 }
             }

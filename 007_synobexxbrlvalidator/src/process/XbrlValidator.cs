@@ -359,7 +359,7 @@ namespace synobex.xbrl.validator.process
 			java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), xbrlErrors);
 			// Root checks run only when there is at least one binding. A null or empty binding
 			// list adds no errors.
-			if (queryContext.Bindings2 != null && queryContext.Bindings2.size() != 0)
+			if (queryContext.SchemaRefs != null && queryContext.SchemaRefs.size() != 0)
 			{
 				try
 				{
