@@ -333,7 +333,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			int num = 0;
 			while (num < contexts.size())
 			{
-				// The first pass collects contexts whose b() equals the date exactly.
+				// The first pass collects contexts whose start date equals the date exactly.
 				bool flag = String.instancehelper_equals(date, ((ContextAnalyzer)contexts.get(num)).GetPeriod().StartDate());
 				if (flag)
 				{
@@ -344,8 +344,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			num = 0;
 			while (num < contexts.size())
 			{
-				// The second pass adds contexts whose c() equals the date, but only when their b()
-				// is null or empty. A context can therefore appear once from each pass.
+				// The second pass adds contexts whose end date equals the date, but only when their start
+				// date is null or empty. A context can therefore appear once from each pass.
 				bool flag2 = String.instancehelper_equals(date, ((ContextAnalyzer)contexts.get(num)).GetPeriod().EndDate());
 				if (flag2)
 				{
@@ -431,8 +431,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			ArrayList arrayList = new ArrayList();
 			for (int i = 0; i < contexts.size(); i++)
 			{
-				// startsWith lets a c() with a time suffix still match a bare date. Only contexts
-				// with a non-empty b() are taken.
+				// startsWith lets an end date with a time suffix still match a bare date. Only contexts
+				// with a non-empty start date are taken.
 				bool flag = ((ContextAnalyzer)contexts.get(i)).GetPeriod().StartDate() != null && !String.instancehelper_equals(((ContextAnalyzer)contexts.get(i)).GetPeriod().StartDate(), "") && String.instancehelper_startsWith(((ContextAnalyzer)contexts.get(i)).GetPeriod().EndDate(), date);
 				if (flag)
 				{
@@ -450,7 +450,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			int result;
 			if (String.instancehelper_equals(context.GetPeriod().StartDate(), ""))
 			{
-				// With both b() and c() empty the period has neither value and is reported as
+				// With both start date and end date empty the period has neither value and is reported as
 				// malformed (2).
 				bool flag = String.instancehelper_equals(context.GetPeriod().EndDate(), "");
 				if (flag)
@@ -475,7 +475,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			else
 			{
-				// b() is already known to be non-empty here, so only an empty c() reaches the else
+				// start date is already known to be non-empty here, so only an empty end date reaches the else
 				// branch and gives 2.
 				bool flag2 = !String.instancehelper_equals(context.GetPeriod().StartDate(), "") && !String.instancehelper_equals(context.GetPeriod().EndDate(), "");
 				if (flag2)
@@ -659,7 +659,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 			}
 			// The two lists are built from the same contexts, in step: only contexts with a
-			// non-empty b() contribute, one entry to each.
+			// non-empty start date contribute, one entry to each.
 			for (int i = 0; i < list.size(); i++)
 			{
 				bool flag2 = ((ContextAnalyzer)list.get(i)).GetPeriod().StartDate() != null && !String.instancehelper_equals(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate(), "");
@@ -670,7 +670,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					bool flag3 = String.instancehelper_contains(endDate, charSequence);
 					if (flag3)
 					{
-						// A c() with a time part keeps only the text before "T", so
+						// An end date with a time part keeps only the text before "T", so
 						// "yyyy-MM-ddThh:mm:ss" is stored as "yyyy-MM-dd" and can be matched
 						// against bare dates.
 						arrayList.add(String.instancehelper_substring(endDate, 0, String.instancehelper_indexOf(endDate, "T")));
@@ -715,10 +715,10 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("fris_2.4.2", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetLine()).toString());
 						}
 					}
-					// A null b() would make the first test true, and the lookup would then search
-					// the list of c() values for null.
+					// A null start date would make the first test true, and the lookup would then search
+					// the list of end date values for null.
 					string startDate = ((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate();
-					// A non-empty b() that also appears among the collected c() values raises
+					// A non-empty start date that also appears among the collected end date values raises
 					// 60509, but only for the form types listed below.
 					bool flag9 = !String.instancehelper_equals(startDate, "") && this.CheckUsGaapDurationStartDateEndDate(startDate, arrayList) == 1 && this.localDao.IsUsGaap();
 					if (flag9)
@@ -729,7 +729,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("60509", treeMap2, new StringBuilder().append(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate()).append(" ").append(this.GetContextIdsForEndDate(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate(), queryContext.Contexts())).append("!!").toString());
 						}
 					}
-					// A context with an empty b() whose c() appears among the collected b() values
+					// A context with an empty start date whose end date appears among the collected start date values
 					// raises 60510, again only for the listed form types.
 					bool flag14 = String.instancehelper_equals(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().StartDate(), "") && this.CheckUsGaapInstanceDate(((ContextAnalyzer)queryContext.Contexts().get(num)).GetPeriod().EndDate(), arrayList2) == 1 && this.localDao.IsUsGaap();
 					if (flag14)
@@ -842,8 +842,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						ErrorModel.AddErrorCode("xbrl_context_4", treeMap, new StringBuilder().append(((ContextAnalyzer)list.get(num)).GetId()).append("!!").append(((ContextAnalyzer)list.get(num)).GetLine()).toString());
 					}
-					// CheckPeriodType returns 0 when the period is valid, 1 when b() is later than
-					// c(), and 2 when a value is missing or malformed.
+					// CheckPeriodType returns 0 when the period is valid, 1 when start date is later than
+					// end date, and 2 when a value is missing or malformed.
 					num2 = this.CheckPeriodType((ContextAnalyzer)list.get(num));
 					bool flag9 = num2 == 2;
 					if (flag9)
@@ -878,7 +878,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < list.size(); i++)
 				{
 					// Empty values are skipped here. Only non-empty values that fail the format
-					// get 60601, and both b() and c() can report for the same context.
+					// get 60601, and both start date and end date can report for the same context.
 					bool flag = !String.instancehelper_isEmpty(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate()) && this.CheckDateFormat(((ContextAnalyzer)list.get(i)).GetPeriod().StartDate()) == 2;
 					if (flag)
 					{

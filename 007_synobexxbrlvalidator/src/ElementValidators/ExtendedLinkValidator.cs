@@ -124,7 +124,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckId(ExtendedLink link)
         {
             log.log(org.apache.log4j.Level.INFO, "Entering chkID, with ExtendedLink parameter, of ExtendedLinkValidator.");
-            // A link whose c() equals the standard link role passes. Any other value passes only
+            // A link whose role equals the standard link role passes. Any other value passes only
             // if some candidate document's resources declare it with a non-empty identifier.
             if (!java.lang.String.instancehelper_equals(link.GetRoleUri(), "http://www.xbrl.org/2003/role/link"))
             {
@@ -149,7 +149,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Returns 1 as soon as any link in the definition has an h() different from this link's.
+        /// Returns 1 as soon as any link in the definition has an element name different from this link's.
         /// The caller therefore reports every link of a mixed document.
         /// </summary>
         private int CheckEdgarExtendedTypeLabel(ExtendedLink link, ConceptDefinition definition)
@@ -168,7 +168,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Merges arcs from all links in the definition that share link.c(). Reports a self-loop
+        /// Merges arcs from all links in the definition that share link.GetRoleUri(). Reports a self-loop
         /// for every arc whose two ends are equal. The first repeated non-prohibited pair returns 1
         /// after one frta_distinctArc entry.
         /// </summary>
@@ -270,7 +270,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Reports arcs whose ordering values clash across all same-c() links of one document.
+        /// Reports arcs whose ordering values clash across all same-role links of one document.
         /// </summary>
         private string CheckFrtaOrder(ExtendedLink link, java.util.List links, java.util.TreeMap errors)
         {
@@ -286,7 +286,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
             }
             // Reference links are not checked for ordering. Arcs and locators are still merged
-            // from every link in the document that shares link.c().
+            // from every link in the document that shares link.GetRoleUri().
             if (!link.GetElementName().Contains("referenceLink"))
             {
                 int count = 0;
@@ -323,7 +323,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     hrefs.add(arc.GetHref());
                     orders.add(arc.GetPrefix());
                     // The inner bound and the arcs read both come from the merged list of every
-                    // link sharing link.c().
+                    // link sharing link.GetRoleUri().
                     for (int j = i + 1; j < arcs.size(); j++)
                     {
                         Arc2 other = (Arc2)arcs.get(j);
@@ -805,7 +805,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Returns 1 for an empty d(), 2 for any value other than "extended", and 0 otherwise.
+        /// Returns 1 for an empty xlink:type, 2 for any value other than "extended", and 0 otherwise.
         /// </summary>
         private int CheckType(ExtendedLink link)
         {
@@ -855,7 +855,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Returns 1 whenever c() is not the standard link role. The caller then looks for a
+        /// Returns 1 whenever the role is not the standard link role. The caller then looks for a
         /// roleRef.
         /// </summary>
         private int CheckRole(ExtendedLink link)
@@ -941,7 +941,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Only a link whose h() equals "definitionLink" exactly is examined. Any exception is
+        /// Only a link whose element name equals "definitionLink" exactly is examined. Any exception is
         /// logged and the method returns 0.
         /// </summary>
         private int CheckEssenceAlias(ExtendedLink link)
@@ -1179,7 +1179,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int j = 0; j < links.size(); j++)
                     {
                         ExtendedLink link = (ExtendedLink)links.get(j);
-                        // A null or empty c() is reported, and the link is still run through the
+                        // A null or empty role is reported, and the link is still run through the
                         // remaining checks.
                         if (link.GetRoleUri() == null || java.lang.String.instancehelper_equals(link.GetRoleUri(), ""))
                         {
@@ -1267,7 +1267,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 bool found = false;
                                 int foundIndex = 0;
                                 string role = link.GetRoleUri();
-                                // Looks for the role reference whose GetArcRole() equals link.c().
+                                // Looks for the role reference whose GetArcRole() equals link.GetRoleUri().
                                 // The first hit is used. With no hit, xbrl_extendedLink_5 is
                                 // recorded.
                                 for (int k = 0; k < definition.GetChildren().size(); k++)
@@ -1352,7 +1352,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         if (!roleDefined)
                                         {
                                             // The message carries the text after the last '/' of
-                                            // link.c(). If there is no '/', lastIndexOf gives -1
+                                            // link.GetRoleUri(). If there is no '/', lastIndexOf gives -1
                                             // and the whole string is kept.
                                             ErrorModel.AddErrorCode("xbrl_extendedLink_4", errors, new java.lang.StringBuilder(java.lang.String.valueOf((object)java.lang.String.instancehelper_substring(link.GetRoleUri(), java.lang.String.instancehelper_lastIndexOf(link.GetRoleUri(), '/') + 1))).append("!!").append(link.GetLineNumber()).toString());
                                         }

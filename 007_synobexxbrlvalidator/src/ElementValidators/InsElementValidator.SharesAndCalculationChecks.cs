@@ -153,7 +153,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				int num = 0;
 				while (num < ((ConceptDefinition)list.get(i)).GetParents().size())
 				{
-					// Links whose h() value lacks "calculationLink" are skipped. The index is
+					// Links whose element name value lacks "calculationLink" are skipped. The index is
 					// advanced here because continue bypasses the increment at the loop end.
 					if (!((ExtendedLink)((ConceptDefinition)list.get(i)).GetParents()
 								.get(num)).GetElementName().Contains("calculationLink"))
@@ -163,7 +163,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					ArrayList calculationLinks = new ArrayList();
 					// Only documents after i are scanned, so each pair of calculation links with
-					// equal c() values is gathered once, from the earliest document. The current
+					// equal roles is gathered once, from the earliest document. The current
 					// link is appended last.
 					for (int j = i + 1; j < list.size(); j++)
 					{

@@ -156,8 +156,8 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 if (String.instancehelper_equalsIgnoreCase(x, "duration"))
                 {
-                    // For "duration", the check returns 2 when c().b() is null or empty while
-                    // c().c() holds a value.
+                    // For "duration", the check returns 2 when the start date is null or empty while
+                    // the end date holds a value.
                     if ((ele.GetDataType().GetPeriod().StartDate() == null || String.instancehelper_equals(ele.GetDataType().GetPeriod().StartDate(), "")) && (ele.GetDataType().GetPeriod().EndDate() != null && !String.instancehelper_equals(ele.GetDataType().GetPeriod().EndDate(), "")))
                     {
                         logger.log(Level.INFO, "Exiting chkContextRef method,which takes InsElement and InstanceDocument as parameters, of InsElementValidator,return 2");
@@ -169,7 +169,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                 }
 
-                // && binds tighter than ||, so a null or empty c().c() returns 2 whatever the
+                // && binds tighter than ||, so a null or empty end date returns 2 whatever the
                 // period type is.
                 if (String.instancehelper_equalsIgnoreCase(x, "instant") && ele.GetDataType().GetPeriod().StartDate() != null && !String.instancehelper_equals(ele.GetDataType().GetPeriod().StartDate(), "") || (ele.GetDataType().GetPeriod().EndDate() == null || String.instancehelper_equals(ele.GetDataType().GetPeriod().EndDate(), "")))
                 {
@@ -180,7 +180,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
 
                 }
-                // An instant context is also rejected when c().c() is "forever", in any letter
+                // An instant context is also rejected when the end date is "forever", in any letter
                 // case.
                 if (String.instancehelper_equalsIgnoreCase(x, "instant") && String.instancehelper_equalsIgnoreCase(ele.GetDataType().GetPeriod().EndDate(), "forever"))
                 {

@@ -216,7 +216,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					text = java.lang.String.instancehelper_substring(text, java.lang.String.instancehelper_indexOf(text, "#") + 1);
 				}
-				// Returns 1 on the first parent link whose h() does not end with that name, under a
+				// Returns 1 on the first parent link whose element name does not end with that name, under a
 				// definition whose key matches the second argument case-insensitively.
 				for (int i = 0; i < list.size(); i++)
 				{

@@ -86,7 +86,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int linkIndex = 0; linkIndex < links.size(); linkIndex++)
 				{
 					global::synobex.xbrl.validator.dao.ExtendedLink link = (global::synobex.xbrl.validator.dao.ExtendedLink) links.get(linkIndex);
-					// Only links whose h() ends with "presentationLink" are searched. Other links
+					// Only links whose element name ends with "presentationLink" are searched. Other links
 					// are skipped even if they hold a matching locator.
 					if (global::java.lang.String.instancehelper_endsWith(link.GetElementName(), "presentationLink"))
 					{
@@ -104,7 +104,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								// then links, then locators. An element placed in several sections
 								// resolves to the earliest one found.
 								string role = link.GetRoleUri();
-								// Returns only the last path segment of c(). For example,
+								// Returns only the last path segment of the role. For example,
 								// ".../role/Section3" yields "Section3". With no "/", the whole
 								// string is returned.
 								return global::java.lang.String.instancehelper_substring(role, global::java.lang.String.instancehelper_lastIndexOf(role, "/") + 1, global::java.lang.String.instancehelper_length(role));

@@ -217,7 +217,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			for (int i = 0; i < refList.size(); i++) {
 				for (int j = 0; j < ((ConceptDefinition) refList.get(i)).GetParents().size(); j++) {
-					// Only extended links whose h() contains "referenceLink" are searched; a match
+					// Only extended links whose element name contains "referenceLink" are searched; a match
 					// on either end of any arc counts as a reference.
 					if (((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetElementName().Contains("referenceLink")) {
 						ArrayList arCust = ((ExtendedLink) ((ConceptDefinition) refList.get(i)).GetParents().get(j)).GetArcDetails();

@@ -335,7 +335,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckReference(synobex.xbrl.validator.dao.ConceptItem element)
         {
             logger.log(global::org.apache.log4j.Level.INFO, "Entering chkUSGAAPReference method of XsdELementValidator.");
-            // Searches every extended link whose h() contains "referenceLink" for a locator
+            // Searches every extended link whose element name contains "referenceLink" for a locator
             // pointing at this element.
             for (int definitionIndex = 0; definitionIndex < document.Documents2().size(); definitionIndex++)
             {
@@ -460,7 +460,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int linkIndex = 0; linkIndex < links.size(); linkIndex++)
                 {
                     synobex.xbrl.validator.dao.ExtendedLink link = (synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex);
-                    // Only links whose h() ends with "presentationLink" take part. Setting
+                    // Only links whose element name ends with "presentationLink" take part. Setting
                     // presentationFound here means "some presentation link was seen", even if the
                     // tuple is not in it.
                     if (link.GetElementName().EndsWith("presentationLink", StringComparison.Ordinal))

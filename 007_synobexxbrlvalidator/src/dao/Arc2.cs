@@ -306,17 +306,6 @@ namespace synobex.xbrl.validator.dao
 			return this.from;
 		}
 
-		// Arc element name and the label it starts from, by which LinkBaseModel files the arc.
-		string ArcDefinition.h()
-		{
-			return this.GetName();
-		}
-
-		string ArcDefinition.k()
-		{
-			return this.GetFrom();
-		}
-
 		public virtual void SetFrom(string str)
 		{
 			this.from = str;

@@ -46,12 +46,6 @@ namespace synobex.xbrl.validator.dao
 			return id;
 		}
 
-		// The id by which an arc of the same link refers to this resource.
-		public virtual string d()
-		{
-			return Id();
-		}
-
 		public virtual string Value()
 		{
 			return value;

@@ -82,8 +82,7 @@ namespace synobex.xbrl.validator.dao
 		}
 
 		/// <summary>
-		/// The callers test the link kind ("presentationLink", "labelLink"): the element name;
-		/// xlink:type stays readable through d().
+		/// The callers test the link kind ("presentationLink", "labelLink"): the element name.
 		/// </summary>
 		public virtual string GetLinkType()
 		{

@@ -483,7 +483,7 @@ namespace synobex.xbrl.validator.dao
       {
         try
         {
-          // A definition counts only when its first parent's h() text contains "definition"; one
+          // A definition counts only when its first parent's element name contains "definition"; one
           // with no parents is skipped.
           if (((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().size() > 0 && global::java.lang.String.instancehelper_contains(((global::synobex.xbrl.validator.dao.ExtendedLink) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().@get(0)).GetElementName(), (global::java.lang.CharSequence) "definition"))
           {

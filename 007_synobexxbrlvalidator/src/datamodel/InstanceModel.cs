@@ -1017,7 +1017,7 @@ namespace synobex.xbrl.validator.datamodel
                 // This delegates to NodeSequenceComparer with codepoint collation. Any
                 // XPathException counts as not equal, so a comparison error never reports a
                 // duplicate.
-                return NodeSequenceComparer.a(
+                return NodeSequenceComparer.DeepEquals(
                     (net.sf.saxon.om.SequenceIterator)net.sf.saxon.om.SingletonIterator.makeIterator(ni1),
                     (net.sf.saxon.om.SequenceIterator)net.sf.saxon.om.SingletonIterator.makeIterator(ni2),
                     new net.sf.saxon.sort.GenericAtomicComparer(net.sf.saxon.sort.CodepointCollator.getInstance(), ni1.getConfiguration().getConversionContext()),

@@ -199,7 +199,7 @@ namespace synobex.xbrl.validator.datamodel
 				switch (GetArcTypeOrdinals()[mode.ordinal()])
 				{
 				case 1:
-					((ArcOptionsTarget)referenceResource).k(attribute.getStringValue());
+					((ArcOptionsTarget)referenceResource).AspectModel(attribute.getStringValue());
 					break;
 				case 2:
 					// The flag is never reset within one call. Once a "true" is seen, later
@@ -208,7 +208,7 @@ namespace synobex.xbrl.validator.datamodel
 					{
 						flag = 1;
 					}
-					((ArcOptionsTarget)referenceResource).b(flag != 0);
+					((ArcOptionsTarget)referenceResource).ImplicitFiltering(flag != 0);
 					break;
 				}
 			}

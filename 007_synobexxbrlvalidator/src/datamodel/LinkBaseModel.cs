@@ -360,7 +360,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.GetFilters().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.GetFilters().get(text3)).d()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.GetFilters().get(text3)).Id()))
 					{
 						text0.SetExtraAttributes((ConceptRef)text1.GetFilters().get(text3));
 						break;
@@ -410,7 +410,7 @@ namespace synobex.xbrl.validator.datamodel
 				text3 = 0;
 				while (text3 < text1.GetFilters().size())
 				{
-					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.GetFilters().get(text3)).d()))
+					if (String.instancehelper_equalsIgnoreCase(text0.GetHref(), ((ElementValueSink)(BaseModel)text1.GetFilters().get(text3)).Id()))
 					{
 						text0.SetExtraAttributes((ConceptRef)text1.GetFilters().get(text3));
 						break;
@@ -485,72 +485,72 @@ namespace synobex.xbrl.validator.datamodel
 		}
 
 		/// <summary>
-		/// Groups the arc under its key k() in the map for its element name. Each list is created
+		/// Groups the arc under its from label in the map for its element name. Each list is created
 		/// on the first arc with that key, and later arcs are appended in arrival order. The cast
 		/// fails if the arc object is not of the type each map expects.
 		/// </summary>
 		private void RegisterArcByName(ExtendedLink text0, ArcDefinition text1)
 		{
-			if (String.instancehelper_equals(text1.h(), "variable:variableArc"))
+			if (String.instancehelper_equals(text1.GetName(), "variable:variableArc"))
 			{
-				if (text0.GetVariableArcsByFrom().containsKey(text1.k()))
+				if (text0.GetVariableArcsByFrom().containsKey(text1.GetFrom()))
 				{
-					ArrayList arrayList = (ArrayList)text0.GetVariableArcsByFrom().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetVariableArcsByFrom().get(text1.GetFrom());
 					arrayList.add((StrictOption)text1);
-					text0.GetVariableArcsByFrom().put(text1.k(), arrayList);
+					text0.GetVariableArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((StrictOption)text1);
-					text0.GetVariableArcsByFrom().put(text1.k(), arrayList);
+					text0.GetVariableArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 			}
-			else if (String.instancehelper_equals(text1.h(), "variable:variableFilterArc"))
+			else if (String.instancehelper_equals(text1.GetName(), "variable:variableFilterArc"))
 			{
-				if (text0.GetFilterArcsByFrom().containsKey(text1.k()))
+				if (text0.GetFilterArcsByFrom().containsKey(text1.GetFrom()))
 				{
-					ArrayList arrayList = (ArrayList)text0.GetFilterArcsByFrom().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetFilterArcsByFrom().get(text1.GetFrom());
 					arrayList.add((AssertionOption)text1);
-					text0.GetFilterArcsByFrom().put(text1.k(), arrayList);
+					text0.GetFilterArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((AssertionOption)text1);
-					text0.GetFilterArcsByFrom().put(text1.k(), arrayList);
+					text0.GetFilterArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 			}
-			else if (String.instancehelper_equals(text1.h(), "variable:variableSetFilterArc"))
+			else if (String.instancehelper_equals(text1.GetName(), "variable:variableSetFilterArc"))
 			{
-				if (text0.GetSetFilterArcsByFrom().containsKey(text1.k()))
+				if (text0.GetSetFilterArcsByFrom().containsKey(text1.GetFrom()))
 				{
-					ArrayList arrayList = (ArrayList)text0.GetSetFilterArcsByFrom().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetSetFilterArcsByFrom().get(text1.GetFrom());
 					arrayList.add((RadiusOption)text1);
-					text0.GetSetFilterArcsByFrom().put(text1.k(), arrayList);
+					text0.GetSetFilterArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((RadiusOption)text1);
-					text0.GetSetFilterArcsByFrom().put(text1.k(), arrayList);
+					text0.GetSetFilterArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 			}
 			// This is a separate if, not an else-if, so generic arcs are grouped in addition to
 			// any variable-arc grouping above.
-			if (String.instancehelper_equals(text1.h(), "gen:arc") || String.instancehelper_equals(text1.h(), "generic:arc"))
+			if (String.instancehelper_equals(text1.GetName(), "gen:arc") || String.instancehelper_equals(text1.GetName(), "generic:arc"))
 			{
-				if (text0.GetGenericArcsByFrom().containsKey(text1.k()))
+				if (text0.GetGenericArcsByFrom().containsKey(text1.GetFrom()))
 				{
-					ArrayList arrayList = (ArrayList)text0.GetGenericArcsByFrom().get(text1.k());
+					ArrayList arrayList = (ArrayList)text0.GetGenericArcsByFrom().get(text1.GetFrom());
 					arrayList.add((DefaultOption)text1);
-					text0.GetGenericArcsByFrom().put(text1.k(), arrayList);
+					text0.GetGenericArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 				else
 				{
 					ArrayList arrayList = new ArrayList();
 					arrayList.add((DefaultOption)text1);
-					text0.GetGenericArcsByFrom().put(text1.k(), arrayList);
+					text0.GetGenericArcsByFrom().put(text1.GetFrom(), arrayList);
 				}
 			}
 		}

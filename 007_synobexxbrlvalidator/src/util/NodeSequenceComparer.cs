@@ -11,7 +11,7 @@ namespace synobex.xbrl.validator.util
 	/// </summary>
 	public class NodeSequenceComparer : java.lang.Object
 	{
-		public static bool a(SequenceIterator first, SequenceIterator second, GenericAtomicComparer comparer, net.sf.saxon.Configuration config, int flags)
+		public static bool DeepEquals(SequenceIterator first, SequenceIterator second, GenericAtomicComparer comparer, net.sf.saxon.Configuration config, int flags)
 		{
 			while (true)
 			{

@@ -58,12 +58,12 @@ namespace synobex.xbrl.validator.dao.Linkbase
 			priority = str;
 		}
 
-		void global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget.k(string str)
+		void global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget.AspectModel(string str)
 		{
 			SetPriority(str);
 		}
 
-		void global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget.b(bool state)
+		void global::synobex.xbrl.validator.dao.LinkbaseParts.ArcOptionsTarget.ImplicitFiltering(bool state)
 		{
 			SetComplement(state);
 		}

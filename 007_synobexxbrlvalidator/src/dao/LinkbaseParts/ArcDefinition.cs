@@ -1,12 +1,12 @@
 namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
-	/// An arc as LinkBaseModel files it: h the arc element name, k the key it is filed under.
+	/// An arc as LinkBaseModel files it: the arc element name, and the from label it is filed under.
 	/// </summary>
 	public interface ArcDefinition
 	{
-		string h();
+		string GetName();
 
-		string k();
+		string GetFrom();
 	}
 }

@@ -1,13 +1,13 @@
 namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
-	/// A resource that takes the filter options of FilterMode: k the aspect model, b the
+	/// A resource that takes the filter options of FilterMode: the aspect model and the
 	/// implicit filtering flag.
 	/// </summary>
 	public interface ArcOptionsTarget
 	{
-		void k(string aspectModel);
+		void AspectModel(string aspectModel);
 
-		void b(bool implicitFiltering);
+		void ImplicitFiltering(bool implicitFiltering);
 	}
 }

@@ -2,7 +2,7 @@ namespace synobex.xbrl.validator.dao.LinkbaseParts
 {
 	/// <summary>
 	/// A model object that takes the common attribute values of a linkbase element (prefix, id,
-	/// text, value, schema location); d() gives back its id, by which arcs find it.
+	/// text, value, schema location); Id() gives back its id, by which arcs find it.
 	/// </summary>
 	public interface ElementValueSink
 	{
@@ -16,6 +16,6 @@ namespace synobex.xbrl.validator.dao.LinkbaseParts
 
 		void SchemaLocation(string value);
 
-		string d();
+		string Id();
 	}
 }

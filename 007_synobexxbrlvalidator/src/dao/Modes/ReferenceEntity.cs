@@ -42,12 +42,12 @@ namespace synobex.xbrl.validator.dao.Modes
 			this.label = value;
 		}
 
-		void ArcOptionsTarget.k(string value)
+		void ArcOptionsTarget.AspectModel(string value)
 		{
 			Label(value);
 		}
 
-		void ArcOptionsTarget.b(bool value)
+		void ArcOptionsTarget.ImplicitFiltering(bool value)
 		{
 			Required(value);
 		}
