@@ -194,9 +194,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			int count = 0;
 			for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 			{
-				for (int index = 0; index < ((Document)documents.@get(docIndex)).Resources2().size(); index++)
+				for (int index = 0; index < ((Document)documents.@get(docIndex)).RoleTypes().size(); index++)
 				{
-					if (arcRoleType.Id().Equals(((Context)((Document)documents.@get(docIndex)).Resources2().@get(index)).GetIdentifier()))
+					if (arcRoleType.Id().Equals(((Context)((Document)documents.@get(docIndex)).RoleTypes().@get(index)).GetIdentifier()))
 					{
 						count++;
 					}
@@ -219,9 +219,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 			{
 				Document other = (Document)documents.@get(docIndex);
-				for (int index = 0; index < other.Extensions2.size(); index++)
+				for (int index = 0; index < other.ArcroleTypes.size(); index++)
 				{
-					LinkGroup2 otherType = (LinkGroup2)other.Extensions2.@get(index);
+					LinkGroup2 otherType = (LinkGroup2)other.ArcroleTypes.@get(index);
 					if (otherType.Name() != null && arcRoleType.Name().Equals(otherType.Name()))
 					{
 						matchCount++;
@@ -230,7 +230,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						// check on every match. Two same-named types in the document under
 						// validation (keys compared ignoring case) are a duplicate right away,
 						// whatever their content.
-						if (matchInDocument > 1 & other.Key2().Equals(document.Key2(), StringComparison.OrdinalIgnoreCase))
+						if (matchInDocument > 1 & other.Key().Equals(document.Key(), StringComparison.OrdinalIgnoreCase))
 						{
 							return 1;
 						}
@@ -370,9 +370,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			int count = 0;
 			for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 			{
-				for (int index = 0; index < ((Document)documents.@get(docIndex)).Extensions2.size(); index++)
+				for (int index = 0; index < ((Document)documents.@get(docIndex)).ArcroleTypes.size(); index++)
 				{
-					LinkGroup2 otherType = (LinkGroup2)((Document)documents.@get(docIndex)).Extensions2.@get(index);
+					LinkGroup2 otherType = (LinkGroup2)((Document)documents.@get(docIndex)).ArcroleTypes.@get(index);
 					if (otherType.Name() != null && arcRoleType.Name().Equals(otherType.Name()))
 					{
 						count++;
@@ -483,19 +483,19 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					TreeMap frtaErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm1);
-					TreeMap xbrlErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm2);
-					List arcRoleTypes = document.Extensions2;
+					TreeMap frtaErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm1);
+					TreeMap xbrlErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm2);
+					List arcRoleTypes = document.ArcroleTypes;
 					for (int index = 0; index < arcRoleTypes.size(); index++)
 					{
 						if (ChkArcRoleType((LinkGroup2)arcRoleTypes.@get(index), documents) == 1)
 						{
 							if (localDao.IsFrta())
 							{
-								// Resources2 is read at the Extensions2 index, so both lists are
-								// assumed parallel; if Resources2 is shorter, get throws and the
+								// RoleTypes is read at the ArcroleTypes index, so both lists are
+								// assumed parallel; if RoleTypes is shorter, get throws and the
 								// catch below ends the run.
-								ErrorModel.AddErrorCode("frta_arcroletype_1", frtaErrors, ((Context)document.Resources2().@get(index)).GetIdentifier() + "!!" + ((Context)document.Resources2().@get(index)).GetLine());
+								ErrorModel.AddErrorCode("frta_arcroletype_1", frtaErrors, ((Context)document.RoleTypes().@get(index)).GetIdentifier() + "!!" + ((Context)document.RoleTypes().@get(index)).GetLine());
 							}
 							if (localDao.IsXbrl())
 							{
@@ -525,8 +525,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					List arcRoleTypes = document.Extensions2;
-					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm);
+					List arcRoleTypes = document.ArcroleTypes;
+					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm);
 					for (int index = 0; index < arcRoleTypes.size(); index++)
 					{
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);
@@ -587,8 +587,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					List arcRoleTypes = document.Extensions2;
-					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm);
+					List arcRoleTypes = document.ArcroleTypes;
+					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm);
 					for (int index = 0; index < arcRoleTypes.size(); index++)
 					{
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);

@@ -69,7 +69,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			i = 0;
 			for (; i < localDao.Candidates2().size(); i++)
 			{
-				List groups = ((Document)localDao.Candidates2().get(i)).Extensions2;
+				List groups = ((Document)localDao.Candidates2().get(i)).ArcroleTypes;
 				j = 0;
 				for (; j < groups.size(); j++)
 				{

@@ -304,7 +304,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         if (documentIndex != -1)
                         {
-                            List roleTypes = ((Document)arcDao.Candidates2().get(documentIndex)).Resources2();
+                            List roleTypes = ((Document)arcDao.Candidates2().get(documentIndex)).RoleTypes();
                             for (int j = 0; j < roleTypes.size(); j++)
                             {
                                 // A schema is matched by comparing the target role with each role
@@ -426,11 +426,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         Document schema = (Document)schemas.get(j);
                         // The schema name is compared ignoring case here, whereas the tuple check
                         // compares it case-sensitively.
-                        if (string.Equals(schemaName, schema.Key2(), StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(schemaName, schema.Key(), StringComparison.OrdinalIgnoreCase))
                         {
-                            for (int k = 0; k < schema.Locators2().size(); k++)
+                            for (int k = 0; k < schema.Elements().size(); k++)
                             {
-                                ConceptItem item = (ConceptItem)schema.Locators2().get(k);
+                                ConceptItem item = (ConceptItem)schema.Elements().get(k);
                                 // A concept counts as an item when this field equals "xbrli:item"
                                 // exactly.
                                 if (elementId.Equals(item.GetCode()) && item.GetPeriodType().Equals("xbrli:item"))
@@ -449,11 +449,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int j = 0; j < schemas.size(); j++)
                     {
                         Document schema = (Document)schemas.get(j);
-                        if (string.Equals(schemaName, schema.Key2(), StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(schemaName, schema.Key(), StringComparison.OrdinalIgnoreCase))
                         {
-                            for (int k = 0; k < schema.Locators2().size(); k++)
+                            for (int k = 0; k < schema.Elements().size(); k++)
                             {
-                                ConceptItem item = (ConceptItem)schema.Locators2().get(k);
+                                ConceptItem item = (ConceptItem)schema.Elements().get(k);
                                 if (elementId.Equals(item.GetCode()) && item.GetPeriodType().Equals("xbrli:item"))
                                 {
                                     toIsItem = 1;
@@ -568,11 +568,11 @@ namespace synobex.xbrl.validator.ElementValidators
                         Document schema = (Document)schemas.get(j);
                         // The schema name is compared case-sensitively here, unlike in
                         // CheckGeneralSpecialArcs.
-                        if (schemaName.Equals(schema.Key2()))
+                        if (schemaName.Equals(schema.Key()))
                         {
-                            for (int k = 0; k < schema.Locators2().size(); k++)
+                            for (int k = 0; k < schema.Elements().size(); k++)
                             {
-                                ConceptItem item = (ConceptItem)schema.Locators2().get(k);
+                                ConceptItem item = (ConceptItem)schema.Elements().get(k);
                                 // A concept counts as a tuple when this field equals "xbrli:tuple"
                                 // exactly.
                                 if (elementId.Equals(item.GetCode()) && item.GetPeriodType().Equals("xbrli:tuple"))
@@ -591,11 +591,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int j = 0; j < schemas.size(); j++)
                     {
                         Document schema = (Document)schemas.get(j);
-                        if (schemaName.Equals(schema.Key2()))
+                        if (schemaName.Equals(schema.Key()))
                         {
-                            for (int k = 0; k < schema.Locators2().size(); k++)
+                            for (int k = 0; k < schema.Elements().size(); k++)
                             {
-                                ConceptItem item = (ConceptItem)schema.Locators2().get(k);
+                                ConceptItem item = (ConceptItem)schema.Elements().get(k);
                                 if (elementId.Equals(item.GetCode()) && item.GetPeriodType().Equals("xbrli:tuple"))
                                 {
                                     toIsTuple = 1;

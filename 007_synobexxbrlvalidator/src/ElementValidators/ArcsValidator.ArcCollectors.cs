@@ -385,15 +385,15 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     if (arrFromTo[0].Contains("\\"))
                     {
-                        elementToFind.Key2(String.instancehelper_substring(arrFromTo[0], (String.instancehelper_lastIndexOf(arrFromTo[0], "\\") + 1)));
+                        elementToFind.Key(String.instancehelper_substring(arrFromTo[0], (String.instancehelper_lastIndexOf(arrFromTo[0], "\\") + 1)));
                     }
                     else if (arrFromTo[0].Contains("/"))
                     {
-                        elementToFind.Key2(String.instancehelper_substring(arrFromTo[0], (String.instancehelper_lastIndexOf(arrFromTo[0], "/") + 1)));
+                        elementToFind.Key(String.instancehelper_substring(arrFromTo[0], (String.instancehelper_lastIndexOf(arrFromTo[0], "/") + 1)));
                     }
                     else
                     {
-                        elementToFind.Key2(arrFromTo[0]);
+                        elementToFind.Key(arrFromTo[0]);
                     }
 
                     // If no schema matches, elEle keeps its value from the previous iteration, or
@@ -404,18 +404,18 @@ namespace synobex.xbrl.validator.ElementValidators
 
                     ConceptItem attrBean = new ConceptItem();
                     attrBean.SetCode(arrFromTo[1]);
-                    if (elEle.Locators2().contains(attrBean))
+                    if (elEle.Elements().contains(attrBean))
                     {
                         string elType;
                         // Substitution groups outside the "xbrli:" prefix are resolved through
                         // TypeResolver.a before the type is compared.
-                        if (!(((ConceptItem)elEle.Locators2().get(elEle.Locators2().indexOf(attrBean))).GetSubstitutionGroup().Contains("xbrli:")))
+                        if (!(((ConceptItem)elEle.Elements().get(elEle.Elements().indexOf(attrBean))).GetSubstitutionGroup().Contains("xbrli:")))
                         {
-                            elType = TypeResolver.CheckType(((ConceptItem)elEle.Locators2().get(elEle.Locators2().indexOf(attrBean))).GetSubstitutionGroup(), arcDao);
+                            elType = TypeResolver.CheckType(((ConceptItem)elEle.Elements().get(elEle.Elements().indexOf(attrBean))).GetSubstitutionGroup(), arcDao);
                         }
                         else
                         {
-                            elType = ((ConceptItem)elEle.Locators2().get(elEle.Locators2().indexOf(attrBean))).GetSubstitutionGroup();
+                            elType = ((ConceptItem)elEle.Elements().get(elEle.Elements().indexOf(attrBean))).GetSubstitutionGroup();
                         }
                         // Only these seven xbrli numeric item types count.
                         if (String.instancehelper_equals(elType, "xbrli:monetaryItemType") || String.instancehelper_equals(elType, "xbrli:sharesItemType") || String.instancehelper_equals(elType, "xbrli:decimalItemType") || String.instancehelper_equals(elType, "xbrli:doubleItemType") || String.instancehelper_equals(elType, "xbrli:floatItemType") || String.instancehelper_equals(elType, "xbrli:pureItemType") || String.instancehelper_equals(elType, "xbrli:integerItemType"))

@@ -255,7 +255,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     // indexOf gives -1 and substring throws.
                     string fileName = String.instancehelper_substring(start.GetNamespaceUri(), 0, String.instancehelper_indexOf(start.GetNamespaceUri(), "#"));
                     fileName = String.instancehelper_substring(fileName, String.instancehelper_lastIndexOf(fileName, "/") + 1);
-                    document.Key2(fileName);
+                    document.Key(fileName);
                     if (arcDao.Candidates2()
                               .contains(document))
                     {
@@ -516,10 +516,10 @@ namespace synobex.xbrl.validator.ElementValidators
             if (result != 1 && documentIndex != -1)
             {
                 int conceptIndex = ((Document)arcDao.Candidates2()
-                                                    .get(documentIndex)).Locators2()
+                                                    .get(documentIndex)).Elements()
                                                                         .indexOf(new ConceptItem(elementName));
                 ConceptItem concept = (ConceptItem)((Document)arcDao.Candidates2()
-                                                                    .get(documentIndex)).Locators2()
+                                                                    .get(documentIndex)).Elements()
                                                                                         .get(conceptIndex);
                 // Any non-empty documentation on the concept fails with 1.
                 if (!String.instancehelper_equals(concept.GetDocumentation(), ""))

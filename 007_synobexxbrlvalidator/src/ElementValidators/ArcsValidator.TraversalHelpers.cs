@@ -227,9 +227,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				for (int i = 0; i < list.size(); i++)
 				{
-					if (((Document)list.@get(i)).Locators2().contains(conceptItem))
+					if (((Document)list.@get(i)).Elements().contains(conceptItem))
 					{
-						ConceptItem conceptItem2 = (ConceptItem)((Document)list.@get(i)).Locators2().@get(((Document)list.@get(i)).Locators2().indexOf(conceptItem));
+						ConceptItem conceptItem2 = (ConceptItem)((Document)list.@get(i)).Elements().@get(((Document)list.@get(i)).Elements().indexOf(conceptItem));
 						if (String.instancehelper_startsWith(conceptItem2.GetPeriodType(), "xl:") || String.instancehelper_contains(conceptItem2.GetPeriodType(), "xbrli:tuple") || String.instancehelper_contains(conceptItem2.GetPeriodType(), "xbrli:item") || String.instancehelper_contains(conceptItem2.GetPeriodType(), "xbrldt:hypercubeItem") || String.instancehelper_contains(conceptItem2.GetPeriodType(), "xbrldt:dimensionItem") || String.instancehelper_contains(conceptItem2.GetPeriodType(), "link:part"))
 						{
 							logger.log(Level.INFO, "Exiting getBaseSubstitutiongroup method of ArcsValidator.");
@@ -368,9 +368,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			int num = arcDao.Candidates2().indexOf(new Document(text4));
 			if (num != -1)
 			{
-				if (((Document)arcDao.Candidates2().@get(num)).Locators2().size() > 0)
+				if (((Document)arcDao.Candidates2().@get(num)).Elements().size() > 0)
 				{
-					List list = ((Document)arcDao.Candidates2().@get(num)).Locators2();
+					List list = ((Document)arcDao.Candidates2().@get(num)).Elements();
 					// The fragment may carry XML escapes, so it is unescaped before the lookup.
 					num = list.indexOf(new ConceptItem(StringEscapeUtils.unescapeXml(text5)));
 					if (num != -1)

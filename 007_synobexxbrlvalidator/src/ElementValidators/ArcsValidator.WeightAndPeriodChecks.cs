@@ -39,17 +39,17 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         // Document keys match without regard to case, but codes and period types
                         // below match with case.
-                        if (fromDocument.Equals(((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Key2(), StringComparison.OrdinalIgnoreCase))
+                        if (fromDocument.Equals(((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Key(), StringComparison.OrdinalIgnoreCase))
                         {
                             int itemIndex = 0;
-                            while (itemIndex < ((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Locators2().size())
+                            while (itemIndex < ((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Elements().size())
                             {
-                                if (fromCode.Equals(((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Locators2().get(itemIndex)).GetCode()))
+                                if (fromCode.Equals(((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Elements().get(itemIndex)).GetCode()))
                                 {
                                     // The from side accepts an item of either the item or the
                                     // tuple kind, while the to side below accepts only the item
                                     // kind.
-                                    if (((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Locators2().get(itemIndex)).GetPeriodType().Equals("xbrli:item") || ((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Locators2().get(itemIndex)).GetPeriodType().Equals("xbrli:tuple"))
+                                    if (((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Elements().get(itemIndex)).GetPeriodType().Equals("xbrli:item") || ((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex)).Elements().get(itemIndex)).GetPeriodType().Equals("xbrli:tuple"))
                                     {
                                         fromFound = 1;
                                         // This break leaves only the item loop; the document and
@@ -71,12 +71,12 @@ namespace synobex.xbrl.validator.ElementValidators
                     int docIndex2 = 0;
                     while (docIndex2 < alDTSLoc.size())
                     {
-                        if (toDocument.Equals(((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Key2(), StringComparison.OrdinalIgnoreCase))
+                        if (toDocument.Equals(((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Key(), StringComparison.OrdinalIgnoreCase))
                         {
                             int itemIndex2 = 0;
-                            while (itemIndex2 < ((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Locators2().size())
+                            while (itemIndex2 < ((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Elements().size())
                             {
-                                if (toCode.Equals(((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Locators2().get(itemIndex2)).GetCode()) && ((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Locators2().get(itemIndex2)).GetPeriodType().Equals("xbrli:item"))
+                                if (toCode.Equals(((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Elements().get(itemIndex2)).GetCode()) && ((synobex.xbrl.validator.dao.ConceptItem)((synobex.xbrl.validator.dao.Document)alDTSLoc.get(docIndex2)).Elements().get(itemIndex2)).GetPeriodType().Equals("xbrli:item"))
                                 {
                                     toFound = 1;
                                     break;

@@ -134,12 +134,12 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					List references = ((Document)documents.get(i)).Arcs2;
+					List references = ((Document)documents.get(i)).Namespaces;
 					for (int k = 0; k < references.size(); k++)
 					{
 						for (int m = 0; m < documents.size(); m++)
 						{
-							if (!((LinkReference2)references.get(k)).GetValue().EndsWith(((Document)documents.get(m)).Key2(), StringComparison.Ordinal))
+							if (!((LinkReference2)references.get(k)).GetValue().EndsWith(((Document)documents.get(m)).Key(), StringComparison.Ordinal))
 							{
 								continue;
 							}
@@ -499,10 +499,10 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < documents.size(); i++)
 				{
 					Document document = (Document)documents.get(i);
-					if (schemaName.Equals(document.Key2()) && document.Locators2().contains(concept))
+					if (schemaName.Equals(document.Key()) && document.Elements().contains(concept))
 					{
-						int index = document.Locators2().indexOf(concept);
-						concept = (ConceptItem)document.Locators2().get(index);
+						int index = document.Elements().indexOf(concept);
+						concept = (ConceptItem)document.Elements().get(index);
 						// Returns 0 only for a matched concept with empty or null documentation.
 						// Errors caught below and the no-match case return 1.
 						if (concept.GetDocumentation() == null || concept.GetDocumentation().Length == 0)

@@ -99,10 +99,10 @@ namespace synobex.xbrl.validator.ElementValidators
                             {
                                 // The concept name is the text after '#'. With no '#', indexOf
                                 // gives -1 and the whole string is used.
-                                index = ((Document)this.localDao.Candidates2().get(j)).Locators2().indexOf(new ConceptItem(java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1)));
+                                index = ((Document)this.localDao.Candidates2().get(j)).Elements().indexOf(new ConceptItem(java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1)));
                                 if (index != -1)
                                 {
-                                    if (java.lang.String.instancehelper_equals(((ConceptItem)((Document)this.localDao.Candidates2().get(j)).Locators2().get(index)).GetNamespaceUri(), "true"))
+                                    if (java.lang.String.instancehelper_equals(((ConceptItem)((Document)this.localDao.Candidates2().get(j)).Elements().get(index)).GetNamespaceUri(), "true"))
                                     {
                                         log.log(org.apache.log4j.Level.INFO, "Exiting chkBestPracticeCondition2,  of ExtendedLinkValidator.");
                                         return 0;
@@ -131,7 +131,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 java.util.List documents = this.localDao.Candidates2();
                 for (int i = 0; i < documents.size(); i++)
                 {
-                    java.util.List contexts = ((Document)documents.get(i)).Resources2();
+                    java.util.List contexts = ((Document)documents.get(i)).RoleTypes();
                     for (int j = 0; j < contexts.size(); j++)
                     {
                         if (java.lang.String.instancehelper_equals(link.GetRoleUri(), ((Context)contexts.get(j)).GetScheme()) && !java.lang.String.instancehelper_equals(((Context)contexts.get(j)).GetIdentifier(), ""))
@@ -664,10 +664,10 @@ namespace synobex.xbrl.validator.ElementValidators
                     weights.put(locator.GetNamespaceUri(), weight);
                     for (int j = 0; j < this.localDao.Candidates2().size(); j++)
                     {
-                        int itemIndex = ((Document)this.localDao.Candidates2().get(j)).Locators2().indexOf(new ConceptItem(name));
+                        int itemIndex = ((Document)this.localDao.Candidates2().get(j)).Elements().indexOf(new ConceptItem(name));
                         if (itemIndex != -1)
                         {
-                            string type = ((ConceptItem)((Document)this.localDao.Candidates2().get(j)).Locators2().get(itemIndex)).GetSubstitutionGroup();
+                            string type = ((ConceptItem)((Document)this.localDao.Candidates2().get(j)).Elements().get(itemIndex)).GetSubstitutionGroup();
                             if (java.lang.String.instancehelper_equals(type, "xbrli:sharesItemType") || java.lang.String.instancehelper_equals(type, "sharesItemType"))
                             {
                                 shares.add(locator.GetNamespaceUri());
@@ -886,10 +886,10 @@ namespace synobex.xbrl.validator.ElementValidators
                 string name = java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1);
                 for (int j = 0; j < this.localDao.Candidates2().size(); j++)
                 {
-                    index = ((Document)this.localDao.Candidates2().get(j)).Locators2().indexOf(new ConceptItem(name));
+                    index = ((Document)this.localDao.Candidates2().get(j)).Elements().indexOf(new ConceptItem(name));
                     if (index != -1)
                     {
-                        ConceptItem item = (ConceptItem)((Document)this.localDao.Candidates2().get(j)).Locators2().get(index);
+                        ConceptItem item = (ConceptItem)((Document)this.localDao.Candidates2().get(j)).Elements().get(index);
                         // Substitution groups are compared case-insensitively, with or without the
                         // "xbrli:" prefix.
                         if (java.lang.String.instancehelper_equalsIgnoreCase(item.GetSubstitutionGroup(), "xbrli:monetaryItemType") || java.lang.String.instancehelper_equalsIgnoreCase(item.GetSubstitutionGroup(), "monetaryItemType"))
@@ -1313,7 +1313,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         // keys end in the same name, the last one found wins.
                                         for (int k = 0; k < this.localDao.Candidates2().size(); k++)
                                         {
-                                            string documentKey = ((Document)this.localDao.Candidates2().get(k)).Key2();
+                                            string documentKey = ((Document)this.localDao.Candidates2().get(k)).Key();
                                             if (documentKey.Contains("/"))
                                             {
                                                 documentName = java.lang.String.instancehelper_substring(documentKey, java.lang.String.instancehelper_lastIndexOf(documentKey, "/") + 1);
@@ -1341,9 +1341,9 @@ namespace synobex.xbrl.validator.ElementValidators
                                         }
                                         bool roleDefined = false;
                                         string referencedArcRole = roleReference.GetArcRole();
-                                        for (int k = 0; k < ((Document)this.localDao.Candidates2().get(documentIndex)).Resources2().size(); k++)
+                                        for (int k = 0; k < ((Document)this.localDao.Candidates2().get(documentIndex)).RoleTypes().size(); k++)
                                         {
-                                            if (java.lang.String.instancehelper_equals(referencedArcRole, ((Context)((Document)this.localDao.Candidates2().get(documentIndex)).Resources2().get(k)).GetScheme()))
+                                            if (java.lang.String.instancehelper_equals(referencedArcRole, ((Context)((Document)this.localDao.Candidates2().get(documentIndex)).RoleTypes().get(k)).GetScheme()))
                                             {
                                                 roleDefined = true;
                                                 break;

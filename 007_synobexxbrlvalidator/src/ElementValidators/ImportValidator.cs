@@ -164,10 +164,10 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hashMap);
-					for (int j = 0; j < document.Arcs2.size(); j++)
+					TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hashMap);
+					for (int j = 0; j < document.Namespaces.size(); j++)
 					{
-						LinkReference2 reference = (LinkReference2)document.Arcs2.get(j);
+						LinkReference2 reference = (LinkReference2)document.Namespaces.get(j);
 						if (reference.GetValue() == null)
 						{
 							ErrorModel.AddErrorCode("60306", treeMap, java.lang.String.valueOf((object)reference.GetValue()) + "!!" + reference.GetDepth());

@@ -363,7 +363,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			List documents = dataAccess.Candidates2();
 			for (int i = 0; i < documents.size(); i++)
 			{
-				List items = ((Document)documents.get(i)).Locators2();
+				List items = ((Document)documents.get(i)).Elements();
 				for (int k = 0; k < items.size(); k++)
 				{
 					ConceptItem item = (ConceptItem)items.get(k);

@@ -397,11 +397,11 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int index = 0; index < documents.size(); index++)
 			{
 				Document document = (Document)documents.get(index);
-				List concepts = document.Locators2();
+				List concepts = document.Elements();
 				int conceptIndex = concepts.indexOf(new ConceptItem(elementName.Replace(':', '_')));
 				if (conceptIndex != -1 && !((ConceptItem)concepts.get(conceptIndex)).GetValue().Equals(""))
 				{
-					string schemaDate = ResourcesValidator.GetXsdDate(document.Key2());
+					string schemaDate = ResourcesValidator.GetXsdDate(document.Key());
 					string deprecatedDate = ((ConceptItem)concepts.get(conceptIndex)).GetValue();
 					logger.log(Level.INFO, "Exiting chkDepricated method of InsElementValidator.");
 					return this.CheckDate(schemaDate, deprecatedDate);
@@ -422,10 +422,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int index = 0; index < documents.size(); index++)
 			{
 				Document document = (Document)documents.get(index);
-				if (document.Locators2().size() > 0 && document.Locators2().contains(key))
+				if (document.Elements().size() > 0 && document.Elements().contains(key))
 				{
-					int conceptIndex = document.Locators2().indexOf(key);
-					return (ConceptItem)document.Locators2().get(conceptIndex);
+					int conceptIndex = document.Elements().indexOf(key);
+					return (ConceptItem)document.Elements().get(conceptIndex);
 				}
 			}
 			// Null when no document holds the concept.

@@ -357,9 +357,9 @@ namespace synobex.xbrl.validator.ElementValidators
 						continue;
 					}
 					conceptItem.SetName(String.instancehelper_substring(text, String.instancehelper_indexOf(text, "_") + 1));
-					if (((Document)candidates.get(i)).Locators2().contains(conceptItem))
+					if (((Document)candidates.get(i)).Elements().contains(conceptItem))
 					{
-						conceptItem = (ConceptItem)((Document)candidates.get(i)).Locators2().get(((Document)candidates.get(i)).Locators2().indexOf(conceptItem));
+						conceptItem = (ConceptItem)((Document)candidates.get(i)).Elements().get(((Document)candidates.get(i)).Elements().indexOf(conceptItem));
 						text = conceptItem.GetCode();
 						found = 1;
 						break;

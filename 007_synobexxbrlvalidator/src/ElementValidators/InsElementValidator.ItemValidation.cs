@@ -97,12 +97,12 @@ namespace synobex.xbrl.validator.ElementValidators
 					conceptItem.SetName(String.instancehelper_substring(text, String.instancehelper_indexOf(text, ":") + 1));
 					for (int j = 0; j < list.size(); j++)
 					{
-						if (((Document)list.get(j)).Locators2().size() > 0 && ((Document)list.get(j)).Locators2().contains(conceptItem))
+						if (((Document)list.get(j)).Elements().size() > 0 && ((Document)list.get(j)).Elements().contains(conceptItem))
 						{
-							int num = ((Document)list.get(j)).Locators2().indexOf(conceptItem);
+							int num = ((Document)list.get(j)).Elements().indexOf(conceptItem);
 							if (num != -1)
 							{
-								itemType = ((ConceptItem)((Document)list.get(j)).Locators2().get(num)).GetSubstitutionGroup();
+								itemType = ((ConceptItem)((Document)list.get(j)).Elements().get(num)).GetSubstitutionGroup();
 								// Built-in xbrli types are used as they are; anything else is
 								// resolved through TypeResolver. Either way the first matching
 								// schema wins.
@@ -162,15 +162,15 @@ namespace synobex.xbrl.validator.ElementValidators
 					// Saved documents are skipped unless the access is final.
 					if (!((Document)list.get(i)).IsSaved2() || this.dataAccess.IsImport())
 					{
-						TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key2()), hm);
-						for (int j = 0; j < ((Document)list.get(i)).Locators2().size(); j++)
+						TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key()), hm);
+						for (int j = 0; j < ((Document)list.get(i)).Elements().size(); j++)
 						{
-							if (this.CheckUsGaapPreferredLabel(((ConceptItem)((Document)list.get(i)).Locators2().get(j)).GetCode()) == 1)
+							if (this.CheckUsGaapPreferredLabel(((ConceptItem)((Document)list.get(i)).Elements().get(j)).GetCode()) == 1)
 							{
 								// Message is "code!!order", with the locator order standing where
 								// the line number would be.
-								ErrorModel.AddErrorCode("inconsistency_400-0003", treeMap, new StringBuilder().append(((ConceptItem)((Document)list.get(i)).Locators2().get(j)).GetCode()).append("!!")
-									.append(((ConceptItem)((Document)list.get(i)).Locators2().get(j)).GetOrder())
+								ErrorModel.AddErrorCode("inconsistency_400-0003", treeMap, new StringBuilder().append(((ConceptItem)((Document)list.get(i)).Elements().get(j)).GetCode()).append("!!")
+									.append(((ConceptItem)((Document)list.get(i)).Elements().get(j)).GetOrder())
 									.ToString());
 							}
 						}
@@ -192,11 +192,11 @@ namespace synobex.xbrl.validator.ElementValidators
 			conceptItem.SetCode(str);
 			checked
 			{
-				if (document.Locators2().size() > 0 && document.Locators2().contains(conceptItem))
+				if (document.Elements().size() > 0 && document.Elements().contains(conceptItem))
 				{
-					int num = document.Locators2().indexOf(conceptItem);
+					int num = document.Elements().indexOf(conceptItem);
 					logger.log(Level.INFO, "Exiting getXsdElement method of InsElementValidator.");
-					return (ConceptItem)document.Locators2().get(num);
+					return (ConceptItem)document.Elements().get(num);
 				}
 				logger.log(Level.INFO, "Exiting getXsdElement method of InsElementValidator.");
 				return null;

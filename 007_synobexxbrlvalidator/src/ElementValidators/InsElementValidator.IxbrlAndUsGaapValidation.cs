@@ -174,7 +174,7 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             logger.log(Level.INFO, "Entering validateXsdElementForUSGAAP method of InsElementValidator");
             Document document = new Document();
-            document.Key2("us-gaap-2009-01-31.xsd");
+            document.Key("us-gaap-2009-01-31.xsd");
             java.util.ArrayList arrayList = new java.util.ArrayList();
             for (int i = 0; i < this.dataAccess.Documents2().size(); i++)
             {
@@ -203,10 +203,10 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         // Each document gets an entry in both hm and elementMap under the same
                         // escaped key. Only the hm map receives error codes here.
-                        java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key2()), hm);
-                        ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key2()), this.elementMap);
-                        java.util.List list = ((Document)this.dataAccess.Candidates2().get(i)).Locators2();
-                        _ = ((Document)this.dataAccess.Candidates2().get(i)).Footnotes2;
+                        java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key()), hm);
+                        ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key()), this.elementMap);
+                        java.util.List list = ((Document)this.dataAccess.Candidates2().get(i)).Elements();
+                        _ = ((Document)this.dataAccess.Candidates2().get(i)).ComplexTypes;
                         ((Document)this.dataAccess.Candidates2().get(i)).Refs();
                         for (int j = 0; j < list.size(); j++)
                         {

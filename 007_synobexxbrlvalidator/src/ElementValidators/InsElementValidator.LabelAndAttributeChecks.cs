@@ -95,7 +95,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						item.SetCode(text);
 						for (int k = 0; k < documents.size(); k++)
 						{
-							List documentLocators = ((Document)documents.get(k)).Locators2();
+							List documentLocators = ((Document)documents.get(k)).Elements();
 							if (documentLocators.contains(item))
 							{
 								string substitutionGroup = ((ConceptItem)documentLocators.get(documentLocators.indexOf(item))).GetSubstitutionGroup();

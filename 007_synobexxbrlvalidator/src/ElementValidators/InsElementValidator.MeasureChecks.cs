@@ -39,10 +39,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// indexOf matches by the concept's equals, so only the local name set above takes
 				// part; the first document that holds the concept wins and the loop stops.
-				int num = ((Document)list.get(i)).Locators2().indexOf(conceptItem);
+				int num = ((Document)list.get(i)).Elements().indexOf(conceptItem);
 				if (num != -1)
 				{
-					text = ((ConceptItem)((Document)list.get(i)).Locators2().get(num)).GetSubstitutionGroup();
+					text = ((ConceptItem)((Document)list.get(i)).Elements().get(num)).GetSubstitutionGroup();
 					break;
 				}
 			}

@@ -25,9 +25,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					Document document = (Document)documents.get(i);
 					// Swaps the code-only placeholder for the first matching concept found across
 					// the documents, so its substitution group can be read.
-					if (document.Locators2().contains(concept))
+					if (document.Elements().contains(concept))
 					{
-						concept = (ConceptItem)document.Locators2().get(document.Locators2().indexOf(concept));
+						concept = (ConceptItem)document.Elements().get(document.Elements().indexOf(concept));
 						break;
 					}
 				}

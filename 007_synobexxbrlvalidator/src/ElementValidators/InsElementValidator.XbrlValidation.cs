@@ -59,13 +59,13 @@ namespace synobex.xbrl.validator.ElementValidators
                     for (int documentIndex = 0; documentIndex < dataAccess.Candidates2().size(); documentIndex++)
                     {
                         var document = (synobex.xbrl.validator.dao.Document)dataAccess.Candidates2().get(documentIndex);
-                        if (document.Locators2().size() > 0)
+                        if (document.Elements().size() > 0)
                         {
                             conceptIndex = -1;
-                            if (document.Locators2().contains(concept))
+                            if (document.Elements().contains(concept))
                             {
-                                conceptIndex = document.Locators2().indexOf(concept);
-                                var found = (synobex.xbrl.validator.dao.ConceptItem)document.Locators2().get(conceptIndex);
+                                conceptIndex = document.Elements().indexOf(concept);
+                                var found = (synobex.xbrl.validator.dao.ConceptItem)document.Elements().get(conceptIndex);
                                 // contains/indexOf locate the entry through ConceptItem equality.
                                 // The explicit name comparison means only an exact local-name
                                 // match counts as the definition.

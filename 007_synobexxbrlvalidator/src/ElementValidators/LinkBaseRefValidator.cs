@@ -54,9 +54,9 @@ namespace synobex.xbrl.validator.ElementValidators
 					}
 					// The file entry is added even when no error follows, so every checked
 					// document appears in the report.
-					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key2()), hm1);
+					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key()), hm1);
 					// This registers the file in hm2 without ever adding an error code to it.
-					ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key2()), hm2);
+					ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i2)).Key()), hm2);
 					for (i = 0; i < ((Document)list.get(i2)).Links.size(); i++)
 					{
 						// The missing-role error is reported only while IsFrta() holds. The role
@@ -94,7 +94,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						continue;
 					}
 					java.util.List list = ((Document)this.dataAccess.Candidates2().get(i2)).Links;
-					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i2)).Key2()), hm);
+					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i2)).Key()), hm);
 					// A document whose Links() is null gets a file entry with no errors.
 					if (list != null)
 					{

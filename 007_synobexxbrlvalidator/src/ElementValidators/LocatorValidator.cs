@@ -536,8 +536,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         index = -1;
                         Document lookup = new Document();
-                        lookup.Key2(fileName);
-                        // The lookup matches a loaded schema through Key2, the same way as the
+                        lookup.Key(fileName);
+                        // The lookup matches a loaded schema through Key, the same way as the
                         // linkbase lookup above.
                         if (this.localDao.Candidates2().contains(lookup))
                         {
@@ -558,16 +558,16 @@ namespace synobex.xbrl.validator.ElementValidators
                         if (index != -1)
                         {
                             Document schema = (Document)this.localDao.Candidates2().get(index);
-                            List concepts = schema.Locators2();
-                            List contexts = schema.Resources2();
-                            List groups = schema.Extensions2;
+                            List concepts = schema.Elements();
+                            List contexts = schema.RoleTypes();
+                            List groups = schema.ArcroleTypes;
                             ConceptItem probe = new ConceptItem();
                             probe.SetCode(id);
                             try
                             {
                                 // The match order is: position against concept order, then the id
-                                // among concepts, then among Resources2 entries, then among
-                                // Extensions2 entries. The later lists are searched only while
+                                // among concepts, then among RoleTypes entries, then among
+                                // ArcroleTypes entries. The later lists are searched only while
                                 // nothing has matched.
                                 if (position != -1)
                                 {

@@ -446,7 +446,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         string str2 = String.instancehelper_substring(href, String.instancehelper_lastIndexOf(href, "/") + 1, String.instancehelper_indexOf(href, "#"));
                         for (int index1 = 0; index1 < xsdDocuments.size(); ++index1)
                         {
-                            if (String.instancehelper_equals(((Document) xsdDocuments.get(index1)).Key2(), (object) str2) && ((Document) xsdDocuments.get(index1)).Locators2().contains((object) conceptItem))
+                            if (String.instancehelper_equals(((Document) xsdDocuments.get(index1)).Key(), (object) str2) && ((Document) xsdDocuments.get(index1)).Elements().contains((object) conceptItem))
                             {
                                 ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Exiting chkConceptForLabel,  of ResourcesValidator.");
                                 return 0;
@@ -795,9 +795,9 @@ namespace synobex.xbrl.validator.ElementValidators
             string roleDefinition = (string) null;
             for (int index = 0; index < candidates.size(); ++index)
             {
-                for (int index1 = 0; index1 < ((Document) candidates.get(index)).Resources2().size(); ++index1)
+                for (int index1 = 0; index1 < ((Document) candidates.get(index)).RoleTypes().size(); ++index1)
                 {
-                    Context roleType = (Context) ((Document) candidates.get(index)).Resources2().get(index1);
+                    Context roleType = (Context) ((Document) candidates.get(index)).RoleTypes().get(index1);
                     if (String.instancehelper_equals(primaryRef, (object) roleType.GetScheme()))
                     {
                         roleDefinition = roleType.GetIdentifier();
@@ -1181,9 +1181,9 @@ namespace synobex.xbrl.validator.ElementValidators
                         for (int index2 = 0; index2 < documentData.size(); ++index2)
                         {
                             Document document = (Document) documentData.get(index2);
-                            if (String.instancehelper_equals(document.Key2(), (object) str1) && document.Locators2().contains((object) conceptItem))
+                            if (String.instancehelper_equals(document.Key(), (object) str1) && document.Elements().contains((object) conceptItem))
                             {
-                                ConceptItem element = (ConceptItem) document.Locators2().get(document.Locators2().indexOf((object) conceptItem));
+                                ConceptItem element = (ConceptItem) document.Elements().get(document.Elements().indexOf((object) conceptItem));
                                 // num is always 1, so only the first matching schema is examined.
                                 int num = 1;
                                 if (!String.instancehelper_equals(element.GetPeriodType(), (object) "xbrli:item") || !String.instancehelper_equals(element.GetNamespaceUri(), (object) "true") || !String.instancehelper_equals(element.GetSubstitutionGroup(), (object) "nonnum:domainItemType") || !String.instancehelper_equals(element.GetLabel(), (object) "duration"))
@@ -1489,10 +1489,10 @@ namespace synobex.xbrl.validator.ElementValidators
                         for (int index2 = 0; index2 < xsdRefs.size(); ++index2)
                         {
                             Document document = (Document) xsdRefs.get(index2);
-                            if (String.instancehelper_equals(document.Key2(), (object) str1) && document.Locators2().contains((object) conceptItem))
+                            if (String.instancehelper_equals(document.Key(), (object) str1) && document.Elements().contains((object) conceptItem))
                             {
                                 int num = 1;
-                                ConceptItem element = (ConceptItem) document.Locators2().get(document.Locators2().indexOf((object) conceptItem));
+                                ConceptItem element = (ConceptItem) document.Elements().get(document.Elements().indexOf((object) conceptItem));
                                 if (!String.instancehelper_equals(element.GetSubstitutionGroup(), (object) "nonnum:textBlockItemType"))
                                 {
                                     ErrorModel.AddErrorCode("inconsistency_200-0025", validation, new StringBuilder(String.valueOf((object) element.GetCode())).append("!!").append(element.GetOrder()).toString());
@@ -1637,10 +1637,10 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             num = 0;
                             Document document = (Document) xsdRefs.get(index2);
-                            if (String.instancehelper_equals(document.Key2(), (object) str1) && document.Locators2().contains((object) conceptItem))
+                            if (String.instancehelper_equals(document.Key(), (object) str1) && document.Elements().contains((object) conceptItem))
                             {
                                 num = 1;
-                                ConceptItem element = (ConceptItem) document.Locators2().get(document.Locators2().indexOf((object) conceptItem));
+                                ConceptItem element = (ConceptItem) document.Elements().get(document.Elements().indexOf((object) conceptItem));
                                 if (String.instancehelper_equals(element.GetNamespaceUri(), (object) "true"))
                                     break;
                                 ErrorModel.AddErrorCode("inconsistency_100-0009", validation, new StringBuilder(String.valueOf((object) element.GetCode())).append("!!").append(element.GetOrder()).toString());
@@ -1685,7 +1685,7 @@ namespace synobex.xbrl.validator.ElementValidators
             string[] strArray = String.instancehelper_split(def, "#");
             for (int index = 0; index < candidates.size(); ++index)
             {
-                List elements = ((Document) candidates.get(index)).Locators2();
+                List elements = ((Document) candidates.get(index)).Elements();
                 ConceptItem conceptItem1 = new ConceptItem();
                 conceptItem1.SetCode(strArray[1]);
                 // When several candidate schemas declare the code, the last one wins. If none
@@ -1971,11 +1971,11 @@ namespace synobex.xbrl.validator.ElementValidators
             string str2 = String.instancehelper_substring(defnationLink, String.instancehelper_indexOf(defnationLink, "#") + 1);
             for (int index1 = 0; index1 < linkBaseDocuments.size(); ++index1)
             {
-                if (String.instancehelper_equals(((Document) linkBaseDocuments.get(index1)).Key2(), (object) str1))
+                if (String.instancehelper_equals(((Document) linkBaseDocuments.get(index1)).Key(), (object) str1))
                 {
-                    for (int index2 = 0; index2 < ((Document) linkBaseDocuments.get(index1)).Resources2().size(); ++index2)
+                    for (int index2 = 0; index2 < ((Document) linkBaseDocuments.get(index1)).RoleTypes().size(); ++index2)
                     {
-                        Context roleType = (Context) ((Document) linkBaseDocuments.get(index1)).Resources2().get(index2);
+                        Context roleType = (Context) ((Document) linkBaseDocuments.get(index1)).RoleTypes().get(index2);
                         if (String.instancehelper_equals(roleType.GetIdentifier(), (object) str2))
                         {
                             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Exiting getRoleTypeValue,  of ResourcesValidator.");

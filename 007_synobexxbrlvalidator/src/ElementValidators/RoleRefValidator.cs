@@ -154,10 +154,10 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 fileName = java.lang.String.instancehelper_substring(fileName, java.lang.String.instancehelper_lastIndexOf(fileName, "\\") + 1);
             }
-            // Finding an existing entry relies on Document equality over the key set by Key2,
+            // Finding an existing entry relies on Document equality over the key set by Key,
             // since a new Document is used as the probe.
             Document document = new Document();
-            document.Key2(fileName);
+            document.Key(fileName);
             List documents = this.localDao.Candidates2();
             try
             {
@@ -177,7 +177,7 @@ namespace synobex.xbrl.validator.ElementValidators
             if (documents.contains((Object) document))
             {
                 document = (Document) documents.get(documents.indexOf((Object) document));
-                List roleTypes = document.Resources2();
+                List roleTypes = document.RoleTypes();
                 for (int i = 0; i < roleTypes.size(); ++i)
                 {
                     if (java.lang.String.instancehelper_equals(((Context) roleTypes.get(i)).GetScheme(), (object) roleRef.GetArcRole()))
@@ -592,9 +592,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     if (index != -1)
                     {
-                        for (int k = 0; k < ((Document) this.localDao.Candidates2().get(index)).Resources2().size(); ++k)
+                        for (int k = 0; k < ((Document) this.localDao.Candidates2().get(index)).RoleTypes().size(); ++k)
                         {
-                            if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).Resources2().get(k)).GetIdentifier()))
+                            if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).RoleTypes().get(k)).GetIdentifier()))
                             {
                                 found = 1;
                                 break;
@@ -650,12 +650,12 @@ namespace synobex.xbrl.validator.ElementValidators
             int found = 0;
             string roleUri = roleRef.GetArcRole();
             int position = 0;
-            if (index != -1 && (object) ((Document) this.localDao.Candidates2().get(index)).Resources2() != null)
+            if (index != -1 && (object) ((Document) this.localDao.Candidates2().get(index)).RoleTypes() != null)
             {
-                for (int k = 0; k < ((Document) this.localDao.Candidates2().get(index)).Resources2().size(); ++k)
+                for (int k = 0; k < ((Document) this.localDao.Candidates2().get(index)).RoleTypes().size(); ++k)
                 {
                     position = k;
-                    if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).Resources2().get(k)).GetIdentifier()))
+                    if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).RoleTypes().get(k)).GetIdentifier()))
                     {
                         found = 1;
                         break;
@@ -664,7 +664,7 @@ namespace synobex.xbrl.validator.ElementValidators
             }
             // position holds the matching index only when found is 1, because the loop breaks on
             // the match.
-            if (found != 0 && !java.lang.String.instancehelper_equals(roleUri, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).Resources2().get(position)).GetScheme()))
+            if (found != 0 && !java.lang.String.instancehelper_equals(roleUri, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).RoleTypes().get(position)).GetScheme()))
             {
                 logger.log((Priority) Level.INFO, (object) "Exiting chkRoleURI method of RoleRefValidator.");
                 return 1;
@@ -730,8 +730,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     continue;
                 // The file key is HTML-escaped before use as the report key, so the same escaped
                 // name must be used wherever errors for this file are added.
-                TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document) documents.get(i)).Key2()), hm);
-                List roleTypes = ((Document) documents.get(i)).Resources2();
+                TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document) documents.get(i)).Key()), hm);
+                List roleTypes = ((Document) documents.get(i)).RoleTypes();
                 for (int j = 0; j < roleTypes.size(); ++j)
                 {
                     Context roleType = (Context) roleTypes.get(j);

@@ -10,7 +10,7 @@ namespace synobex.xbrl.validator.ElementValidators
 {
 	/// <summary>
 	/// Checks the roleType definitions of the DTS schemas. SchemaModel keeps each roleType of a
-	/// schema as a Context in Document.Resources2: identifier = id, scheme = roleURI, period =
+	/// schema as a Context in Document.RoleTypes: identifier = id, scheme = roleURI, period =
 	/// definition, segments = usedOn values, entries = usedOn namespaces not declared on the
 	/// schema root, line = source line. The layout follows ArcRoleTypeValidator.
 	/// </summary>
@@ -80,9 +80,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 			{
 				Document other = (Document)documents.get(docIndex);
-				for (int index = 0; index < other.Resources2().size(); index++)
+				for (int index = 0; index < other.RoleTypes().size(); index++)
 				{
-					Context candidate = (Context)other.Resources2().get(index);
+					Context candidate = (Context)other.RoleTypes().get(index);
 					if (candidate == roleType || !Equals(candidate.GetScheme(), roleType.GetScheme()))
 					{
 						continue;
@@ -107,9 +107,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 			{
 				Document document = (Document)documents.get(docIndex);
-				for (int index = 0; index < document.Resources2().size(); index++)
+				for (int index = 0; index < document.RoleTypes().size(); index++)
 				{
-					if (roleType.GetIdentifier().Equals(((Context)document.Resources2().get(index)).GetIdentifier()))
+					if (roleType.GetIdentifier().Equals(((Context)document.RoleTypes().get(index)).GetIdentifier()))
 					{
 						count++;
 					}
@@ -165,10 +165,10 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					TreeMap frtaErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm1);
-					TreeMap xbrlErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm2);
-					TreeMap usGaapErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm3);
-					List roleTypes = document.Resources2();
+					TreeMap frtaErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm1);
+					TreeMap xbrlErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm2);
+					TreeMap usGaapErrors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm3);
+					List roleTypes = document.RoleTypes();
 					for (int index = 0; index < roleTypes.size(); index++)
 					{
 						Context roleType = (Context)roleTypes.get(index);
@@ -210,8 +210,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					List roleTypes = document.Resources2();
-					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm);
+					List roleTypes = document.RoleTypes();
+					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm);
 					for (int index = 0; index < roleTypes.size(); index++)
 					{
 						Context roleType = (Context)roleTypes.get(index);
@@ -258,8 +258,8 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					List roleTypes = document.Resources2();
-					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key2()), hm);
+					List roleTypes = document.RoleTypes();
+					TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Key()), hm);
 					for (int index = 0; index < roleTypes.size(); index++)
 					{
 						Context roleType = (Context)roleTypes.get(index);

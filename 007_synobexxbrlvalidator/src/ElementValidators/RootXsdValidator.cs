@@ -132,7 +132,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 // Compares against every other candidate document, using the same saved or final
                 // skip rule as the callers.
-                if (!((Document)this.schemaDoc.Candidates2().get(k)).Key2().Equals(text))
+                if (!((Document)this.schemaDoc.Candidates2().get(k)).Key().Equals(text))
                 {
                     sr2 = ((Document)this.schemaDoc.Candidates2().get(k)).Parent;
                     j = -1;
@@ -286,11 +286,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         continue;
                     }
-                    map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key2()), hm1);
-                    map2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key2()), hm2);
+                    map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key()), hm1);
+                    map2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key()), hm2);
                     // Only enabled documents have their target namespace checked, but a file entry
                     // is still added to both maps.
-                    if (((Document)list.get(i)).IsEnabled2)
+                    if (((Document)list.get(i)).IsSchemaRoot)
                     {
                         int num = this.chk_targetnamespace(((Document)list.get(i)).Parent);
                         if (num == 1)
@@ -334,19 +334,19 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         continue;
                     }
-                    global::java.util.TreeMap map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key2()), hm);
+                    global::java.util.TreeMap map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key()), hm);
                     // The calls run in order on the same map. The return values of check_emblb and
                     // chknamespacelength are ignored, so a prefix breach does not stop the later
                     // checks.
                     this.check_emblb(((Document)list.get(i)).Parent, (Document)list.get(i), map);
-                    this.chknamespacelength(((Document)list.get(i)).Parent, ((Document)list.get(i)).Key2(), map);
+                    this.chknamespacelength(((Document)list.get(i)).Parent, ((Document)list.get(i)).Key(), map);
                     if (this.chkTargetNamespaceDuplicate(((Document)list.get(i)).Parent) == 1)
                     {
                         ErrorModel.AddErrorCode("frta_root_3", map, "");
                     }
                     // Raises frta_4.2.1 when the document is valid and also read-only, loaded or
                     // resolved.
-                    if (((Document)list.get(i)).IsReadOnly2 && ((Document)list.get(i)).IsValid2 || (((Document)list.get(i)).IsLoaded2() && ((Document)list.get(i)).IsValid2 || ((Document)list.get(i)).IsResolved2() && ((Document)list.get(i)).IsValid2))
+                    if (((Document)list.get(i)).IsReadOnly2 && ((Document)list.get(i)).IsValid2 || (((Document)list.get(i)).IsLoaded2() && ((Document)list.get(i)).IsValid2 || ((Document)list.get(i)).HasRoleTypes() && ((Document)list.get(i)).IsValid2))
                     {
                         ErrorModel.AddErrorCode("frta_4.2.1", map, "");
                     }
@@ -376,7 +376,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         continue;
                     }
-                    map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key2()), hm);
+                    map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key()), hm);
                     // Each candidate gets a file entry even when no underscore prefix is found.
                     if (USGAAPchkTargetNamespace(((Document)this.schemaDoc.Candidates2().get(i)).Parent) == 1)
                     {

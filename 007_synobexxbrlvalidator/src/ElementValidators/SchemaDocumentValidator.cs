@@ -22,7 +22,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int chkEmbeddedList(Document rde)
         {
             SchemaDocumentValidator.logger.log(Level.INFO, (object)"Entering chkEmbeddedList,  of SchemaDocumentValidator.");
-            if (rde.Pending2().size() > 0)
+            if (rde.EmbeddedLinks().size() > 0)
             {
                 SchemaDocumentValidator.logger.log(Level.INFO, (object)"Exiting chkEmbeddedList,  of SchemaDocumentValidator.");
                 return 1;
@@ -48,7 +48,7 @@ namespace synobex.xbrl.validator.ElementValidators
             SchemaDocumentValidator.logger.log(Level.INFO, (object)"Entering validateXsdElementForUSGAAP method of SchemaDocumentValidator");
             Document rde = new Document();
             // This document's key is set but the document is not read again in this method.
-            rde.Key2("us-gaap-2009-01-31.xsd");
+            rde.Key("us-gaap-2009-01-31.xsd");
             global::java.util.ArrayList arrayList = new global::java.util.ArrayList();
             int i = 0;
             // Collects item lists from presentation links of each concept definition; registered
@@ -82,12 +82,12 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     // The file name is HTML-escaped before it becomes the error-map key, so keys
                     // match the other validators that escape the same way.
-                    treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key2()), hm);
+                    treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key()), hm);
                     if (chkEmbeddedList((Document)this.schemaDoc.Candidates2().get(i)) == 1)
                     {
                         // The error detail is the string form of the pending list, so every
                         // embedded entry is reported in one message.
-                        ErrorModel.AddErrorCode("60708", treeMap, global::java.lang.Object.instancehelper_toString((object)((Document)this.schemaDoc.Candidates2().get(i)).Pending2()));
+                        ErrorModel.AddErrorCode("60708", treeMap, global::java.lang.Object.instancehelper_toString((object)((Document)this.schemaDoc.Candidates2().get(i)).EmbeddedLinks()));
                     }
                 }
             }

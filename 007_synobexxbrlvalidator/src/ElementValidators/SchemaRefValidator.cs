@@ -68,13 +68,13 @@ namespace synobex.xbrl.validator.ElementValidators
 			// Only the text after the last '/' is compared, so a reference to "a/b/x.xsd" matches
 			// a candidate keyed "x.xsd". With no '/', LastIndexOf gives -1 and the whole Href is
 			// used.
-			document.Key2(schemaRef.Href().Substring(schemaRef.Href().LastIndexOf("/", StringComparison.Ordinal) + 1));
+			document.Key(schemaRef.Href().Substring(schemaRef.Href().LastIndexOf("/", StringComparison.Ordinal) + 1));
 			// Matching goes through Document's equals, so the key set just above decides which
 			// candidate is found. The same Document is reused across the loop, and each call
 			// overwrites its key.
 			if (candidates.contains(document))
 			{
-				if (((Document)candidates.get(candidates.indexOf(document))).IsEnabled2)
+				if (((Document)candidates.get(candidates.indexOf(document))).IsSchemaRoot)
 				{
 					logger.log(Level.INFO, "Exiting chkFileType method,  of SchemaRefValidator.");
 					return 0;

@@ -75,11 +75,11 @@ namespace synobex.xbrl.validator.ElementValidators
             List documents = localDao.Candidates2();
             for (int documentIndex = 0; documentIndex < documents.size(); documentIndex++)
             {
-                for (int itemIndex = 0; itemIndex < ((Document)documents.get(documentIndex)).Locators2().size(); itemIndex++)
+                for (int itemIndex = 0; itemIndex < ((Document)documents.get(documentIndex)).Elements().size(); itemIndex++)
                 {
-                    if (elementName.Equals(((ConceptItem)((Document)documents.get(documentIndex)).Locators2().get(itemIndex)).GetName()))
+                    if (elementName.Equals(((ConceptItem)((Document)documents.get(documentIndex)).Elements().get(itemIndex)).GetName()))
                     {
-                        string reference = ((ConceptItem)((Document)documents.get(documentIndex)).Locators2().get(itemIndex)).GetDocumentation();
+                        string reference = ((ConceptItem)((Document)documents.get(documentIndex)).Elements().get(itemIndex)).GetDocumentation();
                         string schema = null;
                         // A reference of "file.xsd#id" splits into a schema of "file.xsd" and an
                         // id of "id". A reference that starts with '#' leaves the schema null, and
@@ -96,13 +96,13 @@ namespace synobex.xbrl.validator.ElementValidators
                                 // The schema is matched on its ending against each document key,
                                 // so a full path or URL still finds a document stored under its
                                 // short file name.
-                                if (schema.EndsWith(((Document)documents.get(i)).Key2(), System.StringComparison.Ordinal))
+                                if (schema.EndsWith(((Document)documents.get(i)).Key(), System.StringComparison.Ordinal))
                                 {
-                                    for (int j = 0; j < ((Document)documents.get(i)).Locators2().size(); j++)
+                                    for (int j = 0; j < ((Document)documents.get(i)).Elements().size(); j++)
                                     {
-                                        if (id.Equals(((ConceptItem)((Document)documents.get(i)).Locators2().get(j)).GetCode()))
+                                        if (id.Equals(((ConceptItem)((Document)documents.get(i)).Elements().get(j)).GetCode()))
                                         {
-                                            return ((ConceptItem)((Document)documents.get(i)).Locators2().get(j)).GetName();
+                                            return ((ConceptItem)((Document)documents.get(i)).Elements().get(j)).GetName();
                                         }
                                     }
                                 }
@@ -110,9 +110,9 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         else
                         {
-                            for (int i = 0; i < ((Document)documents.get(documentIndex)).Locators2().size(); i++)
+                            for (int i = 0; i < ((Document)documents.get(documentIndex)).Elements().size(); i++)
                             {
-                                if (id.Equals(((ConceptItem)((Document)documents.get(documentIndex)).Locators2().get(i)).GetCode()))
+                                if (id.Equals(((ConceptItem)((Document)documents.get(documentIndex)).Elements().get(i)).GetCode()))
                                 {
                                     logger
                                         .log(Level.INFO,
@@ -120,7 +120,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     // In the same-document case the element name is returned.
                                     // The caller compares that against the element's
                                     // local name.
-                                    return ((ConceptItem)((Document)documents.get(documentIndex)).Locators2().get(i)).GetName();
+                                    return ((ConceptItem)((Document)documents.get(documentIndex)).Elements().get(i)).GetName();
                                 }
                             }
                         }
@@ -209,7 +209,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 logger.log(Level.INFO, "Entering chkSegmentSubstitutiongrp method,  of SegmentValidator.");
                 for (int documentIndex = 0; documentIndex < documents.size(); documentIndex++)
                 {
-                    List items = ((Document)documents.get(documentIndex)).Locators2();
+                    List items = ((Document)documents.get(documentIndex)).Elements();
                     for (int itemIndex = 0; itemIndex < items.size(); itemIndex++)
                     {
                         // A member whose concept has the item substitution group gives 1, and that
@@ -263,7 +263,7 @@ namespace synobex.xbrl.validator.ElementValidators
             item.SetName(elementName);
             for (int i = 0; i < documents.size(); i++)
             {
-                if (((Document)documents.get(i)).Locators2() != null && ((Document)documents.get(i)).Locators2().contains(item))
+                if (((Document)documents.get(i)).Elements() != null && ((Document)documents.get(i)).Elements().contains(item))
                 {
                     matched = 1;
                     found = 1;
@@ -312,12 +312,12 @@ namespace synobex.xbrl.validator.ElementValidators
             item.SetName(parts[1]);
             for (int i = 0; i < documents.size(); i++)
             {
-                if (((Document)documents.get(i)).Locators2() != null)
+                if (((Document)documents.get(i)).Elements() != null)
                 {
-                    int position = ((Document)documents.get(i)).Locators2().indexOf(item);
+                    int position = ((Document)documents.get(i)).Elements().indexOf(item);
                     if (position != - 1)
                     {
-                        ConceptItem concept = (ConceptItem)((Document)documents.get(i)).Locators2().get(position);
+                        ConceptItem concept = (ConceptItem)((Document)documents.get(i)).Elements().get(position);
                         found = 1;
                         // All three spellings of the dimension item group are accepted. A match in
                         // a later document can still set isDimension after an earlier

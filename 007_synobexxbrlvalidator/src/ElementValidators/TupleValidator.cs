@@ -213,15 +213,15 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     continue;
                 }
-                TreeMap xbrlErrrorMsg = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)Context.Candidates2().get(i)).Key2()), hm);
-                for (int j = 0; j < ((Document)Context.Candidates2().get(i)).Locators2().size(); j++)
+                TreeMap xbrlErrrorMsg = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)Context.Candidates2().get(i)).Key()), hm);
+                for (int j = 0; j < ((Document)Context.Candidates2().get(i)).Elements().size(); j++)
                 {
-                    String childElement=((ConceptItem)((Document)Context.Candidates2().get(i)).Locators2().get(j)).GetPeriodType();
+                    String childElement=((ConceptItem)((Document)Context.Candidates2().get(i)).Elements().get(j)).GetPeriodType();
                     // Only concepts whose period type contains ":tuple" are checked here.
                     if(childElement.Contains(":tuple"))
                     {
-                            ConceptItem insEle = (ConceptItem)(((Document)Context.Candidates2().get(i)).Locators2().get(j));
-                            String elementName = ((Document)Context.Candidates2().get(i)).Key2();
+                            ConceptItem insEle = (ConceptItem)(((Document)Context.Candidates2().get(i)).Elements().get(j));
+                            String elementName = ((Document)Context.Candidates2().get(i)).Key();
                             int result = chkTupleEleSubGroup(insEle, Context, elementName);
                             if (result == 1)
                             {
@@ -251,7 +251,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     for (int i = 0; i < instanceDoc.Candidates2().size(); i++)
                     {
-                        childList = ((Document)instanceDoc.Candidates2().get(i)).Locators2();
+                        childList = ((Document)instanceDoc.Candidates2().get(i)).Elements();
                         if (childList.size() != 0)
                         {
                             for (int k = 0; k < schemaList.size(); k++)
@@ -273,7 +273,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         // A matching child that is itself a tuple is accepted only
                                         // from the document named by elementName.
                                         if (child.GetPeriodType().Contains(":tuple")
-                                                && !((Document)instanceDoc.Candidates2().get(i)).Key2().Equals(elementName))
+                                                && !((Document)instanceDoc.Candidates2().get(i)).Key().Equals(elementName))
                                         {
                                             return 1;
                                         }
@@ -290,7 +290,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                             return 1;
                                         }
                                         if (child.GetPeriodType().Contains(":tuple")
-                                                && !((Document)instanceDoc.Candidates2().get(i)).Key2().Equals(elementName))
+                                                && !((Document)instanceDoc.Candidates2().get(i)).Key().Equals(elementName))
                                         {
                                             return 1;
                                         }

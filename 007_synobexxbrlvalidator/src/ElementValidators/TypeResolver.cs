@@ -57,7 +57,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			for (int i = 0; i < VELDALIXPrtQDimDaoObj.Candidates2().size(); i++)
 			{
-				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).Footnotes2;
+				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).ComplexTypes;
 				for (int j = 0; j < list.size(); j++)
 				{
 					if (global::java.lang.String.instancehelper_equals(name, ((FactEntry)list.get(j)).GetConcept()))
@@ -118,7 +118,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			for (int i = 0; i < VELDALIXPrtQDimDaoObj.Candidates2().size(); i++)
 			{
-				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).Footnotes2;
+				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).ComplexTypes;
 				for (int j = 0; j < list.size(); j++)
 				{
 					if (global::java.lang.String.instancehelper_equals(name, ((FactEntry)list.get(j)).GetConcept()))

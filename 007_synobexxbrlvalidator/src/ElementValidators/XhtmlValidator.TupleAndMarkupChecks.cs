@@ -381,7 +381,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		}
 
 		/// <summary>
-		/// Looks up the tuple by its local name in each document's Locators2 list and returns the
+		/// Looks up the tuple by its local name in each document's Elements list and returns the
 		/// children of the first match. For "ix:foo" the search is for "foo"; a name without a
 		/// colon is used whole, because IndexOf returns -1. Returns null when no document contains
 		/// the tuple.
@@ -390,7 +390,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering getTupleSequence method of XHTMLValidator.");
 			for (int i = 0; i < res.size(); i++) {
-				java.util.List tempSequenceList = ((dao.Document)res.get(i)).Locators2();
+				java.util.List tempSequenceList = ((dao.Document)res.get(i)).Elements();
 				dao.ConceptItem tupleElement = new dao.ConceptItem();
 				tupleElement.SetName(tupleName.Substring(
 						tupleName.IndexOf(':') + 1));

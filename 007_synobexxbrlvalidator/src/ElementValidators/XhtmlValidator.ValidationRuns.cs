@@ -110,7 +110,7 @@ namespace synobex.xbrl.validator.ElementValidators {
         private string GetItemType(string itemName, java.util.List documents) {
             logger.log(org.apache.log4j.Level.INFO, "Entering getItemType method of XHTMLValidator.");
             for (int i = 0; i < documents.size(); i++) {
-                java.util.List concepts = ((synobex.xbrl.validator.dao.Document)documents.get(i)).Locators2();
+                java.util.List concepts = ((synobex.xbrl.validator.dao.Document)documents.get(i)).Elements();
                 synobex.xbrl.validator.dao.ConceptItem probe = new synobex.xbrl.validator.dao.ConceptItem();
                 // The prefix is dropped before lookup, so "uk-gaap:Foo" searches for "Foo". A name
                 // without ':' gives indexOf -1, so the whole string is used. Lookup relies on

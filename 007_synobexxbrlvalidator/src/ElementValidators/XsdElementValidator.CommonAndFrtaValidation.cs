@@ -17,10 +17,10 @@ namespace synobex.xbrl.validator.ElementValidators
                     // HTML-escaped file key, so the same escaping must be used wherever these maps
                     // are read back. treeMap is taken from hm3, treeMap2 from hm1 and treeMap3
                     // from hm2; later calls rely on this pairing.
-                    global::java.util.TreeMap treeMap = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key2()), hm3);
-                    global::java.util.TreeMap treeMap2 = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key2()), hm1);
-                    global::java.util.TreeMap treeMap3 = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key2()), hm2);
-                    global::java.util.List locators = doc.Locators2();
+                    global::java.util.TreeMap treeMap = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key()), hm3);
+                    global::java.util.TreeMap treeMap2 = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key()), hm1);
+                    global::java.util.TreeMap treeMap3 = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key()), hm2);
+                    global::java.util.List locators = doc.Elements();
                     for (int j = 0; j < locators.size(); j++)
                     {
                         global::synobex.xbrl.validator.dao.ConceptItem concept = (global::synobex.xbrl.validator.dao.ConceptItem)locators.get(j);
@@ -29,7 +29,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         // entries of the file keyed "xbrldt-2005.xsd". It runs before the
                         // saved/final skip below, so labels are checked even for documents the
                         // later checks pass over.
-                        if ((global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrli:item") || global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrli:tuple") || global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrldt:hypercubeItem") || global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrldt:dimensionItem")) && !global::java.lang.String.instancehelper_equals(doc.Key2(), "xbrldt-2005.xsd"))
+                        if ((global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrli:item") || global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrli:tuple") || global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrldt:hypercubeItem") || global::java.lang.String.instancehelper_equals(concept.GetPeriodType(), "xbrldt:dimensionItem")) && !global::java.lang.String.instancehelper_equals(doc.Key(), "xbrldt-2005.xsd"))
                         {
                             this.CheckStandardLabel(concept, treeMap2, treeMap3);
                         }
@@ -41,7 +41,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         continue;
                     }
-                    global::java.util.List arrayList = doc.Locators2();
+                    global::java.util.List arrayList = doc.Elements();
                     for (int k = 0; k < arrayList.size(); k++)
                     {
                         global::synobex.xbrl.validator.dao.ConceptItem item = (global::synobex.xbrl.validator.dao.ConceptItem)arrayList.get(k);
@@ -116,8 +116,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         continue;
                     }
-                    global::java.util.TreeMap treeMap = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key2()), hm);
-                    global::java.util.List arrayList = doc.Locators2();
+                    global::java.util.TreeMap treeMap = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key()), hm);
+                    global::java.util.List arrayList = doc.Elements();
                     for (int j = 0; j < arrayList.size(); j++)
                     {
                         global::synobex.xbrl.validator.dao.ConceptItem item = (global::synobex.xbrl.validator.dao.ConceptItem)arrayList.get(j);
@@ -189,8 +189,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         continue;
                     }
-                    global::java.util.TreeMap treeMap = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key2()), hm);
-                    global::java.util.List locators = doc.Locators2();
+                    global::java.util.TreeMap treeMap = global::synobex.xbrl.validator.datamodel.ErrorModel.AddFile(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(doc.Key()), hm);
+                    global::java.util.List locators = doc.Elements();
                     // Pairwise duplicate scan, O(n²). The last element is never the "current" one,
                     // but it is still compared as a later one. A code that appears three times, at
                     // positions 0, 3 and 5, is reported at positions 0 and 3, once for each
@@ -304,7 +304,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     // frta_4.2.3 is per file, so its detail is empty, as is the detail of
                     // frta_linkbase_invalid.
-                    if (doc.Pending2().size() > 0)
+                    if (doc.EmbeddedLinks().size() > 0)
                     {
                         global::synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("frta_4.2.3", treeMap, "");
                     }

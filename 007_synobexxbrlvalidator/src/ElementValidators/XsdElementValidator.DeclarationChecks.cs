@@ -69,14 +69,14 @@ namespace synobex.xbrl.validator.ElementValidators
 							// by the item-type list check at the end.
 							for (int i = 0; i < document.Candidates2().size(); i++)
 							{
-								for (int j = 0; j < ((Document) document.Candidates2().get(i)).Footnotes2.size(); j++)
+								for (int j = 0; j < ((Document) document.Candidates2().get(i)).ComplexTypes.size(); j++)
 								{
 									int contn = 1;
 									// The text after the first colon is compared. For "ab:Money"
 									// the compared name is "Money".
-									if (java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(xsdElement.GetSubstitutionGroup(), java.lang.String.instancehelper_indexOf(xsdElement.GetSubstitutionGroup(), ":") + 1, java.lang.String.instancehelper_length(xsdElement.GetSubstitutionGroup())), (System.Object) ((FactEntry) ((Document) document.Candidates2().get(i)).Footnotes2.get(j)).GetConcept()))
+									if (java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(xsdElement.GetSubstitutionGroup(), java.lang.String.instancehelper_indexOf(xsdElement.GetSubstitutionGroup(), ":") + 1, java.lang.String.instancehelper_length(xsdElement.GetSubstitutionGroup())), (System.Object) ((FactEntry) ((Document) document.Candidates2().get(i)).ComplexTypes.get(j)).GetConcept()))
 									{
-										List tmpElements = ((FactEntry) ((Document) document.Candidates2().get(i)).Footnotes2.get(j)).GetItems();
+										List tmpElements = ((FactEntry) ((Document) document.Candidates2().get(i)).ComplexTypes.get(j)).GetItems();
 										// Only entries with more than one part are tested for
 										// all-numeric parts. A single-part match falls through and
 										// returns 0.
@@ -132,9 +132,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				// found, itmTyp stays empty.
 				for (int i = 0; i < document.Candidates2().size(); i++)
 				{
-					if (((Document) document.Candidates2().get(i)).Locators2().contains(findElement))
+					if (((Document) document.Candidates2().get(i)).Elements().contains(findElement))
 					{
-						ConceptItem element = ((ConceptItem) ((Document) document.Candidates2().get(i)).Locators2().get(((Document) document.Candidates2().get(i)).Locators2().indexOf(findElement)));
+						ConceptItem element = ((ConceptItem) ((Document) document.Candidates2().get(i)).Elements().get(((Document) document.Candidates2().get(i)).Elements().indexOf(findElement)));
 						// Only referenced elements whose period type ends in lower-case "item"
 						// supply a type. Others leave itmTyp unchanged.
 						if (java.lang.String.instancehelper_endsWith(element.GetPeriodType(), "item"))
@@ -433,9 +433,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// The first candidate whose key ends the location decides alone. Later candidates
 				// are not tried, even if the element is absent from this one.
-				if (java.lang.String.instancehelper_endsWith(schemaLoc, ((Document)schRef.get(i)).Key2()))
+				if (java.lang.String.instancehelper_endsWith(schemaLoc, ((Document)schRef.get(i)).Key()))
 				{
-					if (((Document)schRef.get(i)).Locators2().contains(findElement))
+					if (((Document)schRef.get(i)).Elements().contains(findElement))
 					{
 						logger.log((org.apache.log4j.Priority)Level.INFO, (System.Object)"Exiting chkOutOfDTSSchema method of XsdELementValidator,return 0.");
 						return 0;
@@ -516,7 +516,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ConceptItem fdElmt = new ConceptItem(preResult);
 				for (int i = 0; i < shemRef.size(); i++)
 				{
-					List arrElms = ((Document) shemRef.get(i)).Locators2();
+					List arrElms = ((Document) shemRef.get(i)).Elements();
 					// Only the first entry equal to the key in each candidate is inspected. Its
 					// period type must end in "dimensionItem".
 					if (arrElms.contains(fdElmt) && java.lang.String.instancehelper_endsWith(((ConceptItem) arrElms.get(arrElms.indexOf(fdElmt))).GetPeriodType(), "dimensionItem"))

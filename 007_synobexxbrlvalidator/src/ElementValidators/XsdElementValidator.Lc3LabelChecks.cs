@@ -123,16 +123,16 @@ namespace synobex.xbrl.validator.ElementValidators
 			java.util.List ComplexTypeList = document.Candidates2();
 			for (int x = 0; x < ComplexTypeList.size(); x++)
 			{
-				if (((Document)ComplexTypeList.get(x)).Footnotes2.size() > 0)
+				if (((Document)ComplexTypeList.get(x)).ComplexTypes.size() > 0)
 				{
-					for (int i = 0; i < ((Document)ComplexTypeList.get(x)).Footnotes2.size(); i++)
+					for (int i = 0; i < ((Document)ComplexTypeList.get(x)).ComplexTypes.size(); i++)
 					{
-						if (refname.EndsWith(":" + ((FactEntry)((Document)ComplexTypeList.get(x)).Footnotes2.get(i)).GetConcept()))
+						if (refname.EndsWith(":" + ((FactEntry)((Document)ComplexTypeList.get(x)).ComplexTypes.get(i)).GetConcept()))
 						{
-							element.SetExtension(((FactEntry)((Document)ComplexTypeList.get(x)).Footnotes2.get(i)).IsComplete());
-							element.SetNumeric(((FactEntry)((Document)ComplexTypeList.get(x)).Footnotes2.get(i)).IsNested());
+							element.SetExtension(((FactEntry)((Document)ComplexTypeList.get(x)).ComplexTypes.get(i)).IsComplete());
+							element.SetNumeric(((FactEntry)((Document)ComplexTypeList.get(x)).ComplexTypes.get(i)).IsNested());
 							logger.log(Level.INFO, "Exiting getComplexTypeRefElement method of XsdELementValidator.");
-							return ((FactEntry)((Document)ComplexTypeList.get(x)).Footnotes2.get(i)).GetItems();
+							return ((FactEntry)((Document)ComplexTypeList.get(x)).ComplexTypes.get(i)).GetItems();
 						}
 					}
 				}

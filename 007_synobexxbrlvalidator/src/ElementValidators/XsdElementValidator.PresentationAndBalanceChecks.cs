@@ -28,14 +28,14 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < documents.size(); i++)
 				{
 					Document doc = (Document)documents.get(i);
-					if (!doc.Locators2().contains(key))
+					if (!doc.Elements().contains(key))
 					{
 						continue;
 					}
 					// Lookup goes through contains/indexOf, so a match depends on ConceptItem
 					// equality with a key that has only its name set; the first equal item in the
 					// document wins.
-					ConceptItem item = (ConceptItem)doc.Locators2().get(doc.Locators2().indexOf(key));
+					ConceptItem item = (ConceptItem)doc.Elements().get(doc.Elements().indexOf(key));
 					string group = item.GetPeriodType();
 					// Recursion stops at any of these built-in groups, and the matching item
 					// itself is returned, not the built-in group. "xl:" is matched only as a
@@ -83,7 +83,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < documents.size(); i++)
 				{
 					Document doc = (Document)documents.get(i);
-					global::java.util.List items = doc.Locators2();
+					global::java.util.List items = doc.Elements();
 					for (int j = 0; j < items.size(); j++)
 					{
 						string reference = ((ConceptItem)items.get(j)).GetDocumentation();
@@ -94,7 +94,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						{
 							// Either the document holding the reference is the schema itself, or
 							// the reference points to it by file name.
-							if (doc.Key2().Equals(schemaName))
+							if (doc.Key().Equals(schemaName))
 							{
 								logger.info("Exiting checkTypeyDomainRefValue method of XsdELementValidator.");
 								return 0;
@@ -284,10 +284,10 @@ namespace synobex.xbrl.validator.ElementValidators
 			for (int i = 0; i < this.document.Candidates2().size(); i++)
 			{
 				Document doc = (Document)this.document.Candidates2().get(i);
-				if (doc.Locators2().contains(key))
+				if (doc.Elements().contains(key))
 				{
 					logger.info("Exiting getXsdElemetForRespectiveRef method of XsdELementValidator.");
-					return (ConceptItem)doc.Locators2().get(doc.Locators2().indexOf(key));
+					return (ConceptItem)doc.Elements().get(doc.Elements().indexOf(key));
 				}
 			}
 			logger.info("Exiting getXsdElemetForRespectiveRef method of XsdELementValidator.");

@@ -67,13 +67,13 @@ namespace synobex.xbrl.validator.ElementValidators
 					{
 						continue;
 					}
-					global::java.util.TreeMap map = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(StringEscapeUtils.escapeHtml(schema.Key2()), hm);
+					global::java.util.TreeMap map = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(StringEscapeUtils.escapeHtml(schema.Key()), hm);
 					// A nested schema is flagged once per file, with an empty detail string.
-					if (schema.IsNested2())
+					if (schema.IsRedefine())
 					{
 						synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("xbrl_redefine", map, "");
 					}
-					global::java.util.List elements = schema.Locators2();
+					global::java.util.List elements = schema.Elements();
 					for (var j = 0; j < elements.size(); j++)
 					{
 						var element = (synobex.xbrl.validator.dao.ConceptItem)elements.get(j);

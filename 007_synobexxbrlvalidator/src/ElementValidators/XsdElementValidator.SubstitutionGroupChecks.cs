@@ -311,7 +311,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 if (((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).IsSaved2())
                 {
-                    global::java.util.List elements = ((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).Locators2();
+                    global::java.util.List elements = ((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).Elements();
                     for (int elementIndex = 0; elementIndex < elements.size(); elementIndex++)
                     {
                         if (element.ToString().Equals(((synobex.xbrl.validator.dao.ConceptItem)elements.@get(elementIndex)).ToString()))

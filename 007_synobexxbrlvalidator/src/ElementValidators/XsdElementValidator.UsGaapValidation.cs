@@ -20,7 +20,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log((org.apache.log4j.Priority)org.apache.log4j.Level.INFO, (object)"Entering validateXsdElementForUSGAAP method of XsdELementValidator");
 			Document usGaapDocument = new Document();
-			usGaapDocument.Key2("us-gaap-2009-01-31.xsd");
+			usGaapDocument.Key("us-gaap-2009-01-31.xsd");
 			// Presentation locators are gathered from every definition before any schema is
 			// checked, so the coverage check sees all presentation links, not just those tied to
 			// one schema.
@@ -58,13 +58,13 @@ namespace synobex.xbrl.validator.ElementValidators
 					// Each schema gets two maps keyed by its HTML-escaped name: hm holds
 					// filing-rule errors, and bestPractices holds advisory codes
 					// (PresentationCoverage, domainAbstract).
-					java.util.TreeMap treeMap = ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(schema.Key2()), hm);
-					java.util.TreeMap treeMap2 = ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(schema.Key2()), bestPractices);
+					java.util.TreeMap treeMap = ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(schema.Key()), hm);
+					java.util.TreeMap treeMap2 = ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(schema.Key()), bestPractices);
 					if (schema.IsDefault())
 					{
 						ErrorModel.AddErrorCode("60701", treeMap, "");
 					}
-					if (schema.IsSealed2())
+					if (schema.HasXmlBase())
 					{
 						ErrorModel.AddErrorCode("60311", treeMap, "");
 					}
@@ -86,8 +86,8 @@ namespace synobex.xbrl.validator.ElementValidators
 							ErrorModel.AddErrorCode("60703", treeMap, text);
 						}
 					}
-					java.util.List list2 = schema.Locators2();
-					java.util.List list3 = schema.Footnotes2;
+					java.util.List list2 = schema.Elements();
+					java.util.List list3 = schema.ComplexTypes;
 					java.util.List list4 = schema.Refs();
 					if (!list3.isEmpty())
 					{

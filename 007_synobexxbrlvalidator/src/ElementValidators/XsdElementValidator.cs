@@ -138,9 +138,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 return 1;
             }
             string id = typedDomainRef.Substring(typedDomainRef.IndexOf('#') + 1);
-            for (int i = 0; i < schema.Locators2().size(); i++)
+            for (int i = 0; i < schema.Elements().size(); i++)
             {
-                if (id.Equals(GetAttribute(((synobex.xbrl.validator.dao.ConceptItem)schema.Locators2().get(i)).GetNode(), "id")))
+                if (id.Equals(GetAttribute(((synobex.xbrl.validator.dao.ConceptItem)schema.Elements().get(i)).GetNode(), "id")))
                 {
                     return 0;
                 }

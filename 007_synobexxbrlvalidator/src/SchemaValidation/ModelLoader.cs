@@ -654,17 +654,17 @@ namespace synobex.xbrl.validator.SchemaValidation
 			else if (systemId.Contains("/"))
 			{
 				// For a relative reference the file name is looked up in Candidates2 through a
-				// Document carrying it as Key2, and every referenced name is expected to be listed
+				// Document carrying it as Key, and every referenced name is expected to be listed
 				// there. A Title not starting with "http" is a directory prefix joined directly to
 				// the name, as in "C:/tax/" + "core.xsd", so it must end with a separator. A Title
 				// starting with "http" means the local copy under SchemaName2 is used.
 				try
 				{
-					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1));
+					lookup.Key(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1));
 					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
-						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2()).toString()));
+						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key()).toString()));
 					}
 					else
 					{
@@ -681,11 +681,11 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// Same lookup for backslash-separated references.
 				try
 				{
-					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
+					lookup.Key(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
 					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
-						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key2()).toString()));
+						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key()).toString()));
 					}
 					else
 					{
@@ -703,7 +703,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// whole systemId as the lookup name.
 				try
 				{
-					lookup.Key2(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
+					lookup.Key(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
 					if (global::java.lang.String.instancehelper_startsWith(((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup))).Title, "http"))
 					{
 						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));

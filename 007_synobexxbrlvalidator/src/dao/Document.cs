@@ -120,12 +120,12 @@ namespace synobex.xbrl.validator.dao
       set { title = value; }
     }
     
-    public virtual void Key2(string str)
+    public virtual void Key(string str)
     {
       key = str;
     }
     
-    public virtual string Key2()
+    public virtual string Key()
     {
       return key;
     }
@@ -146,7 +146,7 @@ namespace synobex.xbrl.validator.dao
       prefix = str;
     }
     
-    public virtual bool IsEnabled2
+    public virtual bool IsSchemaRoot
     {
       get { return enabled; }
       set { enabled = value; }
@@ -167,12 +167,12 @@ namespace synobex.xbrl.validator.dao
     }
     
     
-    public virtual bool IsResolved2()
+    public virtual bool HasRoleTypes()
     {
       return resolved;
     }
     
-    public virtual void IsResolved2(bool b)
+    public virtual void HasRoleTypes(bool b)
     {
       resolved = b;
     }
@@ -223,41 +223,41 @@ namespace synobex.xbrl.validator.dao
     /// Replaces the list reference itself; a null argument makes Links() return null afterwards.
     /// </summary>
     
-    public virtual global::java.util.List Arcs2
+    public virtual global::java.util.List Namespaces
     {
       get { return arcs; }
       set { arcs = value; }
     }
     
     
-    public virtual global::java.util.List Locators2()
+    public virtual global::java.util.List Elements()
     {
       return locators;
     }
     
-    public virtual void Locators2(global::java.util.List l)
+    public virtual void Elements(global::java.util.List l)
     {
       locators = l;
     }
     
-    public virtual global::java.util.List Resources2()
+    public virtual global::java.util.List RoleTypes()
     {
       return resources;
     }
     
-    public virtual void Resources2(global::java.util.List l)
+    public virtual void RoleTypes(global::java.util.List l)
     {
       resources = l;
     }
     
-    public virtual global::java.util.List Footnotes2
+    public virtual global::java.util.List ComplexTypes
     {
       get { return footnotes; }
       set { footnotes = value; }
     }
     
     
-    public virtual global::java.util.List Extensions2
+    public virtual global::java.util.List ArcroleTypes
     {
       get { return extensions; }
       set { extensions = value; }
@@ -292,12 +292,12 @@ namespace synobex.xbrl.validator.dao
       return key;
     }
     
-    public virtual bool IsNested2()
+    public virtual bool IsRedefine()
     {
       return nested;
     }
     
-    public virtual void IsNested2(bool b)
+    public virtual void IsRedefine(bool b)
     {
       nested = b;
     }
@@ -337,22 +337,22 @@ namespace synobex.xbrl.validator.dao
       return language;
     }
     
-    public virtual global::java.util.List Pending2()
+    public virtual global::java.util.List EmbeddedLinks()
     {
       return pending;
     }
     
-    public virtual void Pending2(global::java.util.List l)
+    public virtual void EmbeddedLinks(global::java.util.List l)
     {
       pending = l;
     }
     
-    public virtual bool IsSealed2()
+    public virtual bool HasXmlBase()
     {
       return isSealed;
     }
     
-    public virtual void IsSealed2(bool b)
+    public virtual void HasXmlBase(bool b)
     {
       isSealed = b;
     }
@@ -378,7 +378,7 @@ namespace synobex.xbrl.validator.dao
     {
       // A null key on this side makes the case-insensitive comparison false; a null key on the
       // other document throws.
-      if (obj is global::synobex.xbrl.validator.dao.Document && global::java.lang.String.instancehelper_equalsIgnoreCase(((global::synobex.xbrl.validator.dao.Document) obj).Key2(), this.Key2()))
+      if (obj is global::synobex.xbrl.validator.dao.Document && global::java.lang.String.instancehelper_equalsIgnoreCase(((global::synobex.xbrl.validator.dao.Document) obj).Key(), this.Key()))
       {
         return true;
       }
@@ -413,7 +413,7 @@ namespace synobex.xbrl.validator.dao
     /// <summary>
     /// Entries has no getter in this class; this only replaces the stored list.
     /// </summary>
-    public virtual global::java.util.List Entries2
+    public virtual global::java.util.List Attributes
     {
       set { entries = value; }
     }

@@ -328,15 +328,15 @@ namespace synobex.xbrl.validator.datamodel
 						Document document = new Document();
 						if (filePath.Contains("\\"))
 						{
-							document.Key2(filePath.Substring(filePath.LastIndexOf('\\') + 1));
+							document.Key(filePath.Substring(filePath.LastIndexOf('\\') + 1));
 						}
 						else if (filePath.Contains("/"))
 						{
-							document.Key2(filePath.Substring(filePath.LastIndexOf('/') + 1));
+							document.Key(filePath.Substring(filePath.LastIndexOf('/') + 1));
 						}
 						else
 						{
-							document.Key2(filePath);
+							document.Key(filePath);
 						}
 						if (!this.dafXBRL.Candidates2().contains(document))
 						{
@@ -478,15 +478,15 @@ namespace synobex.xbrl.validator.datamodel
 									Document key = new Document();
 									if (text.Contains("\\"))
 									{
-										key.Key2(text.Substring(text.LastIndexOf('\\') + 1));
+										key.Key(text.Substring(text.LastIndexOf('\\') + 1));
 									}
 									else if (text.Contains("/"))
 									{
-										key.Key2(text.Substring(text.LastIndexOf('/') + 1));
+										key.Key(text.Substring(text.LastIndexOf('/') + 1));
 									}
 									else
 									{
-										key.Key2(text);
+										key.Key(text);
 									}
 									if (!this.dafXBRL.Candidates2().contains(key))
 									{
@@ -705,7 +705,7 @@ namespace synobex.xbrl.validator.datamodel
 			for (int i = 0; i < this.dafXBRL.Candidates2().size(); i++)
 			{
 				Document document = (Document)this.dafXBRL.Candidates2().get(i);
-				this.loadImportSchema(document.Arcs2, document.Title);
+				this.loadImportSchema(document.Namespaces, document.Title);
 				this.loadImportLinkbase(document.Links, document.Title);
 			}
 			DiscoverFiles.log.log(Level.INFO, "Exiting loadImport method, of DiscoverFiles");
@@ -786,7 +786,7 @@ namespace synobex.xbrl.validator.datamodel
 								Document document = (Document)SharedDAO.getSharedHash().get(text);
 								this.dafXBRL.Candidates2().add(document);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
-								this.loadImportSchema(document.Arcs2, document.Title);
+								this.loadImportSchema(document.Namespaces, document.Title);
 							}
 							else
 							{
@@ -813,15 +813,15 @@ namespace synobex.xbrl.validator.datamodel
 									Document key = new Document();
 									if (text.Contains("\\"))
 									{
-										key.Key2(text.Substring(text.LastIndexOf('\\') + 1));
+										key.Key(text.Substring(text.LastIndexOf('\\') + 1));
 									}
 									else if (text.Contains("/"))
 									{
-										key.Key2(text.Substring(text.LastIndexOf('/') + 1));
+										key.Key(text.Substring(text.LastIndexOf('/') + 1));
 									}
 									else
 									{
-										key.Key2(text);
+										key.Key(text);
 									}
 									if (!this.dafXBRL.Candidates2().contains(key))
 									{
@@ -829,7 +829,7 @@ namespace synobex.xbrl.validator.datamodel
 										this.dafXBRL.Candidates2().add(document);
 										this.loadImportLinkbase(document.Links, document.Title);
 										this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
-										this.loadImportSchema(document.Arcs2, document.Title);
+										this.loadImportSchema(document.Namespaces, document.Title);
 									}
 								}
 								else

@@ -363,7 +363,7 @@ namespace synobex.xbrl.validator.datamodel
                                 // The key is the file name after the last '/'. Document equality
                                 // in Candidates2 decides whether the schema has already been
                                 // discovered.
-                                schema.Key2(schemaLocations[index].Substring(schemaLocations[index].LastIndexOf('/') + 1));
+                                schema.Key(schemaLocations[index].Substring(schemaLocations[index].LastIndexOf('/') + 1));
                                 if (!dao.Candidates2().contains(schema))
                                 {
                                     DiscoverFiles.ReadSchemaFile(schemaLocations[index], dao.SchemaName2(), dao);
@@ -489,7 +489,7 @@ namespace synobex.xbrl.validator.datamodel
                             {
                                 fileName = href;
                             }
-                            schema.Key2(fileName);
+                            schema.Key(fileName);
                             linkbase.SetKey(fileName);
                             // A file is loaded only if neither the schema list nor the linkbase
                             // list already holds an entry with the same file name.
@@ -1240,12 +1240,12 @@ namespace synobex.xbrl.validator.datamodel
             for (int m = 0; m < documents.size(); m++)
             {
                 Document document = (Document)documents.get(m);
-                if (document.Locators2().contains(probe))
+                if (document.Elements().contains(probe))
                 {
-                    int index = document.Locators2().indexOf(probe);
+                    int index = document.Elements().indexOf(probe);
                     if (index != -1)
                     {
-                        ConceptItem concept = (ConceptItem)document.Locators2().get(index);
+                        ConceptItem concept = (ConceptItem)document.Elements().get(index);
                         logger.log(Level.INFO, "Exiting getSubGrp method, of InstanceModel");
                         return concept.GetPeriodType();
                     }
@@ -1656,11 +1656,11 @@ namespace synobex.xbrl.validator.datamodel
                 for (int index = 0; index < documents.size(); index++)
                 {
                     Document document = (Document)documents.get(index);
-                    if (!document.Locators2().contains(probe))
+                    if (!document.Elements().contains(probe))
                     {
                         continue;
                     }
-                    ConceptItem concept = (ConceptItem)document.Locators2().get(document.Locators2().indexOf(probe));
+                    ConceptItem concept = (ConceptItem)document.Elements().get(document.Elements().indexOf(probe));
                     string group = concept.GetPeriodType();
                     // Base groups end the chain. Any group starting with "xl:" counts as one.
                     if (group.StartsWith("xl:", StringComparison.Ordinal) || group.Contains("xbrli:tuple") || group.Contains("xbrli:item") || group.Contains("xbrldt:hypercubeItem") || group.Contains("xbrldt:dimensionItem") || group.Contains("link:part"))
@@ -1805,9 +1805,9 @@ namespace synobex.xbrl.validator.datamodel
                 for (int index = 0; index < documents.size(); index++)
                 {
                     Document document = (Document)documents.get(index);
-                    if (document.Locators2().contains(probe))
+                    if (document.Elements().contains(probe))
                     {
-                        return (ConceptItem)document.Locators2().get(document.Locators2().indexOf(probe));
+                        return (ConceptItem)document.Elements().get(document.Elements().indexOf(probe));
                     }
                 }
             }

@@ -342,7 +342,7 @@ namespace synobex.xbrl.validator.datamodel
 								// "../a/b.xsd" and FILE_NAME is "b.xsd".
 								global::System.String TEMP_FILE_URL_STRING = arcroleRef.Href().Substring(0, arcroleRef.Href().IndexOf("#"));
 								global::System.String FILE_NAME = (TEMP_FILE_URL_STRING.Contains("/") ? TEMP_FILE_URL_STRING.Substring(TEMP_FILE_URL_STRING.LastIndexOf("/") + 1) : TEMP_FILE_URL_STRING);
-								document.Key2(FILE_NAME);
+								document.Key(FILE_NAME);
 								if (!dao.Candidates2().contains(document) && !dao.Documents2().contains(definition))
 								{
 									try

@@ -405,7 +405,7 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					fileName = href;
 				}
-				document.Key2(fileName);
+				document.Key(fileName);
 				lookupDefinition.SetKey(fileName);
 				// Each schema or linkbase is loaded at most once; a file name already held as a
 				// candidate schema or as a linkbase is not read again.
@@ -435,9 +435,9 @@ namespace synobex.xbrl.validator.datamodel
 								// throws, and the error is logged with no document attached to the
 								// locator.
 								Document loaded = (Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(document));
-								if (loaded.Locators2().contains(conceptItem))
+								if (loaded.Elements().contains(conceptItem))
 								{
-									locator.SetDocument((ConceptItem)loaded.Locators2().get(loaded.Locators2().indexOf(conceptItem)));
+									locator.SetDocument((ConceptItem)loaded.Elements().get(loaded.Elements().indexOf(conceptItem)));
 								}
 							}
 							catch (System.Exception ex)
@@ -472,9 +472,9 @@ namespace synobex.xbrl.validator.datamodel
 					try
 					{
 						Document loaded = (Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(document));
-						if (loaded.Locators2().contains(conceptItem))
+						if (loaded.Elements().contains(conceptItem))
 						{
-							locator.SetDocument((ConceptItem)loaded.Locators2().get(loaded.Locators2().indexOf(conceptItem)));
+							locator.SetDocument((ConceptItem)loaded.Elements().get(loaded.Elements().indexOf(conceptItem)));
 						}
 					}
 					catch (System.Exception ex)

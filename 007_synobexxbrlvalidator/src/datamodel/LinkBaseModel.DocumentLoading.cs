@@ -53,12 +53,12 @@ namespace synobex.xbrl.validator.datamodel
                             string location = tokens[index].Trim();
                             try
                             {
-                                schemaDocument.Key2(location.Substring(location.LastIndexOf("/", StringComparison.Ordinal) + 1));
+                                schemaDocument.Key(location.Substring(location.LastIndexOf("/", StringComparison.Ordinal) + 1));
                                 linkbaseConcept.SetKey(location.Substring(location.LastIndexOf("/", StringComparison.Ordinal) + 1));
                             }
                             catch (java.lang.Exception)
                             {
-                                schemaDocument.Key2(location);
+                                schemaDocument.Key(location);
                                 linkbaseConcept.SetKey(location);
                             }
                             if (location.EndsWith(".xsd", StringComparison.Ordinal))

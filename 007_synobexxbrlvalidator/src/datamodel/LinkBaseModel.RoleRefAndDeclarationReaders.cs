@@ -214,7 +214,7 @@ namespace synobex.xbrl.validator.datamodel
 								{
 									fileName = path;
 								}
-								document.Key2(fileName);
+								document.Key(fileName);
 								// A file is loaded only when its name is not already among the
 								// candidates; the check on pendingDefinition uses a fresh, empty
 								// definition, so only that first test depends on the href.

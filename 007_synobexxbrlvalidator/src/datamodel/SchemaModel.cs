@@ -78,31 +78,31 @@ namespace synobex.xbrl.validator.datamodel
 				// line and the close below.
 				this.expression = (SaxonXQExpression)XQueryConnection.getConnection().createExpression();
 				this.expression.bindItem(XQConstants.CONTEXT_ITEM, xqi);
-				document.Key2(FileStructure.GetFileName(path));
+				document.Key(FileStructure.GetFileName(path));
 				document.Title = title;
-				// IsRoot runs first so that document.IsEnabled2 is cleared when the root element
+				// IsRoot runs first so that document.IsSchemaRoot is cleared when the root element
 				// is not a schema element, before any reader looks at the content.
 				document.IsMixed = this.IsRoot(document);
 				document.Parent = this.ReadRoot(path, localDao, document);
 				// CheckImportFlag looks up the "namespace~fileName" key that ReadRoot has just put
 				// into localDao.Index2 for this file, so it must come after ReadRoot.
 				document.IsSaved2(this.CheckImportFlag(FileStructure.GetFileName(path), localDao));
-				document.IsSealed2(this.CheckBaseAttribute());
-				document.Footnotes2 = this.ReadComplexTypeData();
+				document.HasXmlBase(this.CheckBaseAttribute());
+				document.ComplexTypes = this.ReadComplexTypeData();
 				document.Refs(this.ReadSimpleElementTypeData());
-				document.Arcs2 = this.ReadNameSpaceData();
+				document.Namespaces = this.ReadNameSpaceData();
 				document.Links = this.ReadLinkBaseRef();
 				// The role type and arcrole type readers compare usedOn namespace prefixes against
 				// document.Parent, so ReadRoot must already have run.
-				document.Resources2(this.ReadRoleTypeData(document));
-				document.Extensions2 = this.ReadArcRoleTypeData(document);
-				// ReadElementData reads document.Extensions2 and document.Resources2 to set
+				document.RoleTypes(this.ReadRoleTypeData(document));
+				document.ArcroleTypes = this.ReadArcRoleTypeData(document);
+				// ReadElementData reads document.ArcroleTypes and document.RoleTypes to set
 				// IsSynced2, so it must run after the role type and arcrole type readers have
 				// filled them.
-				document.Locators2(this.ReadElementData(document));
-				document.Entries2 = this.ReadAttributeData(document);
-				document.Pending2(this.GetEmbeddedLink());
-				document.IsNested2(this.IsRedefine());
+				document.Elements(this.ReadElementData(document));
+				document.Attributes = this.ReadAttributeData(document);
+				document.EmbeddedLinks(this.GetEmbeddedLink());
+				document.IsRedefine(this.IsRedefine());
 				document.IsAbstract2 = this.IsInvalidElement();
 				document.IsDirty2(this.CheckFormAttribute());
 				document.IsLocked2(this.CheckSchemaElement());
@@ -155,7 +155,7 @@ namespace synobex.xbrl.validator.datamodel
 
 		/// <summary>
 		/// Returns true only when the document element's display name is exactly xsd:schema,
-		/// xs:schema or schema. Any other root clears document.IsEnabled2.
+		/// xs:schema or schema. Any other root clears document.IsSchemaRoot.
 		/// </summary>
 		private bool IsRoot(Document document)
 		{
@@ -174,7 +174,7 @@ namespace synobex.xbrl.validator.datamodel
 							logger.log(org.apache.log4j.Level.INFO, "Exiting isRoot method of SchemaModel");
 							return true;
 						}
-						document.IsEnabled2 = false;
+						document.IsSchemaRoot = false;
 					}
 				}
 			}
@@ -1270,10 +1270,10 @@ namespace synobex.xbrl.validator.datamodel
 				logger.log(org.apache.log4j.Level.ERROR, "Error in readRoleTypeData method of SchemaModel:", exception);
 				exception.printStackTrace();
 			}
-			// Any roleType at all sets IsResolved2.
+			// Any roleType at all sets HasRoleTypes.
 			if (arrayList.size() > 0)
 			{
-				document.IsResolved2(true);
+				document.HasRoleTypes(true);
 			}
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readRoleTypeData method of SchemaModel");
 			return arrayList;
@@ -1582,7 +1582,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readElementData method of SchemaModel");
 			// IsSynced2 marks a schema that declares role or arcrole types but no top-level
 			// elements.
-			if (document.Extensions2.size() > 0 || document.Resources2().size() > 0)
+			if (document.ArcroleTypes.size() > 0 || document.RoleTypes().size() > 0)
 			{
 				if (arrayList.size() == 0)
 				{
@@ -1950,7 +1950,7 @@ namespace synobex.xbrl.validator.datamodel
 		}
 
 		/// <summary>
-		/// True when any element carries xml:base. The result feeds document.IsSealed2.
+		/// True when any element carries xml:base. The result feeds document.HasXmlBase.
 		/// </summary>
 		private bool CheckBaseAttribute()
 		{

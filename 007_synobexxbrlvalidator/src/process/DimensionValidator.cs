@@ -530,7 +530,7 @@ namespace synobex.xbrl.validator.process
 		}
 
 		/// <summary>
-		/// Looks up the dimension's local name, after the first ":" or "_", in the Locators2 of
+		/// Looks up the dimension's local name, after the first ":" or "_", in the Elements of
 		/// each candidate document. Returns 2 when no dimensionItem entry is found; otherwise
 		/// returns 1 or 0 depending on whether the entry's documentation is empty.
 		/// </summary>
@@ -549,11 +549,11 @@ namespace synobex.xbrl.validator.process
 			{
 				// The inner index j is not used. The same contains test simply repeats once for
 				// each locator.
-				for (int j = 0; j < ((Document)list.get(i)).Locators2().size(); j++)
+				for (int j = 0; j < ((Document)list.get(i)).Elements().size(); j++)
 				{
-					if (((Document)list.get(i)).Locators2().contains(aq))
+					if (((Document)list.get(i)).Elements().contains(aq))
 					{
-						ConceptItem aq2 = (ConceptItem)((Document)list.get(i)).Locators2().get(((Document)list.get(i)).Locators2().indexOf(aq));
+						ConceptItem aq2 = (ConceptItem)((Document)list.get(i)).Elements().get(((Document)list.get(i)).Elements().indexOf(aq));
 						if (aq2.GetPeriodType().Contains("dimensionItem"))
 						{
 							logger.log(Level.INFO, "Exiting chkDimensionType method which returns true,of InsElementValidator");

@@ -191,7 +191,7 @@ namespace synobex.xbrl.validator.process
                     {
                         continue;
                     }
-                    TreeMap objIndex = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)(candidates.get(i))).Key2()), this.frtaErrors);
+                    TreeMap objIndex = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)(candidates.get(i))).Key()), this.frtaErrors);
                     // Documents that are not mixed are reported as frta_root_5.
                     if (!((Document)(candidates.get(i))).IsMixed)
                     {

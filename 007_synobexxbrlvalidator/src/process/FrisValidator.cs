@@ -130,14 +130,14 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
             {
                 string href = ((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href();
                 if (java.lang.String.instancehelper_contains(href, "/")) {
-                    schemaDocument.Key2(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "/") + 1));
+                    schemaDocument.Key(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "/") + 1));
                 }
                 else {
                     if (java.lang.String.instancehelper_contains(href, "\\")) {
-                        schemaDocument.Key2(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "\\") + 1));
+                        schemaDocument.Key(java.lang.String.instancehelper_substring(href, java.lang.String.instancehelper_lastIndexOf(href, "\\") + 1));
                     }
                     else {
-                        schemaDocument.Key2(href);
+                        schemaDocument.Key(href);
                     }
                 }
                 linkCollections.add(((synobex.xbrl.validator.dao.Document) localDao.Candidates2().get(localDao.Candidates2().indexOf(schemaDocument))).Parent);
@@ -230,7 +230,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     }
 
     /// <summary>
-    /// For each schemaRef and each candidate document whose Key2 ends its href, the schema's
+    /// For each schemaRef and each candidate document whose Key ends its href, the schema's
     /// targetNamespace is looked up in the shared taxonomy details. If it is found, the href must
     /// end the location recorded there. The same rule is then applied to each of the document's
     /// arcs. Each breach is fris_2.2.1, with "value!!line" as the detail.
@@ -246,9 +246,9 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         {
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
-                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2()))
+                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) context.SchemaRefs.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key()))
                 {
-                    java.util.List arcs = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Arcs2;
+                    java.util.List arcs = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Namespaces;
                     // The targetNamespace value is at the same index in GetLinks as the name
                     // "targetNamespace" is in GetNodes. The two lists are parallel.
                     taxonomyRef.SetHref((string) ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Parent.GetLinks().get(((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Parent.GetNodes().indexOf("targetNamespace")));
@@ -345,7 +345,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         {
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
-                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) schemaRefs.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key2()))
+                if (java.lang.String.instancehelper_endsWith(((synobex.xbrl.validator.dao.SchemaRef) schemaRefs.get(refIndex)).Href(), ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Key()))
                 {
                     synobex.xbrl.validator.dao.ElementCollection namespaces = ((synobex.xbrl.validator.dao.Document) documents.get(docIndex)).Parent;
                     for (int index = 0; index < namespaces.GetLinks().size(); index++)

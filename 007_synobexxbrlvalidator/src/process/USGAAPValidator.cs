@@ -563,7 +563,7 @@ namespace synobex.xbrl.validator.process
                         continue;
                     }
                     synobex.xbrl.validator.dao.Document referena = (synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i);
-                    java.util.TreeMap tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(referena.Key2()), this.tupleMap);
+                    java.util.TreeMap tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(referena.Key()), this.tupleMap);
                     java.util.List linkbaseElements = referena.Links;
                     for (int j = 0; j < linkbaseElements.size(); j++)
                     {
@@ -589,9 +589,9 @@ namespace synobex.xbrl.validator.process
                             synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60303", tupleMap, linkbaseRef.Href() + "!!" + linkbaseRef.Line());
                         }
                     }
-                    if (this.chkfileName(referena.Key2(), "", str) == 1)
+                    if (this.chkfileName(referena.Key(), "", str) == 1)
                     {
-                        synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60303", tupleMap, referena.Key2());
+                        synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60303", tupleMap, referena.Key());
                     }
                 }
             }
@@ -712,7 +712,7 @@ namespace synobex.xbrl.validator.process
                     {
                         continue;
                     }
-                    java.util.TreeMap tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).Key2()), this.tupleMap);
+                    java.util.TreeMap tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).Key()), this.tupleMap);
                     if (!((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsMixed)
                     {
                         synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60302", tupleMap, "");

@@ -107,7 +107,7 @@ namespace synobex.xbrl.validator.process
                 }
                 else
                 {
-                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                 }
                 ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
             }
@@ -286,7 +286,7 @@ namespace synobex.xbrl.validator.process
             {
                 for (int i = 0; i < document.Candidates2().size(); ++i)
                 {
-                    string key = ((Document)document.Candidates2().get(i)).Key2().Replace("-", "");
+                    string key = ((Document)document.Candidates2().get(i)).Key().Replace("-", "");
                     if (UsGaapLabels.Bundle.containsKey(key))
                     {
                         readUSGAAPLabelData(UsGaapLabels.Bundle.getString(key), document);
@@ -315,7 +315,7 @@ namespace synobex.xbrl.validator.process
                 }
                 else
                 {
-                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                 }
                 ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
             }
@@ -787,7 +787,7 @@ namespace synobex.xbrl.validator.process
                                     }
                                     else
                                     {
-                                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                                     }
                                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -905,7 +905,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -994,7 +994,7 @@ namespace synobex.xbrl.validator.process
                             }
                             else
                             {
-                                errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                                errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                             }
                             ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                             ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1130,7 +1130,7 @@ namespace synobex.xbrl.validator.process
                                         }
                                         else
                                         {
-                                            errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                                            errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                                         }
                                         ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                                         ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1265,7 +1265,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1340,7 +1340,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1412,7 +1412,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1593,7 +1593,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1691,7 +1691,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
@@ -1787,7 +1787,7 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key2()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
                     ErrorModel.RemoveEmptyKeys(document.Lookup2());
