@@ -473,7 +473,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleTypeForCommonValidator method of ArcRoleTypeValidator");
 			try
 			{
-				List documents = localDao.Candidates2();
+				List documents = localDao.SchemaDocuments();
 				for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 				{
 					Document document = (Document)documents.@get(docIndex);
@@ -518,9 +518,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleTypeForXBRL method of ArcRoleTypeValidator");
 			try
 			{
-				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
+				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
-					Document document = (Document)localDao.Candidates2().@get(docIndex);
+					Document document = (Document)localDao.SchemaDocuments().@get(docIndex);
 					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
@@ -532,7 +532,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						LinkGroup2 arcRoleType = (LinkGroup2)arcRoleTypes.@get(index);
 						// Overload with the current document: duplicates inside the same file, or
 						// differing redefinitions in other files.
-						if (ChkUsgaapArcRoleType(arcRoleType, localDao.Candidates2(), document) == 1)
+						if (ChkUsgaapArcRoleType(arcRoleType, localDao.SchemaDocuments(), document) == 1)
 						{
 							ErrorModel.AddErrorCode("xbrl_arcroletype_duplicate", errors, arcRoleType.Id() + "!!" + arcRoleType.Order);
 						}
@@ -580,9 +580,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleTypeForUSGAAP method of ArcRoleTypeValidator");
 			try
 			{
-				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
+				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
-					Document document = (Document)localDao.Candidates2().@get(docIndex);
+					Document document = (Document)localDao.SchemaDocuments().@get(docIndex);
 					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
@@ -603,7 +603,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						// The null test comes first because ChkUsgaapArcRoleType dereferences
 						// Name; ChkUsgaapArcRoleUri above has already used Name without such a
 						// test.
-						if (arcRoleType.Name() != null && ChkUsgaapArcRoleType(arcRoleType, localDao.Candidates2()) == 1)
+						if (arcRoleType.Name() != null && ChkUsgaapArcRoleType(arcRoleType, localDao.SchemaDocuments()) == 1)
 						{
 							ErrorModel.AddErrorCode("60714", errors, arcRoleType.Name() + "!!" + arcRoleType.Order);
 						}

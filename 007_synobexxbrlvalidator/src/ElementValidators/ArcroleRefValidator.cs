@@ -50,9 +50,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			int i = 0;
 			List links;
 			int j;
-			for (; i < localDao.Candidates2().size(); i++)
+			for (; i < localDao.SchemaDocuments().size(); i++)
 			{
-				links = ((Document)localDao.Candidates2().get(i)).Links;
+				links = ((Document)localDao.SchemaDocuments().get(i)).Links;
 				j = 0;
 				for (; j < links.size(); j++)
 				{
@@ -67,9 +67,9 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 			}
 			i = 0;
-			for (; i < localDao.Candidates2().size(); i++)
+			for (; i < localDao.SchemaDocuments().size(); i++)
 			{
-				List groups = ((Document)localDao.Candidates2().get(i)).ArcroleTypes;
+				List groups = ((Document)localDao.SchemaDocuments().get(i)).ArcroleTypes;
 				j = 0;
 				for (; j < groups.size(); j++)
 				{
@@ -260,23 +260,23 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcRoleRefForXBRL method of ArcroleRefValidator");
 			try
 			{
-				for (int i = 0; i < localDao.Documents2().size(); i++)
+				for (int i = 0; i < localDao.LinkbaseDocuments().size(); i++)
 				{
-					if (((ConceptDefinition)localDao.Documents2().get(i)).IsRegistered() && !localDao.IsImport())
+					if (((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).IsRegistered() && !localDao.IsImport())
 					{
 						continue;
 					}
-					TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((ConceptDefinition)localDao.Documents2().get(i)).GetKey()), errorFiles);
-					ArrayList arcroleRefs = ((ConceptDefinition)localDao.Documents2().get(i)).GetReferences();
+					TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).GetKey()), errorFiles);
+					ArrayList arcroleRefs = ((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).GetReferences();
 					for (int j = 0; j < arcroleRefs.size(); j++)
 					{
-						if (CheckXbrlArcrole((ArcroleRef)arcroleRefs.get(j), ((ConceptDefinition)localDao.Documents2().get(i)).GetKey()) == 1)
+						if (CheckXbrlArcrole((ArcroleRef)arcroleRefs.get(j), ((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).GetKey()) == 1)
 						{
 							ErrorModel.AddErrorCode("xbrl_arcroleref_1", treeMap, ((ArcroleRef)arcroleRefs.get(j)).ArcRoleUri() + "!!" + ((ArcroleRef)arcroleRefs.get(j)).Line());
 						}
 						if (CheckDuplicateRoleUri(((ArcroleRef)arcroleRefs.get(j)).ArcRoleUri(), arcroleRefs) == 1)
 						{
-							ErrorModel.AddErrorCode("xbrl_arcroleref_2", treeMap, ((ArcroleRef)((ConceptDefinition)localDao.Documents2().get(i)).GetReferences().get(j)).ArcRoleUri() + "!!" + ((ArcroleRef)arcroleRefs.get(j)).Line());
+							ErrorModel.AddErrorCode("xbrl_arcroleref_2", treeMap, ((ArcroleRef)((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).GetReferences().get(j)).ArcRoleUri() + "!!" + ((ArcroleRef)arcroleRefs.get(j)).Line());
 						}
 					}
 				}
@@ -296,14 +296,14 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateArcroleRefForUsGaap(HashMap errorFiles)
 		{
 			logger.log(Level.INFO, "Entering validateArcroleRefForUSGAAP method of ArcroleRefValidator");
-			for (int i = 0; i < localDao.Documents2().size(); i++)
+			for (int i = 0; i < localDao.LinkbaseDocuments().size(); i++)
 			{
-				if (((ConceptDefinition)localDao.Documents2().get(i)).IsRegistered() && !localDao.IsImport())
+				if (((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).IsRegistered() && !localDao.IsImport())
 				{
 					continue;
 				}
-				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((ConceptDefinition)localDao.Documents2().get(i)).GetKey()), errorFiles);
-				ArrayList arcroleRefs = ((ConceptDefinition)localDao.Documents2().get(i)).GetReferences();
+				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).GetKey()), errorFiles);
+				ArrayList arcroleRefs = ((ConceptDefinition)localDao.LinkbaseDocuments().get(i)).GetReferences();
 				for (int j = 0; j < arcroleRefs.size(); j++)
 				{
 					if (CheckHref(((ArcroleRef)arcroleRefs.get(j)).Href()) == 1)

@@ -22,7 +22,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering chkPreferredLabel, with arcs and LinkBaseDocument as parameter, of ArcsValidator.");
             string preferredLabel = childarc.GetWeight();
             Locator endLocator = childarc.GetEnd();
-            List documents = arcDao.Documents2();
+            List documents = arcDao.LinkbaseDocuments();
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
                 ConceptDefinition document = (ConceptDefinition)documents.get(docIndex);
@@ -119,7 +119,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
             }
 
-            List documents = arcDao.Documents2();
+            List documents = arcDao.LinkbaseDocuments();
             for (int docIndex = 0; docIndex < documents.size(); docIndex++)
             {
                 ArrayList links = ((ConceptDefinition)documents.get(docIndex)).GetParents();
@@ -295,16 +295,16 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         // There is no break in this loop, so when several candidates share the
                         // file name, the last match is the one used.
-                        for (int j = 0; j < arcDao.Candidates2().size(); j++)
+                        for (int j = 0; j < arcDao.SchemaDocuments().size(); j++)
                         {
-                            if (((Document)arcDao.Candidates2().get(j)).toString().Equals(fileName))
+                            if (((Document)arcDao.SchemaDocuments().get(j)).toString().Equals(fileName))
                             {
                                 documentIndex = j;
                             }
                         }
                         if (documentIndex != -1)
                         {
-                            List roleTypes = ((Document)arcDao.Candidates2().get(documentIndex)).RoleTypes();
+                            List roleTypes = ((Document)arcDao.SchemaDocuments().get(documentIndex)).RoleTypes();
                             for (int j = 0; j < roleTypes.size(); j++)
                             {
                                 // A schema is matched by comparing the target role with each role
@@ -319,16 +319,16 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     else if (fileName.Contains(".xml"))
                     {
-                        for (int j = 0; j < arcDao.Documents2().size(); j++)
+                        for (int j = 0; j < arcDao.LinkbaseDocuments().size(); j++)
                         {
-                            if (((ConceptDefinition)arcDao.Documents2().get(j)).ToString().Equals(fileName))
+                            if (((ConceptDefinition)arcDao.LinkbaseDocuments().get(j)).ToString().Equals(fileName))
                             {
                                 documentIndex = j;
                             }
                         }
                         if (documentIndex != -1)
                         {
-                            ArrayList links = ((ConceptDefinition)arcDao.Documents2().get(documentIndex)).GetParents();
+                            ArrayList links = ((ConceptDefinition)arcDao.LinkbaseDocuments().get(documentIndex)).GetParents();
                             ArrayList references = new ArrayList();
                             for (int j = 0; j < links.size(); j++)
                             {
@@ -402,7 +402,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering checkGeneralSpecialArcs, with arcs and LinkBaseDocument parameters, of ArcsValidator.");
             int fromIsItem = 0;
             int toIsItem = 0;
-            List schemas = arcDao.Candidates2();
+            List schemas = arcDao.SchemaDocuments();
             ArrayList locators = new ArrayList();
             // Locators come from every extended link in this linkbase, not only from the link that
             // holds the arc.
@@ -554,7 +554,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 locators.addAll(((ExtendedLink)linkObj.GetParents().get(i)).GetLocators());
             }
-            List schemas = arcDao.Candidates2();
+            List schemas = arcDao.SchemaDocuments();
             for (int i = 0; i < locators.size(); i++)
             {
                 Locator locator = (Locator)locators.get(i);

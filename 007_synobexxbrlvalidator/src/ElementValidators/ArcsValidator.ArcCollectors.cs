@@ -105,7 +105,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
             logger.log(Level.INFO, "Entering getArcList method of ArcsValidator.");
 
-            List typedRoleTypes = arcDao.Documents2();
+            List typedRoleTypes = arcDao.LinkbaseDocuments();
             List mapList = new ArrayList();
             ArrayList requiredMappings = new ArrayList();
             for (int j = 0; j < typedRoleTypes.size(); j++)
@@ -373,7 +373,7 @@ namespace synobex.xbrl.validator.ElementValidators
 
             string[] arrFromTo = new string[2];
             Document elEle = null;
-            List schemaElementList = arcDao.Candidates2();
+            List schemaElementList = arcDao.SchemaDocuments();
             Document elementToFind = new Document();
             int count = 0;
             for (int j = 0; j < requiredArcElements.size(); j++)

@@ -20,7 +20,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering chkCalculationArcweight method of ArcsValidator.");
 			new Document();
-			arcDao.Candidates2();
+			arcDao.SchemaDocuments();
 			string weight = arc.GetLang();
 			arc.GetRole();
 			arc.GetHref();

@@ -14,7 +14,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateArcForCommonValidator method of ArcsValidator");
             try
             {
-                List documents = arcDao.Documents2();
+                List documents = arcDao.LinkbaseDocuments();
                 for (int i = 0; i < documents.size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition) documents.get(i);

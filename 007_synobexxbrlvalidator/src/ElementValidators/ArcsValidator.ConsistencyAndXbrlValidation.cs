@@ -21,8 +21,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			Locator locator = new Locator();
 			try
 			{
-				List concepts = arcDao.Documents2();
-				List candidates = arcDao.Candidates2();
+				List concepts = arcDao.LinkbaseDocuments();
+				List candidates = arcDao.SchemaDocuments();
 				for (int conceptIndex = 0; conceptIndex < concepts.size(); conceptIndex++)
 				{
 					ConceptDefinition concept = (ConceptDefinition)concepts.get(conceptIndex);
@@ -190,9 +190,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			ConceptRef attributes = null;
 			try
 			{
-				for (int conceptIndex = 0; conceptIndex < arcDao.Documents2().size(); conceptIndex++)
+				for (int conceptIndex = 0; conceptIndex < arcDao.LinkbaseDocuments().size(); conceptIndex++)
 				{
-					ConceptDefinition concept = (ConceptDefinition)arcDao.Documents2().get(conceptIndex);
+					ConceptDefinition concept = (ConceptDefinition)arcDao.LinkbaseDocuments().get(conceptIndex);
 					if (concept.IsRegistered() && !arcDao.IsImport())
 					{
 						continue;

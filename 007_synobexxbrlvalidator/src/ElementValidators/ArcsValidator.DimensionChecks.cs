@@ -176,7 +176,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckAllChildCalculation(Arc2 arc, ExtendedLink extendedLink)
         {
             logger.log(Level.INFO, "Entering getAllChildCalculation method of ArcsValidator.");
-            List definitions = arcDao.Documents2();
+            List definitions = arcDao.LinkbaseDocuments();
             ArrayList arcs = new ArrayList();
             int matchCount = 0;
             try
@@ -256,11 +256,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     string fileName = String.instancehelper_substring(start.GetNamespaceUri(), 0, String.instancehelper_indexOf(start.GetNamespaceUri(), "#"));
                     fileName = String.instancehelper_substring(fileName, String.instancehelper_lastIndexOf(fileName, "/") + 1);
                     document.Key(fileName);
-                    if (arcDao.Candidates2()
+                    if (arcDao.SchemaDocuments()
                               .contains(document))
                     {
-                        document = (Document)arcDao.Candidates2()
-                                                   .get(arcDao.Candidates2()
+                        document = (Document)arcDao.SchemaDocuments()
+                                                   .get(arcDao.SchemaDocuments()
                                                               .indexOf(document));
                         // A matching concept ref whose source document is saved fails with 1
                         // straight away.
@@ -272,16 +272,16 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                 }
             }
-            for (int i = 0; i < arcDao.Documents2()
+            for (int i = 0; i < arcDao.LinkbaseDocuments()
                                       .size(); i++)
             {
                 // Only the first registered definition is examined. If no reference arc in it
                 // matches both title and order, the method returns 1 without looking at later
                 // definitions.
-                if (((ConceptDefinition)arcDao.Documents2()
+                if (((ConceptDefinition)arcDao.LinkbaseDocuments()
                                               .get(i)).IsRegistered())
                 {
-                    ArrayList links = ((ConceptDefinition)arcDao.Documents2()
+                    ArrayList links = ((ConceptDefinition)arcDao.LinkbaseDocuments()
                                                                 .get(i)).GetParents();
                     for (int j = 0; j < links.size(); j++)
                     {
@@ -509,16 +509,16 @@ namespace synobex.xbrl.validator.ElementValidators
             int result = CheckDimensionItemType(start.GetNamespaceUri(), "", "dimensionItem");
             string documentName = String.instancehelper_substring(start.GetNamespaceUri(), 0, String.instancehelper_lastIndexOf(start.GetNamespaceUri(), "#"));
             string elementName = String.instancehelper_substring(start.GetNamespaceUri(), String.instancehelper_lastIndexOf(start.GetNamespaceUri(), "#") + 1);
-            int documentIndex = arcDao.Candidates2()
+            int documentIndex = arcDao.SchemaDocuments()
                                       .indexOf(new Document(documentName));
             // A document missing from the candidates gives index -1 and skips this block, so the
             // result from the type check stands.
             if (result != 1 && documentIndex != -1)
             {
-                int conceptIndex = ((Document)arcDao.Candidates2()
+                int conceptIndex = ((Document)arcDao.SchemaDocuments()
                                                     .get(documentIndex)).Elements()
                                                                         .indexOf(new ConceptItem(elementName));
-                ConceptItem concept = (ConceptItem)((Document)arcDao.Candidates2()
+                ConceptItem concept = (ConceptItem)((Document)arcDao.SchemaDocuments()
                                                                     .get(documentIndex)).Elements()
                                                                                         .get(conceptIndex);
                 // Any non-empty documentation on the concept fails with 1.

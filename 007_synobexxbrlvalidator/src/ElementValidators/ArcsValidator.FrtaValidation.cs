@@ -18,8 +18,8 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateArcForFRTA method of ArcsValidator ...");
 			Locator fromLocator = new Locator();
 			Locator toLocator = new Locator();
-			List definitions = arcDao.Documents2();
-			List documents = arcDao.Candidates2();
+			List definitions = arcDao.LinkbaseDocuments();
+			List documents = arcDao.SchemaDocuments();
 			try
 			{
 				for (int i = 0; i < definitions.size(); i++)

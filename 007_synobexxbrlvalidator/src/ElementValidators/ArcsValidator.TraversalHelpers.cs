@@ -170,25 +170,25 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			ArrayList arrayList = new ArrayList();
 			string text = null;
-			for (int i = 0; i < localDao.Documents2().size(); i++)
+			for (int i = 0; i < localDao.LinkbaseDocuments().size(); i++)
 			{
-				for (int j = 0; j < ((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().size(); j++)
+				for (int j = 0; j < ((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().size(); j++)
 				{
-					if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).GetElementName(), "presentationLink"))
+					if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(j)).GetElementName(), "presentationLink"))
 					{
 						LinkGroup linkGroup = new LinkGroup();
-						linkGroup.SetLabel(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).GetRoleUri());
+						linkGroup.SetLabel(((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(j)).GetRoleUri());
 						if (!arrayList.contains(linkGroup))
 						{
 							ArrayList arrayList2 = new ArrayList();
-							for (int k = 0; k < ((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().size(); k++)
+							for (int k = 0; k < ((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().size(); k++)
 							{
-								if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetElementName(), "presentationLink"))
+								if (String.instancehelper_contains(((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(k)).GetElementName(), "presentationLink"))
 								{
-									if (String.instancehelper_equals(((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetRoleUri(), ((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(j)).GetRoleUri()))
+									if (String.instancehelper_equals(((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(k)).GetRoleUri(), ((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(j)).GetRoleUri()))
 									{
-										arrayList2.addAll((Collection)((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetArcDetails());
-										text = ((ExtendedLink)((ConceptDefinition)localDao.Documents2().@get(i)).GetParents().@get(k)).GetRoleUri();
+										arrayList2.addAll((Collection)((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(k)).GetArcDetails());
+										text = ((ExtendedLink)((ConceptDefinition)localDao.LinkbaseDocuments().@get(i)).GetParents().@get(k)).GetRoleUri();
 									}
 								}
 							}
@@ -222,7 +222,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				logger.log(Level.ERROR, "Error in getBaseSubstitutiongroup method of ArcsValidator:", ex);
 			}
-			List list = arcDao.Candidates2();
+			List list = arcDao.SchemaDocuments();
 			try
 			{
 				for (int i = 0; i < list.size(); i++)
@@ -365,12 +365,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			}
 			string text5 = String.instancehelper_substring(str1, String.instancehelper_indexOf(str1, "#") + 1);
 			int result = 0;
-			int num = arcDao.Candidates2().indexOf(new Document(text4));
+			int num = arcDao.SchemaDocuments().indexOf(new Document(text4));
 			if (num != -1)
 			{
-				if (((Document)arcDao.Candidates2().@get(num)).Elements().size() > 0)
+				if (((Document)arcDao.SchemaDocuments().@get(num)).Elements().size() > 0)
 				{
-					List list = ((Document)arcDao.Candidates2().@get(num)).Elements();
+					List list = ((Document)arcDao.SchemaDocuments().@get(num)).Elements();
 					// The fragment may carry XML escapes, so it is unescaped before the lookup.
 					num = list.indexOf(new ConceptItem(StringEscapeUtils.unescapeXml(text5)));
 					if (num != -1)

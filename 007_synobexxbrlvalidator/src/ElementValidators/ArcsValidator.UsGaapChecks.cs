@@ -18,7 +18,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(global::org.apache.log4j.Level.INFO, "Entering getExtendedLink method of ArcsValidator."
 				);
-			global::java.util.Iterator iterLinkBase = arcDao.Documents2().iterator();
+			global::java.util.Iterator iterLinkBase = arcDao.LinkbaseDocuments().iterator();
 			ExtendedLink extendedLink = new ExtendedLink();
 			while (iterLinkBase.hasNext())
 			{
@@ -238,15 +238,15 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(global::org.apache.log4j.Level.INFO, "Entering chkUSGAAPOrder method of ArcsValidator."
 				);
 			global::java.util.ArrayList arcsList = new global::java.util.ArrayList();
-			for (int i = 0; i < arcDao.Documents2().size(); i++)
+			for (int i = 0; i < arcDao.LinkbaseDocuments().size(); i++)
 			{
-				global::java.util.List extLinkList = ((ConceptDefinition)arcDao.Documents2().get(i
+				global::java.util.List extLinkList = ((ConceptDefinition)arcDao.LinkbaseDocuments().get(i
 					)).GetParents();
 				for (int j = 0; j < extLinkList.size(); j++)
 				{
 					if (((ExtendedLink)extLinkList.get(j)).getLink().Contains("presentationLink") && ((
 						ExtendedLink)extLinkList.get(j)).getName().Equals(extLink.getName()) && !((ConceptDefinition
-						)arcDao.Documents2().get(i)).IsRegistered())
+						)arcDao.LinkbaseDocuments().get(i)).IsRegistered())
 					{
 						arcsList.addAll(((ExtendedLink)extLinkList.get(j)).getArcsList());
 					}
@@ -519,9 +519,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			global::java.util.ArrayList resultList = new global::java.util.ArrayList();
 			global::java.util.ArrayList resList = new global::java.util.ArrayList();
 			global::java.util.ArrayList arcList = new global::java.util.ArrayList();
-			for (int i = 0; i < arcDao.Documents2().size(); i++)
+			for (int i = 0; i < arcDao.LinkbaseDocuments().size(); i++)
 			{
-				global::java.util.List extLinkList = ((ConceptDefinition)arcDao.Documents2().get(i
+				global::java.util.List extLinkList = ((ConceptDefinition)arcDao.LinkbaseDocuments().get(i
 					)).GetParents();
 				for (int j = 0; j < extLinkList.size(); j++)
 				{

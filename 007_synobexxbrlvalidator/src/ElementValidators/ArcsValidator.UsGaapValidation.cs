@@ -33,12 +33,12 @@ namespace synobex.xbrl.validator.ElementValidators
 			Locator secondaryLocator = new Locator();
 			try
 			{
-				for (int schemaIndex = 0; schemaIndex < arcDao.GetSchemas().size(); schemaIndex++)
+				for (int schemaIndex = 0; schemaIndex < arcDao.LinkbaseDocuments().size(); schemaIndex++)
 				{
-					ConceptDefinition definition = (ConceptDefinition)arcDao.GetSchemas().get(schemaIndex);
+					ConceptDefinition definition = (ConceptDefinition)arcDao.LinkbaseDocuments().get(schemaIndex);
 					// Registered schemas are skipped unless arcDao asks for registered files to be
 					// validated too.
-					if (definition.IsRegistered() && !arcDao.IsValidateRegistered())
+					if (definition.IsRegistered() && !arcDao.IsImport())
 					{
 						continue;
 					}
@@ -186,7 +186,7 @@ namespace synobex.xbrl.validator.ElementValidators
 									primaryLocator = arc.GetStart();
 									secondaryLocator = arc.GetEnd();
 									CheckPrimaryItemChildInPresentation(primaryLocator, secondaryLocator, link, "presentationLink", usGaapErrors);
-									CheckLineItemOrder(primaryLocator, secondaryLocator, link, arcDao.GetSchemas(), usGaapErrors);
+									CheckLineItemOrder(primaryLocator, secondaryLocator, link, arcDao.LinkbaseDocuments(), usGaapErrors);
 									try
 									{
 										ConceptItem item = primaryLocator.GetDocument();
@@ -221,7 +221,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								}
 								if (arc.GetType().Trim().Equals("http://xbrl.org/int/dim/arcrole/hypercube-dimension"))
 								{
-									if (CheckUsGaapAxisInPositiveHC(arc, arcs, arcDao.GetSchemas()) == 1)
+									if (CheckUsGaapAxisInPositiveHC(arc, arcs, arcDao.LinkbaseDocuments()) == 1)
 									{
 										ErrorModel.AddErrorCode("61607", errors, arc.GetHref() + "!!" + arc.GetLine());
 									}
@@ -229,11 +229,11 @@ namespace synobex.xbrl.validator.ElementValidators
 									// hypChildInPre and the start locator for hypInDef.
 									primaryLocator = arc.GetEnd();
 									secondaryLocator = arc.GetStart();
-									if (CheckChildInPresentation(primaryLocator, link, arcDao.GetSchemas()) == 1)
+									if (CheckChildInPresentation(primaryLocator, link, arcDao.LinkbaseDocuments()) == 1)
 									{
 										ErrorModel.AddErrorCode("hypChildInPre", usGaapErrors, arc.GetHref() + "!!" + arc.GetLine());
 									}
-									if (CheckChildInPresentation(secondaryLocator, link, arcDao.GetSchemas()) == 1)
+									if (CheckChildInPresentation(secondaryLocator, link, arcDao.LinkbaseDocuments()) == 1)
 									{
 										ErrorModel.AddErrorCode("hypInDef", usGaapErrors, arc.GetRole() + " extendedLink : " + link.GetRole() + "!!");
 									}
@@ -253,7 +253,7 @@ namespace synobex.xbrl.validator.ElementValidators
 									CheckUsgaapCyclesAllowed(arc, link, errors);
 									primaryLocator = arc.GetEnd();
 									secondaryLocator = arc.GetStart();
-									if (CheckChildInPresentation(primaryLocator, link, arcDao.GetSchemas()) == 1)
+									if (CheckChildInPresentation(primaryLocator, link, arcDao.LinkbaseDocuments()) == 1)
 									{
 										ErrorModel.AddErrorCode("dimChildInPre", usGaapErrors, "From: " + arc.GetRole() + "to: " + arc.GetHref() + " extendedLink : " + link.GetRole() + "!!");
 									}
@@ -267,7 +267,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								primaryLocator = arc.GetEnd();
 								// Target-role checking runs only when the arc's actuate value is
 								// non-empty.
-								if (!arc.GetActuate().Equals("") && CheckUSGAAPTargetRole(arc, primaryLocator, arcDao.GetSchemas()) == 1)
+								if (!arc.GetActuate().Equals("") && CheckUSGAAPTargetRole(arc, primaryLocator, arcDao.LinkbaseDocuments()) == 1)
 								{
 									ErrorModel.AddErrorCode("61609", errors, arc.GetHref() + "!!" + arc.GetLine());
 								}
@@ -301,7 +301,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								// or "Axis", matched case-sensitively.
 								string elementName = secondaryLocator.GetNamespaceUri();
 								ConceptItem item = secondaryLocator.GetDocument();
-								if (elementName.EndsWith("Table", StringComparison.Ordinal) && CheckDimensionDomainLink(secondaryLocator, link, arcDao.GetSchemas()) == 1)
+								if (elementName.EndsWith("Table", StringComparison.Ordinal) && CheckDimensionDomainLink(secondaryLocator, link, arcDao.LinkbaseDocuments()) == 1)
 								{
 									ErrorModel.AddErrorCode("hypInDef", usGaapErrors, arc.GetRole() + " " + "extendedLink" + ": " + link.GetRole() + "!!");
 								}
@@ -309,7 +309,7 @@ namespace synobex.xbrl.validator.ElementValidators
 								{
 									// item may be null here. The catch then logs the failure, and
 									// the axis and order checks for this arc still run.
-									if (item.GetPeriodType().Equals("xbrldt:dimensionItem", StringComparison.OrdinalIgnoreCase) && CheckLocatorNotShared(secondaryLocator, link, arcDao.GetSchemas()) == 1)
+									if (item.GetPeriodType().Equals("xbrldt:dimensionItem", StringComparison.OrdinalIgnoreCase) && CheckLocatorNotShared(secondaryLocator, link, arcDao.LinkbaseDocuments()) == 1)
 									{
 										ErrorModel.AddErrorCode("axisInDef", usGaapErrors, arc.GetRole() + " " + "extendedLink" + ": " + link.GetRole() + "!!");
 									}

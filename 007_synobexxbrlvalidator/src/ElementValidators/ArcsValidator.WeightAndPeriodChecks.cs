@@ -12,7 +12,7 @@ namespace synobex.xbrl.validator.ElementValidators
             ArcsValidator.logger.log(Level.INFO, "Entering checkRequiresElementArcss, with arcs and LinkBaseDocument parameters, of ArcsValidator.");
             int fromFound = 0;
             int toFound = 0;
-            List alDTSLoc = arcDao.Candidates2();
+            List alDTSLoc = arcDao.SchemaDocuments();
             ArrayList locators = new ArrayList();
             int index = 0;
             // Collects the locators of every parent link, so an arc can match a locator declared
@@ -345,7 +345,7 @@ namespace synobex.xbrl.validator.ElementValidators
             ArcsValidator.logger.log(Level.INFO, "Entering Constructor, with no parameters, of ArcsValidator.");
             // ErrorsByCode is loaded before arcDao is set, so this line must use localDao directly
             // and not the field.
-            ErrorsByCode = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType(("BestPractice") , localDao.Lookup2());
+            ErrorsByCode = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType(("BestPractice") , localDao.Errors());
             arcDao = localDao;
             ArcsValidator.logger.log(Level.INFO, "Exiting Constructor, with no parameters, of ArcsValidator.");
         }

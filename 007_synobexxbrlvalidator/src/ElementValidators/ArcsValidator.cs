@@ -58,7 +58,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckFrtaParentChildRelationship(Locator from, Locator to, Arc2 arc, ExtendedLink link)
 		{
 			logger.log(Level.INFO, "Entering chkFRTAParentChildRelationShip method of ArcsValidator.");
-			List definitions = arcDao.Documents2();
+			List definitions = arcDao.LinkbaseDocuments();
 			ArrayList locators = new ArrayList();
 			ArrayList arcs = new ArrayList();
 			for (int i = 0; i < definitions.size(); i++)
@@ -119,12 +119,12 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckFrtaDistinctPriorityValue(Locator from, Locator to, Arc2 arc, ExtendedLink link, string roleUri)
 		{
 			logger.log(Level.INFO, "Entering chkFRTADistinctPriorityValue method of ArcsValidator.");
-			List definitions = arcDao.Documents2();
+			List definitions = arcDao.LinkbaseDocuments();
 			ArrayList locators = new ArrayList();
 			HashSet toLabels = new HashSet();
 			HashSet fromLabels = new HashSet();
 			ArrayList arcs = new ArrayList();
-			List documents = arcDao.Candidates2();
+			List documents = arcDao.SchemaDocuments();
 			for (int i = 0; i < documents.size(); i++)
 			{
 				List linkArcs = ((Document)documents.get(i)).Links;
@@ -239,9 +239,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				string name = (string)it.next();
 				ConceptItem concept = null;
-				for (int i = 0; i < arcDao.Candidates2().size(); i++)
+				for (int i = 0; i < arcDao.SchemaDocuments().size(); i++)
 				{
-					concept = InsElementValidator.GetXsdElement(name, (Document)arcDao.Candidates2().get(i));
+					concept = InsElementValidator.GetXsdElement(name, (Document)arcDao.SchemaDocuments().get(i));
 					if (concept != null)
 					{
 						break;
@@ -268,7 +268,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				definitionChildren.remove(it.next());
 			}
-			List definitions = arcDao.Documents2();
+			List definitions = arcDao.LinkbaseDocuments();
 			for (int i = 0; i < definitions.size(); i++)
 			{
 				ArrayList links = ((ConceptDefinition)definitions.get(i)).GetParents();

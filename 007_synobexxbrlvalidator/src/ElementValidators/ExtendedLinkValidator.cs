@@ -95,14 +95,14 @@ namespace synobex.xbrl.validator.ElementValidators
                         if (index != -1)
                         {
                             namespaceUri = ((Locator)locators.get(index)).GetNamespaceUri();
-                            for (int j = 0; j < this.localDao.Candidates2().size(); j++)
+                            for (int j = 0; j < this.localDao.SchemaDocuments().size(); j++)
                             {
                                 // The concept name is the text after '#'. With no '#', indexOf
                                 // gives -1 and the whole string is used.
-                                index = ((Document)this.localDao.Candidates2().get(j)).Elements().indexOf(new ConceptItem(java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1)));
+                                index = ((Document)this.localDao.SchemaDocuments().get(j)).Elements().indexOf(new ConceptItem(java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1)));
                                 if (index != -1)
                                 {
-                                    if (java.lang.String.instancehelper_equals(((ConceptItem)((Document)this.localDao.Candidates2().get(j)).Elements().get(index)).GetNamespaceUri(), "true"))
+                                    if (java.lang.String.instancehelper_equals(((ConceptItem)((Document)this.localDao.SchemaDocuments().get(j)).Elements().get(index)).GetNamespaceUri(), "true"))
                                     {
                                         log.log(org.apache.log4j.Level.INFO, "Exiting chkBestPracticeCondition2,  of ExtendedLinkValidator.");
                                         return 0;
@@ -128,7 +128,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // if some candidate document's resources declare it with a non-empty identifier.
             if (!java.lang.String.instancehelper_equals(link.GetRoleUri(), "http://www.xbrl.org/2003/role/link"))
             {
-                java.util.List documents = this.localDao.Candidates2();
+                java.util.List documents = this.localDao.SchemaDocuments();
                 for (int i = 0; i < documents.size(); i++)
                 {
                     java.util.List contexts = ((Document)documents.get(i)).RoleTypes();
@@ -662,12 +662,12 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     weight = ((Arc2)arcs.get(arcIndex)).GetWeight();
                     weights.put(locator.GetNamespaceUri(), weight);
-                    for (int j = 0; j < this.localDao.Candidates2().size(); j++)
+                    for (int j = 0; j < this.localDao.SchemaDocuments().size(); j++)
                     {
-                        int itemIndex = ((Document)this.localDao.Candidates2().get(j)).Elements().indexOf(new ConceptItem(name));
+                        int itemIndex = ((Document)this.localDao.SchemaDocuments().get(j)).Elements().indexOf(new ConceptItem(name));
                         if (itemIndex != -1)
                         {
-                            string type = ((ConceptItem)((Document)this.localDao.Candidates2().get(j)).Elements().get(itemIndex)).GetSubstitutionGroup();
+                            string type = ((ConceptItem)((Document)this.localDao.SchemaDocuments().get(j)).Elements().get(itemIndex)).GetSubstitutionGroup();
                             if (java.lang.String.instancehelper_equals(type, "xbrli:sharesItemType") || java.lang.String.instancehelper_equals(type, "sharesItemType"))
                             {
                                 shares.add(locator.GetNamespaceUri());
@@ -686,11 +686,11 @@ namespace synobex.xbrl.validator.ElementValidators
             }
             for (int i = 0; i < percents.size(); i++)
             {
-                for (int j = 0; j < this.localDao.Documents2().size(); j++)
+                for (int j = 0; j < this.localDao.LinkbaseDocuments().size(); j++)
                 {
-                    for (int k = 0; k < ((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().size(); k++)
+                    for (int k = 0; k < ((ConceptDefinition)this.localDao.LinkbaseDocuments().get(j)).GetParents().size(); k++)
                     {
-                        ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().get(k);
+                        ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.LinkbaseDocuments().get(j)).GetParents().get(k);
                         if (link.GetElementName().Contains("labelLink"))
                         {
                             int locatorIndex = link.getLocNames().indexOf(new Locator((string)percents.get(i)));
@@ -728,11 +728,11 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < shares.size(); i++)
                 {
-                    for (int j = 0; j < this.localDao.Documents2().size(); j++)
+                    for (int j = 0; j < this.localDao.LinkbaseDocuments().size(); j++)
                     {
-                        for (int k = 0; k < ((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().size(); k++)
+                        for (int k = 0; k < ((ConceptDefinition)this.localDao.LinkbaseDocuments().get(j)).GetParents().size(); k++)
                         {
-                            ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().get(k);
+                            ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.LinkbaseDocuments().get(j)).GetParents().get(k);
                             if (link.GetElementName().Contains("labelLink"))
                             {
                                 int locatorIndex = link.getLocNames().indexOf(new Locator((string)shares.get(i)));
@@ -767,11 +767,11 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < perShares.size(); i++)
                 {
-                    for (int j = 0; j < this.localDao.Documents2().size(); j++)
+                    for (int j = 0; j < this.localDao.LinkbaseDocuments().size(); j++)
                     {
-                        for (int k = 0; k < ((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().size(); k++)
+                        for (int k = 0; k < ((ConceptDefinition)this.localDao.LinkbaseDocuments().get(j)).GetParents().size(); k++)
                         {
-                            ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.Documents2().get(j)).GetParents().get(k);
+                            ExtendedLink link = (ExtendedLink)((ConceptDefinition)this.localDao.LinkbaseDocuments().get(j)).GetParents().get(k);
                             if (link.GetElementName().Contains("labelLink"))
                             {
                                 int locatorIndex = link.getLocNames().indexOf(new Locator((string)perShares.get(i)));
@@ -884,12 +884,12 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 string namespaceUri = ((Locator)link.getLocNames().get(i)).GetNamespaceUri();
                 string name = java.lang.String.instancehelper_substring(namespaceUri, java.lang.String.instancehelper_indexOf(namespaceUri, "#") + 1);
-                for (int j = 0; j < this.localDao.Candidates2().size(); j++)
+                for (int j = 0; j < this.localDao.SchemaDocuments().size(); j++)
                 {
-                    index = ((Document)this.localDao.Candidates2().get(j)).Elements().indexOf(new ConceptItem(name));
+                    index = ((Document)this.localDao.SchemaDocuments().get(j)).Elements().indexOf(new ConceptItem(name));
                     if (index != -1)
                     {
-                        ConceptItem item = (ConceptItem)((Document)this.localDao.Candidates2().get(j)).Elements().get(index);
+                        ConceptItem item = (ConceptItem)((Document)this.localDao.SchemaDocuments().get(j)).Elements().get(index);
                         // Substitution groups are compared case-insensitively, with or without the
                         // "xbrli:" prefix.
                         if (java.lang.String.instancehelper_equalsIgnoreCase(item.GetSubstitutionGroup(), "xbrli:monetaryItemType") || java.lang.String.instancehelper_equalsIgnoreCase(item.GetSubstitutionGroup(), "monetaryItemType"))
@@ -1075,8 +1075,8 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateExtendedLinkForBestPractice(java.util.HashMap hm)
         {
             log.log(org.apache.log4j.Level.INFO, "Entering validateExtendedLinkForBestPractice,of ExtendedLinkValidator.");
-            java.util.List definitions = this.localDao.Documents2();
-            this.localDao.Candidates2();
+            java.util.List definitions = this.localDao.LinkbaseDocuments();
+            this.localDao.SchemaDocuments();
             this.localDao.Context();
             try
             {
@@ -1128,7 +1128,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateExtendedLinkForCommonValidator(java.util.HashMap hm1, java.util.HashMap hm2)
         {
             log.log(org.apache.log4j.Level.INFO, "Entering validateExtendedLinkForCommonValidator method of ExtendedLinkValidator");
-            java.util.List definitions = this.localDao.Documents2();
+            java.util.List definitions = this.localDao.LinkbaseDocuments();
             for (int i = 0; i < definitions.size(); i++)
             {
                 ConceptDefinition definition = (ConceptDefinition)definitions.get(i);
@@ -1166,7 +1166,7 @@ namespace synobex.xbrl.validator.ElementValidators
             log.log(org.apache.log4j.Level.INFO, "Entering validateExtendedLink method of FRTAValidator ...");
             try
             {
-                java.util.List definitions = this.localDao.Documents2();
+                java.util.List definitions = this.localDao.LinkbaseDocuments();
                 for (int i = 0; i < definitions.size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition)definitions.get(i);
@@ -1236,9 +1236,9 @@ namespace synobex.xbrl.validator.ElementValidators
             new RoleRefValidator(this.localDao);
             try
             {
-                for (int i = 0; i < this.localDao.Documents2().size(); i++)
+                for (int i = 0; i < this.localDao.LinkbaseDocuments().size(); i++)
                 {
-                    ConceptDefinition definition = (ConceptDefinition)this.localDao.Documents2().get(i);
+                    ConceptDefinition definition = (ConceptDefinition)this.localDao.LinkbaseDocuments().get(i);
                     if (definition.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;
@@ -1311,9 +1311,9 @@ namespace synobex.xbrl.validator.ElementValidators
                                         string documentName = null;
                                         // Document keys are reduced the same way. When several
                                         // keys end in the same name, the last one found wins.
-                                        for (int k = 0; k < this.localDao.Candidates2().size(); k++)
+                                        for (int k = 0; k < this.localDao.SchemaDocuments().size(); k++)
                                         {
-                                            string documentKey = ((Document)this.localDao.Candidates2().get(k)).Key();
+                                            string documentKey = ((Document)this.localDao.SchemaDocuments().get(k)).Key();
                                             if (documentKey.Contains("/"))
                                             {
                                                 documentName = java.lang.String.instancehelper_substring(documentKey, java.lang.String.instancehelper_lastIndexOf(documentKey, "/") + 1);
@@ -1332,18 +1332,18 @@ namespace synobex.xbrl.validator.ElementValidators
                                             }
                                         }
                                         // When no loaded document's file name matches, the schema
-                                        // is read and appended to Candidates2(). Later lookups in
+                                        // is read and appended to SchemaDocuments(). Later lookups in
                                         // this run will then find it instead of reading it again.
                                         if (documentIndex == -1)
                                         {
-                                            this.localDao.Candidates2().add(DiscoverFiles.ReadSchemaFile(fileName, this.localDao.SchemaName2(), this.localDao));
-                                            documentIndex = this.localDao.Candidates2().size() - 1;
+                                            this.localDao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(fileName, this.localDao.InputDirectory(), this.localDao));
+                                            documentIndex = this.localDao.SchemaDocuments().size() - 1;
                                         }
                                         bool roleDefined = false;
                                         string referencedArcRole = roleReference.GetArcRole();
-                                        for (int k = 0; k < ((Document)this.localDao.Candidates2().get(documentIndex)).RoleTypes().size(); k++)
+                                        for (int k = 0; k < ((Document)this.localDao.SchemaDocuments().get(documentIndex)).RoleTypes().size(); k++)
                                         {
-                                            if (java.lang.String.instancehelper_equals(referencedArcRole, ((Context)((Document)this.localDao.Candidates2().get(documentIndex)).RoleTypes().get(k)).GetScheme()))
+                                            if (java.lang.String.instancehelper_equals(referencedArcRole, ((Context)((Document)this.localDao.SchemaDocuments().get(documentIndex)).RoleTypes().get(k)).GetScheme()))
                                             {
                                                 roleDefined = true;
                                                 break;
@@ -1367,7 +1367,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                 }
                 // The requires-element and essence-alias checks run over Groups(), not
-                // Documents2().
+                // LinkbaseDocuments().
                 for (int i = 0; i < this.localDao.Groups().size(); i++)
                 {
                     ConceptDefinition definition = (ConceptDefinition)this.localDao.Groups().get(i);
@@ -1404,9 +1404,9 @@ namespace synobex.xbrl.validator.ElementValidators
             log.log(org.apache.log4j.Level.INFO, "Entering validateResourceForUSGAAP method, of ExtendedLinkValidator");
             try
             {
-                for (int i = 0; i < this.localDao.Documents2().size(); i++)
+                for (int i = 0; i < this.localDao.LinkbaseDocuments().size(); i++)
                 {
-                    ConceptDefinition definition = (ConceptDefinition)this.localDao.Documents2().get(i);
+                    ConceptDefinition definition = (ConceptDefinition)this.localDao.LinkbaseDocuments().get(i);
                     if (definition.IsRegistered() && !this.localDao.IsImport())
                     {
                         continue;

@@ -157,9 +157,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(level, obj);
 			try
 			{
-				for (int i = 0; i < this.localDao.Candidates2().size(); i++)
+				for (int i = 0; i < this.localDao.SchemaDocuments().size(); i++)
 				{
-					Document document = (Document)this.localDao.Candidates2().get(i);
+					Document document = (Document)this.localDao.SchemaDocuments().get(i);
 					if (document.IsSaved2() && !this.localDao.IsImport())
 					{
 						continue;

@@ -17,7 +17,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckPresentation(string name)
 		{
 			logger.log(Level.INFO, "Entering USGAAPchkPresentation method which takes String  as parameter,of InsElementValidator");
-			List documents = dataAccess.Documents2();
+			List documents = dataAccess.LinkbaseDocuments();
 			for (int i = 0; i < documents.size(); i++)
 			{
 				ArrayList links = ((ConceptDefinition)documents.get(i)).GetParents();
@@ -360,7 +360,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			// The prefix colon becomes an underscore to match the item code, so "us-gaap:Assets"
 			// becomes "us-gaap_Assets".
 			string code = element.GetName().Replace(':', '_');
-			List documents = dataAccess.Candidates2();
+			List documents = dataAccess.SchemaDocuments();
 			for (int i = 0; i < documents.size(); i++)
 			{
 				List items = ((Document)documents.get(i)).Elements();

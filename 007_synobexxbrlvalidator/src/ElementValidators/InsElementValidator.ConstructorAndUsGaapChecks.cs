@@ -85,9 +85,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			this.Precision = "";
 			this.Decimals = "";
 			// Each error category gets its own map built from the same lookup data.
-			this.elementMap = ErrorModel.AddErrorType("BestPractice", dao.Lookup2());
-			this.ContextMap = ErrorModel.AddErrorType("MCA", dao.Lookup2());
-			this.labelMap = ErrorModel.AddErrorType("USGAAP", dao.Lookup2());
+			this.elementMap = ErrorModel.AddErrorType("BestPractice", dao.Errors());
+			this.ContextMap = ErrorModel.AddErrorType("MCA", dao.Errors());
+			this.labelMap = ErrorModel.AddErrorType("USGAAP", dao.Errors());
 			logger.log(Level.INFO, "Exiting Constructor method of InsElementValidator");
 			// The lists are filled only after the exit log line, so the constructor is not
 			// complete until these calls return.
@@ -225,7 +225,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// Concept names are stored with '_' in place of the prefix colon, so
 				// "us-gaap:Assets" is looked up as "us-gaap_Assets".
 				factName = factName.Replace(':', '_');
-				List documents = this.dataAccess.Documents2();
+				List documents = this.dataAccess.LinkbaseDocuments();
 				Locator locatorKey = new Locator();
 				for (int documentIndex = 0; documentIndex < documents.size(); documentIndex++)
 				{
@@ -299,7 +299,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering chkUSGAAPPreferredlabel method of InsElementValidator.");
 			ArrayList presentationLinks = new ArrayList();
 			factName = factName.Replace(':', '_');
-			List documents = this.dataAccess.Documents2();
+			List documents = this.dataAccess.LinkbaseDocuments();
 			int index = 0;
 			for (; index < documents.size(); index++)
 			{
@@ -393,7 +393,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckDeprecated(string elementName)
 		{
 			logger.log(Level.INFO, "Entering chkDepricated method of InsElementValidator.");
-			List documents = this.dataAccess.Candidates2();
+			List documents = this.dataAccess.SchemaDocuments();
 			for (int index = 0; index < documents.size(); index++)
 			{
 				Document document = (Document)documents.get(index);

@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.ElementValidators
 							// A fact's value is checked only when CheckDuplicateItem returns 0.
 							if (CheckDuplicateItem(fact, dataAccess.Context(), allFacts) == 0)
 							{
-								CheckReportValue(fact, errors, null, dataAccess.Candidates2(), typeName, allFacts);
+								CheckReportValue(fact, errors, null, dataAccess.SchemaDocuments(), typeName, allFacts);
 							}
 						}
 						catch (Exception)
@@ -312,7 +312,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			logger.log(Level.INFO, "Entering USGAAPchkElementinPresentation method of InsElementValidator.");
 			dataAccess.Context();
-			List candidates = dataAccess.Candidates2();
+			List candidates = dataAccess.SchemaDocuments();
 			string link = null;
 			ConceptItem conceptItem = new ConceptItem();
 			int found = 0;

@@ -78,7 +78,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				arrayList.addAll(queryContext.Facts());
-				List list = this.dataAccess.Candidates2();
+				List list = this.dataAccess.SchemaDocuments();
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), hm);
 				if (queryContext.IsCached2())
 				{
@@ -154,7 +154,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateElementForInconsistency(HashMap hm)
 		{
 			logger.log(Level.INFO, "Entering validateElementForInconsistency method of InsElementValidator.");
-			List list = this.dataAccess.Candidates2();
+			List list = this.dataAccess.SchemaDocuments();
 			checked
 			{
 				for (int i = 0; i < list.size(); i++)

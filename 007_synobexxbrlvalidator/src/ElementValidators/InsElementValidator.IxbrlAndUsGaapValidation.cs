@@ -176,38 +176,38 @@ namespace synobex.xbrl.validator.ElementValidators
             Document document = new Document();
             document.Key("us-gaap-2009-01-31.xsd");
             java.util.ArrayList arrayList = new java.util.ArrayList();
-            for (int i = 0; i < this.dataAccess.Documents2().size(); i++)
+            for (int i = 0; i < this.dataAccess.LinkbaseDocuments().size(); i++)
             {
                 // Already-registered concepts are skipped unless IsImport is set, which forces
                 // every concept to be processed.
-                if (!((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() || this.dataAccess.IsImport())
+                if (!((ConceptDefinition)this.dataAccess.LinkbaseDocuments().get(i)).IsRegistered() || this.dataAccess.IsImport())
                 {
-                    for (int j = 0; j < ((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().size(); j++)
+                    for (int j = 0; j < ((ConceptDefinition)this.dataAccess.LinkbaseDocuments().get(i)).GetParents().size(); j++)
                     {
                         // Only extended links whose role text contains "presentationLink"
                         // contribute; calculation and definition links are ignored.
-                        if (((ExtendedLink)((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().get(j)).GetElementName().Contains("presentationLink"))
+                        if (((ExtendedLink)((ConceptDefinition)this.dataAccess.LinkbaseDocuments().get(i)).GetParents().get(j)).GetElementName().Contains("presentationLink"))
                         {
-                            arrayList.addAll(((ExtendedLink)((ConceptDefinition)this.dataAccess.Documents2().get(i)).GetParents().get(j)).getLocNames());
+                            arrayList.addAll(((ExtendedLink)((ConceptDefinition)this.dataAccess.LinkbaseDocuments().get(i)).GetParents().get(j)).getLocNames());
                         }
                     }
                 }
             }
             try
             {
-                for (int i = 0; i < this.dataAccess.Candidates2().size(); i++)
+                for (int i = 0; i < this.dataAccess.SchemaDocuments().size(); i++)
                 {
                     // Documents already saved are skipped unless IsImport is set, mirroring the
                     // concept filter above.
-                    if (!((Document)this.dataAccess.Candidates2().get(i)).IsSaved2() || this.dataAccess.IsImport())
+                    if (!((Document)this.dataAccess.SchemaDocuments().get(i)).IsSaved2() || this.dataAccess.IsImport())
                     {
                         // Each document gets an entry in both hm and elementMap under the same
                         // escaped key. Only the hm map receives error codes here.
-                        java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key()), hm);
-                        ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i)).Key()), this.elementMap);
-                        java.util.List list = ((Document)this.dataAccess.Candidates2().get(i)).Elements();
-                        _ = ((Document)this.dataAccess.Candidates2().get(i)).ComplexTypes;
-                        ((Document)this.dataAccess.Candidates2().get(i)).Refs();
+                        java.util.TreeMap treemap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.SchemaDocuments().get(i)).Key()), hm);
+                        ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.SchemaDocuments().get(i)).Key()), this.elementMap);
+                        java.util.List list = ((Document)this.dataAccess.SchemaDocuments().get(i)).Elements();
+                        _ = ((Document)this.dataAccess.SchemaDocuments().get(i)).ComplexTypes;
+                        ((Document)this.dataAccess.SchemaDocuments().get(i)).Refs();
                         for (int j = 0; j < list.size(); j++)
                         {
                             // Skipped when there is no instance context. The substitution group

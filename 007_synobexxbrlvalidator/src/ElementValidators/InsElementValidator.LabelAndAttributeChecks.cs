@@ -194,7 +194,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				ArrayList labels = new ArrayList();
 				Locator locator = new Locator();
 				elementName = elementName.Replace(':', '_');
-				List documents = dataAccess.Documents2();
+				List documents = dataAccess.LinkbaseDocuments();
 				for (int i = 0; i < documents.size(); i++)
 				{
 					for (int j = 0; j < ((ConceptDefinition)documents.get(i)).GetParents().size(); j++)
@@ -288,7 +288,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				}
 				try
 				{
-					List documents = dataAccess.Documents2();
+					List documents = dataAccess.LinkbaseDocuments();
 					for (int i = 0; i < documents.size(); i++)
 					{
 						for (int j = 0; j < ((ConceptDefinition)documents.get(i)).GetParents().size(); j++)

@@ -19,7 +19,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private void CheckMeasure(Element element, QueryContext queryContext, TreeMap errorMap, TreeMap warningMap)
 		{
 			InsElementValidator.logger.log(Level.INFO, "Entering chkMeasure method,which takes InsElement and InstanceDocument as parameters, of InsElementValidator");
-			List list = this.dataAccess.Candidates2();
+			List list = this.dataAccess.SchemaDocuments();
 			UnitValidator.RunStaticInit();
 			UnitValidator unitValidator = new UnitValidator();
 			string text = "";

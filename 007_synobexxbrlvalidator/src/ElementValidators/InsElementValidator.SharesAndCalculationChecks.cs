@@ -147,7 +147,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private void GetChildElement(TreeMap resultMap, TreeMap summaryMap, string name, string parent, BigDecimal total, Element element, List elements, string role, List processed)
 		{
 			logger.log(Priority.INFO, (object)"Entering getChildElement method which takes ywo String  & double as parameter,of InsElementValidator");
-			List list = dataAccess.Documents2();
+			List list = dataAccess.LinkbaseDocuments();
 			for (int i = 0; i < list.size(); i++)
 			{
 				int num = 0;

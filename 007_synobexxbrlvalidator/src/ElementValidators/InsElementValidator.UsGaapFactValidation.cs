@@ -20,17 +20,17 @@ namespace synobex.xbrl.validator.ElementValidators{
 		public virtual void ValidateInsElementForUsGaap(java.util.HashMap hm){
 			logger.log(Level.INFO,"Entering validateInsElementForUSGAAP of InsElementValidator.");
 			// Loaded once before the search loop; the loop tests the first linkbase's parents
-			// through this list but re-reads the registration flag from a fresh Documents2() call
+			// through this list but re-reads the registration flag from a fresh LinkbaseDocuments() call
 			// on each pass.
-			java.util.List link_list = this.dataAccess.Documents2();
-			java.util.List presentation_link_list = this.dataAccess.Candidates2();
+			java.util.List link_list = this.dataAccess.LinkbaseDocuments();
+			java.util.List presentation_link_list = this.dataAccess.SchemaDocuments();
 			ConceptDefinition usgaap_links_list = null;
 
 			// Picks the first definition-linkbase concept definition, skipping registered ones
 			// while IsImport() is false. If none matches, usgaap_links_list stays null and is
 			// still passed to CollectHypercubeMembers and CheckItemDimensionHypercube.
 			for( int i = 0 ; i < link_list.size() ; ++i ) {
-				if(  ((ConceptDefinition)this.dataAccess.Documents2().get(i)).IsRegistered() && (! this.dataAccess.IsImport())){
+				if(  ((ConceptDefinition)this.dataAccess.LinkbaseDocuments().get(i)).IsRegistered() && (! this.dataAccess.IsImport())){
 					continue;
 				}
 				// GetParents().get(0) assumes every entry has at least one parent extended link;
@@ -65,7 +65,7 @@ namespace synobex.xbrl.validator.ElementValidators{
 							synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("5020101",error,((Element)elementList.get(i)).GetName() +"!!"+ ((Element)elementList.get(i)).GetLine());
 						}
 					}
-					if(((Element)elementList.get(i)).GetContent().Length != 0 && this.CheckUnitRefConsistency(((Element)elementList.get(i)),this.dataAccess.Context(),this.dataAccess.Candidates2())==1){
+					if(((Element)elementList.get(i)).GetContent().Length != 0 && this.CheckUnitRefConsistency(((Element)elementList.get(i)),this.dataAccess.Context(),this.dataAccess.SchemaDocuments())==1){
 						synobex.xbrl.validator.datamodel.ErrorModel.AddErrorCode("60535",error,((Element)elementList.get(i)).GetName() +"!!"+ ((Element)elementList.get(i)).GetLine());
 					}
 					//Check for Deprecated Concpets

@@ -56,9 +56,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     // The one concept object is reused as the search key for every fact; only its
                     // name changes.
                     concept.SetName(localName);
-                    for (int documentIndex = 0; documentIndex < dataAccess.Candidates2().size(); documentIndex++)
+                    for (int documentIndex = 0; documentIndex < dataAccess.SchemaDocuments().size(); documentIndex++)
                     {
-                        var document = (synobex.xbrl.validator.dao.Document)dataAccess.Candidates2().get(documentIndex);
+                        var document = (synobex.xbrl.validator.dao.Document)dataAccess.SchemaDocuments().get(documentIndex);
                         if (document.Elements().size() > 0)
                         {
                             conceptIndex = -1;
@@ -241,7 +241,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 {
                                     if (CheckDuplicateItem(fact, dataAccess.Context()) == 0)
                                     {
-                                        CheckReportValue(fact, errorMap, contextErrorMap, dataAccess.Candidates2(), itemType, (java.util.List)allFacts);
+                                        CheckReportValue(fact, errorMap, contextErrorMap, dataAccess.SchemaDocuments(), itemType, (java.util.List)allFacts);
                                     }
                                 }
                                 catch (Exception)

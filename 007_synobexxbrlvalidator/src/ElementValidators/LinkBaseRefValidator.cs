@@ -42,7 +42,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				// Any exception, including a null dataAccess from the parameterless constructor,
 				// is logged and swallowed, so documents after the failing one go unchecked.
-				java.util.List list = this.dataAccess.Candidates2();
+				java.util.List list = this.dataAccess.SchemaDocuments();
 				int i = 0;
 				for (int i2 = 0; i2 < list.size(); i2++)
 				{
@@ -87,14 +87,14 @@ namespace synobex.xbrl.validator.ElementValidators
 			try
 			{
 				int i = 0;
-				for (int i2 = 0; i2 < this.dataAccess.Candidates2().size(); i2++)
+				for (int i2 = 0; i2 < this.dataAccess.SchemaDocuments().size(); i2++)
 				{
-					if (((Document)this.dataAccess.Candidates2().get(i2)).IsSaved2() && !this.dataAccess.IsImport())
+					if (((Document)this.dataAccess.SchemaDocuments().get(i2)).IsSaved2() && !this.dataAccess.IsImport())
 					{
 						continue;
 					}
-					java.util.List list = ((Document)this.dataAccess.Candidates2().get(i2)).Links;
-					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.Candidates2().get(i2)).Key()), hm);
+					java.util.List list = ((Document)this.dataAccess.SchemaDocuments().get(i2)).Links;
+					java.util.TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.dataAccess.SchemaDocuments().get(i2)).Key()), hm);
 					// A document whose Links() is null gets a file entry with no errors.
 					if (list != null)
 					{
@@ -206,7 +206,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int CheckArcRoleHref(string href, string arcrole)
 		{
-			java.util.List list = this.dataAccess.Documents2();
+			java.util.List list = this.dataAccess.LinkbaseDocuments();
 			try
 			{
 				int num = java.lang.String.instancehelper_lastIndexOf(href, "/");

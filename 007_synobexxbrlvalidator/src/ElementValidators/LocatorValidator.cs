@@ -47,7 +47,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateLocatorForInconsistency(HashMap hm)
         {
             logger.log(Level.INFO, "Entering validateLocatorForInconsistency method of LocatorValidator.");
-            List documents = this.localDao.Documents2();
+            List documents = this.localDao.LinkbaseDocuments();
             try
             {
                 // documents is the same list that CheckHrefUri can append to, and its size is
@@ -159,11 +159,11 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(Level.INFO, "Entering validateLocatorForXBRL method, of LocatorValidator.");
             try
             {
-                // The size is read on every pass. Files that CheckHrefUri appends to Documents2
+                // The size is read on every pass. Files that CheckHrefUri appends to LinkbaseDocuments
                 // during this loop are therefore validated too.
-                for (int i = 0; i < this.localDao.Documents2().size(); i++)
+                for (int i = 0; i < this.localDao.LinkbaseDocuments().size(); i++)
                 {
-                    ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(i);
+                    ConceptDefinition document = (ConceptDefinition)this.localDao.LinkbaseDocuments().get(i);
                     // Registered documents are validated only when IsImport is set.
                     if (document.IsRegistered() && !this.localDao.IsImport())
                     {
@@ -392,7 +392,7 @@ namespace synobex.xbrl.validator.ElementValidators
         /// <summary>
         /// Returns 0 when the fragment resolves or no fragment check applies. Returns 1 when the
         /// fragment names nothing in the target file. Returns 2 when the fragment cannot be parsed
-        /// into a position or an id. This can append newly read files to Documents2 or Candidates2,
+        /// into a position or an id. This can append newly read files to LinkbaseDocuments or SchemaDocuments,
         /// so those lists may grow during validation.
         /// </summary>
         private int CheckHrefUri(Locator locator)
@@ -490,21 +490,21 @@ namespace synobex.xbrl.validator.ElementValidators
                         lookup.SetKey(fileName);
                         // contains and indexOf match on the key set here, so an already loaded
                         // linkbase is reused instead of being read again.
-                        if (this.localDao.Documents2().contains(lookup))
+                        if (this.localDao.LinkbaseDocuments().contains(lookup))
                         {
-                            index = this.localDao.Documents2().indexOf(lookup);
+                            index = this.localDao.LinkbaseDocuments().indexOf(lookup);
                         }
                         // An unloaded linkbase is read and appended. Its index is then the last
                         // slot of the list.
                         if (index == -1)
                         {
-                            this.localDao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(fileName, this.localDao.SchemaName2(), this.localDao));
-                            index = this.localDao.Documents2().size() - 1;
+                            this.localDao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(fileName, this.localDao.InputDirectory(), this.localDao));
+                            index = this.localDao.LinkbaseDocuments().size() - 1;
                         }
                         if (index != -1)
                         {
                             ArrayList references = new ArrayList();
-                            ConceptDefinition document = (ConceptDefinition)this.localDao.Documents2().get(index);
+                            ConceptDefinition document = (ConceptDefinition)this.localDao.LinkbaseDocuments().get(index);
                             for (int i = 0; i < document.GetParents().size(); i++)
                             {
                                 references.addAll(((ExtendedLink)document.GetParents().get(i)).GetSnippetDetails());
@@ -539,25 +539,25 @@ namespace synobex.xbrl.validator.ElementValidators
                         lookup.Key(fileName);
                         // The lookup matches a loaded schema through Key, the same way as the
                         // linkbase lookup above.
-                        if (this.localDao.Candidates2().contains(lookup))
+                        if (this.localDao.SchemaDocuments().contains(lookup))
                         {
-                            index = this.localDao.Candidates2().indexOf(lookup);
+                            index = this.localDao.SchemaDocuments().indexOf(lookup);
                         }
                         if (index == -1)
                         {
                             try
                             {
-                                this.localDao.Candidates2().add(DiscoverFiles.ReadSchemaFile(fileName, this.localDao.SchemaName2(), this.localDao));
+                                this.localDao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(fileName, this.localDao.InputDirectory(), this.localDao));
                             }
                             catch (XQException ex)
                             {
                                 ex.printStackTrace();
                             }
-                            index = this.localDao.Candidates2().size() - 1;
+                            index = this.localDao.SchemaDocuments().size() - 1;
                         }
                         if (index != -1)
                         {
-                            Document schema = (Document)this.localDao.Candidates2().get(index);
+                            Document schema = (Document)this.localDao.SchemaDocuments().get(index);
                             List concepts = schema.Elements();
                             List contexts = schema.RoleTypes();
                             List groups = schema.ArcroleTypes;

@@ -344,7 +344,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(global::org.apache.log4j.Level.INFO, "Entering validateReferenceForInconsistency method of InconsistencyValidator.");
 			try
 			{
-				global::java.util.List concepts = localDao.Documents2();
+				global::java.util.List concepts = localDao.LinkbaseDocuments();
 				for (int conceptIndex = 0; conceptIndex < concepts.size(); conceptIndex++)
 				{
 					// The key is HTML-escaped before it becomes the file entry that holds this

@@ -258,9 +258,9 @@ namespace synobex.xbrl.validator.ElementValidators
                                 str2 = String.instancehelper_substring(str1, String.instancehelper_lastIndexOf(str1, 47) + 1);
                             else
                                 str2 = str1;
-                            for (int index3 = 0; index3 < this.localDao.Candidates2().size(); ++index3)
+                            for (int index3 = 0; index3 < this.localDao.SchemaDocuments().size(); ++index3)
                             {
-                                if (String.instancehelper_equals(((Document) this.localDao.Candidates2().get(index3)).toString(), (object) str2) && ((Document) this.localDao.Candidates2().get(index3)).IsSaved2())
+                                if (String.instancehelper_equals(((Document) this.localDao.SchemaDocuments().get(index3)).toString(), (object) str2) && ((Document) this.localDao.SchemaDocuments().get(index3)).IsSaved2())
                                 {
                                     ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Exiting chkDefinitionforStanderdTaxonomyElement,  of ResourcesValidator.");
                                     return 1;
@@ -288,9 +288,9 @@ namespace synobex.xbrl.validator.ElementValidators
             ArrayList arrayList2 = new ArrayList();
             ArrayList arrayList3 = new ArrayList();
             Locator locator = new Locator();
-            for (int index = 0; index < this.localDao.Documents2().size(); ++index)
+            for (int index = 0; index < this.localDao.LinkbaseDocuments().size(); ++index)
             {
-                ConceptDefinition linkBaseDocument1 = (ConceptDefinition) this.localDao.Documents2().get(index);
+                ConceptDefinition linkBaseDocument1 = (ConceptDefinition) this.localDao.LinkbaseDocuments().get(index);
                 for (int index1 = 0; index1 < linkBaseDocument1.GetParents().size(); ++index1)
                 {
                     ExtendedLink extendedLink = (ExtendedLink) linkBaseDocument1.GetParents().get(index1);
@@ -1297,7 +1297,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private void chkrefConceptInPre(ExtendedLink rec, TreeMap validation)
         {
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering chkrefConceptInPre,  of ResourcesValidator.");
-            List linkBaseDocuments = this.localDao.Documents2();
+            List linkBaseDocuments = this.localDao.LinkbaseDocuments();
             ArrayList locDetails = rec.GetLocDetails();
             try
             {
@@ -1531,7 +1531,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private void chkrefConceptIndefination(ExtendedLink rec, TreeMap validation)
         {
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering chkrefConceptIndefination,  of ResourcesValidator.");
-            List linkBaseDocuments = this.localDao.Documents2();
+            List linkBaseDocuments = this.localDao.LinkbaseDocuments();
             ArrayList locDetails = rec.GetLocDetails();
             try
             {
@@ -1679,7 +1679,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int chkPresenceinDefinition(string def, List linkBaseDocuments)
         {
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering chkPresenceinDefinition,  of ResourcesValidator.");
-            List candidates = this.localDao.Candidates2();
+            List candidates = this.localDao.SchemaDocuments();
             ConceptItem conceptItem = (ConceptItem) null;
             int num = 0;
             string[] strArray = String.instancehelper_split(def, "#");
@@ -2010,8 +2010,8 @@ namespace synobex.xbrl.validator.ElementValidators
             this.FourthText = "";
             this.FifthText = "";
             this.SixthText = "";
-            this.businessRulesValidation = ErrorModel.AddErrorType("BestPractice", localDao.Lookup2());
-            this.taxonomyValidation = ErrorModel.AddErrorType("FRTA", localDao.Lookup2());
+            this.businessRulesValidation = ErrorModel.AddErrorType("BestPractice", localDao.Errors());
+            this.taxonomyValidation = ErrorModel.AddErrorType("FRTA", localDao.Errors());
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Exiting constructor method of ResourcesValidator");
         }
 
@@ -2022,7 +2022,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateResourceForFrta(HashMap instance)
         {
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering validateResourceForFRTA method of ResourcesValidator.");
-            List labelLinkbaseDocument = this.localDao.Documents2();
+            List labelLinkbaseDocument = this.localDao.LinkbaseDocuments();
             try
             {
                 for (int index1 = 0; index1 < labelLinkbaseDocument.size(); ++index1)
@@ -2092,8 +2092,8 @@ namespace synobex.xbrl.validator.ElementValidators
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering validateResourcesForInconsistency method of ResourcesValidator.");
             try
             {
-                List labelLinkbaseDocument = this.localDao.Documents2();
-                List link = this.localDao.Candidates2();
+                List labelLinkbaseDocument = this.localDao.LinkbaseDocuments();
+                List link = this.localDao.SchemaDocuments();
                 for (int index1 = 0; index1 < labelLinkbaseDocument.size(); ++index1)
                 {
                     ConceptDefinition linkBaseDocument = (ConceptDefinition) labelLinkbaseDocument.get(index1);
@@ -2133,7 +2133,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             for (int index3 = 0; index3 < locDetails.size(); ++index3)
                             {
-                                int num2 = this.chkGenericLabelForElement(this.localDao.Candidates2(), (Locator) locDetails.get(index3), (List) locDetails, (List) extendedLink.GetArcDetails(), (List) resource);
+                                int num2 = this.chkGenericLabelForElement(this.localDao.SchemaDocuments(), (Locator) locDetails.get(index3), (List) locDetails, (List) extendedLink.GetArcDetails(), (List) resource);
                                 if (num2 == 1)
                                     ErrorModel.AddErrorCode("inconsistency_700-0001", messageCode, new StringBuilder(String.valueOf((object) ((Locator) locDetails.get(index3)).GetHref())).append("!!").append(((Locator) locDetails.get(index3)).GetLine()).toString());
                             }
@@ -2274,9 +2274,9 @@ namespace synobex.xbrl.validator.ElementValidators
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering validateResourcesForXbrl method of ResourcesValidator");
             try
             {
-                for (int index1 = 0; index1 < this.localDao.Documents2().size(); ++index1)
+                for (int index1 = 0; index1 < this.localDao.LinkbaseDocuments().size(); ++index1)
                 {
-                    ConceptDefinition linkBaseDocument = (ConceptDefinition) this.localDao.Documents2().get(index1);
+                    ConceptDefinition linkBaseDocument = (ConceptDefinition) this.localDao.LinkbaseDocuments().get(index1);
                     if (linkBaseDocument.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap messageCode = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkBaseDocument.GetKey()), instance);
@@ -2322,9 +2322,9 @@ namespace synobex.xbrl.validator.ElementValidators
             ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Entering validateResourceForUSGAAP method of ResourcesValidator");
             try
             {
-                for (int index1 = 0; index1 < this.localDao.Documents2().size(); ++index1)
+                for (int index1 = 0; index1 < this.localDao.LinkbaseDocuments().size(); ++index1)
                 {
-                    ConceptDefinition linkBaseDocument = (ConceptDefinition) this.localDao.Documents2().get(index1);
+                    ConceptDefinition linkBaseDocument = (ConceptDefinition) this.localDao.LinkbaseDocuments().get(index1);
                     if (linkBaseDocument.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap messageCode = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkBaseDocument.GetKey()), instance);

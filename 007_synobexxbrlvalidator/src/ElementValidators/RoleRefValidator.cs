@@ -10,8 +10,8 @@ using String = System.String;
 namespace synobex.xbrl.validator.ElementValidators
 {
     /// <summary>
-    /// Validates roleRef and roleType declarations across the schemas in localDao.Candidates2() and
-    /// the linkbases in localDao.Documents2(), and writes error codes per file into the report map.
+    /// Validates roleRef and roleType declarations across the schemas in localDao.SchemaDocuments() and
+    /// the linkbases in localDao.LinkbaseDocuments(), and writes error codes per file into the report map.
     /// Every Check method returns 1 when it finds a problem and 0 when it passes.
     /// </summary>
     public class RoleRefValidator : Object
@@ -136,7 +136,7 @@ namespace synobex.xbrl.validator.ElementValidators
         }
 
         /// <summary>
-        /// Resolves the file part of the href to a schema document, loading it into Candidates2()
+        /// Resolves the file part of the href to a schema document, loading it into SchemaDocuments()
         /// if needed, and passes when one of its roleTypes has exactly the roleRef's roleURI.
         /// fileKey is not read.
         /// </summary>
@@ -158,14 +158,14 @@ namespace synobex.xbrl.validator.ElementValidators
             // since a new Document is used as the probe.
             Document document = new Document();
             document.Key(fileName);
-            List documents = this.localDao.Candidates2();
+            List documents = this.localDao.SchemaDocuments();
             try
             {
                 // A file is read at most once here, and only when it is not yet cached. A read
                 // failure is only printed, so the method then falls through and returns 1.
                 if (!documents.contains((Object) document))
                 {
-                    this.localDao.Candidates2().add((Object) DiscoverFiles.ReadSchemaFile(fileName, this.localDao.SchemaName2(), this.localDao));
+                    this.localDao.SchemaDocuments().add((Object) DiscoverFiles.ReadSchemaFile(fileName, this.localDao.InputDirectory(), this.localDao));
                 }
             }
             catch (XQException ex)
@@ -452,7 +452,7 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckLabelUsedAsPreferredLabel(Context roleType)
         {
             logger.log((Priority) Level.INFO, (object) "Entering chkLabelUsedAsPreferdLabel,  of RoleRefValidator.");
-            List definitions = this.localDao.Documents2();
+            List definitions = this.localDao.LinkbaseDocuments();
             for (int i = 0; i < definitions.size(); ++i)
             {
                 ArrayList links = ((ConceptDefinition) definitions.get(i)).GetParents();
@@ -529,9 +529,9 @@ namespace synobex.xbrl.validator.ElementValidators
                     int index = -1;
                     // No break is used, so when names repeat, the last matching document is
                     // chosen.
-                    for (int k = 0; k < this.localDao.Documents2().size(); ++k)
+                    for (int k = 0; k < this.localDao.LinkbaseDocuments().size(); ++k)
                     {
-                        if (java.lang.String.instancehelper_equals(((ConceptDefinition) this.localDao.Documents2().get(k)).ToString(), (object) fileName))
+                        if (java.lang.String.instancehelper_equals(((ConceptDefinition) this.localDao.LinkbaseDocuments().get(k)).ToString(), (object) fileName))
                         {
                             index = k;
                         }
@@ -540,8 +540,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     {
                         // The linkbase is loaded by bare file name and appended, and the new entry
                         // is then the one at the end of the list.
-                        this.localDao.Documents2().add((object) DiscoverFiles.ReadLinkbaseFile(fileName, this.localDao.SchemaName2(), this.localDao));
-                        index = this.localDao.Documents2().size() - 1;
+                        this.localDao.LinkbaseDocuments().add((object) DiscoverFiles.ReadLinkbaseFile(fileName, this.localDao.InputDirectory(), this.localDao));
+                        index = this.localDao.LinkbaseDocuments().size() - 1;
                     }
                     // Always true at this point, because a missing file was appended above.
                     if (index != -1)
@@ -549,9 +549,9 @@ namespace synobex.xbrl.validator.ElementValidators
                         ArrayList resources = new ArrayList();
                         // Resources are gathered from every extended link in the linkbase before
                         // the fragment is compared with them.
-                        for (int m = 0; m < ((ConceptDefinition) this.localDao.Documents2().get(index)).GetParents().size(); ++m)
+                        for (int m = 0; m < ((ConceptDefinition) this.localDao.LinkbaseDocuments().get(index)).GetParents().size(); ++m)
                         {
-                            java.util.Collection collection = (java.util.Collection) ((ExtendedLink) ((ConceptDefinition) this.localDao.Documents2().get(index)).GetParents().get(m)).GetSnippetDetails();
+                            java.util.Collection collection = (java.util.Collection) ((ExtendedLink) ((ConceptDefinition) this.localDao.LinkbaseDocuments().get(index)).GetParents().get(m)).GetSnippetDetails();
                             resources.addAll(collection);
                         }
                         for (int m = 0; m < resources.size(); ++m)
@@ -567,9 +567,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 else if (fileName.Contains(".xsd"))
                 {
                     int index = -1;
-                    for (int k = 0; k < this.localDao.Candidates2().size(); ++k)
+                    for (int k = 0; k < this.localDao.SchemaDocuments().size(); ++k)
                     {
-                        if (java.lang.String.instancehelper_equals(((Document) this.localDao.Candidates2().get(k)).toString(), (object) fileName))
+                        if (java.lang.String.instancehelper_equals(((Document) this.localDao.SchemaDocuments().get(k)).toString(), (object) fileName))
                         {
                             index = k;
                         }
@@ -580,7 +580,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             // Here the schema is loaded by path, while CheckXbrlRoleRef loads it
                             // by bare file name.
-                            this.localDao.Candidates2().add((object) DiscoverFiles.ReadSchemaFile(path, this.localDao.SchemaName2(), this.localDao));
+                            this.localDao.SchemaDocuments().add((object) DiscoverFiles.ReadSchemaFile(path, this.localDao.InputDirectory(), this.localDao));
                         }
                         catch (XQException ex)
                         {
@@ -588,13 +588,13 @@ namespace synobex.xbrl.validator.ElementValidators
                         }
                         // If the read throws, nothing is added and index points at the last
                         // existing schema, so the fragment is checked against the wrong document.
-                        index = this.localDao.Candidates2().size() - 1;
+                        index = this.localDao.SchemaDocuments().size() - 1;
                     }
                     if (index != -1)
                     {
-                        for (int k = 0; k < ((Document) this.localDao.Candidates2().get(index)).RoleTypes().size(); ++k)
+                        for (int k = 0; k < ((Document) this.localDao.SchemaDocuments().get(index)).RoleTypes().size(); ++k)
                         {
-                            if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).RoleTypes().get(k)).GetIdentifier()))
+                            if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.SchemaDocuments().get(index)).RoleTypes().get(k)).GetIdentifier()))
                             {
                                 found = 1;
                                 break;
@@ -640,9 +640,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 fileName = java.lang.String.instancehelper_substring(fileName, separatorIndex + 1);
             }
             int index = -1;
-            for (int i = 0; i < this.localDao.Candidates2().size(); ++i)
+            for (int i = 0; i < this.localDao.SchemaDocuments().size(); ++i)
             {
-                if (java.lang.String.instancehelper_equals(((Document) this.localDao.Candidates2().get(i)).toString(), (object) fileName))
+                if (java.lang.String.instancehelper_equals(((Document) this.localDao.SchemaDocuments().get(i)).toString(), (object) fileName))
                 {
                     index = i;
                 }
@@ -650,12 +650,12 @@ namespace synobex.xbrl.validator.ElementValidators
             int found = 0;
             string roleUri = roleRef.GetArcRole();
             int position = 0;
-            if (index != -1 && (object) ((Document) this.localDao.Candidates2().get(index)).RoleTypes() != null)
+            if (index != -1 && (object) ((Document) this.localDao.SchemaDocuments().get(index)).RoleTypes() != null)
             {
-                for (int k = 0; k < ((Document) this.localDao.Candidates2().get(index)).RoleTypes().size(); ++k)
+                for (int k = 0; k < ((Document) this.localDao.SchemaDocuments().get(index)).RoleTypes().size(); ++k)
                 {
                     position = k;
-                    if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).RoleTypes().get(k)).GetIdentifier()))
+                    if (java.lang.String.instancehelper_equals(fragment, (object) ((Context) ((Document) this.localDao.SchemaDocuments().get(index)).RoleTypes().get(k)).GetIdentifier()))
                     {
                         found = 1;
                         break;
@@ -664,7 +664,7 @@ namespace synobex.xbrl.validator.ElementValidators
             }
             // position holds the matching index only when found is 1, because the loop breaks on
             // the match.
-            if (found != 0 && !java.lang.String.instancehelper_equals(roleUri, (object) ((Context) ((Document) this.localDao.Candidates2().get(index)).RoleTypes().get(position)).GetScheme()))
+            if (found != 0 && !java.lang.String.instancehelper_equals(roleUri, (object) ((Context) ((Document) this.localDao.SchemaDocuments().get(index)).RoleTypes().get(position)).GetScheme()))
             {
                 logger.log((Priority) Level.INFO, (object) "Exiting chkRoleURI method of RoleRefValidator.");
                 return 1;
@@ -722,8 +722,8 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ReportRoleRefInconsistencies(HashMap hm)
         {
             logger.log((Priority) Level.INFO, (object) "Entering validateRoleRefForInconsistency method of RoleRefValidator.");
-            List documents = this.localDao.Candidates2();
-            List definitions = this.localDao.Documents2();
+            List documents = this.localDao.SchemaDocuments();
+            List definitions = this.localDao.LinkbaseDocuments();
             for (int i = 0; i < documents.size(); ++i)
             {
                 if (((Document) documents.get(i)).IsSaved2() && !this.localDao.IsImport())
@@ -770,7 +770,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ReportLinkbaseRoleRefInconsistencies(HashMap hm)
         {
             logger.log((Priority) Level.INFO, (object) "Entering validateLinkbaseRoleRefForInconsistency method of RoleRefValidator.");
-            List definitions = this.localDao.Documents2();
+            List definitions = this.localDao.LinkbaseDocuments();
             try
             {
                 for (int i = 0; i < definitions.size(); ++i)
@@ -855,9 +855,9 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log((Priority) Level.INFO, (object) "Entering validateRoleRefForXBRL method of RoleRefValidator");
             try
             {
-                for (int i = 0; i < this.localDao.Documents2().size(); ++i)
+                for (int i = 0; i < this.localDao.LinkbaseDocuments().size(); ++i)
                 {
-                    ConceptDefinition linkbase = (ConceptDefinition) this.localDao.Documents2().get(i);
+                    ConceptDefinition linkbase = (ConceptDefinition) this.localDao.LinkbaseDocuments().get(i);
                     if (linkbase.IsRegistered() && !this.localDao.IsImport())
                         continue;
                     TreeMap errors = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(linkbase.GetKey()), hm);

@@ -157,7 +157,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateRoleTypeForCommonValidator method of RoleTypeValidator");
 			try
 			{
-				List documents = localDao.Candidates2();
+				List documents = localDao.SchemaDocuments();
 				for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 				{
 					Document document = (Document)documents.get(docIndex);
@@ -203,9 +203,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateRoleTypeForXBRL method of RoleTypeValidator");
 			try
 			{
-				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
+				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
-					Document document = (Document)localDao.Candidates2().get(docIndex);
+					Document document = (Document)localDao.SchemaDocuments().get(docIndex);
 					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;
@@ -215,7 +215,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					for (int index = 0; index < roleTypes.size(); index++)
 					{
 						Context roleType = (Context)roleTypes.get(index);
-						if (ChkDuplicateRoleUri(roleType, document, localDao.Candidates2()) == 1)
+						if (ChkDuplicateRoleUri(roleType, document, localDao.SchemaDocuments()) == 1)
 						{
 							ErrorModel.AddErrorCode("xbrl_roletype_duplicate", errors, roleType.GetScheme() + "!!" + roleType.GetLine());
 						}
@@ -251,9 +251,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(Level.INFO, "Entering validateRoleTypeForUSGAAP method of RoleTypeValidator");
 			try
 			{
-				for (int docIndex = 0; docIndex < localDao.Candidates2().size(); docIndex++)
+				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
-					Document document = (Document)localDao.Candidates2().get(docIndex);
+					Document document = (Document)localDao.SchemaDocuments().get(docIndex);
 					if (document.IsSaved2() && !localDao.IsImport())
 					{
 						continue;

@@ -124,17 +124,17 @@ namespace synobex.xbrl.validator.ElementValidators
             int k = 0;
             ElementCollection sr2;
             int j;
-            for (; k < this.schemaDoc.Candidates2().size(); k++)
+            for (; k < this.schemaDoc.SchemaDocuments().size(); k++)
             {
-                if (((Document)this.schemaDoc.Candidates2().get(k)).IsSaved2() && !this.schemaDoc.IsImport())
+                if (((Document)this.schemaDoc.SchemaDocuments().get(k)).IsSaved2() && !this.schemaDoc.IsImport())
                 {
                     continue;
                 }
                 // Compares against every other candidate document, using the same saved or final
                 // skip rule as the callers.
-                if (!((Document)this.schemaDoc.Candidates2().get(k)).Key().Equals(text))
+                if (!((Document)this.schemaDoc.SchemaDocuments().get(k)).Key().Equals(text))
                 {
-                    sr2 = ((Document)this.schemaDoc.Candidates2().get(k)).Parent;
+                    sr2 = ((Document)this.schemaDoc.SchemaDocuments().get(k)).Parent;
                     j = -1;
                     int l = 0;
                     for (; l < sr2.GetNodes().size(); l++)
@@ -275,7 +275,7 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateRootXsdForCommonValidator(global::java.util.HashMap hm1, global::java.util.HashMap hm2)
         {
             RootXsdValidator.logger.log(Level.INFO, (object)"Entering validateRootXsdForCommonValidator method of RootXsdValidator");
-            global::java.util.List list = this.schemaDoc.Candidates2();
+            global::java.util.List list = this.schemaDoc.SchemaDocuments();
             global::java.util.TreeMap map;
             global::java.util.TreeMap map2;
             try
@@ -327,7 +327,7 @@ namespace synobex.xbrl.validator.ElementValidators
             RootXsdValidator.logger.log(Level.INFO, (object)"Entering validateRootXsd method of FRTAValidator ...");
             try
             {
-                global::java.util.List list = this.schemaDoc.Candidates2();
+                global::java.util.List list = this.schemaDoc.SchemaDocuments();
                 for (int i = 0; i < list.size(); i++)
                 {
                     if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsImport())
@@ -370,15 +370,15 @@ namespace synobex.xbrl.validator.ElementValidators
             global::java.util.TreeMap map;
             try
             {
-                for (int i = 0; i < this.schemaDoc.Candidates2().size(); i++)
+                for (int i = 0; i < this.schemaDoc.SchemaDocuments().size(); i++)
                 {
-                    if (((Document)this.schemaDoc.Candidates2().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
+                    if (((Document)this.schemaDoc.SchemaDocuments().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }
-                    map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key()), hm);
+                    map = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.SchemaDocuments().get(i)).Key()), hm);
                     // Each candidate gets a file entry even when no underscore prefix is found.
-                    if (USGAAPchkTargetNamespace(((Document)this.schemaDoc.Candidates2().get(i)).Parent) == 1)
+                    if (USGAAPchkTargetNamespace(((Document)this.schemaDoc.SchemaDocuments().get(i)).Parent) == 1)
                     {
                         ErrorModel.AddErrorCode("60707", map, "");
                     }

@@ -53,18 +53,18 @@ namespace synobex.xbrl.validator.ElementValidators
             int i = 0;
             // Collects item lists from presentation links of each concept definition; registered
             // definitions are skipped unless the DAO is final.
-            for (; i < this.schemaDoc.Documents2().size(); i++)
+            for (; i < this.schemaDoc.LinkbaseDocuments().size(); i++)
             {
-                if (((ConceptDefinition)this.schemaDoc.Documents2().get(i)).IsRegistered() && !this.schemaDoc.IsImport())
+                if (((ConceptDefinition)this.schemaDoc.LinkbaseDocuments().get(i)).IsRegistered() && !this.schemaDoc.IsImport())
                 {
                     continue;
                 }
-                for (int k = 0; k < ((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().size(); k++)
+                for (int k = 0; k < ((ConceptDefinition)this.schemaDoc.LinkbaseDocuments().get(i)).GetParents().size(); k++)
                 {
-                    string text = ((ExtendedLink)((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().get(k)).GetElementName();
+                    string text = ((ExtendedLink)((ConceptDefinition)this.schemaDoc.LinkbaseDocuments().get(i)).GetParents().get(k)).GetElementName();
                     if (text.Contains("presentationLink"))
                     {
-                        arrayList.addAll((global::java.util.Collection)((ExtendedLink)((ConceptDefinition)this.schemaDoc.Documents2().get(i)).GetParents().get(k)).getLocNames());
+                        arrayList.addAll((global::java.util.Collection)((ExtendedLink)((ConceptDefinition)this.schemaDoc.LinkbaseDocuments().get(i)).GetParents().get(k)).getLocNames());
                     }
                 }
             }
@@ -72,22 +72,22 @@ namespace synobex.xbrl.validator.ElementValidators
             try
             {
                 i = 0;
-                for (; i < this.schemaDoc.Candidates2().size(); i++)
+                for (; i < this.schemaDoc.SchemaDocuments().size(); i++)
                 {
                     // Same skip rule as the other validators: saved documents are checked only
                     // once the DAO is final.
-                    if (((Document)this.schemaDoc.Candidates2().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
+                    if (((Document)this.schemaDoc.SchemaDocuments().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }
                     // The file name is HTML-escaped before it becomes the error-map key, so keys
                     // match the other validators that escape the same way.
-                    treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.Candidates2().get(i)).Key()), hm);
-                    if (chkEmbeddedList((Document)this.schemaDoc.Candidates2().get(i)) == 1)
+                    treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)this.schemaDoc.SchemaDocuments().get(i)).Key()), hm);
+                    if (chkEmbeddedList((Document)this.schemaDoc.SchemaDocuments().get(i)) == 1)
                     {
                         // The error detail is the string form of the pending list, so every
                         // embedded entry is reported in one message.
-                        ErrorModel.AddErrorCode("60708", treeMap, global::java.lang.Object.instancehelper_toString((object)((Document)this.schemaDoc.Candidates2().get(i)).EmbeddedLinks()));
+                        ErrorModel.AddErrorCode("60708", treeMap, global::java.lang.Object.instancehelper_toString((object)((Document)this.schemaDoc.SchemaDocuments().get(i)).EmbeddedLinks()));
                     }
                 }
             }

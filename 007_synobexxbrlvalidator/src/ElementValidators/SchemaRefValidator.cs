@@ -64,7 +64,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private int CheckFileType(SchemaRef schemaRef, LocalDao dao, Document document)
 		{
 			logger.log(Level.INFO, "Entering chkFileType method,  of SchemaRefValidator.");
-			List candidates = dao.Candidates2();
+			List candidates = dao.SchemaDocuments();
 			// Only the text after the last '/' is compared, so a reference to "a/b/x.xsd" matches
 			// a candidate keyed "x.xsd". With no '/', LastIndexOf gives -1 and the whole Href is
 			// used.

@@ -72,7 +72,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // The namespace prefix is removed, so "ns:Dim" is searched as "Dim". A value with no
             // ':' is used whole, since IndexOf gives -1 and +1 gives 0.
             string elementName = typedMember.Substring(typedMember.IndexOf(':') + 1);
-            List documents = localDao.Candidates2();
+            List documents = localDao.SchemaDocuments();
             for (int documentIndex = 0; documentIndex < documents.size(); documentIndex++)
             {
                 for (int itemIndex = 0; itemIndex < ((Document)documents.get(documentIndex)).Elements().size(); itemIndex++)
@@ -160,7 +160,7 @@ namespace synobex.xbrl.validator.ElementValidators
             definition.SetKey(fileName);
             // The lookup rests on ConceptDefinition equality by key. A schema that is already
             // known and registered passes without the date or suffix checks.
-            if (localDao.Documents2().contains(definition) && ((ConceptDefinition)localDao.Documents2().get(localDao.Documents2().indexOf(definition))).IsRegistered())
+            if (localDao.LinkbaseDocuments().contains(definition) && ((ConceptDefinition)localDao.LinkbaseDocuments().get(localDao.LinkbaseDocuments().indexOf(definition))).IsRegistered())
             {
                 return 0;
             }
@@ -255,7 +255,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     "Entering if statement checkSegment method,which takes String as parameter, of SegmentValidator.");
             int found = 0;
             int matched = 0;
-            List documents = localDao.Candidates2();
+            List documents = localDao.SchemaDocuments();
             // The prefix is dropped and the name trimmed. The search relies on ConceptItem
             // equality by name, as contains is used.
             string elementName = memberValue.Substring(memberValue.IndexOf(':') + 1).Trim();
@@ -304,7 +304,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     "Entering if statement checkSegment method,which takes String as parameter, of SegmentValidator.");
             int isDimension = 0;
             int found = 0;
-            List documents = localDao.Candidates2();
+            List documents = localDao.SchemaDocuments();
             ConceptItem item = new ConceptItem();
             // This expects a "prefix:name" form. A name with no ':' makes parts[1] throw, and the
             // caller's outer catch then stops the whole run.
@@ -600,7 +600,7 @@ namespace synobex.xbrl.validator.ElementValidators
                             }
                             // This runs even after a namespace failure, because the exception from
                             // that check is caught above.
-                            if (checkSubstitution != 0 && CheckSegmentSubstitutionGroup(((DimensionKey)members.get(i)).GetValue(), localDao.Candidates2()) == 1)
+                            if (checkSubstitution != 0 && CheckSegmentSubstitutionGroup(((DimensionKey)members.get(i)).GetValue(), localDao.SchemaDocuments()) == 1)
                             {
                                 ErrorModel
                                     .AddErrorCode("xbrl_context_12", errorFile,

@@ -206,22 +206,22 @@ namespace synobex.xbrl.validator.ElementValidators
         public virtual void ValidateTupleForXbrl(HashMap hm)
         {
             logger.log(Level.INFO, "Entering validateTupleForXBRL method of TupleValidator");
-            for (int i = 0; i < Context.Candidates2().size(); i++)
+            for (int i = 0; i < Context.SchemaDocuments().size(); i++)
             {
                 // Saved documents are skipped unless the run is final.
-                if ((((Document)Context.Candidates2().get(i)).IsSaved2())&&!(Context.IsImport()))
+                if ((((Document)Context.SchemaDocuments().get(i)).IsSaved2())&&!(Context.IsImport()))
                 {
                     continue;
                 }
-                TreeMap xbrlErrrorMsg = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)Context.Candidates2().get(i)).Key()), hm);
-                for (int j = 0; j < ((Document)Context.Candidates2().get(i)).Elements().size(); j++)
+                TreeMap xbrlErrrorMsg = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)Context.SchemaDocuments().get(i)).Key()), hm);
+                for (int j = 0; j < ((Document)Context.SchemaDocuments().get(i)).Elements().size(); j++)
                 {
-                    String childElement=((ConceptItem)((Document)Context.Candidates2().get(i)).Elements().get(j)).GetPeriodType();
+                    String childElement=((ConceptItem)((Document)Context.SchemaDocuments().get(i)).Elements().get(j)).GetPeriodType();
                     // Only concepts whose period type contains ":tuple" are checked here.
                     if(childElement.Contains(":tuple"))
                     {
-                            ConceptItem insEle = (ConceptItem)(((Document)Context.Candidates2().get(i)).Elements().get(j));
-                            String elementName = ((Document)Context.Candidates2().get(i)).Key();
+                            ConceptItem insEle = (ConceptItem)(((Document)Context.SchemaDocuments().get(i)).Elements().get(j));
+                            String elementName = ((Document)Context.SchemaDocuments().get(i)).Key();
                             int result = chkTupleEleSubGroup(insEle, Context, elementName);
                             if (result == 1)
                             {
@@ -249,9 +249,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 // A tuple that declares no children always passes.
                 if (schemaList.size() > 0)
                 {
-                    for (int i = 0; i < instanceDoc.Candidates2().size(); i++)
+                    for (int i = 0; i < instanceDoc.SchemaDocuments().size(); i++)
                     {
-                        childList = ((Document)instanceDoc.Candidates2().get(i)).Elements();
+                        childList = ((Document)instanceDoc.SchemaDocuments().get(i)).Elements();
                         if (childList.size() != 0)
                         {
                             for (int k = 0; k < schemaList.size(); k++)
@@ -273,7 +273,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                         // A matching child that is itself a tuple is accepted only
                                         // from the document named by elementName.
                                         if (child.GetPeriodType().Contains(":tuple")
-                                                && !((Document)instanceDoc.Candidates2().get(i)).Key().Equals(elementName))
+                                                && !((Document)instanceDoc.SchemaDocuments().get(i)).Key().Equals(elementName))
                                         {
                                             return 1;
                                         }
@@ -290,7 +290,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                             return 1;
                                         }
                                         if (child.GetPeriodType().Contains(":tuple")
-                                                && !((Document)instanceDoc.Candidates2().get(i)).Key().Equals(elementName))
+                                                && !((Document)instanceDoc.SchemaDocuments().get(i)).Key().Equals(elementName))
                                         {
                                             return 1;
                                         }
@@ -299,7 +299,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                     }
                                     // A child counts as missing only once the last locator of the
                                     // last candidate has been passed without a match.
-                                    if (i == instanceDoc.Candidates2().size() - 1 && j == childList.size() - 1)
+                                    if (i == instanceDoc.SchemaDocuments().size() - 1 && j == childList.size() - 1)
                                     {
                                         return 1;
                                     }
@@ -316,7 +316,7 @@ namespace synobex.xbrl.validator.ElementValidators
                         {
                             // A candidate with no locators fails the check only when it is the
                             // last candidate.
-                            if (i == instanceDoc.Candidates2().size() - 1)
+                            if (i == instanceDoc.SchemaDocuments().size() - 1)
                             {
                                 return 1;
                             }

@@ -55,9 +55,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				name = str;
 			}
-			for (int i = 0; i < VELDALIXPrtQDimDaoObj.Candidates2().size(); i++)
+			for (int i = 0; i < VELDALIXPrtQDimDaoObj.SchemaDocuments().size(); i++)
 			{
-				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).ComplexTypes;
+				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.SchemaDocuments().get(i)).ComplexTypes;
 				for (int j = 0; j < list.size(); j++)
 				{
 					if (global::java.lang.String.instancehelper_equals(name, ((FactEntry)list.get(j)).GetConcept()))
@@ -116,9 +116,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				name = str;
 			}
-			for (int i = 0; i < VELDALIXPrtQDimDaoObj.Candidates2().size(); i++)
+			for (int i = 0; i < VELDALIXPrtQDimDaoObj.SchemaDocuments().size(); i++)
 			{
-				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.Candidates2().get(i)).ComplexTypes;
+				java.util.List list = ((Document)VELDALIXPrtQDimDaoObj.SchemaDocuments().get(i)).ComplexTypes;
 				for (int j = 0; j < list.size(); j++)
 				{
 					if (global::java.lang.String.instancehelper_equals(name, ((FactEntry)list.get(j)).GetConcept()))

@@ -192,7 +192,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			// runs.
 			VeldalixFormValidator validator = new VeldalixFormValidator();
 			// The linkbase documents are assigned before InitializeQueries runs.
-			validator.LinkbaseDocuments = dao.Documents2();
+			validator.LinkbaseDocuments = dao.LinkbaseDocuments();
 			validator.InitializeQueries();
 			long num = java.lang.System.currentTimeMillis();
 			validator.RunFormValidation(str, hm);

@@ -272,7 +272,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		public static void StartIxbrlValidation(string str, synobex.xbrl.validator.dao.LocalDao at, TreeMap tm1, TreeMap tm2)
 		{
 			XhtmlValidator.logger.log(org.apache.log4j.Level.INFO, "Entering startIXBRLValidation,  of XHTMLValidator.");
-			java.util.List list = at.Candidates2();
+			java.util.List list = at.SchemaDocuments();
 			XhtmlValidator validator = new XhtmlValidator();
 			long num = java.lang.System.currentTimeMillis();
 			// IsFris chooses the tuple-aware path, which also receives tm2; otherwise tm2 is

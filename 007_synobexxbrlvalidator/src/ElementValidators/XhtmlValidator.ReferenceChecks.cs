@@ -321,7 +321,7 @@ namespace synobex.xbrl.validator.ElementValidators {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckUndefinedPrefixes(LocalDao xdao) {
-            HashMap ValidateId = ErrorModel.AddErrorType("IXBRL", xdao.Lookup2());
+            HashMap ValidateId = ErrorModel.AddErrorType("IXBRL", xdao.Errors());
             TreeMap hshLineNoWithMessage = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(xdao.Context().GetFileName()), ValidateId);
             List localN = xdao.Context().Contexts();
             for (int p = 0; (p < localN.size()); p++) {

@@ -9,7 +9,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(global::org.apache.log4j.Level.INFO, "Entering validateElementForCommonValidator method of XsdELementValidator");
             try
             {
-                global::java.util.List list = document.Candidates2();
+                global::java.util.List list = document.SchemaDocuments();
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);
@@ -108,7 +108,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(global::org.apache.log4j.Level.INFO, "Entering validateXsdElement method of DimensionValidator");
             try
             {
-                global::java.util.List list = document.Candidates2();
+                global::java.util.List list = document.SchemaDocuments();
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);
@@ -181,7 +181,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(global::org.apache.log4j.Level.INFO, "Entering validateElementForFRTA method of XsdElementValidator ...");
             try
             {
-                global::java.util.List list = document.Candidates2();
+                global::java.util.List list = document.SchemaDocuments();
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);

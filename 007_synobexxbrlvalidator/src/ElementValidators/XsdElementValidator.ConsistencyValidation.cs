@@ -16,13 +16,13 @@ namespace synobex.xbrl.validator.ElementValidators
 		public virtual void ValidateInconsistencies(HashMap hm)
 		{
 			logger.log(org.apache.log4j.Level.INFO, "Entering validateXsdElementForInconsistency method of XsdElementValidator.");
-			List list = document.getElementList();
-			List conceptList = document.getConceptList();
+			List list = document.SchemaDocuments();
+			List conceptList = document.LinkbaseDocuments();
 			for (int i = 0; i < list.size(); i++)
 			{
 				// Documents flagged by IsSaved2 are skipped unless the standard collection is
 				// itself being validated. Only the documents being filed are checked by default.
-				if (((Document)list.get(i)).IsSaved2() && !document.shouldValidateStandardCollection())
+				if (((Document)list.get(i)).IsSaved2() && !document.IsImport())
 				{
 					continue;
 				}

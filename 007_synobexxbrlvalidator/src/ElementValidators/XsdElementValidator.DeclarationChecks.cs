@@ -67,16 +67,16 @@ namespace synobex.xbrl.validator.ElementValidators
 							
 							// When nothing matches, itmTyp stays empty and the element is judged
 							// by the item-type list check at the end.
-							for (int i = 0; i < document.Candidates2().size(); i++)
+							for (int i = 0; i < document.SchemaDocuments().size(); i++)
 							{
-								for (int j = 0; j < ((Document) document.Candidates2().get(i)).ComplexTypes.size(); j++)
+								for (int j = 0; j < ((Document) document.SchemaDocuments().get(i)).ComplexTypes.size(); j++)
 								{
 									int contn = 1;
 									// The text after the first colon is compared. For "ab:Money"
 									// the compared name is "Money".
-									if (java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(xsdElement.GetSubstitutionGroup(), java.lang.String.instancehelper_indexOf(xsdElement.GetSubstitutionGroup(), ":") + 1, java.lang.String.instancehelper_length(xsdElement.GetSubstitutionGroup())), (System.Object) ((FactEntry) ((Document) document.Candidates2().get(i)).ComplexTypes.get(j)).GetConcept()))
+									if (java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(xsdElement.GetSubstitutionGroup(), java.lang.String.instancehelper_indexOf(xsdElement.GetSubstitutionGroup(), ":") + 1, java.lang.String.instancehelper_length(xsdElement.GetSubstitutionGroup())), (System.Object) ((FactEntry) ((Document) document.SchemaDocuments().get(i)).ComplexTypes.get(j)).GetConcept()))
 									{
-										List tmpElements = ((FactEntry) ((Document) document.Candidates2().get(i)).ComplexTypes.get(j)).GetItems();
+										List tmpElements = ((FactEntry) ((Document) document.SchemaDocuments().get(i)).ComplexTypes.get(j)).GetItems();
 										// Only entries with more than one part are tested for
 										// all-numeric parts. A single-part match falls through and
 										// returns 0.
@@ -130,11 +130,11 @@ namespace synobex.xbrl.validator.ElementValidators
 				findElement.SetName(java.lang.String.instancehelper_substring(xsdElement.GetPeriodType(), java.lang.String.instancehelper_indexOf(xsdElement.GetPeriodType(), ":") + 1));
 				// Every candidate is scanned, so a later match overwrites itmTyp. If no match is
 				// found, itmTyp stays empty.
-				for (int i = 0; i < document.Candidates2().size(); i++)
+				for (int i = 0; i < document.SchemaDocuments().size(); i++)
 				{
-					if (((Document) document.Candidates2().get(i)).Elements().contains(findElement))
+					if (((Document) document.SchemaDocuments().get(i)).Elements().contains(findElement))
 					{
-						ConceptItem element = ((ConceptItem) ((Document) document.Candidates2().get(i)).Elements().get(((Document) document.Candidates2().get(i)).Elements().indexOf(findElement)));
+						ConceptItem element = ((ConceptItem) ((Document) document.SchemaDocuments().get(i)).Elements().get(((Document) document.SchemaDocuments().get(i)).Elements().indexOf(findElement)));
 						// Only referenced elements whose period type ends in lower-case "item"
 						// supply a type. Others leave itmTyp unchanged.
 						if (java.lang.String.instancehelper_endsWith(element.GetPeriodType(), "item"))
@@ -427,7 +427,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			string schemaLoc = java.lang.String.instancehelper_substring(xsdElement.GetDocumentation(), 0, java.lang.String.instancehelper_indexOf(xsdElement.GetDocumentation(), "#"));
 			ConceptItem findElement = new ConceptItem();
 			findElement.SetCode(java.lang.String.instancehelper_substring(xsdElement.GetDocumentation(), java.lang.String.instancehelper_indexOf(xsdElement.GetDocumentation(), "#") + 1));
-			List schRef = document.Candidates2();
+			List schRef = document.SchemaDocuments();
 
 			for (int i = 0; i < schRef.size(); ++i)
 			{
@@ -509,7 +509,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				// This log line is written before the result is known, whichever value is
 				// returned.
 				logger.log((org.apache.log4j.Priority) Level.INFO, (System.Object) "Exiting if statement chkTypedDomainRef method, which takes XsdElement as parameter,of XsdELementValidator,return 1");
-				List shemRef = document.Candidates2();
+				List shemRef = document.SchemaDocuments();
 				// The qualified name is turned into a lookup key by replacing every colon, so
 				// "ab:Dim" becomes "ab_Dim".
 				string preResult = java.lang.String.instancehelper_replace(xsdElement.GetPeriodType(), (CharSequence) ":", (CharSequence) "_");

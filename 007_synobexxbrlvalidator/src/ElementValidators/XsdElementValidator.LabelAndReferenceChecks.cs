@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			// statement and has neither "credit" nor "debit" in GetUnit. GetUnit must not be null,
 			// or Equals throws.
 			if (baseType != null && baseType.Equals("monetaryItemType")
-					&& IsPresentInBalanceSheetOrIncome(xsdElement.GetCode(), document.Documents2())
+					&& IsPresentInBalanceSheetOrIncome(xsdElement.GetCode(), document.LinkbaseDocuments())
 					&& !(xsdElement.GetUnit().Equals("credit") || xsdElement.GetUnit().Equals("debit"))) {
 				logger.log(Level.INFO, "Exiting chkEDGARBalance method of XsdELementValidator.");
 				return 1;
@@ -386,7 +386,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			int matchCustomLabelfound = 0;
 			int labelLinkFound = 0;
 			HashSet href1 = new HashSet();
-			List refList = document.Documents2();
+			List refList = document.LinkbaseDocuments();
 
 			for (int i = 0; i < refList.size(); i++) {
 				ArrayList arrLoc = ((ConceptDefinition) refList.get(i)).GetParents();

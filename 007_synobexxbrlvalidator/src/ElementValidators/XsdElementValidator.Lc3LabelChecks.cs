@@ -21,7 +21,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			loc.SetNamespaceUri(element.GetCode());
 			try
 			{
-				java.util.List extLinks = linkbase.Documents2();
+				java.util.List extLinks = linkbase.LinkbaseDocuments();
 				for (int i = 0; i < extLinks.size(); i++)
 				{
 					for (int j = 0; j < ((ConceptDefinition)extLinks.get(i)).GetParents().size(); j++)
@@ -120,7 +120,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		private java.util.List FindComplexTypeRefElement(string refname, ConceptItem element)
 		{
 			logger.log(Level.INFO, "Entering getComplexTypeRefElement method of XsdELementValidator.");
-			java.util.List ComplexTypeList = document.Candidates2();
+			java.util.List ComplexTypeList = document.SchemaDocuments();
 			for (int x = 0; x < ComplexTypeList.size(); x++)
 			{
 				if (((Document)ComplexTypeList.get(x)).ComplexTypes.size() > 0)
@@ -482,9 +482,9 @@ namespace synobex.xbrl.validator.ElementValidators
 		private void CollectLocatorsAndArcs(string roleURI, java.util.List locators, java.util.List arcs)
 		{
 			logger.log(Level.INFO, "Entering getLocatorsAndArcs method of XsdELementValidator.");
-			for (int t = 0; t < document.Documents2().size(); t++)
+			for (int t = 0; t < document.LinkbaseDocuments().size(); t++)
 			{
-				java.util.List role = ((ConceptDefinition)document.Documents2().get(t)).GetParents();
+				java.util.List role = ((ConceptDefinition)document.LinkbaseDocuments().get(t)).GetParents();
 				// This assumes every definition has at least one parent; an empty one throws here
 				// and is not caught.
 				string type = ((ExtendedLink)role.get(0)).GetLinkType();

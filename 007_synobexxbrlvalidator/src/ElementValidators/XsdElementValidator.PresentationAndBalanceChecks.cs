@@ -22,7 +22,7 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				logger.error("Error in getBaseSubstitutiongroup method of XsdELementValidator:", e);
 			}
-			global::java.util.List documents = this.document.Candidates2();
+			global::java.util.List documents = this.document.SchemaDocuments();
 			try
 			{
 				for (int i = 0; i < documents.size(); i++)
@@ -281,9 +281,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			{
 				key.SetName(reference.Substring(reference.IndexOf('_') + 1));
 			}
-			for (int i = 0; i < this.document.Candidates2().size(); i++)
+			for (int i = 0; i < this.document.SchemaDocuments().size(); i++)
 			{
-				Document doc = (Document)this.document.Candidates2().get(i);
+				Document doc = (Document)this.document.SchemaDocuments().get(i);
 				if (doc.Elements().contains(key))
 				{
 					logger.info("Exiting getXsdElemetForRespectiveRef method of XsdELementValidator.");

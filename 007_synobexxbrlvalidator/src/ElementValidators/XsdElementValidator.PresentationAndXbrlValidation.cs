@@ -11,7 +11,7 @@ namespace synobex.xbrl.validator.ElementValidators
 		{
 			try
 			{
-				global::java.util.List listOfSchemaSimpleTypeDaoObject = document.Documents2();
+				global::java.util.List listOfSchemaSimpleTypeDaoObject = document.LinkbaseDocuments();
 				for (var i = 0; i < listOfSchemaSimpleTypeDaoObject.size(); i++)
 				{
 					var definition = (synobex.xbrl.validator.dao.ConceptDefinition)listOfSchemaSimpleTypeDaoObject.get(i);
@@ -58,9 +58,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log(global::org.apache.log4j.Level.INFO, "Entering validateXsdElementForXBRL method of XsdELementValidator");
 			try
 			{
-				for (var i = 0; i < document.Candidates2().size(); i++)
+				for (var i = 0; i < document.SchemaDocuments().size(); i++)
 				{
-					var schema = (synobex.xbrl.validator.dao.Document)document.Candidates2().get(i);
+					var schema = (synobex.xbrl.validator.dao.Document)document.SchemaDocuments().get(i);
 					// Saved schemas are skipped unless the document is final, so they are
 					// validated only in the final run.
 					if (schema.IsSaved2() && !document.IsImport())

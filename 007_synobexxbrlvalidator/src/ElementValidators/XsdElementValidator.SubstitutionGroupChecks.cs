@@ -306,7 +306,7 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(global::org.apache.log4j.Level.INFO, "Entering chkUSGAAPelementBaseTaxonomy method of XsdELementValidator.");
             // Only schemas for which IsSaved2 is true are searched. Elements are matched by their
             // string form, and the first match returns 1.
-            global::java.util.List schemas = document.Candidates2();
+            global::java.util.List schemas = document.SchemaDocuments();
             for (int schemaIndex = 0; schemaIndex < schemas.size(); schemaIndex++)
             {
                 if (((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).IsSaved2())
@@ -337,9 +337,9 @@ namespace synobex.xbrl.validator.ElementValidators
             logger.log(global::org.apache.log4j.Level.INFO, "Entering chkUSGAAPReference method of XsdELementValidator.");
             // Searches every extended link whose element name contains "referenceLink" for a locator
             // pointing at this element.
-            for (int definitionIndex = 0; definitionIndex < document.Documents2().size(); definitionIndex++)
+            for (int definitionIndex = 0; definitionIndex < document.LinkbaseDocuments().size(); definitionIndex++)
             {
-                global::java.util.ArrayList links = ((synobex.xbrl.validator.dao.ConceptDefinition)document.Documents2().@get(definitionIndex)).GetParents();
+                global::java.util.ArrayList links = ((synobex.xbrl.validator.dao.ConceptDefinition)document.LinkbaseDocuments().@get(definitionIndex)).GetParents();
                 for (int linkIndex = 0; linkIndex < links.size(); linkIndex++)
                 {
                     if (((synobex.xbrl.validator.dao.ExtendedLink)links.@get(linkIndex)).GetElementName().Contains("referenceLink"))
@@ -408,7 +408,7 @@ namespace synobex.xbrl.validator.ElementValidators
             // when a child points outside the tuple at a non-abstract element. Returns 0 as soon
             // as one link settles the tuple as correct. A tuple with no children always passes.
             logger.log(global::org.apache.log4j.Level.INFO, "Entering chkTuple method of XsdELementValidator.");
-            global::java.util.List definitions = document.Documents2();
+            global::java.util.List definitions = document.LinkbaseDocuments();
             global::java.util.ArrayList locators = new global::java.util.ArrayList();
             global::java.util.ArrayList arcs = new global::java.util.ArrayList();
             synobex.xbrl.validator.dao.Locator searchLocator = new synobex.xbrl.validator.dao.Locator();
@@ -681,8 +681,8 @@ namespace synobex.xbrl.validator.ElementValidators
             validator.ItemType = "";
             validator.ElementName = "";
             validator.ElementId = "";
-            // Registers the "BestPractice" error type in the taxonomy's Lookup2 table.
-            validator.bestPractices = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("BestPractice", taxonomy.Lookup2());
+            // Registers the "BestPractice" error type in the taxonomy's Errors table.
+            validator.bestPractices = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("BestPractice", taxonomy.Errors());
             logger.log(global::org.apache.log4j.Level.INFO, "Exiting Constructor method of XsdELementValidator");
         }
     }

@@ -25,9 +25,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			// checked, so the coverage check sees all presentation links, not just those tied to
 			// one schema.
 			java.util.ArrayList presentationLocators = new java.util.ArrayList();
-			for (int i = 0; i < document.Documents2().size(); i++)
+			for (int i = 0; i < document.LinkbaseDocuments().size(); i++)
 			{
-				ConceptDefinition definition = (ConceptDefinition)document.Documents2().get(i);
+				ConceptDefinition definition = (ConceptDefinition)document.LinkbaseDocuments().get(i);
 				// Registered definitions are skipped unless the document is final; the same rule
 				// is applied to saved schemas and in ValidateArcsForUsGaap.
 				if (definition.IsRegistered() && !document.IsImport())
@@ -48,9 +48,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			// rethrown, so callers get partial results.
 			try
 			{
-				for (int i = 0; i < document.Candidates2().size(); i++)
+				for (int i = 0; i < document.SchemaDocuments().size(); i++)
 				{
-					Document schema = (Document)document.Candidates2().get(i);
+					Document schema = (Document)document.SchemaDocuments().get(i);
 					if (schema.IsSaved2() && !document.IsImport())
 					{
 						continue;
@@ -185,7 +185,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						// Runs only when no candidate equals usGaapDocument, a Document whose only
 						// set value is the key "us-gaap-2009-01-31.xsd".
-						if (!document.Candidates2().contains(usGaapDocument) && this.CheckDomainItemTypeAbstract(concept) == 1)
+						if (!document.SchemaDocuments().contains(usGaapDocument) && this.CheckDomainItemTypeAbstract(concept) == 1)
 						{
 							ErrorModel.AddErrorCode("domainAbstract", treeMap2, FormatDetail(concept.GetCode(), concept.GetOrder()));
 						}
@@ -232,9 +232,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			logger.log((org.apache.log4j.Priority)org.apache.log4j.Level.INFO, (object)"Entering validateArcsForUSGAAP method of XsdELementValidator");
 			try
 			{
-				for (int i = 0; i < document.Documents2().size(); i++)
+				for (int i = 0; i < document.LinkbaseDocuments().size(); i++)
 				{
-					ConceptDefinition definition = (ConceptDefinition)document.Documents2().get(i);
+					ConceptDefinition definition = (ConceptDefinition)document.LinkbaseDocuments().get(i);
 					if (definition.IsRegistered() && !document.IsImport())
 					{
 						continue;

@@ -11,7 +11,7 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             string href = locator.GetNamespaceUri() ?? "";
             string concept = href.Substring(href.IndexOf('#') + 1);
-            java.util.List definitions = document.Documents2();
+            java.util.List definitions = document.LinkbaseDocuments();
             for (int i = 0; i < definitions.size(); i++)
             {
                 java.util.ArrayList links = ((synobex.xbrl.validator.dao.ConceptDefinition)definitions.get(i)).GetParents();
@@ -546,7 +546,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 }
                 // This check runs for any non-empty name and id; which map gets the entry depends
                 // on the saved and finished flags.
-                if (this.ValidateStandardLabelForLc3(id, name, document.Documents2()) == 1)
+                if (this.ValidateStandardLabelForLc3(id, name, document.LinkbaseDocuments()) == 1)
                 {
                     if (document.IsUsGaap())
                     {

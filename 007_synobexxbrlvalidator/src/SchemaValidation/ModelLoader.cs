@@ -33,10 +33,10 @@ namespace synobex.xbrl.validator.SchemaValidation
 		public ModelLoader(global::synobex.xbrl.validator.dao.LocalDao dao)
 		{
 			localDao = dao;
-			// The report is created as Error.xml inside the SchemaName2 directory, replacing any
+			// The report is created as Error.xml inside the InputDirectory directory, replacing any
 			// existing file, and opened with the ErrorDetail root and a Schema element. Those two
 			// elements are closed only by the ValidateSchema methods.
-			file = new global::java.io.FileWriter(new global::java.lang.StringBuilder().append(dao.SchemaName2()).append("/Error.xml").toString());
+			file = new global::java.io.FileWriter(new global::java.lang.StringBuilder().append(dao.InputDirectory()).append("/Error.xml").toString());
 			localDao.Writer = new global::java.io.BufferedWriter(file);
 			localDao.Writer.write("<?xml version=\'1.0\' encoding=\'utf-8\'?><ErrorDetail><Schema>");
 		}
@@ -306,7 +306,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// No resource resolver is registered in this method, so this schema and everything
 				// it imports are loaded from the locations they name; a local copy found by file name
 				// (as resolveResource finds http names) is used first.
-				string inlineSchema = global::synobex.xbrl.validator.util.FileStructure.GetFilePath("xhtml-inlinexbrl-1_0.xsd", dao.SchemaName2());
+				string inlineSchema = global::synobex.xbrl.validator.util.FileStructure.GetFilePath("xhtml-inlinexbrl-1_0.xsd", dao.InputDirectory());
 				global::javax.xml.validation.Schema schema = schemaFactory.newSchema(new global::javax.xml.transform.stream.StreamSource(inlineSchema != "NULL" ? inlineSchema : "http://www.xbrl.org/2008/inlineXBRL/xhtml-inlinexbrl-1_0.xsd"));
 				global::javax.xml.validation.Validator validator = schema.newValidator();
 				validator.setErrorHandler(sourceValidator);
@@ -480,11 +480,11 @@ namespace synobex.xbrl.validator.SchemaValidation
 					global::java.lang.System.err.println("warning: SchemaFactory does not support feature (http://apache.org/xml/features/generate-synthetic-annotations)");
 				}
 				global::javax.xml.validation.Schema schema;
-				// Candidates2 decides whether explicit schema sources are used, and the sources
+				// SchemaDocuments decides whether explicit schema sources are used, and the sources
 				// themselves come from Pending2. With no candidates, newSchema() with no sources
 				// yields a schema that takes its components from the schemaLocation hints in each
 				// validated document.
-				if (dao.Candidates2() != null && dao.Candidates2().size() > 0)
+				if (dao.SchemaDocuments() != null && dao.SchemaDocuments().size() > 0)
 				{
 					// List.remove(null) drops only the first null entry. The remaining entries are
 					// passed to newSchema as the schema sources.
@@ -629,11 +629,11 @@ namespace synobex.xbrl.validator.SchemaValidation
 			if (global::java.lang.String.instancehelper_startsWith(systemId, "http://"))
 			{
 				// For an absolute URL only the last path segment is kept and looked up under
-				// SchemaName2, so a URL ending in "/core.xsd" resolves to the local copy of
+				// InputDirectory, so a URL ending in "/core.xsd" resolves to the local copy of
 				// "core.xsd".
 				try
 				{
-					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.SchemaName2())));
+					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.InputDirectory())));
 				}
 				catch (global::java.io.FileNotFoundException)
 				{
@@ -644,7 +644,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 				// Same mapping for a URL written with backslashes.
 				try
 				{
-					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));
+					input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.InputDirectory())));
 				}
 				catch (global::java.io.FileNotFoundException ex)
 				{
@@ -653,22 +653,22 @@ namespace synobex.xbrl.validator.SchemaValidation
 			}
 			else if (systemId.Contains("/"))
 			{
-				// For a relative reference the file name is looked up in Candidates2 through a
+				// For a relative reference the file name is looked up in SchemaDocuments through a
 				// Document carrying it as Key, and every referenced name is expected to be listed
 				// there. A Title not starting with "http" is a directory prefix joined directly to
 				// the name, as in "C:/tax/" + "core.xsd", so it must end with a separator. A Title
-				// starting with "http" means the local copy under SchemaName2 is used.
+				// starting with "http" means the local copy under InputDirectory is used.
 				try
 				{
 					lookup.Key(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1));
-					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
+					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
 						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key()).toString()));
 					}
 					else
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.SchemaName2())));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1), localDao.InputDirectory())));
 					}
 				}
 				catch (global::java.io.FileNotFoundException ex2)
@@ -682,14 +682,14 @@ namespace synobex.xbrl.validator.SchemaValidation
 				try
 				{
 					lookup.Key(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
-					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup));
+					global::synobex.xbrl.validator.dao.Document document = (global::synobex.xbrl.validator.dao.Document)localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(lookup));
 					if (!global::java.lang.String.instancehelper_startsWith(document.Title, "http"))
 					{
 						input.setByteStream(new global::java.io.FileInputStream(new global::java.lang.StringBuilder().append(document.Title).append(lookup.Key()).toString()));
 					}
 					else
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.InputDirectory())));
 					}
 				}
 				catch (global::java.io.FileNotFoundException ex3)
@@ -704,13 +704,13 @@ namespace synobex.xbrl.validator.SchemaValidation
 				try
 				{
 					lookup.Key(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1));
-					if (global::java.lang.String.instancehelper_startsWith(((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(lookup))).Title, "http"))
+					if (global::java.lang.String.instancehelper_startsWith(((global::synobex.xbrl.validator.dao.Document)localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(lookup))).Title, "http"))
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.SchemaName2())));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "\\") + 1), localDao.InputDirectory())));
 					}
 					else
 					{
-						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(systemId, ((global::synobex.xbrl.validator.dao.Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(new global::synobex.xbrl.validator.dao.Document(systemId)))).Title)));
+						input.setByteStream(new global::java.io.FileInputStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(systemId, ((global::synobex.xbrl.validator.dao.Document)localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(new global::synobex.xbrl.validator.dao.Document(systemId)))).Title)));
 					}
 				}
 				catch (global::java.io.FileNotFoundException ex4)
@@ -728,9 +728,9 @@ namespace synobex.xbrl.validator.SchemaValidation
 			// stream.
 			if (global::java.lang.String.instancehelper_startsWith(systemId, "http://"))
 			{
-				return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2(), global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1))));
+				return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.InputDirectory(), global::java.lang.String.instancehelper_substring(systemId, global::java.lang.String.instancehelper_lastIndexOf(systemId, "/") + 1))));
 			}
-			return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.SchemaName2(), systemId)));
+			return new global::org.xml.sax.InputSource(getClass().getResourceAsStream(global::synobex.xbrl.validator.util.FileStructure.GetFilePath(localDao.InputDirectory(), systemId)));
 		}
 	}
 }

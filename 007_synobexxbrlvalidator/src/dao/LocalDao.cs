@@ -9,20 +9,6 @@ namespace synobex.xbrl.validator.dao
   [global::System.Serializable]
   public class LocalDao : global::java.lang.Object, global::java.io.Serializable.__Interface
   {
-    // The linkbase documents (Documents2) and the -import flag (IsImport) under the names
-    // ArcsValidator uses.
-    public virtual global::java.util.List GetSchemas() { return Documents2(); }
-
-    public virtual bool IsValidateRegistered() { return IsImport(); }
-
-    // The schema documents (Candidates2), the linkbase documents (Documents2) and the -import flag
-    // under the names XsdElementValidator uses.
-    public virtual global::java.util.List getElementList() { return Candidates2(); }
-
-    public virtual global::java.util.List getConceptList() { return Documents2(); }
-
-    public virtual bool shouldValidateStandardCollection() { return IsImport(); }
-
     private global::java.util.List documents;
     private global::java.util.List groups;
     private global::java.util.Hashtable lookup;
@@ -105,7 +91,7 @@ namespace synobex.xbrl.validator.dao
       complete = b;
     }
     
-    public virtual global::java.util.List Candidates2()
+    public virtual global::java.util.List SchemaDocuments()
     {
       return candidates;
     }
@@ -115,12 +101,12 @@ namespace synobex.xbrl.validator.dao
       return context;
     }
     
-    public virtual string SchemaName2()
+    public virtual string InputDirectory()
     {
       return schemaName;
     }
 
-    public virtual global::java.util.List Documents2()
+    public virtual global::java.util.List LinkbaseDocuments()
     {
       return documents;
     }
@@ -305,8 +291,8 @@ namespace synobex.xbrl.validator.dao
     }
     
     /// <summary>
-    /// Drops the context and empties and nulls documents and candidates; after this, Documents2 and
-    /// Candidates2 return null and LoadDocument fails on this instance.
+    /// Drops the context and empties and nulls documents and candidates; after this, LinkbaseDocuments and
+    /// SchemaDocuments return null and LoadDocument fails on this instance.
     /// </summary>
     public virtual void Release()
     {
@@ -318,7 +304,7 @@ namespace synobex.xbrl.validator.dao
     }
     
     /// <summary>
-    /// Empties and nulls the lookup table, so a later Lookup2 returns null.
+    /// Empties and nulls the lookup table, so a later Errors returns null.
     /// </summary>
     public virtual void ClearLookup()
     {
@@ -326,7 +312,7 @@ namespace synobex.xbrl.validator.dao
       lookup = null;
     }
     
-    public virtual global::java.util.Hashtable Lookup2()
+    public virtual global::java.util.Hashtable Errors()
     {
       return lookup;
     }
@@ -336,7 +322,7 @@ namespace synobex.xbrl.validator.dao
       return batches;
     }
     
-    public virtual void SchemaName2(string str)
+    public virtual void InputDirectory(string str)
     {
       schemaName = str;
     }
@@ -402,8 +388,8 @@ namespace synobex.xbrl.validator.dao
       global::java.util.ArrayList arList = new global::java.util.ArrayList();
       // Reads from the dao argument, not from this instance, so a call may work on another
       // object's lists.
-      global::java.util.List list = dao.Candidates2();
-      global::java.util.List arList1 = dao.Documents2();
+      global::java.util.List list = dao.SchemaDocuments();
+      global::java.util.List arList1 = dao.LinkbaseDocuments();
       // A set, so a name reached by several routes is matched only once.
       global::java.util.HashSet hashSet = new global::java.util.HashSet();
       global::synobex.xbrl.validator.dao.ConceptDefinition definition = new global::synobex.xbrl.validator.dao.ConceptDefinition();
@@ -479,15 +465,15 @@ namespace synobex.xbrl.validator.dao
         logger.log((global::org.apache.log4j.Priority) global::org.apache.log4j.Level.ERROR, (object) "Error in loadDocument method of LocalDAO:", exception);
       }
       i = 0;
-      for (; i < dao.Documents2().size(); i++)
+      for (; i < dao.LinkbaseDocuments().size(); i++)
       {
         try
         {
           // A definition counts only when its first parent's element name contains "definition"; one
           // with no parents is skipped.
-          if (((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().size() > 0 && global::java.lang.String.instancehelper_contains(((global::synobex.xbrl.validator.dao.ExtendedLink) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetParents().@get(0)).GetElementName(), (global::java.lang.CharSequence) "definition"))
+          if (((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.LinkbaseDocuments().@get(i)).GetParents().size() > 0 && global::java.lang.String.instancehelper_contains(((global::synobex.xbrl.validator.dao.ExtendedLink) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.LinkbaseDocuments().@get(i)).GetParents().@get(0)).GetElementName(), (global::java.lang.CharSequence) "definition"))
           {
-            hashSet.add((object) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.Documents2().@get(i)).GetKey());
+            hashSet.add((object) ((global::synobex.xbrl.validator.dao.ConceptDefinition) dao.LinkbaseDocuments().@get(i)).GetKey());
           }
         }
         catch (global::System.Exception ex)

@@ -68,8 +68,8 @@ namespace synobex.xbrl.validator.datamodel
 			DiscoverFiles.log.log(Level.INFO, "Entering loadiXBRL method, of DiscoverFiles");
 			this.dafXBRL = new LocalDao();
 			DiscoverFiles.setPath(inXBRL, this.dafXBRL);
-			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Lookup2());
-			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Lookup2());
+			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Errors());
+			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Errors());
 			string message;
 			if (inXBRL.Contains("/"))
 			{
@@ -99,7 +99,7 @@ namespace synobex.xbrl.validator.datamodel
 				else if (fileType.Equals("xsd"))
 				{
 					this.processedFiles.add(FileStructure.GetFileName(inXBRL).ToLower());
-					this.dafXBRL.Candidates2().add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
+					this.dafXBRL.SchemaDocuments().add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
 					this.loadLinkbase();
 					this.loadImport();
 					this.loadInclude();
@@ -125,8 +125,8 @@ namespace synobex.xbrl.validator.datamodel
 			DiscoverFiles.log.log(Level.INFO, "Entering load method, of DiscoverFiles");
 			this.dafXBRL = new LocalDao();
 			DiscoverFiles.setPath(inXBRL, this.dafXBRL);
-			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Lookup2());
-			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Lookup2());
+			this.dmty = ErrorModel.AddErrorType("FRIS", this.dafXBRL.Errors());
+			this.dmtyFrta = ErrorModel.AddErrorType("FRTA", this.dafXBRL.Errors());
 			string message;
 			if (inXBRL.Contains("/"))
 			{
@@ -156,7 +156,7 @@ namespace synobex.xbrl.validator.datamodel
 				else if (fileType.Equals("xsd"))
 				{
 					this.processedFiles.add(FileStructure.GetFileName(inXBRL).ToLower());
-					this.dafXBRL.Candidates2().add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
+					this.dafXBRL.SchemaDocuments().add(this.pdm.CreateTaxonomyModelFromXQuery(xQItem, inXBRL, this.dafXBRL));
 					this.loadLinkbase();
 					this.loadImport();
 					this.loadInclude();
@@ -195,11 +195,11 @@ namespace synobex.xbrl.validator.datamodel
 			DiscoverFiles.log.log(Level.INFO, "Entering setPath method, of DiscoverFiles");
 			if (inFileName.Contains("\\"))
 			{
-				dmXBRL.SchemaName2(inFileName.Substring(0, inFileName.LastIndexOf('\\') + 1));
+				dmXBRL.InputDirectory(inFileName.Substring(0, inFileName.LastIndexOf('\\') + 1));
 			}
 			else if (inFileName.Contains("/"))
 			{
-				dmXBRL.SchemaName2(inFileName.Substring(0, inFileName.LastIndexOf('/') + 1));
+				dmXBRL.InputDirectory(inFileName.Substring(0, inFileName.LastIndexOf('/') + 1));
 			}
 			else
 			{
@@ -279,7 +279,7 @@ namespace synobex.xbrl.validator.datamodel
 		private void loadPreSchema(List inSchemaList, string inFileName)
 		{
 			DiscoverFiles.log.log(Level.INFO, "Entering loadPreSchema method, of DiscoverFiles");
-			HashMap hashMap = ErrorModel.AddErrorType("USGAAP", this.dafXBRL.Lookup2());
+			HashMap hashMap = ErrorModel.AddErrorType("USGAAP", this.dafXBRL.Errors());
 			TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(inFileName), hashMap);
 			string text = null;
 			try
@@ -306,7 +306,7 @@ namespace synobex.xbrl.validator.datamodel
 					}
 					else
 					{
-						text = this.dafXBRL.SchemaName2();
+						text = this.dafXBRL.InputDirectory();
 					}
 					if (schemaRef.Label != null)
 					{
@@ -338,10 +338,10 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							document.Key(filePath);
 						}
-						if (!this.dafXBRL.Candidates2().contains(document))
+						if (!this.dafXBRL.SchemaDocuments().contains(document))
 						{
 							this.processedFiles.add(FileStructure.GetFileName(filePath).ToLower());
-							this.dafXBRL.Candidates2().add(this.pdm.CreateTaxonomyModel(filePath, this.dafXBRL, text));
+							this.dafXBRL.SchemaDocuments().add(this.pdm.CreateTaxonomyModel(filePath, this.dafXBRL, text));
 						}
 					}
 					else
@@ -353,7 +353,7 @@ namespace synobex.xbrl.validator.datamodel
 			catch (Exception ex)
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadPreSchema method of DiscoverFiles:", ex);
-				HashMap hashMap2 = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
+				HashMap hashMap2 = ErrorModel.AddErrorType("Schema", this.dafXBRL.Errors());
 				TreeMap entryLine2 = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(inFileName), hashMap2);
 				ErrorModel.AddErrorCode("invalid_file", entryLine2, StringEscapeUtils.escapeHtml(inFileName));
 			}
@@ -448,7 +448,7 @@ namespace synobex.xbrl.validator.datamodel
 							if (SharedDAO.getSharedHash().containsKey(text))
 							{
 								Document document = (Document)SharedDAO.getSharedHash().get(text);
-								this.dafXBRL.Candidates2().add(document);
+								this.dafXBRL.SchemaDocuments().add(document);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 								this.loadIncludeSchema(document.Roles, document.Title);
 							}
@@ -461,7 +461,7 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else if (text3.Equals("NULL"))
 								{
-									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2());
+									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.InputDirectory());
 								}
 								if (!text3.Equals("NULL"))
 								{
@@ -488,10 +488,10 @@ namespace synobex.xbrl.validator.datamodel
 									{
 										key.Key(text);
 									}
-									if (!this.dafXBRL.Candidates2().contains(key))
+									if (!this.dafXBRL.SchemaDocuments().contains(key))
 									{
 										Document document = this.pdm.CreateTaxonomyModel(text3.Split('|')[0], this.dafXBRL, defaultPath);
-										this.dafXBRL.Candidates2().add(document);
+										this.dafXBRL.SchemaDocuments().add(document);
 										this.loadImportLinkbase(document.Links, document.Title);
 										this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 										this.loadIncludeSchema(document.Roles, document.Title);
@@ -510,7 +510,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadIncludeSchema method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Errors());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -530,7 +530,7 @@ namespace synobex.xbrl.validator.datamodel
 					for (int i = 0; i < this.dafXBRL.Context().getSchemaList().size(); i++)
 					{
 						text = ((LinkArc)this.dafXBRL.Context().getSchemaList().get(i)).Href();
-						text = DiscoverFiles.FindFile(text, this.dafXBRL.SchemaName2());
+						text = DiscoverFiles.FindFile(text, this.dafXBRL.InputDirectory());
 						if (!text.Equals("NULL"))
 						{
 							arrayList.add(text);
@@ -541,9 +541,9 @@ namespace synobex.xbrl.validator.datamodel
 						}
 					}
 				}
-				for (int j = 0; j < this.dafXBRL.Candidates2().size(); j++)
+				for (int j = 0; j < this.dafXBRL.SchemaDocuments().size(); j++)
 				{
-					Document document = (Document)this.dafXBRL.Candidates2().get(j);
+					Document document = (Document)this.dafXBRL.SchemaDocuments().get(j);
 					for (int k = 0; k < document.Links.size(); k++)
 					{
 						LinkArc linkArc = (LinkArc)document.Links.get(k);
@@ -582,10 +582,10 @@ namespace synobex.xbrl.validator.datamodel
 							text = text.Split('|')[0];
 							this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 							linkbaseKey.SetKey(text.Substring(text.LastIndexOf('/') + 1));
-							if (!this.dafXBRL.Documents2().contains(linkbaseKey))
+							if (!this.dafXBRL.LinkbaseDocuments().contains(linkbaseKey))
 							{
 								ConceptDefinition value = this.pdm.CreateSchemaModel(text.Split('|')[0], this.dafXBRL, defaultPath);
-								this.dafXBRL.Documents2().add(value);
+								this.dafXBRL.LinkbaseDocuments().add(value);
 							}
 						}
 						else
@@ -598,10 +598,10 @@ namespace synobex.xbrl.validator.datamodel
 				{
 					text = (string)arrayList.get(l);
 					this.processedFiles.add(FileStructure.GetFileName(text.Split('|')[0]).ToLower());
-					if (!this.dafXBRL.Documents2().contains(linkbaseKey))
+					if (!this.dafXBRL.LinkbaseDocuments().contains(linkbaseKey))
 					{
 						ConceptDefinition value2 = this.pdm.CreateSchemaModel(text.Split('|')[0], this.dafXBRL, text.Split('|')[1]);
-						this.dafXBRL.Documents2().add(value2);
+						this.dafXBRL.LinkbaseDocuments().add(value2);
 					}
 				}
 			}
@@ -609,7 +609,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadLinkbase method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Errors());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -631,7 +631,7 @@ namespace synobex.xbrl.validator.datamodel
 						if (SharedDAO.getSharedHash().containsKey(text))
 						{
 							ConceptDefinition conceptDefinition = (ConceptDefinition)SharedDAO.getSharedHash().get(text);
-							this.dafXBRL.Documents2().add(conceptDefinition);
+							this.dafXBRL.LinkbaseDocuments().add(conceptDefinition);
 							this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 						}
 						else
@@ -643,7 +643,7 @@ namespace synobex.xbrl.validator.datamodel
 							}
 							else if (text3.Equals("NULL"))
 							{
-								text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2());
+								text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.InputDirectory());
 							}
 							if (!text3.Equals("NULL"))
 							{
@@ -657,7 +657,7 @@ namespace synobex.xbrl.validator.datamodel
 									defaultPath = DiscoverFiles.GetDirectory(text3.Split('|')[0]);
 								}
 								ConceptDefinition conceptDefinition = this.pdm.CreateSchemaModel(text3.Split('|')[0], this.dafXBRL, defaultPath);
-								this.dafXBRL.Documents2().add(conceptDefinition);
+								this.dafXBRL.LinkbaseDocuments().add(conceptDefinition);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 							}
 							else
@@ -672,7 +672,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadImportLinkbase method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Errors());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -702,9 +702,9 @@ namespace synobex.xbrl.validator.datamodel
 		private void loadImport()
 		{
 			DiscoverFiles.log.log(Level.INFO, "Entering loadImport method, of DiscoverFiles");
-			for (int i = 0; i < this.dafXBRL.Candidates2().size(); i++)
+			for (int i = 0; i < this.dafXBRL.SchemaDocuments().size(); i++)
 			{
-				Document document = (Document)this.dafXBRL.Candidates2().get(i);
+				Document document = (Document)this.dafXBRL.SchemaDocuments().get(i);
 				this.loadImportSchema(document.Namespaces, document.Title);
 				this.loadImportLinkbase(document.Links, document.Title);
 			}
@@ -784,7 +784,7 @@ namespace synobex.xbrl.validator.datamodel
 							if (SharedDAO.getSharedHash().containsKey(text))
 							{
 								Document document = (Document)SharedDAO.getSharedHash().get(text);
-								this.dafXBRL.Candidates2().add(document);
+								this.dafXBRL.SchemaDocuments().add(document);
 								this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 								this.loadImportSchema(document.Namespaces, document.Title);
 							}
@@ -797,7 +797,7 @@ namespace synobex.xbrl.validator.datamodel
 								}
 								else if (text3.Equals("NULL"))
 								{
-									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.SchemaName2());
+									text3 = DiscoverFiles.FindFile(text2, this.dafXBRL.InputDirectory());
 								}
 								if (!text3.Equals("NULL"))
 								{
@@ -823,10 +823,10 @@ namespace synobex.xbrl.validator.datamodel
 									{
 										key.Key(text);
 									}
-									if (!this.dafXBRL.Candidates2().contains(key))
+									if (!this.dafXBRL.SchemaDocuments().contains(key))
 									{
 										Document document = this.pdm.CreateTaxonomyModel(text3.Split('|')[0], this.dafXBRL, defaultPath);
-										this.dafXBRL.Candidates2().add(document);
+										this.dafXBRL.SchemaDocuments().add(document);
 										this.loadImportLinkbase(document.Links, document.Title);
 										this.processedFiles.add(FileStructure.GetFileName(text).ToLower());
 										this.loadImportSchema(document.Namespaces, document.Title);
@@ -845,7 +845,7 @@ namespace synobex.xbrl.validator.datamodel
 			{
 				DiscoverFiles.log.log(Level.ERROR, "Error in loadImportSchema method of DiscoverFiles:", ex);
 				ex.printStackTrace();
-				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Lookup2());
+				HashMap hashMap = ErrorModel.AddErrorType("Schema", this.dafXBRL.Errors());
 				TreeMap entryLine = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text), hashMap);
 				ErrorModel.AddErrorCode("invalid_file", entryLine, StringEscapeUtils.escapeHtml(ex.getMessage()));
 			}
@@ -855,9 +855,9 @@ namespace synobex.xbrl.validator.datamodel
 		private void loadInclude()
 		{
 			DiscoverFiles.log.log(Level.INFO, "Entering loadInclude method, of DiscoverFiles");
-			for (int i = 0; i < this.dafXBRL.Candidates2().size(); i++)
+			for (int i = 0; i < this.dafXBRL.SchemaDocuments().size(); i++)
 			{
-				Document document = (Document)this.dafXBRL.Candidates2().get(i);
+				Document document = (Document)this.dafXBRL.SchemaDocuments().get(i);
 				this.loadIncludeSchema(document.Roles, document.Title);
 			}
 			DiscoverFiles.log.log(Level.INFO, "Exiting loadInclude method, of DiscoverFiles");

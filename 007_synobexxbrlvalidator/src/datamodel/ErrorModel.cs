@@ -111,7 +111,7 @@ namespace synobex.xbrl.validator.datamodel
             {
                 errorXML = new java.lang.StringBuilder();
                 errorXML.append("<?xml version='1.0' encoding='utf-8'?><ErrorDetail>");
-                java.util.Hashtable file_line_error = instance.Lookup2();
+                java.util.Hashtable file_line_error = instance.Errors();
                 java.util.Iterator keyIterator = file_line_error.keySet().iterator();
                 int FRTAerrorCount = 0;
                 while (keyIterator.hasNext())
@@ -131,7 +131,7 @@ namespace synobex.xbrl.validator.datamodel
                 {
                     if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsFris() == true)
                     {
-                        java.util.HashMap errorType = AddErrorType("FRIS", instance.Lookup2());
+                        java.util.HashMap errorType = AddErrorType("FRIS", instance.Errors());
                         java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().GetFileName()), errorType);
                         AddErrorCode("fris_2.1.2", writeTreeMap, "");
                         instance.Depth2++;
@@ -142,7 +142,7 @@ namespace synobex.xbrl.validator.datamodel
                     s_logger.log(org.apache.log4j.Level.ERROR, "Error in getErrorXml method of ErrorModel:", ex);
                 }
 
-                file_line_error = instance.Lookup2();
+                file_line_error = instance.Errors();
                 keyIterator = file_line_error.keySet().iterator();
                 while (keyIterator.hasNext())
                 {
@@ -287,7 +287,7 @@ namespace synobex.xbrl.validator.datamodel
                 }
                 java.io.FileOutputStream fostream = new java.io.FileOutputStream(newErrorFile);
                 fostream.write(ToBytes("<?xml version='1.0' encoding='utf-8'?><ErrorDetail>"));
-                java.util.Hashtable file_line_error = instance.Lookup2();
+                java.util.Hashtable file_line_error = instance.Errors();
                 java.util.Iterator keyIterator = file_line_error.keySet().iterator();
                 while (keyIterator.hasNext())
                 {
@@ -387,7 +387,7 @@ namespace synobex.xbrl.validator.datamodel
                 java.io.FileOutputStream fostream = new java.io.FileOutputStream(newErrorfile);
                 fostream.write(ToBytes("<?xml version='1.0' encoding='utf-8'?>"));
                 fostream.write(ToBytes("<ErrorDetail>"));
-                java.util.Hashtable file_line_error = instance.Lookup2();
+                java.util.Hashtable file_line_error = instance.Errors();
                 java.util.Iterator keyIterator = file_line_error.keySet().iterator();
                 int FRTAerrorCount = 0;
                 while (keyIterator.hasNext())
@@ -407,7 +407,7 @@ namespace synobex.xbrl.validator.datamodel
                 {
                     if (instance.Context() != null && FRTAerrorCount != 0 && instance.IsFris() == true)
                     {
-                        java.util.HashMap errorType = AddErrorType("FRIS", instance.Lookup2());
+                        java.util.HashMap errorType = AddErrorType("FRIS", instance.Errors());
                         java.util.TreeMap writeTreeMap = AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(instance.Context().GetFileName()), errorType);
                         AddErrorCode("fris_2.1.2", writeTreeMap, "");
                         instance.Depth2++;
@@ -418,7 +418,7 @@ namespace synobex.xbrl.validator.datamodel
                     s_logger.log(org.apache.log4j.Level.ERROR, "Error in createErrorFile method of ErrorModel:", ex);
                 }
 
-                file_line_error = instance.Lookup2();
+                file_line_error = instance.Errors();
                 keyIterator = file_line_error.keySet().iterator();
                 while (keyIterator.hasNext())
                 {
@@ -555,7 +555,7 @@ namespace synobex.xbrl.validator.datamodel
                 java.io.FileOutputStream fostream = new java.io.FileOutputStream(newErrorfile);
                 fostream.write(ToBytes("<?xml version='1.0' encoding='utf-8'?>"));
                 fostream.write(ToBytes("<ErrorDetail>"));
-                java.util.Hashtable file_line_error = instance.Lookup2();
+                java.util.Hashtable file_line_error = instance.Errors();
                 java.util.Iterator keyIterator = file_line_error.keySet().iterator();
                 while (keyIterator.hasNext())
                 {
@@ -679,7 +679,7 @@ namespace synobex.xbrl.validator.datamodel
             java.io.FileReader fr = null;
             try
             {
-                fr = new java.io.FileReader(instance.SchemaName2() + "Error.xml");
+                fr = new java.io.FileReader(instance.InputDirectory() + "Error.xml");
                 br = new java.io.BufferedReader(fr);
                 string currentLine;
                 while ((currentLine = br.readLine()) != null)

@@ -361,12 +361,12 @@ namespace synobex.xbrl.validator.datamodel
                             {
                                 Document schema = new Document();
                                 // The key is the file name after the last '/'. Document equality
-                                // in Candidates2 decides whether the schema has already been
+                                // in SchemaDocuments decides whether the schema has already been
                                 // discovered.
                                 schema.Key(schemaLocations[index].Substring(schemaLocations[index].LastIndexOf('/') + 1));
-                                if (!dao.Candidates2().contains(schema))
+                                if (!dao.SchemaDocuments().contains(schema))
                                 {
-                                    DiscoverFiles.ReadSchemaFile(schemaLocations[index], dao.SchemaName2(), dao);
+                                    DiscoverFiles.ReadSchemaFile(schemaLocations[index], dao.InputDirectory(), dao);
                                 }
                             }
                         }
@@ -493,7 +493,7 @@ namespace synobex.xbrl.validator.datamodel
                             linkbase.SetKey(fileName);
                             // A file is loaded only if neither the schema list nor the linkbase
                             // list already holds an entry with the same file name.
-                            if (!dao.Candidates2().contains(schema) && !dao.Documents2().contains(linkbase))
+                            if (!dao.SchemaDocuments().contains(schema) && !dao.LinkbaseDocuments().contains(linkbase))
                             {
                                 try
                                 {
@@ -503,17 +503,17 @@ namespace synobex.xbrl.validator.datamodel
                                     // java.lang.String.valueOf turns a null part into "null".
                                     string root = dao.Context() != null
                                         ? java.lang.String.valueOf((object)dao.Context().Path2())
-                                        : java.lang.String.valueOf((object)dao.SchemaName2());
+                                        : java.lang.String.valueOf((object)dao.InputDirectory());
                                     string basePath = root + java.lang.String.valueOf((object)context.Encoding2()) + java.lang.String.valueOf((object)arc.Label);
                                     // Only ".xsd" and ".xml" endings are loaded. Other hrefs are
                                     // kept in the returned list but not read.
                                     if (fileName.EndsWith(".xsd", StringComparison.Ordinal))
                                     {
-                                        dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(href, basePath, dao));
+                                        dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(href, basePath, dao));
                                     }
                                     else if (fileName.EndsWith(".xml", StringComparison.Ordinal))
                                     {
-                                        dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(href, basePath, dao));
+                                        dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(href, basePath, dao));
                                     }
                                 }
                                 catch (XQException ex)
@@ -1236,7 +1236,7 @@ namespace synobex.xbrl.validator.datamodel
             logger.log(Level.INFO, "Entering getSubGrp method, of InstanceModel");
             ConceptItem probe = new ConceptItem();
             probe.SetName(name.Substring(name.IndexOf(':') + 1));
-            java.util.List documents = dao.Candidates2();
+            java.util.List documents = dao.SchemaDocuments();
             for (int m = 0; m < documents.size(); m++)
             {
                 Document document = (Document)documents.get(m);
@@ -1650,7 +1650,7 @@ namespace synobex.xbrl.validator.datamodel
             catch (Exception)
             {
             }
-            java.util.List documents = dao.Candidates2();
+            java.util.List documents = dao.SchemaDocuments();
             try
             {
                 for (int index = 0; index < documents.size(); index++)
@@ -1797,7 +1797,7 @@ namespace synobex.xbrl.validator.datamodel
 
         private ConceptItem GetConcept(string name, LocalDao dao)
         {
-            java.util.List documents = dao.Candidates2();
+            java.util.List documents = dao.SchemaDocuments();
             ConceptItem probe = new ConceptItem();
             if (name.Contains(":"))
             {

@@ -343,7 +343,7 @@ namespace synobex.xbrl.validator.datamodel
 								global::System.String TEMP_FILE_URL_STRING = arcroleRef.Href().Substring(0, arcroleRef.Href().IndexOf("#"));
 								global::System.String FILE_NAME = (TEMP_FILE_URL_STRING.Contains("/") ? TEMP_FILE_URL_STRING.Substring(TEMP_FILE_URL_STRING.LastIndexOf("/") + 1) : TEMP_FILE_URL_STRING);
 								document.Key(FILE_NAME);
-								if (!dao.Candidates2().contains(document) && !dao.Documents2().contains(definition))
+								if (!dao.SchemaDocuments().contains(document) && !dao.LinkbaseDocuments().contains(definition))
 								{
 									try
 									{
@@ -355,22 +355,22 @@ namespace synobex.xbrl.validator.datamodel
 											// plus source, and any other file against title alone.
 											if (file.IsFrozen())
 											{
-												dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
+												dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
 											}
 											else
 											{
-												dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
+												dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
 											}
 										}
 										else if (FILE_NAME.EndsWith(".xml"))
 										{
 											if (file.IsFrozen())
 											{
-												dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
+												dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle() + file.GetSource(), dao));
 											}
 											else
 											{
-												dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
+												dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(TEMP_FILE_URL_STRING, file.GetTitle(), dao));
 											}
 										}
 									}

@@ -409,7 +409,7 @@ namespace synobex.xbrl.validator.datamodel
 				lookupDefinition.SetKey(fileName);
 				// Each schema or linkbase is loaded at most once; a file name already held as a
 				// candidate schema or as a linkbase is not read again.
-				if (!localDao.Candidates2().contains(document) && !localDao.Documents2().contains(lookupDefinition))
+				if (!localDao.SchemaDocuments().contains(document) && !localDao.LinkbaseDocuments().contains(lookupDefinition))
 				{
 					try
 					{
@@ -419,11 +419,11 @@ namespace synobex.xbrl.validator.datamodel
 							// the base directories when the load path is built.
 							if (definition.IsFrozen())
 							{
-								localDao.Candidates2().add(DiscoverFiles.ReadSchemaFile(href, definition.GetTitle() + definition.GetSource() + basePath.Trim() + locator.GetContent().Trim(), localDao));
+								localDao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(href, definition.GetTitle() + definition.GetSource() + basePath.Trim() + locator.GetContent().Trim(), localDao));
 							}
 							else
 							{
-								localDao.Candidates2().add(DiscoverFiles.ReadSchemaFile(href, definition.GetTitle() + basePath.Trim() + locator.GetContent().Trim(), localDao));
+								localDao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(href, definition.GetTitle() + basePath.Trim() + locator.GetContent().Trim(), localDao));
 							}
 							// Name and code are the fragment after '#'. Without a '#' IndexOf
 							// gives -1, so the whole href is used.
@@ -434,7 +434,7 @@ namespace synobex.xbrl.validator.datamodel
 								// If the schema is not among the candidates, indexOf gives -1, get
 								// throws, and the error is logged with no document attached to the
 								// locator.
-								Document loaded = (Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(document));
+								Document loaded = (Document)localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(document));
 								if (loaded.Elements().contains(conceptItem))
 								{
 									locator.SetDocument((ConceptItem)loaded.Elements().get(loaded.Elements().indexOf(conceptItem)));
@@ -449,11 +449,11 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							if (definition.IsFrozen())
 							{
-								localDao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(href, definition.GetTitle() + definition.GetSource() + basePath.Trim() + locator.GetContent().Trim(), localDao));
+								localDao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(href, definition.GetTitle() + definition.GetSource() + basePath.Trim() + locator.GetContent().Trim(), localDao));
 							}
 							else
 							{
-								localDao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(href, definition.GetTitle() + basePath.Trim() + locator.GetContent().Trim(), localDao));
+								localDao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(href, definition.GetTitle() + basePath.Trim() + locator.GetContent().Trim(), localDao));
 							}
 						}
 					}
@@ -471,7 +471,7 @@ namespace synobex.xbrl.validator.datamodel
 					conceptItem.SetCode(locator.GetNamespaceUri().Substring(locator.GetNamespaceUri().IndexOf('#') + 1));
 					try
 					{
-						Document loaded = (Document)localDao.Candidates2().get(localDao.Candidates2().indexOf(document));
+						Document loaded = (Document)localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(document));
 						if (loaded.Elements().contains(conceptItem))
 						{
 							locator.SetDocument((ConceptItem)loaded.Elements().get(loaded.Elements().indexOf(conceptItem)));

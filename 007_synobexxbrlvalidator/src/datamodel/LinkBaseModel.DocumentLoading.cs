@@ -63,18 +63,18 @@ namespace synobex.xbrl.validator.datamodel
                             }
                             if (location.EndsWith(".xsd", StringComparison.Ordinal))
                             {
-                                if (!dao.Candidates2().contains(schemaDocument))
+                                if (!dao.SchemaDocuments().contains(schemaDocument))
                                 {
                                     // A frozen concept has an xml:base on its root, so its title
                                     // plus that base is passed as the directory to resolve the
                                     // location against.
                                     if (concept.IsFrozen())
                                     {
-                                        dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(location, concept.GetTitle() + concept.GetSource(), dao));
+                                        dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(location, concept.GetTitle() + concept.GetSource(), dao));
                                     }
                                     else
                                     {
-                                        dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(location, concept.GetTitle(), dao));
+                                        dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(location, concept.GetTitle(), dao));
                                     }
                                 }
                             }
@@ -83,26 +83,26 @@ namespace synobex.xbrl.validator.datamodel
                                 // The empty check adds the first linkbase without a contains
                                 // lookup. After that, entries are matched by the file-name key
                                 // held in linkbaseConcept.
-                                if (dao.Documents2().isEmpty())
+                                if (dao.LinkbaseDocuments().isEmpty())
                                 {
                                     if (concept.IsFrozen())
                                     {
-                                        dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle() + concept.GetSource(), dao));
+                                        dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle() + concept.GetSource(), dao));
                                     }
                                     else
                                     {
-                                        dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle(), dao));
+                                        dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle(), dao));
                                     }
                                 }
-                                else if (!dao.Documents2().contains(linkbaseConcept))
+                                else if (!dao.LinkbaseDocuments().contains(linkbaseConcept))
                                 {
                                     if (concept.IsFrozen())
                                     {
-                                        dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle() + concept.GetSource(), dao));
+                                        dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle() + concept.GetSource(), dao));
                                     }
                                     else
                                     {
-                                        dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle(), dao));
+                                        dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(location, concept.GetTitle(), dao));
                                     }
                                 }
                             }

@@ -218,7 +218,7 @@ namespace synobex.xbrl.validator.datamodel
 								// A file is loaded only when its name is not already among the
 								// candidates; the check on pendingDefinition uses a fresh, empty
 								// definition, so only that first test depends on the href.
-								if (!dao.Candidates2().contains(document) && !dao.Documents2().contains(pendingDefinition))
+								if (!dao.SchemaDocuments().contains(document) && !dao.LinkbaseDocuments().contains(pendingDefinition))
 								{
 									try
 									{
@@ -232,22 +232,22 @@ namespace synobex.xbrl.validator.datamodel
 											// passed.
 											if (definition.IsFrozen())
 											{
-												dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(path, string.Concat(definition.GetTitle(), definition.GetSource()), dao));
+												dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(path, string.Concat(definition.GetTitle(), definition.GetSource()), dao));
 											}
 											else
 											{
-												dao.Candidates2().add(DiscoverFiles.ReadSchemaFile(path, definition.GetTitle(), dao));
+												dao.SchemaDocuments().add(DiscoverFiles.ReadSchemaFile(path, definition.GetTitle(), dao));
 											}
 										}
 										else if (fileName.EndsWith(".xml"))
 										{
 											if (definition.IsFrozen())
 											{
-												dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(path, string.Concat(definition.GetTitle(), definition.GetSource()), dao));
+												dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(path, string.Concat(definition.GetTitle(), definition.GetSource()), dao));
 											}
 											else
 											{
-												dao.Documents2().add(DiscoverFiles.ReadLinkbaseFile(path, definition.GetTitle(), dao));
+												dao.LinkbaseDocuments().add(DiscoverFiles.ReadLinkbaseFile(path, definition.GetTitle(), dao));
 											}
 										}
 									}

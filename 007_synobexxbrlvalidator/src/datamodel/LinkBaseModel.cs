@@ -43,11 +43,11 @@ namespace synobex.xbrl.validator.datamodel
 		public virtual ConceptDefinition LoadDocument(string text0, LocalDao text1, string text2)
 		{
 			logger.log(Level.INFO, "Entering loadDocument method of LinkBaseModel");
-			parameterMap = ErrorModel.AddErrorType("FRIS", text1.Lookup2());
+			parameterMap = ErrorModel.AddErrorType("FRIS", text1.Errors());
 			TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(text0), parameterMap);
 			// The result of the USGAAP registration is not kept; only the FRIS map is passed to
 			// AddFile.
-			ErrorModel.AddErrorType("USGAAP", text1.Lookup2());
+			ErrorModel.AddErrorType("USGAAP", text1.Errors());
 			text1.Queue.add(text0);
 			XQItem xQItem = XQueryFunctions.getXQItem(text0, treeMap);
 			logger.log(Level.INFO, "Exiting loadDocument method of LinkBaseModel");
@@ -165,7 +165,7 @@ namespace synobex.xbrl.validator.datamodel
 									// holder, then finds the same extended link in it. A miss
 									// gives index -1, the get throws, and the catch below drops
 									// that lookup without a trace.
-									ConceptDefinition text5 = (ConceptDefinition)text2.Documents2().get(text2.Documents2().indexOf(text3));
+									ConceptDefinition text5 = (ConceptDefinition)text2.LinkbaseDocuments().get(text2.LinkbaseDocuments().indexOf(text3));
 									ExtendedLink text6 = (ExtendedLink)text5.GetParents().get(text5.GetParents().indexOf(text1));
 									if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference"))
 									{
@@ -260,7 +260,7 @@ namespace synobex.xbrl.validator.datamodel
 						{
 							try
 							{
-								ConceptDefinition text5 = (ConceptDefinition)text2.Documents2().get(text2.Documents2().indexOf(text3));
+								ConceptDefinition text5 = (ConceptDefinition)text2.LinkbaseDocuments().get(text2.LinkbaseDocuments().indexOf(text3));
 								ExtendedLink text6 = (ExtendedLink)text5.GetParents().get(text5.GetParents().indexOf(text1));
 								if (String.instancehelper_equalsIgnoreCase(arc.GetType(), "http://www.xbrl.org/2003/arcrole/concept-reference"))
 								{

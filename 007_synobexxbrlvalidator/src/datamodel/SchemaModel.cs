@@ -42,7 +42,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Entering loadDocument method , of SchemaModel");
 			// The error type map is rebuilt on each load, and the file's error table is keyed by
 			// the HTML-escaped path so that the path can be shown safely in reports.
-			this.errorTypes = ErrorModel.AddErrorType("FRIS", localDao.Lookup2());
+			this.errorTypes = ErrorModel.AddErrorType("FRIS", localDao.Errors());
 			java.util.TreeMap errorFile = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(path), this.errorTypes);
 			XQItem xqi = XQueryFunctions.getXQItem(path, errorFile);
 			logger.log(org.apache.log4j.Level.INFO, "Exiting loadDocument method , of SchemaModel");

@@ -36,11 +36,11 @@ namespace synobex.xbrl.validator.process
             this.documents = null;
             this.context = null;
             this.validationData = bpvData;
-            this.documents = bpvData.Documents2();
-            this.candidates = bpvData.Candidates2();
+            this.documents = bpvData.LinkbaseDocuments();
+            this.candidates = bpvData.SchemaDocuments();
             this.context = bpvData.Context();
 
-            this.bestPracticeErrors = ErrorModel.AddErrorType("BestPractice", bpvData.Lookup2());
+            this.bestPracticeErrors = ErrorModel.AddErrorType("BestPractice", bpvData.Errors());
         }
 
         public virtual void ValidateBestPractices()

@@ -640,19 +640,19 @@ namespace synobex.xbrl.validator.process
 		}
 
 		/// <summary>
-		/// Sets up one error map per rule set under Lookup2. The validators later fill these maps.
+		/// Sets up one error map per rule set under Errors. The validators later fill these maps.
 		/// </summary>
 		public CommonValidator(LocalDao datamodelDAO)
 		{
-			usGaapErrors = ErrorModel.AddErrorType("USGAAP", datamodelDAO.Lookup2());
-			frisErrors = ErrorModel.AddErrorType("FRIS", datamodelDAO.Lookup2());
-			xbrlErrors = ErrorModel.AddErrorType("XBRL", datamodelDAO.Lookup2());
-			frtaErrors = ErrorModel.AddErrorType("FRTA", datamodelDAO.Lookup2());
-			dimensionErrors = ErrorModel.AddErrorType("Dimension", datamodelDAO.Lookup2());
-			inconsistencyErrors = ErrorModel.AddErrorType("INCONSISTENCY", datamodelDAO.Lookup2());
+			usGaapErrors = ErrorModel.AddErrorType("USGAAP", datamodelDAO.Errors());
+			frisErrors = ErrorModel.AddErrorType("FRIS", datamodelDAO.Errors());
+			xbrlErrors = ErrorModel.AddErrorType("XBRL", datamodelDAO.Errors());
+			frtaErrors = ErrorModel.AddErrorType("FRTA", datamodelDAO.Errors());
+			dimensionErrors = ErrorModel.AddErrorType("Dimension", datamodelDAO.Errors());
+			inconsistencyErrors = ErrorModel.AddErrorType("INCONSISTENCY", datamodelDAO.Errors());
 			dataAccess = datamodelDAO;
-			documents = datamodelDAO.Documents2();
-			candidates = datamodelDAO.Candidates2();
+			documents = datamodelDAO.LinkbaseDocuments();
+			candidates = datamodelDAO.SchemaDocuments();
 			queryContext = datamodelDAO.Context();
 		}
 

@@ -45,11 +45,11 @@ namespace synobex.xbrl.validator.process
 			allDimensionsDefaulted = false;
 			dao = k;
 			logger.log(Level.INFO, "Entering Constructor method for DimensionValidator");
-			candidates = k.Candidates2();
+			candidates = k.SchemaDocuments();
 			groups = k.Groups();
-			documents = k.Documents2();
+			documents = k.LinkbaseDocuments();
 			queryContext = k.Context();
-			errorMap = ErrorModel.AddErrorType("Dimension", k.Lookup2());
+			errorMap = ErrorModel.AddErrorType("Dimension", k.Errors());
 			logger.log(Level.INFO, "Exiting Constructor method for DimensionValidator");
 		}
 
@@ -58,7 +58,7 @@ namespace synobex.xbrl.validator.process
 			logger.log(Level.INFO, "Entering startValidation method of DimensionValidator.");
 			// A null entry in the document list would break the validators that run next, so it is
 			// removed first.
-			dao.Documents2().remove((object)null);
+			dao.LinkbaseDocuments().remove((object)null);
 			// With -instance, only the context and fact checks run. Arc and schema checks run only
 			// without it and while IsIxbrl is false.
 			if (dao.IsInstance())
@@ -537,7 +537,7 @@ namespace synobex.xbrl.validator.process
 		private int CheckDimensionType(string k)
 		{
 			logger.log(Level.INFO, "Entering chkDimensionType method which takes String as parameter,of InsElementValidator");
-			List list = dao.Candidates2();
+			List list = dao.SchemaDocuments();
 			string text = k.Contains(":")
 				? k.Substring(k.IndexOf(':') + 1)
 				: k.Contains("_")

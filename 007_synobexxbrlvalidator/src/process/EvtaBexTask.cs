@@ -18,7 +18,7 @@ namespace synobex.xbrl.validator.process
         {
             this.validationData = validationData;
             this.context = validationData.Context();
-            this.errorTypes = ErrorModel.AddErrorType("VELDALIX", validationData.Lookup2());
+            this.errorTypes = ErrorModel.AddErrorType("VELDALIX", validationData.Errors());
         }
 
         public virtual void run()
@@ -27,7 +27,7 @@ namespace synobex.xbrl.validator.process
             {
                 // There is no separator in the join: "abc" and "def.xml" give "abcdef.xml". A null
                 // context throws here and ends up in the catch below.
-                string objVELDALIX = validationData.SchemaName2() + context.Name();
+                string objVELDALIX = validationData.InputDirectory() + context.Name();
                 VeldalixFormValidator.RunValidation(objVELDALIX, errorTypes, validationData);
             }
             catch (System.Exception ex)

@@ -30,10 +30,10 @@ namespace synobex.xbrl.validator.process
             this.validationData = fv;
             log.log(Level.INFO, "Entering constructor method of FRTAValidator.");
 
-            this.candidates = fv.Candidates2();
-            this.documents = fv.Documents2();
-            this.frtaErrors = (ErrorModel.AddErrorType("FRTA", fv.Lookup2()));
-            this.inconsistencyErrors = (ErrorModel.AddErrorType("Inconsistency", fv.Lookup2()));
+            this.candidates = fv.SchemaDocuments();
+            this.documents = fv.LinkbaseDocuments();
+            this.frtaErrors = (ErrorModel.AddErrorType("FRTA", fv.Errors()));
+            this.inconsistencyErrors = (ErrorModel.AddErrorType("Inconsistency", fv.Errors()));
 
             log.log(Level.INFO, "Exiting constructor method of FRTAValidator.");
         }

@@ -140,7 +140,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
                         schemaDocument.Key(href);
                     }
                 }
-                linkCollections.add(((synobex.xbrl.validator.dao.Document) localDao.Candidates2().get(localDao.Candidates2().indexOf(schemaDocument))).Parent);
+                linkCollections.add(((synobex.xbrl.validator.dao.Document) localDao.SchemaDocuments().get(localDao.SchemaDocuments().indexOf(schemaDocument))).Parent);
             }
             // Even-numbered tokens are namespaces and odd-numbered ones are locations. A namespace
             // that none of the referenced schemas declares is reported with its location. A null
@@ -240,7 +240,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering validateSchemaLocation method of FRISValidator.");
         java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
-        java.util.List documents = localDao.Candidates2();
+        java.util.List documents = localDao.SchemaDocuments();
         synobex.xbrl.validator.dao.ResourceRef taxonomyRef = new synobex.xbrl.validator.dao.ResourceRef();
         for (int refIndex = 0; refIndex < context.SchemaRefs.size(); refIndex++)
         {
@@ -339,7 +339,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
     {
         logger.log(org.apache.log4j.Level.INFO, "Entering chkNameSapcePrefix method of FRISValidator...");
         java.util.List schemaRefs = context.SchemaRefs;
-        java.util.List documents = localDao.Candidates2();
+        java.util.List documents = localDao.SchemaDocuments();
         java.util.TreeMap errors = synobex.xbrl.validator.datamodel.ErrorModel.AddFile(org.apache.commons.lang.StringEscapeUtils.escapeHtml(context.Name()), errorTypes);
         for (int refIndex = 0; refIndex < schemaRefs.size(); refIndex++)
         {
@@ -446,7 +446,7 @@ public class FrisValidator : java.lang.Object, java.lang.Runnable
         this.localDao = localDao;
         logger.log(org.apache.log4j.Level.INFO, "Entering Constructor method for FRISValidator");
         context = localDao.Context();
-        errorTypes = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("FRIS", localDao.Lookup2());
+        errorTypes = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("FRIS", localDao.Errors());
         logger.log(org.apache.log4j.Level.INFO, "Exiting Constructor method for FRISValidator");
     }
 

@@ -285,11 +285,11 @@ namespace synobex.xbrl.validator.process
 		{
 			this.dao = localDao;
 			logger.log(Level.INFO, "Entering constructor method of InconsistencyValidator.");
-			this.candidates = localDao.Candidates2();
-			this.documents = localDao.Documents2();
+			this.candidates = localDao.SchemaDocuments();
+			this.documents = localDao.LinkbaseDocuments();
 			// Every finding of this validator goes under the "INCONSISTENCY" branch made here.
 			// Per-file nodes are added beneath it by ErrorModel.AddFile.
-			this.inconsistencyTree = ErrorModel.AddErrorType("INCONSISTENCY", localDao.Lookup2());
+			this.inconsistencyTree = ErrorModel.AddErrorType("INCONSISTENCY", localDao.Errors());
 			logger.log(Level.INFO, "Exiting constructor method of InconsistencyValidator.");
 		}
 

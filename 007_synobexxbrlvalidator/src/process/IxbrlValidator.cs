@@ -32,13 +32,13 @@ namespace synobex.xbrl.validator.process
             this.resultMap = new HashMap();
 
             this.validationData = validationData;
-            this.candidates = validationData.Candidates2();
+            this.candidates = validationData.SchemaDocuments();
             this.context = validationData.Context();
-            this.documents = validationData.Documents2();
+            this.documents = validationData.LinkbaseDocuments();
             // Both error maps are registered against the shared lookup, so one instance per run is
             // expected.
-            this.ixbrlErrors = ErrorModel.AddErrorType("IXBRL", validationData.Lookup2());
-            this.frisErrors = ErrorModel.AddErrorType("FRIS", validationData.Lookup2());
+            this.ixbrlErrors = ErrorModel.AddErrorType("IXBRL", validationData.Errors());
+            this.frisErrors = ErrorModel.AddErrorType("FRIS", validationData.Errors());
         }
 
         private void startValidation()

@@ -28,10 +28,10 @@ namespace synobex.xbrl.validator.process
         {
             this.hrefURLResults = new java.util.HashMap();
             this.ppOut = ppOut;
-            this.referencedSchemaURIs = ppOut.Candidates2();
+            this.referencedSchemaURIs = ppOut.SchemaDocuments();
             this.schemaRef = ppOut.Context();
-            this.referencedSchemas = ppOut.Documents2();
-            this.tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("USGAAP", ppOut.Lookup2());
+            this.referencedSchemas = ppOut.LinkbaseDocuments();
+            this.tupleMap = synobex.xbrl.validator.datamodel.ErrorModel.AddErrorType("USGAAP", ppOut.Errors());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -202,7 +202,7 @@ namespace synobex.xbrl.validator.process
             }
             synobex.xbrl.validator.dao.ConceptDefinition dTS = new synobex.xbrl.validator.dao.ConceptDefinition();
             dTS.SetKey(urlPath);
-            if (this.ppOut.Documents2().contains(dTS) && ((synobex.xbrl.validator.dao.ConceptDefinition) this.ppOut.Documents2().get(this.ppOut.Documents2().indexOf(dTS))).IsRegistered())
+            if (this.ppOut.LinkbaseDocuments().contains(dTS) && ((synobex.xbrl.validator.dao.ConceptDefinition) this.ppOut.LinkbaseDocuments().get(this.ppOut.LinkbaseDocuments().indexOf(dTS))).IsRegistered())
             {
                 logger.log((org.apache.log4j.Priority) org.apache.log4j.Level.INFO, "Exiting chkfileName method of USGAAPValidator");
                 return 0;

@@ -99,7 +99,7 @@ namespace synobex.xbrl.validator.process
             logger.log(Level.INFO, "Entering getErrors method of Validator.");
             if (document.Batches2().size() > 0)
             {
-                java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                 java.util.TreeMap errorCodes;
                 if (document.Context() != null)
                 {
@@ -107,13 +107,13 @@ namespace synobex.xbrl.validator.process
                 }
                 else
                 {
-                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                 }
                 ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
             }
             // Empty type and file buckets are removed before serialising, so the report lists only
             // entries that have detail.
-            ErrorModel.RemoveEmptyKeys(document.Lookup2());
+            ErrorModel.RemoveEmptyKeys(document.Errors());
             logger.log(Level.INFO, "Exiting getErrors method of Validator.");
             return ErrorModel.GetErrorXml(document);
         }
@@ -284,9 +284,9 @@ namespace synobex.xbrl.validator.process
         {
             try
             {
-                for (int i = 0; i < document.Candidates2().size(); ++i)
+                for (int i = 0; i < document.SchemaDocuments().size(); ++i)
                 {
-                    string key = ((Document)document.Candidates2().get(i)).Key().Replace("-", "");
+                    string key = ((Document)document.SchemaDocuments().get(i)).Key().Replace("-", "");
                     if (UsGaapLabels.Bundle.containsKey(key))
                     {
                         readUSGAAPLabelData(UsGaapLabels.Bundle.getString(key), document);
@@ -300,14 +300,14 @@ namespace synobex.xbrl.validator.process
 
         /// <summary>
         /// Same report preparation as getErrors, but the result is written to a file named from
-        /// SchemaName2 and nothing is returned.
+        /// InputDirectory and nothing is returned.
         /// </summary>
         public virtual void prepareErrorFile(LocalDao document)
         {
             logger.log(Level.INFO, "Entering prepareErrorFile method of Validator.");
             if (document.Batches2().size() > 0)
             {
-                java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                 java.util.TreeMap errorCodes;
                 if (document.Context() != null)
                 {
@@ -315,12 +315,12 @@ namespace synobex.xbrl.validator.process
                 }
                 else
                 {
-                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                    errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                 }
                 ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
             }
-            ErrorModel.RemoveEmptyKeys(document.Lookup2());
-            ErrorModel.CreateErrorFile(document, document.SchemaName2());
+            ErrorModel.RemoveEmptyKeys(document.Errors());
+            ErrorModel.CreateErrorFile(document, document.InputDirectory());
             logger.log(Level.INFO, "Exiting prepareErrorFile method of Validator.");
         }
 
@@ -334,17 +334,17 @@ namespace synobex.xbrl.validator.process
             logger.log(Level.INFO, "Entering prepareErrorFileVELDALIX method of Validator.");
             if (document.Batches2().size() > 0)
             {
-                java.util.TreeMap errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Context().GetFileName()), ErrorModel.AddErrorType("XBRL", document.Lookup2()));
+                java.util.TreeMap errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(document.Context().GetFileName()), ErrorModel.AddErrorType("XBRL", document.Errors()));
                 ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
             }
-            ErrorModel.RemoveEmptyKeys(document.Lookup2());
+            ErrorModel.RemoveEmptyKeys(document.Errors());
             if (document.Context() != null)
             {
-                ErrorModel.CreateNamedErrorFile(document, document.SchemaName2(), document.Context().GetFileName());
+                ErrorModel.CreateNamedErrorFile(document, document.InputDirectory(), document.Context().GetFileName());
             }
             else
             {
-                ErrorModel.CreateNamedErrorFile(document, document.SchemaName2(), "");
+                ErrorModel.CreateNamedErrorFile(document, document.InputDirectory(), "");
             }
             logger.log(Level.INFO, "Exiting prepareErrorFileVELDALIX method of Validator.");
         }
@@ -390,7 +390,7 @@ namespace synobex.xbrl.validator.process
         /// </summary>
         private void removeProhibitedRelationship(java.util.List links, LocalDao document)
         {
-            java.util.HashMap errorFiles = ErrorModel.AddErrorType("Schema", document.Lookup2());
+            java.util.HashMap errorFiles = ErrorModel.AddErrorType("Schema", document.Errors());
             for (int i = 0; i < links.size(); ++i)
             {
                 java.util.ArrayList removedArcs = new java.util.ArrayList();
@@ -753,7 +753,7 @@ namespace synobex.xbrl.validator.process
                 try
                 {
                     document = new LocalDao();
-                    document.SchemaName2(directory);
+                    document.InputDirectory(directory);
                     // This schema check uses the raw first argument, not the parsed path.
                     // IsComplete() set afterwards means the outcome was already written, and that
                     // file is read back at the else branch below.
@@ -779,7 +779,7 @@ namespace synobex.xbrl.validator.process
                                 if (document.Batches2().size() > 0)
                                 {
                                     missingFiles = true;
-                                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                                     java.util.TreeMap errorCodes;
                                     if (document.Context() != null)
                                     {
@@ -787,10 +787,10 @@ namespace synobex.xbrl.validator.process
                                     }
                                     else
                                     {
-                                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                                     }
                                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
+                                    ErrorModel.RemoveEmptyKeys(document.Errors());
                                     errors = this.getErrors(document);
                                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                                 }
@@ -799,7 +799,7 @@ namespace synobex.xbrl.validator.process
                                 if (!missingFiles)
                                 {
                                     document.Mode(path);
-                                    java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Lookup2());
+                                    java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Errors());
                                     java.util.TreeMap xhtmlCodes = ErrorModel.AddFile(fileName, xhtmlFiles);
                                     XhtmlValidator.StartXhtmlValidation(path, document, xhtmlCodes);
                                     if (xhtmlCodes.isEmpty())
@@ -834,13 +834,13 @@ namespace synobex.xbrl.validator.process
                     document = new LocalDao();
                     if (path.Contains("/"))
                     {
-                        document.SchemaName2(path.Substring(0, path.LastIndexOf('/')));
+                        document.InputDirectory(path.Substring(0, path.LastIndexOf('/')));
                     }
                     else if (path.Contains("\\"))
                     {
-                        document.SchemaName2(path.Substring(0, path.LastIndexOf('\\')));
+                        document.InputDirectory(path.Substring(0, path.LastIndexOf('\\')));
                     }
-                    java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Lookup2());
+                    java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Errors());
                     java.util.TreeMap xhtmlCodes = ErrorModel.AddFile(fileName, xhtmlFiles);
                     try
                     {
@@ -897,7 +897,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -905,11 +905,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                 }
             }
@@ -986,7 +986,7 @@ namespace synobex.xbrl.validator.process
                         if (document.Batches2().size() > 0)
                         {
                             missingFiles = true;
-                            java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                            java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                             java.util.TreeMap errorCodes;
                             if (document.Context() != null)
                             {
@@ -994,11 +994,11 @@ namespace synobex.xbrl.validator.process
                             }
                             else
                             {
-                                errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                                errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                             }
                             ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                            ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                            ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                            ErrorModel.RemoveEmptyKeys(document.Errors());
+                            ErrorModel.CreateErrorFile(document, document.InputDirectory());
                             java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                         }
                     }
@@ -1009,7 +1009,7 @@ namespace synobex.xbrl.validator.process
                     if (!missingFiles)
                     {
                         document.Mode(path);
-                        java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Lookup2());
+                        java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Errors());
                         java.util.TreeMap xhtmlCodes = ErrorModel.AddFile(fileName, xhtmlFiles);
                         XhtmlValidator.StartXhtmlValidation(path, document, xhtmlCodes);
                         if (xhtmlCodes.isEmpty())
@@ -1024,13 +1024,13 @@ namespace synobex.xbrl.validator.process
                     document = new LocalDao();
                     if (path.Contains("/"))
                     {
-                        document.SchemaName2(path.Substring(0, path.LastIndexOf('/')));
+                        document.InputDirectory(path.Substring(0, path.LastIndexOf('/')));
                     }
                     else if (path.Contains("\\"))
                     {
-                        document.SchemaName2(path.Substring(0, path.LastIndexOf('\\')));
+                        document.InputDirectory(path.Substring(0, path.LastIndexOf('\\')));
                     }
-                    java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Lookup2());
+                    java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Errors());
                     java.util.TreeMap xhtmlCodes = ErrorModel.AddFile(fileName, xhtmlFiles);
                     try
                     {
@@ -1105,7 +1105,7 @@ namespace synobex.xbrl.validator.process
                     try
                     {
                         document = new LocalDao();
-                        document.SchemaName2(directory);
+                        document.InputDirectory(directory);
                         ModelLoader.ValidateSchemaFromPath(document, args[0]);
                         if (!document.IsComplete())
                         {
@@ -1122,7 +1122,7 @@ namespace synobex.xbrl.validator.process
                                     if (document.Batches2().size() > 0)
                                     {
                                         missingFiles = true;
-                                        java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                                        java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                                         java.util.TreeMap errorCodes;
                                         if (document.Context() != null)
                                         {
@@ -1130,17 +1130,17 @@ namespace synobex.xbrl.validator.process
                                         }
                                         else
                                         {
-                                            errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                                            errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                                         }
                                         ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                                        ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                                        ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                                        ErrorModel.RemoveEmptyKeys(document.Errors());
+                                        ErrorModel.CreateErrorFile(document, document.InputDirectory());
                                         java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                                     }
                                     if (!missingFiles)
                                     {
                                         document.Mode(path);
-                                        java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Lookup2());
+                                        java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Errors());
                                         java.util.TreeMap xhtmlCodes = ErrorModel.AddFile(fileName, xhtmlFiles);
                                         XhtmlValidator.StartXhtmlValidation(path, document, xhtmlCodes);
                                         if (xhtmlCodes.isEmpty())
@@ -1167,13 +1167,13 @@ namespace synobex.xbrl.validator.process
                         document = new LocalDao();
                         if (path.Contains("/"))
                         {
-                            document.SchemaName2(path.Substring(0, path.LastIndexOf('/') + 1));
+                            document.InputDirectory(path.Substring(0, path.LastIndexOf('/') + 1));
                         }
                         else if (path.Contains("\\"))
                         {
-                            document.SchemaName2(path.Substring(0, path.LastIndexOf('\\') + 1));
+                            document.InputDirectory(path.Substring(0, path.LastIndexOf('\\') + 1));
                         }
-                        java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Lookup2());
+                        java.util.HashMap xhtmlFiles = ErrorModel.AddErrorType("XHTML", document.Errors());
                         java.util.TreeMap xhtmlCodes = ErrorModel.AddFile(fileName, xhtmlFiles);
                         try
                         {
@@ -1257,7 +1257,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -1265,11 +1265,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                     // When files are missing, both an error file and the returned string are
                     // produced. Release is skipped on this path.
@@ -1332,7 +1332,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -1340,11 +1340,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                     errors = this.getErrors(document);
                 }
@@ -1404,7 +1404,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -1412,11 +1412,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                     errors = this.getErrors(document);
                 }
@@ -1585,7 +1585,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -1593,11 +1593,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                 }
             }
@@ -1683,7 +1683,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -1691,11 +1691,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                 }
             }
@@ -1779,7 +1779,7 @@ namespace synobex.xbrl.validator.process
                 if (document.Batches2().size() > 0)
                 {
                     missingFiles = true;
-                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Lookup2());
+                    java.util.HashMap errorFiles = ErrorModel.AddErrorType("XBRL", document.Errors());
                     java.util.TreeMap errorCodes;
                     if (document.Context() != null)
                     {
@@ -1787,11 +1787,11 @@ namespace synobex.xbrl.validator.process
                     }
                     else
                     {
-                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.Candidates2().get(0)).Key()), errorFiles);
+                        errorCodes = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)document.SchemaDocuments().get(0)).Key()), errorFiles);
                     }
                     ErrorModel.AddErrorCode("fileNotFound", errorCodes, document.Batches2().ToString());
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
-                    ErrorModel.CreateErrorFile(document, document.SchemaName2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
+                    ErrorModel.CreateErrorFile(document, document.InputDirectory());
                     java.lang.System.@out.println(document.Depth2 + "         " + document.Level2);
                 }
             }
@@ -1805,7 +1805,7 @@ namespace synobex.xbrl.validator.process
                 // When schema errors already exist, the rule checks are skipped and only the
                 // schema report is written. It goes to the input's directory, without the trailing
                 // separator.
-                if (!document.Lookup2().containsKey("Schema"))
+                if (!document.Errors().containsKey("Schema"))
                 {
                     this.setFlag(filePath, document);
                     this.startValidation(document);
@@ -1814,7 +1814,7 @@ namespace synobex.xbrl.validator.process
                 }
                 else
                 {
-                    ErrorModel.RemoveEmptyKeys(document.Lookup2());
+                    ErrorModel.RemoveEmptyKeys(document.Errors());
                     string directory = null;
                     string path = (string)filePath.get(0);
                     if (path.Contains("/"))
@@ -1827,7 +1827,7 @@ namespace synobex.xbrl.validator.process
                     }
                     ErrorModel.CreateErrorFileForSchemaValidation(document, directory);
                 }
-                if (isCheckError(document.Lookup2()))
+                if (isCheckError(document.Errors()))
                 {
                     this.prepareErrorFileVELDALIX(document);
                     hasErrors = true;

@@ -428,11 +428,11 @@ namespace synobex.xbrl.validator.process
 			documents = null;
 			dao = localDao;
 			queryContext = localDao.Context();
-			documents = localDao.Documents2();
-			candidates = localDao.Candidates2();
-			xbrlErrors = ErrorModel.AddErrorType("XBRL", localDao.Lookup2());
-			mcaErrors = ErrorModel.AddErrorType("MCA", localDao.Lookup2());
-			usGaapErrors = ErrorModel.AddErrorType("USGAAP", localDao.Lookup2());
+			documents = localDao.LinkbaseDocuments();
+			candidates = localDao.SchemaDocuments();
+			xbrlErrors = ErrorModel.AddErrorType("XBRL", localDao.Errors());
+			mcaErrors = ErrorModel.AddErrorType("MCA", localDao.Errors());
+			usGaapErrors = ErrorModel.AddErrorType("USGAAP", localDao.Errors());
 			Log.log(Level.INFO, "Exiting Constructor method of XBRLValidator");
 		}
 
