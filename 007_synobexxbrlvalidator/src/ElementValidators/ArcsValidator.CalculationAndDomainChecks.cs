@@ -201,7 +201,7 @@ namespace synobex.xbrl.validator.ElementValidators
 						}
 						else
 						{
-							java.util.List remainingArcs = new ArrayList((java.util.Collection)arcs);
+							java.util.List remainingArcs = new ArrayList(arcs);
 							remainingArcs.remove(i);
 							node.GetItems().add((object)GetAllChildHypercube(result, new IdentifierSet(), locators, remainingArcs, java.lang.String.instancehelper_substring(target.GetNamespaceUri(), java.lang.String.instancehelper_lastIndexOf(target.GetNamespaceUri(), "#") + 1)));
 							continue;
