@@ -479,7 +479,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					Document document = (Document)documents.@get(docIndex);
 					// Saved documents are skipped unless the run is final, so they are checked
 					// only on the final pass.
-					if (document.IsSaved2() && !localDao.IsImport())
+					if (document.IsImported() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -521,7 +521,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
 					Document document = (Document)localDao.SchemaDocuments().@get(docIndex);
-					if (document.IsSaved2() && !localDao.IsImport())
+					if (document.IsImported() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -583,7 +583,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
 					Document document = (Document)localDao.SchemaDocuments().@get(docIndex);
-					if (document.IsSaved2() && !localDao.IsImport())
+					if (document.IsImported() && !localDao.IsImport())
 					{
 						continue;
 					}

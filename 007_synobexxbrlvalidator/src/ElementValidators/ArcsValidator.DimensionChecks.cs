@@ -264,7 +264,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                                               .indexOf(document));
                         // A matching concept ref whose source document is saved fails with 1
                         // straight away.
-                        if (document.IsSaved2())
+                        if (document.IsImported())
                         {
                             logger.log(Level.INFO, "Exiting chkUSGAAPReferenceArc method of ArcsValidator.");
                             return 1;

@@ -160,7 +160,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < this.localDao.SchemaDocuments().size(); i++)
 				{
 					Document document = (Document)this.localDao.SchemaDocuments().get(i);
-					if (document.IsSaved2() && !this.localDao.IsImport())
+					if (document.IsImported() && !this.localDao.IsImport())
 					{
 						continue;
 					}

@@ -160,7 +160,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < list.size(); i++)
 				{
 					// Saved documents are skipped unless the access is final.
-					if (!((Document)list.get(i)).IsSaved2() || this.dataAccess.IsImport())
+					if (!((Document)list.get(i)).IsImported() || this.dataAccess.IsImport())
 					{
 						TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(((Document)list.get(i)).Key()), hm);
 						for (int j = 0; j < ((Document)list.get(i)).Elements().size(); j++)

@@ -199,7 +199,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // Documents already saved are skipped unless IsImport is set, mirroring the
                     // concept filter above.
-                    if (!((Document)this.dataAccess.SchemaDocuments().get(i)).IsSaved2() || this.dataAccess.IsImport())
+                    if (!((Document)this.dataAccess.SchemaDocuments().get(i)).IsImported() || this.dataAccess.IsImport())
                     {
                         // Each document gets an entry in both hm and elementMap under the same
                         // escaped key. Only the hm map receives error codes here.

@@ -48,7 +48,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				{
 					// Saved documents are skipped unless the run is final, so a non-final run
 					// checks only unsaved documents.
-					if (((Document)list.get(i2)).IsSaved2() && !this.dataAccess.IsImport())
+					if (((Document)list.get(i2)).IsImported() && !this.dataAccess.IsImport())
 					{
 						continue;
 					}
@@ -89,7 +89,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				int i = 0;
 				for (int i2 = 0; i2 < this.dataAccess.SchemaDocuments().size(); i2++)
 				{
-					if (((Document)this.dataAccess.SchemaDocuments().get(i2)).IsSaved2() && !this.dataAccess.IsImport())
+					if (((Document)this.dataAccess.SchemaDocuments().get(i2)).IsImported() && !this.dataAccess.IsImport())
 					{
 						continue;
 					}

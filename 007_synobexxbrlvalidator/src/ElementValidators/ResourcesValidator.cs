@@ -260,7 +260,7 @@ namespace synobex.xbrl.validator.ElementValidators
                                 str2 = str1;
                             for (int index3 = 0; index3 < this.localDao.SchemaDocuments().size(); ++index3)
                             {
-                                if (String.instancehelper_equals(((Document) this.localDao.SchemaDocuments().get(index3)).toString(), (object) str2) && ((Document) this.localDao.SchemaDocuments().get(index3)).IsSaved2())
+                                if (String.instancehelper_equals(((Document) this.localDao.SchemaDocuments().get(index3)).toString(), (object) str2) && ((Document) this.localDao.SchemaDocuments().get(index3)).IsImported())
                                 {
                                     ResourcesValidator.logger.log((Priority) Level.INFO, (object) "Exiting chkDefinitionforStanderdTaxonomyElement,  of ResourcesValidator.");
                                     return 1;

@@ -726,7 +726,7 @@ namespace synobex.xbrl.validator.ElementValidators
             List definitions = this.localDao.LinkbaseDocuments();
             for (int i = 0; i < documents.size(); ++i)
             {
-                if (((Document) documents.get(i)).IsSaved2() && !this.localDao.IsImport())
+                if (((Document) documents.get(i)).IsImported() && !this.localDao.IsImport())
                     continue;
                 // The file key is HTML-escaped before use as the report key, so the same escaped
                 // name must be used wherever errors for this file are added.

@@ -161,7 +161,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < documents.size(); docIndex++)
 				{
 					Document document = (Document)documents.get(docIndex);
-					if (document.IsSaved2() && !localDao.IsImport())
+					if (document.IsImported() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -206,7 +206,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
 					Document document = (Document)localDao.SchemaDocuments().get(docIndex);
-					if (document.IsSaved2() && !localDao.IsImport())
+					if (document.IsImported() && !localDao.IsImport())
 					{
 						continue;
 					}
@@ -254,7 +254,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int docIndex = 0; docIndex < localDao.SchemaDocuments().size(); docIndex++)
 				{
 					Document document = (Document)localDao.SchemaDocuments().get(docIndex);
-					if (document.IsSaved2() && !localDao.IsImport())
+					if (document.IsImported() && !localDao.IsImport())
 					{
 						continue;
 					}

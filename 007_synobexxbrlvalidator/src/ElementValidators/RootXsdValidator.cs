@@ -61,7 +61,7 @@ namespace synobex.xbrl.validator.ElementValidators
         {
             RootXsdValidator.logger.log(Level.INFO, (object)"Entering check_emblb method,which takes RootXsd as parameter, of RootXsdValidator");
             int num = 0;
-            if (s.IsDirty2())
+            if (s.HasFormAttribute())
             {
                 ErrorModel.AddErrorCode("frta_4.2.4c", map, "Form");
             }
@@ -126,7 +126,7 @@ namespace synobex.xbrl.validator.ElementValidators
             int j;
             for (; k < this.schemaDoc.SchemaDocuments().size(); k++)
             {
-                if (((Document)this.schemaDoc.SchemaDocuments().get(k)).IsSaved2() && !this.schemaDoc.IsImport())
+                if (((Document)this.schemaDoc.SchemaDocuments().get(k)).IsImported() && !this.schemaDoc.IsImport())
                 {
                     continue;
                 }
@@ -282,7 +282,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < list.size(); i++)
                 {
-                    if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsImport())
+                    if (((Document)list.get(i)).IsImported() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }
@@ -330,7 +330,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 global::java.util.List list = this.schemaDoc.SchemaDocuments();
                 for (int i = 0; i < list.size(); i++)
                 {
-                    if (((Document)list.get(i)).IsSaved2() && !this.schemaDoc.IsImport())
+                    if (((Document)list.get(i)).IsImported() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }
@@ -346,11 +346,11 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                     // Raises frta_4.2.1 when the document is valid and also read-only, loaded or
                     // resolved.
-                    if (((Document)list.get(i)).IsReadOnly2 && ((Document)list.get(i)).IsValid2 || (((Document)list.get(i)).IsLoaded2() && ((Document)list.get(i)).IsValid2 || ((Document)list.get(i)).HasRoleTypes() && ((Document)list.get(i)).IsValid2))
+                    if (((Document)list.get(i)).HasItemsOrTuples && ((Document)list.get(i)).IsValid2 || (((Document)list.get(i)).HasArcroleTypes() && ((Document)list.get(i)).IsValid2 || ((Document)list.get(i)).HasRoleTypes() && ((Document)list.get(i)).IsValid2))
                     {
                         ErrorModel.AddErrorCode("frta_4.2.1", map, "");
                     }
-                    if (((Document)list.get(i)).IsLocked2())
+                    if (((Document)list.get(i)).HasNestedSchema())
                     {
                         ErrorModel.AddErrorCode("frta_4.2.2", map, "");
                     }
@@ -372,7 +372,7 @@ namespace synobex.xbrl.validator.ElementValidators
             {
                 for (int i = 0; i < this.schemaDoc.SchemaDocuments().size(); i++)
                 {
-                    if (((Document)this.schemaDoc.SchemaDocuments().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
+                    if (((Document)this.schemaDoc.SchemaDocuments().get(i)).IsImported() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }

@@ -76,7 +76,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // Same skip rule as the other validators: saved documents are checked only
                     // once the DAO is final.
-                    if (((Document)this.schemaDoc.SchemaDocuments().get(i)).IsSaved2() && !this.schemaDoc.IsImport())
+                    if (((Document)this.schemaDoc.SchemaDocuments().get(i)).IsImported() && !this.schemaDoc.IsImport())
                     {
                         continue;
                     }

@@ -209,7 +209,7 @@ namespace synobex.xbrl.validator.ElementValidators
             for (int i = 0; i < Context.SchemaDocuments().size(); i++)
             {
                 // Saved documents are skipped unless the run is final.
-                if ((((Document)Context.SchemaDocuments().get(i)).IsSaved2())&&!(Context.IsImport()))
+                if ((((Document)Context.SchemaDocuments().get(i)).IsImported())&&!(Context.IsImport()))
                 {
                     continue;
                 }

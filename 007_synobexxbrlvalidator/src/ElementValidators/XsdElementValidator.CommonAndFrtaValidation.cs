@@ -37,7 +37,7 @@ namespace synobex.xbrl.validator.ElementValidators
                     // Saved documents are skipped for the nillable, prefix and name/id checks
                     // until the owning document reports final. The label results above have
                     // already been recorded at this point.
-                    if (doc.IsSaved2() && !document.IsImport())
+                    if (doc.IsImported() && !document.IsImport())
                     {
                         continue;
                     }
@@ -112,7 +112,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);
-                    if (doc.IsSaved2() && !document.IsImport())
+                    if (doc.IsImported() && !document.IsImport())
                     {
                         continue;
                     }
@@ -185,7 +185,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 for (int i = 0; i < list.size(); i++)
                 {
                     global::synobex.xbrl.validator.dao.Document doc = (global::synobex.xbrl.validator.dao.Document)list.get(i);
-                    if (doc.IsSaved2() && !document.IsImport())
+                    if (doc.IsImported() && !document.IsImport())
                     {
                         continue;
                     }

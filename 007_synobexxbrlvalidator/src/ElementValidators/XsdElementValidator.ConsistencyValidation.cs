@@ -20,9 +20,9 @@ namespace synobex.xbrl.validator.ElementValidators
 			List conceptList = document.LinkbaseDocuments();
 			for (int i = 0; i < list.size(); i++)
 			{
-				// Documents flagged by IsSaved2 are skipped unless the standard collection is
+				// Documents flagged by IsImported are skipped unless the standard collection is
 				// itself being validated. Only the documents being filed are checked by default.
-				if (((Document)list.get(i)).IsSaved2() && !document.IsImport())
+				if (((Document)list.get(i)).IsImported() && !document.IsImport())
 				{
 					continue;
 				}

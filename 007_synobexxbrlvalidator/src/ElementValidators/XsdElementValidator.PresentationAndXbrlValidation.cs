@@ -63,7 +63,7 @@ namespace synobex.xbrl.validator.ElementValidators
 					var schema = (synobex.xbrl.validator.dao.Document)document.SchemaDocuments().get(i);
 					// Saved schemas are skipped unless the document is final, so they are
 					// validated only in the final run.
-					if (schema.IsSaved2() && !document.IsImport())
+					if (schema.IsImported() && !document.IsImport())
 					{
 						continue;
 					}

@@ -304,12 +304,12 @@ namespace synobex.xbrl.validator.ElementValidators
         private int CheckBaseTaxonomyElement(synobex.xbrl.validator.dao.ConceptItem element)
         {
             logger.log(global::org.apache.log4j.Level.INFO, "Entering chkUSGAAPelementBaseTaxonomy method of XsdELementValidator.");
-            // Only schemas for which IsSaved2 is true are searched. Elements are matched by their
+            // Only schemas for which IsImported is true are searched. Elements are matched by their
             // string form, and the first match returns 1.
             global::java.util.List schemas = document.SchemaDocuments();
             for (int schemaIndex = 0; schemaIndex < schemas.size(); schemaIndex++)
             {
-                if (((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).IsSaved2())
+                if (((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).IsImported())
                 {
                     global::java.util.List elements = ((synobex.xbrl.validator.dao.Document)schemas.@get(schemaIndex)).Elements();
                     for (int elementIndex = 0; elementIndex < elements.size(); elementIndex++)

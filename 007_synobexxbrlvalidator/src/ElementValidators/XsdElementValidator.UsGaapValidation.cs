@@ -51,7 +51,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				for (int i = 0; i < document.SchemaDocuments().size(); i++)
 				{
 					Document schema = (Document)document.SchemaDocuments().get(i);
-					if (schema.IsSaved2() && !document.IsImport())
+					if (schema.IsImported() && !document.IsImport())
 					{
 						continue;
 					}

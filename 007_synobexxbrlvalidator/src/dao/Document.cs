@@ -153,7 +153,7 @@ namespace synobex.xbrl.validator.dao
     }
     
     
-    public virtual bool IsReadOnly2
+    public virtual bool HasItemsOrTuples
     {
       get { return readOnly; }
       set { readOnly = value; }
@@ -177,37 +177,37 @@ namespace synobex.xbrl.validator.dao
       resolved = b;
     }
     
-    public virtual bool IsLoaded2()
+    public virtual bool HasArcroleTypes()
     {
       return loaded;
     }
     
-    public virtual void IsLoaded2(bool b)
+    public virtual void HasArcroleTypes(bool b)
     {
       loaded = b;
     }
     
-    public virtual bool IsLocked2()
+    public virtual bool HasNestedSchema()
     {
       return locked;
     }
     
-    public virtual void IsLocked2(bool b)
+    public virtual void HasNestedSchema(bool b)
     {
       locked = b;
     }
     
-    public virtual bool IsDirty2()
+    public virtual bool HasFormAttribute()
     {
       return dirty;
     }
     
-    public virtual void IsDirty2(bool b)
+    public virtual void HasFormAttribute(bool b)
     {
       dirty = b;
     }
     
-    public virtual bool IsSynced2
+    public virtual bool HasOnlyRoleTypes
     {
       set { synced = value; }
     }
@@ -264,7 +264,7 @@ namespace synobex.xbrl.validator.dao
     }
     
     
-    public virtual bool IsSaved2()
+    public virtual bool IsImported()
     {
       return saved;
     }
@@ -273,7 +273,7 @@ namespace synobex.xbrl.validator.dao
     /// Marks the document saved and, when set to true, registers it in the shared hash under its
     /// current key.
     /// </summary>
-    public virtual void IsSaved2(bool b)
+    public virtual void IsImported(bool b)
     {
       saved = b;
       if (b)
@@ -357,7 +357,7 @@ namespace synobex.xbrl.validator.dao
       isSealed = b;
     }
     
-    public virtual bool IsAbstract2
+    public virtual bool HasInvalidElement
     {
       set { isAbstract = value; }
     }

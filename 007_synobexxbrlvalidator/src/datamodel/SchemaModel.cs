@@ -86,7 +86,7 @@ namespace synobex.xbrl.validator.datamodel
 				document.Parent = this.ReadRoot(path, localDao, document);
 				// CheckImportFlag looks up the "namespace~fileName" key that ReadRoot has just put
 				// into localDao.Index2 for this file, so it must come after ReadRoot.
-				document.IsSaved2(this.CheckImportFlag(FileStructure.GetFileName(path), localDao));
+				document.IsImported(this.CheckImportFlag(FileStructure.GetFileName(path), localDao));
 				document.HasXmlBase(this.CheckBaseAttribute());
 				document.ComplexTypes = this.ReadComplexTypeData();
 				document.Refs(this.ReadSimpleElementTypeData());
@@ -97,15 +97,15 @@ namespace synobex.xbrl.validator.datamodel
 				document.RoleTypes(this.ReadRoleTypeData(document));
 				document.ArcroleTypes = this.ReadArcRoleTypeData(document);
 				// ReadElementData reads document.ArcroleTypes and document.RoleTypes to set
-				// IsSynced2, so it must run after the role type and arcrole type readers have
+				// HasOnlyRoleTypes, so it must run after the role type and arcrole type readers have
 				// filled them.
 				document.Elements(this.ReadElementData(document));
 				document.Attributes = this.ReadAttributeData(document);
 				document.EmbeddedLinks(this.GetEmbeddedLink());
 				document.IsRedefine(this.IsRedefine());
-				document.IsAbstract2 = this.IsInvalidElement();
-				document.IsDirty2(this.CheckFormAttribute());
-				document.IsLocked2(this.CheckSchemaElement());
+				document.HasInvalidElement = this.IsInvalidElement();
+				document.HasFormAttribute(this.CheckFormAttribute());
+				document.HasNestedSchema(this.CheckSchemaElement());
 				// ReadIncludeElement must run before the Roles size check below, because it is
 				// what adds one Note per include to document.Roles.
 				this.ReadIncludeElement(localDao, document);
@@ -1157,7 +1157,7 @@ namespace synobex.xbrl.validator.datamodel
 			try
 			{
 				// Yields a result only when a schema element has a parent element, so a schema
-				// nested inside another element sets IsLocked2.
+				// nested inside another element sets HasNestedSchema.
 				XQResultSequence xqResultSequence = this.expression.executeQuery("let $sch := //*[name() = 'schema' or name() = 'xs:schema'  or name() = 'xsd:schema'] return if($sch/parent::*/name())then('error')else()");
 				if (xqResultSequence.next())
 				{
@@ -1302,7 +1302,7 @@ namespace synobex.xbrl.validator.datamodel
 
 		/// <summary>
 		/// Collects arcroleType definitions the same way as role types, with cyclesAllowed kept in
-		/// Title and definitions in Arcs. Any match sets IsLoaded2.
+		/// Title and definitions in Arcs. Any match sets HasArcroleTypes.
 		/// </summary>
 		private java.util.ArrayList ReadArcRoleTypeData(Document document)
 		{
@@ -1395,7 +1395,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readArcRoleTypeData method of SchemaModel");
 			if (arrayList.size() > 0)
 			{
-				document.IsLoaded2(true);
+				document.HasArcroleTypes(true);
 			}
 			return arrayList;
 		}
@@ -1474,15 +1474,15 @@ namespace synobex.xbrl.validator.datamodel
 								concept.SetPeriodType(nodeInfo2.getStringValue());
 								// A substitution group ending in ":tuple" makes the element's
 								// nested complexType be read into child concepts. Any group ending
-								// in ":tuple" or ":item" marks the document through IsReadOnly2.
+								// in ":tuple" or ":item" marks the document through HasItemsOrTuples.
 								if (String.instancehelper_endsWith(nodeInfo2.getStringValue(), ":tuple"))
 								{
-									document.IsReadOnly2 = true;
+									document.HasItemsOrTuples = true;
 									concept.SetChildren(this.ReadSequence(concept, saxonXQItem));
 								}
 								else if (String.instancehelper_endsWith(nodeInfo2.getStringValue(), ":item"))
 								{
-									document.IsReadOnly2 = true;
+									document.HasItemsOrTuples = true;
 								}
 								else if (String.instancehelper_endsWith(nodeInfo2.getStringValue(), ":part"))
 								{
@@ -1580,13 +1580,13 @@ namespace synobex.xbrl.validator.datamodel
 				exception.printStackTrace();
 			}
 			logger.log(org.apache.log4j.Level.INFO, "Exiting readElementData method of SchemaModel");
-			// IsSynced2 marks a schema that declares role or arcrole types but no top-level
+			// HasOnlyRoleTypes marks a schema that declares role or arcrole types but no top-level
 			// elements.
 			if (document.ArcroleTypes.size() > 0 || document.RoleTypes().size() > 0)
 			{
 				if (arrayList.size() == 0)
 				{
-					document.IsSynced2 = true;
+					document.HasOnlyRoleTypes = true;
 				}
 			}
 			return arrayList;

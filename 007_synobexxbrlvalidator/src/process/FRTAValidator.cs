@@ -187,7 +187,7 @@ namespace synobex.xbrl.validator.process
                 {
                     // Saved documents are skipped unless the run is final. Skipped documents get
                     // no file entry in the error map.
-                    if (((Document)(candidates.get(i))).IsSaved2() && !validationData.IsImport())
+                    if (((Document)(candidates.get(i))).IsImported() && !validationData.IsImport())
                     {
                         continue;
                     }

@@ -558,7 +558,7 @@ namespace synobex.xbrl.validator.process
                 string str = this.ppOut.Context().Name().Substring(0, this.ppOut.Context().Name().IndexOf('-'));
                 for (int i = 0; i < this.referencedSchemaURIs.size(); i++)
                 {
-                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsImport())
+                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsImported() && !this.ppOut.IsImport())
                     {
                         continue;
                     }
@@ -708,7 +708,7 @@ namespace synobex.xbrl.validator.process
                 new synobex.xbrl.validator.ElementValidators.RootXsdValidator(this.ppOut);
                 for (int i = 0; i < this.referencedSchemaURIs.size(); i++)
                 {
-                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsSaved2() && !this.ppOut.IsImport())
+                    if (((synobex.xbrl.validator.dao.Document) this.referencedSchemaURIs.get(i)).IsImported() && !this.ppOut.IsImport())
                     {
                         continue;
                     }
