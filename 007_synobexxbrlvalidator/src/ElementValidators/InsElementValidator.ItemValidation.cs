@@ -80,7 +80,7 @@ namespace synobex.xbrl.validator.ElementValidators
 				arrayList.addAll(queryContext.Facts());
 				List list = this.dataAccess.SchemaDocuments();
 				TreeMap treeMap = ErrorModel.AddFile(StringEscapeUtils.escapeHtml(queryContext.Name()), hm);
-				if (queryContext.IsCached2())
+				if (queryContext.HasInvalidElement())
 				{
 					ErrorModel.AddErrorCode("fris_item_3", treeMap, "");
 				}

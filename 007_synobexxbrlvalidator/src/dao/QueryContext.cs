@@ -31,7 +31,7 @@ namespace synobex.xbrl.validator.dao
 
     public virtual global::java.util.List GetCikList() { return ciks; }
 
-    public virtual bool ContainsInvalidCharacters() { return IsCached2(); }
+    public virtual bool ContainsInvalidCharacters() { return HasInvalidElement(); }
 
     private global::java.util.List ciks = new global::java.util.ArrayList();
 
@@ -250,22 +250,22 @@ namespace synobex.xbrl.validator.dao
       open = b;
     }
     
-    public virtual bool IsClosed2()
+    public virtual bool IsSchemaRefFirst()
     {
       return closed;
     }
     
-    public virtual void IsClosed2(bool b)
+    public virtual void IsSchemaRefFirst(bool b)
     {
       closed = b;
     }
     
-    public virtual bool IsCached2()
+    public virtual bool HasInvalidElement()
     {
       return cached;
     }
     
-    public virtual void IsCached2(bool b)
+    public virtual void HasInvalidElement(bool b)
     {
       cached = b;
     }
@@ -290,22 +290,22 @@ namespace synobex.xbrl.validator.dao
       compiled = b;
     }
     
-    public virtual void Path2(string str)
+    public virtual void Directory(string str)
     {
       path = str;
     }
     
-    public virtual string Path2()
+    public virtual string Directory()
     {
       return path;
     }
     
-    public virtual void Encoding2(string str)
+    public virtual void XmlBase(string str)
     {
       encoding = str;
     }
     
-    public virtual string Encoding2()
+    public virtual string XmlBase()
     {
       return encoding;
     }
@@ -314,7 +314,7 @@ namespace synobex.xbrl.validator.dao
     /// Created empty in the constructor and never replaced here, so callers share and fill the same
     /// map.
     /// </summary>
-    public virtual global::java.util.HashMap NamedCache2()
+    public virtual global::java.util.HashMap NodesByPath()
     {
       return namedCache;
     }

@@ -69,20 +69,20 @@ namespace synobex.xbrl.validator.datamodel
                 context.Expression(this.expression);
                 context.Name(FileStructure.GetFileName(str));
                 // The stored directory keeps its trailing slash. For "a/b/c.xml" this gives
-                // "a/b/". A bare file name leaves Path2 unset.
+                // "a/b/". A bare file name leaves Directory unset.
                 if (str.Contains("/"))
                 {
-                    context.Path2(str.Substring(0, str.LastIndexOf('/') + 1));
+                    context.Directory(str.Substring(0, str.LastIndexOf('/') + 1));
                 }
                 else if (str.Contains("\\"))
                 {
-                    context.Path2(str.Substring(0, str.LastIndexOf('\\') + 1));
+                    context.Directory(str.Substring(0, str.LastIndexOf('\\') + 1));
                 }
                 // Order matters here. ChkBaseAttribute and InstanceRootBase must run before
                 // ReadLinkBaseRef, because ReadLinkBaseRef builds the base path for each
-                // linkbaseRef from context.Encoding2(), the root xml:base directory.
+                // linkbaseRef from context.XmlBase(), the root xml:base directory.
                 context.IsStrict(this.ChkBaseAttribute());
-                context.Encoding2(this.InstanceRootBase());
+                context.XmlBase(this.InstanceRootBase());
                 context.LinkbaseRefs(this.ReadLinkBaseRef(dao, context));
                 context.ArcroleRefs(this.ReadArcRoleRef());
                 context.RoleRefs(this.ReadRoleRefData());
@@ -99,9 +99,9 @@ namespace synobex.xbrl.validator.datamodel
                 // one entry of the form "idA $ idB". The comparison is pairwise, so three equal
                 // contexts give three entries.
                 this.FindDuplicateContexts(context.Contexts(), context);
-                context.IsCached2(this.IsInvalidElement());
+                context.HasInvalidElement(this.IsInvalidElement());
                 context.IsOpen2(this.IsRoot(context));
-                context.IsClosed2(this.IsFirstChild());
+                context.IsSchemaRefFirst(this.IsFirstChild());
                 java.lang.System.@out.println(java.lang.System.currentTimeMillis() / 1000L);
                 // ReadNameSpaceList relies on usedPrefixes being complete. Every reader above must
                 // already have called AddPrefix, and IsRoot must already have filled
@@ -502,9 +502,9 @@ namespace synobex.xbrl.validator.datamodel
                                     // the root xml:base directory and this element's xml:base.
                                     // java.lang.String.valueOf turns a null part into "null".
                                     string root = dao.Context() != null
-                                        ? java.lang.String.valueOf((object)dao.Context().Path2())
+                                        ? java.lang.String.valueOf((object)dao.Context().Directory())
                                         : java.lang.String.valueOf((object)dao.InputDirectory());
-                                    string basePath = root + java.lang.String.valueOf((object)context.Encoding2()) + java.lang.String.valueOf((object)arc.Label);
+                                    string basePath = root + java.lang.String.valueOf((object)context.XmlBase()) + java.lang.String.valueOf((object)arc.Label);
                                     // Only ".xsd" and ".xml" endings are loaded. Other hrefs are
                                     // kept in the returned list but not read.
                                     if (fileName.EndsWith(".xsd", StringComparison.Ordinal))
@@ -924,11 +924,11 @@ namespace synobex.xbrl.validator.datamodel
                         // Every attribute, identifier, context, segment and typed-member value is
                         // cached under its Navigator path so later checks can find the model
                         // object for a node.
-                        context.NamedCache2().put(Navigator.getPath(attribute), reference);
+                        context.NodesByPath().put(Navigator.getPath(attribute), reference);
                         identifier.GetAttributes().put(name, reference);
                     }
                     attributes.close();
-                    context.NamedCache2().put(Navigator.getPath(child), identifier);
+                    context.NodesByPath().put(Navigator.getPath(child), identifier);
                     entity.SetQName(identifier);
                 }
                 else if (childName.Contains("segment") || childName.Contains("scenario"))
@@ -1181,7 +1181,7 @@ namespace synobex.xbrl.validator.datamodel
                                 reference.SetLabel(name);
                                 reference.SetRole(attribute.getStringValue());
                             }
-                            context.NamedCache2().put(Navigator.getPath(attribute), reference);
+                            context.NodesByPath().put(Navigator.getPath(attribute), reference);
                             analyzer.GetDimensions().put(name, reference);
                         }
                         iterator.close();
@@ -1208,7 +1208,7 @@ namespace synobex.xbrl.validator.datamodel
                             }
                         }
                         iterator.close();
-                        context.NamedCache2().put(Navigator.getPath(node), analyzer);
+                        context.NodesByPath().put(Navigator.getPath(node), analyzer);
                     }
                     // The binding pairs the context id with its analyzer. Element reading resolves
                     // contextRef values through these bindings, matched by key.
@@ -1331,10 +1331,10 @@ namespace synobex.xbrl.validator.datamodel
                         reference.SetLabel(name);
                         reference.SetRole(attribute.getStringValue());
                         member.GetAttributes().put(name, reference);
-                        context.NamedCache2().put(Navigator.getPath(attribute), reference);
+                        context.NodesByPath().put(Navigator.getPath(attribute), reference);
                     }
                     attributes.close();
-                    context.NamedCache2().put(Navigator.getPath(child), member);
+                    context.NodesByPath().put(Navigator.getPath(child), member);
                     segment.GetExplicitMembers().add(member);
                 }
                 else if (childName.Contains("typedMember"))
@@ -1359,7 +1359,7 @@ namespace synobex.xbrl.validator.datamodel
                         reference.SetLabel(name);
                         reference.SetRole(attribute.getStringValue());
                         typedMember.GetAttributes().put(name, reference);
-                        context.NamedCache2().put(Navigator.getPath(attribute), reference);
+                        context.NodesByPath().put(Navigator.getPath(attribute), reference);
                     }
                     attributes.close();
                     AxisIterator values = child.iterateAxis(Axis.CHILD);
@@ -1371,10 +1371,10 @@ namespace synobex.xbrl.validator.datamodel
                             this.AddPrefix(value.getDisplayName());
                             this.AddPrefix(value.getStringValue());
                             typedMember.SetNode(value);
-                            context.NamedCache2().put(Navigator.getPath(value), value);
+                            context.NodesByPath().put(Navigator.getPath(value), value);
                         }
                     }
-                    context.NamedCache2().put(Navigator.getPath(child), typedMember);
+                    context.NodesByPath().put(Navigator.getPath(child), typedMember);
                     segment.GetDimensions().add(typedMember);
                 }
                 else if (childName.Length != 0)
@@ -1401,7 +1401,7 @@ namespace synobex.xbrl.validator.datamodel
             children.close();
             logger.log(Level.INFO, "Exiting readSegment method of InstanceModel");
             // The segment is cached after its children, so child paths are registered first.
-            context.NamedCache2().put(Navigator.getPath(node), segment);
+            context.NodesByPath().put(Navigator.getPath(node), segment);
             return segment;
         }
 

@@ -363,13 +363,13 @@ namespace synobex.xbrl.validator.process
 			{
 				try
 				{
-					// Both codes depend on the same IsClosed2 result, so an open context records
+					// Both codes depend on the same IsSchemaRefFirst result, so an open context records
 					// xbrl_primary_2 and xbrl_primary_3 together.
-					if (!queryContext.IsClosed2())
+					if (!queryContext.IsSchemaRefFirst())
 					{
 						ErrorModel.AddErrorCode("xbrl_primary_2", treeMap, "schemaRef");
 					}
-					if (!queryContext.IsClosed2())
+					if (!queryContext.IsSchemaRefFirst())
 					{
 						ErrorModel.AddErrorCode("xbrl_primary_3", treeMap, "schemaRef");
 					}
