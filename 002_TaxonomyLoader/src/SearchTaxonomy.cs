@@ -494,25 +494,14 @@ namespace TaxonomyLoader
         /// </summary>
         private void funcrecurse2(CalculationArc retvalue)
         {
-            if (retvalue.Children.Count > 0)
+            if (retvalue.ToHref == href)
             {
-                if (retvalue.ToHref == href)
-                {
-                    temp.Add(retvalue.ToHref.ToString());
-                    Roleval = true;
-                }
-                for (int i = 0; i < retvalue.Children.Count; i++)
-                {
-                    funcrecurse2(retvalue.Children[i]);
-                }
+                temp.Add(retvalue.ToHref.ToString());
+                Roleval = true;
             }
-            else
+            for (int i = 0; i < retvalue.Children.Count; i++)
             {
-                if (retvalue.ToHref == href)
-                {
-                    temp.Add(retvalue.ToHref.ToString());
-                    Roleval = true;
-                }
+                funcrecurse2(retvalue.Children[i]);
             }
         }
 
@@ -558,25 +547,14 @@ namespace TaxonomyLoader
 
         private void funcrecurse3(DefinitionArc retvalue)
         {
-            if (retvalue.Children.Count > 0)
+            if (retvalue.ToHref == href)
             {
-                if (retvalue.ToHref == href)
-                {
-                    temp.Add(retvalue.ToHref.ToString());
-                    Roleval = true;
-                }
-                for (int i = 0; i < retvalue.Children.Count; i++)
-                {
-                    funcrecurse3(retvalue.Children[i]);
-                }
+                temp.Add(retvalue.ToHref.ToString());
+                Roleval = true;
             }
-            else
+            for (int i = 0; i < retvalue.Children.Count; i++)
             {
-                if (retvalue.ToHref == href)
-                {
-                    temp.Add(retvalue.ToHref.ToString());
-                    Roleval = true;
-                }
+                funcrecurse3(retvalue.Children[i]);
             }
         }
     }
