@@ -420,9 +420,8 @@ namespace WebiDEAL.Controllers
                 {
                     return Json(new List<object> { new ClsTableStruct(), "Session expired" }, JsonRequestBehavior.AllowGet);
                 }
-                var XEleStrCtrl = ControllerContext.RouteData.Values["Controller"].ToString();
-                if (!(new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New", XEleStrCtrl) ||
-                      new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", XEleStrCtrl)))
+                ClsRoleAccess ObjRoleAcc = new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+                if (!ObjRoleAcc.PropPubIntHasNew && !ObjRoleAcc.PropPubIntHasEdit)
                 {
                     return Json(new List<object> { new ClsTableStruct(), "No access" }, JsonRequestBehavior.AllowGet);
                 }

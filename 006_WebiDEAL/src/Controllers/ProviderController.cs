@@ -240,9 +240,9 @@ namespace WebiDEAL.Controllers
             JsonResult Json = new JsonResult();
             try
             {
-                if (Session["LoginId"] == null
-                    || (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New", ControllerContext.RouteData.Values["Controller"].ToString())
-                        && !new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", ControllerContext.RouteData.Values["Controller"].ToString())))
+                ClsRoleAccess ObjRoleAcc = Session["LoginId"] == null ? null
+                    : new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), ControllerContext.RouteData.Values["Controller"].ToString());
+                if (ObjRoleAcc == null || (!ObjRoleAcc.PropPubIntHasNew && !ObjRoleAcc.PropPubIntHasEdit))
                 {
                     Json.Data = "Connection Failed";
                     Json.JsonRequestBehavior = JsonRequestBehavior.AllowGet;
