@@ -180,6 +180,12 @@ namespace WebiDEAL.Tests
                     Assert.Equal("/NoAccess/Index", RedirectOf(reader.GetAsync("User/Index").Result));
                     Assert.Equal("/NoAccess/Index", RedirectOf(reader.GetAsync("SecurityMap/Create").Result));
                     Assert.Contains("No Access", Get(reader, "NoAccess/Index"));
+                    // posting the user forms asks for the same rights as opening them
+                    Assert.Equal("/NoAccess/Index", RedirectOf(CreateUser(reader, "reader2", "read222", "1")));
+                    Assert.Equal("/NoAccess/Index", RedirectOf(Post(reader, "User/Edit/101", "PropPubStrLoginId", "admin", "PropPubStrName", "Taken Over",
+                        "PropPubStrEmail", "t@example.invalid", "PropPubIntRoleId", "2", "PropPubIntCategoryId", "1", "PropPubBoolIsActive", "true")));
+                    Assert.DoesNotContain(Data("XML_User.xml").Root.Elements("Row"), r => r.Attribute("LoginId").Value == "reader2");
+                    Assert.Equal("1", Data("XML_User.xml").Root.Elements("Row").Single(r => r.Attribute("LoginId").Value == "admin").Attribute("RoleId").Value);
 
                     // the role is in use, so it may not be made inactive
                     Assert.Equal("[true,false]", Get(admin, "SecurityMap/GetHasUserByRole?RoleId=" + roleId));

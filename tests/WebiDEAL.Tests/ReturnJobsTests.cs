@@ -199,6 +199,15 @@ namespace WebiDEAL.Tests
                                   "LstDoms[0].PropPubStrDom", "core:North", "LstDoms[0].PropPubStrAltTxt", "Northern region"));
                 Assert.Contains("value=\"Northern region\"", texts);
                 Assert.Equal("Northern region", Stored(id, "PreLnkBases.xml").Descendants("DimDom").First().Attribute("AltTxt").Value);
+
+                // saving needs a session and the Edit right of returns
+                string[] other = { "PostBackMode", "SAVE", "IntReturnId", id.ToString(), "IntPreLnkBaseId", "1", "StrDimension", "core:RegionAxis",
+                                   "LstDoms[0].PropPubStrDom", "core:North", "LstDoms[0].PropPubStrAltTxt", "Other" };
+                using (HttpClient guest = site.NewClient())
+                    Assert.Equal("/", RedirectOf(Post(guest, "Return/AlternateText", other)));  // the login page is the default route
+                using (HttpClient maker = site.LoggedIn("maker", "user123"))
+                    Assert.Equal("/NoAccess/Index", RedirectOf(Post(maker, "Return/AlternateText", other)));
+                Assert.Equal("Northern region", Stored(id, "PreLnkBases.xml").Descendants("DimDom").First().Attribute("AltTxt").Value);
             }
         }
 

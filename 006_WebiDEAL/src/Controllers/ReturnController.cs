@@ -30,6 +30,14 @@ namespace WebiDEAL.Controllers
         [HttpPost]
         public ActionResult AlternateText(string PostBackMode, int IntReturnId, int IntPreLnkBaseId, string StrDimension, IEnumerable<ClsDoms> LstDoms)
         {
+            if (Session["LoginId"] == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            if (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", ControllerContext.RouteData.Values["Controller"].ToString()))
+            {
+                return RedirectToAction("Index", "NoAccess");
+            }
             ModelState.Clear();
 
             if (PostBackMode == "SAVE")

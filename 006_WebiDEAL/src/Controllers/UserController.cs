@@ -131,6 +131,10 @@ namespace WebiDEAL.Controllers
                 {
                     return RedirectToAction("Login", "Login");
                 }
+                if (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "New", ControllerContext.RouteData.Values["Controller"].ToString()))
+                {
+                    return RedirectToAction("Index", "NoAccess");
+                }
 
                 if (new ClsUserModel().FunPubIsUserAlreadyExists(ObjUsrMod.PropPubStrLoginId, -1))
                 {
@@ -217,6 +221,10 @@ namespace WebiDEAL.Controllers
                 if (Session["LoginId"] == null)
                 {
                     return RedirectToAction("Login", "Login");
+                }
+                if (!new ClsRoleAccess().FunPubIsAccessible(Session["LoginId"].ToString(), "Edit", ControllerContext.RouteData.Values["Controller"].ToString()))
+                {
+                    return RedirectToAction("Index", "NoAccess");
                 }
                 if (new ClsUserModel().FunPubIsUserAlreadyExists(ObjUsrMod.PropPubStrLoginId, id))
                 {
