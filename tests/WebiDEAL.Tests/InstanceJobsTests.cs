@@ -268,6 +268,14 @@ namespace WebiDEAL.Tests
                 Assert.Equal("Selected Date and Reporting Date in Input file is not Matching.", JsonValue(mismatch, "Comment"));
                 // the return is monthly: the 15th is no reporting date
                 Assert.Equal("[false]", CreateInstance(client, "15-Mar-2024"));
+
+                // a ratio unit is written as its numerator over its denominator
+                string mapping = xmlDataBase + "1001/Mapping_1.xml";
+                File.WriteAllText(mapping, File.ReadAllText(mapping).Replace("Code=\"A2\" FNCode=\"\" PriEle=\"1\" DimDom=\"1\" Dim=\"\" UnitId=\"INR\"",
+                                                                            "Code=\"A2\" FNCode=\"\" PriEle=\"1\" DimDom=\"1\" Dim=\"\" UnitId=\"INRPERSHARE\""));
+                XDocument ratio = XDocument.Load(site.DataPath + "Instances/1001/" + JsonValue(CreateInstance(client, "31-Mar-2024"), "InstanceDocPath"));
+                XElement divide = ratio.Root.Elements(xbrli + "unit").Single(u => (string)u.Attribute("id") == "INRPERSHARE").Element(xbrli + "divide");
+                Assert.Equal(new[] { "iso4217:INR", "xbrli:shares" }, divide.Descendants(xbrli + "measure").Select(m => m.Value));
             }
         }
 

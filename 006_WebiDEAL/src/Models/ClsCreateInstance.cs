@@ -379,7 +379,7 @@ namespace WebiDEAL.Models
                         else if (p.First().PropPubUnitType.ToUpper() == "RATIO")
                         {
                             StrUnitTags.Append("<xbrli:divide> <xbrli:unitNumerator><xbrli:measure>" + p.First().PropPubNumerator + "</xbrli:measure></xbrli:unitNumerator>" + Environment.NewLine);
-                            StrUnitTags.Append("<xbrli:unitDenominator><xbrli:measure>" + p.First().PropPubNumerator + "</xbrli:measure></xbrli:unitDenominator></xbrli:divide>" + Environment.NewLine);
+                            StrUnitTags.Append("<xbrli:unitDenominator><xbrli:measure>" + p.First().PropPubDenominator + "</xbrli:measure></xbrli:unitDenominator></xbrli:divide>" + Environment.NewLine);
                             StrUnitTags.Append("</xbrli:unit>");
                         }
                     }
