@@ -2005,7 +2005,7 @@ table th
         }
         private IEnumerable<XElement> getDimDomLst(string lstName)
         {
-            XDocument objXmlDoc = XDocument.Load("C:\\Users\\brariro\\Desktop\\RCA3\\XML_DimDomList.xml");
+            XDocument objXmlDoc = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_DimDomList.xml");
             var getDimDomList = from d in objXmlDoc.Root.Elements()
                                 where d.Attribute("Name").Value == lstName
                                 select d;
