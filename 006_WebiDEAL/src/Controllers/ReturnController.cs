@@ -1308,7 +1308,7 @@ namespace WebiDEAL.Controllers
                 }
                 else
                 {
-                    LstPriEles.Add(new ClsPriEles { PropPubStrPri = WebiDEAL.Models.ClsCommon.GetPrefixByHref(pa.ToHref.Split('#')[DA.ToHref.Split('#').Count() - 1]) + ":" + CurXsdEle.Name, PropPubStrPriText = PLabel.LabelValue });
+                    LstPriEles.Add(new ClsPriEles { PropPubStrPri = WebiDEAL.Models.ClsCommon.GetPrefixByHref(DA.ToHref.Split('#')[DA.ToHref.Split('#').Count() - 1]) + ":" + CurXsdEle.Name, PropPubStrPriText = PLabel.LabelValue });
                     GetPriNDimsInPL(DA, ref LstDimDoms, ref LstPriEles, ref IsScenario);
                 }
             }
