@@ -62,6 +62,7 @@ namespace CommonClass {
                 DatabaseType LocDatabaseType = (DatabaseType)(Enum.Parse(typeof(DatabaseType), ParamDatabasetype));
                 IDbConnection ObjLocConnection = ClsDataFactory.CreateConnection(LocStrConnectionString, LocDatabaseType);
                 ObjLocConnection.Open();
+                ObjLocConnection.Close();
                 return true;
             } catch (Exception ex) {
                 throw new Exception(ex.Message + ex.StackTrace);
@@ -664,6 +665,7 @@ namespace CommonClass {
             dma.Fill(ObjLocCDS);
             if (ObjLocCDS.Tables[0].Rows.Count > 0) {
                 ObjLocDicteReturn.Add(-1, null); // Condtion query is not satisfied
+                ObjLocConnection.Close();
                 return ObjLocDicteReturn;
             } else {
                 List<int> ObjLocLstAffectedRows = new List<int>();

@@ -65,6 +65,10 @@ namespace SqlServer.Tests
             Assert.True(queries.FunPubBoolCheckConnection(StandInFixture.GoodConnection, "SQLServer"));
             Exception ex = Assert.Throws<Exception>(() => queries.FunPubBoolCheckConnection(StandInFixture.GoodConnection.Replace("sourcepass", "wrong"), "SQLServer"));
             Assert.Contains("Login failed for user 'sourceuser'", ex.Message);
+            // each check gives its connection back, so a pool of one connection serves the next
+            string onePooled = StandInFixture.GoodConnection + ";Max Pool Size=1;Connect Timeout=3";
+            Assert.True(queries.FunPubBoolCheckConnection(onePooled, "SQLServer"));
+            Assert.True(queries.FunPubBoolCheckConnection(onePooled, "SQLServer"));
         }
 
         [Fact]
@@ -107,6 +111,10 @@ namespace SqlServer.Tests
             Assert.Null(result[0].PropPubIntNoOfRowsAffected);
             Assert.Equal(new[] { 1 }, result[1].PropPubIntNoOfRowsAffected);
             Assert.Equal(new[] { 1, 1 }, result[2].PropPubIntNoOfRowsAffected);
+
+            // the form with one condition: a condition that finds rows runs nothing and gives the connection back
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(new[] { -1 }, new ClsSqlQuerys().FunPubConditionalExecuteNonQuery("SELECT code FROM balances WHERE code = 'A1'", new List<string> { touch }).Keys);
         }
 
         [Fact]
