@@ -170,11 +170,11 @@ namespace TaxonomyLoader
                 // Order is appended with the invariant culture, so it is always written with a
                 // decimal point, for example "1.5".
                 sb.Append(da.Order.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                // Only "all" arcs get xbrldt:closed, which is always "true" whatever the Closed
-                // value, and get contextElement.
+                // Only "all" arcs get xbrldt:closed, written from the Closed value, and get
+                // contextElement.
                 if (da.ArcRole == "http://xbrl.org/int/dim/arcrole/all")
                 {                    
-                    sb.Append("\" xbrldt:closed=\"true\" xbrldt:contextElement=\"");
+                    sb.Append("\" xbrldt:closed=\"" + (da.Closed ? "true" : "false") + "\" xbrldt:contextElement=\"");
                     sb.Append(da.ContextElement);
                 }                    
                 sb.Append("\" />");

@@ -69,6 +69,8 @@ namespace TaxonomyLoader.Tests
 
             DefinitionArc all = txm.GetDefinitionArcs(Role).Single().Children.First();
             Assert.Equal(new object[] { "core.xsd#core_BalanceTable", true }, new object[] { all.ToHref, all.Closed });
+            all.Closed = false;
+            Assert.Contains("xbrldt:closed=\"false\" xbrldt:contextElement=\"scenario\"", DefinitionArc.GetString(new List<DefinitionArc> { all }));
             Assert.Equal("core.xsd#core_RegionAxis", all.Children.Single().ToHref);
             Assert.Equal("scenario", txm.GetContextElementForHypercubeByHref("core.xsd#core_BalanceTable"));
             Assert.Equal("core.xsd#core_RegionDomain", txm.GetAbstractDomainForDimension("core.xsd#core_RegionAxis"));
