@@ -337,13 +337,12 @@ namespace TblLinkBase
             {
                 ObjClsRuleNode=new ClsDimDom();
                 ObjClsRuleNode.PropPubStrDimension = ObjXEle.Attribute("dimension").Value.Replace("\n", string.Empty);
-                // A dimension element with no child elements keeps a null domain. One with
-                // children must hold a member with a qname, otherwise First throws.
-                if (ObjXEle.HasElements)
+                // A dimension element with no member child, such as a typed dimension holding a
+                // value or an xpath, keeps a null domain. A member must hold a qname, otherwise
+                // First throws.
+                if (ObjXEle.Elements().Any(a => a.Name.LocalName == "member"))
                 {
-                    // The member is looked up by local name only, so any dimension element whose
-                    // first child is not a member, for example a typed dimension holding another
-                    // element, throws here.
+                    // The member is looked up by local name only.
                     ObjClsRuleNode.PropPubStrDomain = ObjXEle.Elements().First(a => a.Name.LocalName == "member").Elements().First(a => a.Name.LocalName == "qname").Value.Replace("\n", string.Empty);
                 }
                 LstDimDom.Add(ObjClsRuleNode);
@@ -374,10 +373,10 @@ namespace TblLinkBase
                 // reachable label throws rather than being skipped.
                 XElement ObjXEleLabel = ObjLstLabelXEle.First(a => a.Attributes().First(b => b.Name.LocalName == "label").Value == ObjXEleArc.Attributes().First(c => c.Name.LocalName == "to").Value.Replace("\n", string.Empty));
                 ObjClsLabel.PropPubStrLabels = ObjXEleLabel.Value.Replace("\n", string.Empty);
-                // The order attribute is read through the unqualified name "order" and parsed with
-                // int.Parse, so a decimal value such as "1.0" or a missing attribute throws. A
-                // value of "2" gives an order of 2.
-                ObjClsLabel.PropPubIntOrder =int.Parse(ObjXEleArc.Attribute("order").Value);
+                // The order attribute is read through the unqualified name "order" as a decimal
+                // and kept as its whole part, so "2" and "2.0" give 2. A missing attribute gives
+                // the default order of 1.
+                ObjClsLabel.PropPubIntOrder = ObjXEleArc.Attribute("order") == null ? 1 : (int)decimal.Parse(ObjXEleArc.Attribute("order").Value, System.Globalization.CultureInfo.InvariantCulture);
                 LstLabels.Add(ObjClsLabel);
             }
             PropPubLstLabels= LstLabels;

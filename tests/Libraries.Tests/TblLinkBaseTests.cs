@@ -28,5 +28,28 @@ namespace Libraries.Tests
             ClsLabel label = tlb.PropPubLstLabels.Single();
             Assert.Equal(new object[] { "TLB.xml#R1", "Deposits", 2 }, new object[] { label.PropPubStrRuleNode, label.PropPubStrLabels, label.PropPubIntOrder });
         }
+
+        [Fact]
+        public void LoadAllReadsATypedDimensionValueAndALabelOrderThatIsNoInteger()
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "004");
+            string copy = Path.Combine(Path.GetTempPath(), "tlb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(copy);
+            string tlbPath = Path.Combine(copy, "TLB.xml"), glPath = Path.Combine(copy, "TLBGL.xml");
+            File.WriteAllText(tlbPath, File.ReadAllText(Path.Combine(dir, "TLB.xml")).Replace("<formula:unit>",
+                "<formula:typedDimension dimension=\"eg:IdAxis\"><formula:value>'7'</formula:value></formula:typedDimension><formula:unit>"));
+            string labels = File.ReadAllText(Path.Combine(dir, "TLBGL.xml"));
+            ClsTableLnkBase tlb = new ClsTableLnkBase();
+
+            File.WriteAllText(glPath, labels.Replace(" order=\"2\"", " order=\"2.0\""));
+            tlb.FunPubLoadAll(tlbPath, glPath);
+            Assert.Equal(new[] { "eg:CurrencyAxis=eg:INR", "eg:IdAxis=" }, tlb.PropPubLstRuleNodes[1].PropPubDimDoms.Select(d => d.PropPubStrDimension + "=" + d.PropPubStrDomain));
+            Assert.Equal(2, tlb.PropPubLstLabels.Single().PropPubIntOrder);
+
+            // without an order the arc has the default order 1
+            File.WriteAllText(glPath, labels.Replace(" order=\"2\"", ""));
+            tlb.FunPubLoadAll(tlbPath, glPath);
+            Assert.Equal(1, tlb.PropPubLstLabels.Single().PropPubIntOrder);
+        }
     }
 }
