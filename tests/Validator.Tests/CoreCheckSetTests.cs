@@ -31,6 +31,11 @@ namespace Validator.Tests
             Assert.Contains("FRIS Validation end", output);
             Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             AssertCounts(report, 0, 0);
+
+            // a fact with decimals that says it is not nil is valid too
+            report = Validate("core", "valid.xbrl", "-xbrl", out output, out _, null, "valid.xbrl",
+                text => text.Replace("decimals=\"0\">50<", "decimals=\"0\" xsi:nil=\"false\">50<"));
+            AssertCounts(report, 0, 0);
         }
 
         [Fact]
@@ -83,6 +88,11 @@ namespace Validator.Tests
             Assert.Equal(new[] { "tax-pre.xml xbrl_arc_5 8", "tax-pre.xml xbrl_locator_7 6", "tax-pre.xml xbrl_roleref_5 3", "tax.xsd xbrl_roletype_3 10", "tax.xsd xbrl_roletype_9 10", "tax.xsd xbrl_xsd_linkbaseref_6 14" },
                 Errors(report, "XBRL").OrderBy(e => e, StringComparer.Ordinal));
             AssertCounts(report, 6, 0);
+
+            // an element() fragment without its ')' cannot be read, and the locators after it are still checked
+            report = Validate("core", "valid.xbrl", "-xbrl", out output, out _, null, "test-pre.xml",
+                text => text.Replace("test.xsd#t_Cash", "test.xsd#element(t_Cash").Replace("test.xsd#t_Revenue", "test.xsd#t_Nothing"));
+            Assert.Equal(new[] { "test-pre.xml xbrl_locator_7 8", "test-pre.xml xbrl_locator_8 6" }, Errors(report, "XBRL"));
         }
 
         [Fact]

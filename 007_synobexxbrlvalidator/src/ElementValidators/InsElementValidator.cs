@@ -525,10 +525,8 @@ namespace synobex.xbrl.validator.ElementValidators
                 string dataType = ele.GetValue();
                 if (dataType.Contains("decimal"))
                 {
-                    // The first clause is true whenever the prefix is not null, and the second is
-                    // true whenever the label is not empty. So any decimals fact with a non-empty
-                    // label returns 4.
-                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") || ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") || !String.instancehelper_equals(ele.GetLabel(), "")))
+                    // A decimals value on a fact whose nil flag (the label) is "true" returns 4.
+                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") && ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") && !String.instancehelper_equals(ele.GetLabel(), "")))
                     {
                         logger.log(Level.INFO, "Exiting chkDecimals method,which takes InsElement as parameter, of InsElementValidator,return 4");
 
@@ -544,7 +542,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // The same test is repeated for precision. It is reached only when none of the
                     // earlier checks has already returned.
-                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") || ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") || !String.instancehelper_equals(ele.GetLabel(), "")))
+                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") && ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") && !String.instancehelper_equals(ele.GetLabel(), "")))
                     {
                         logger.log(Level.INFO,"Exiting chkDecimals method,which takes InsElement as parameter, of InsElementValidator,return 5");
 

@@ -447,10 +447,10 @@ namespace synobex.xbrl.validator.ElementValidators
                             string number = fragment.Substring(start, fragment.LastIndexOf(')') - start);
                             position = Integer.parseInt(number);
                         }
-                        catch (NumberFormatException)
+                        catch (System.Exception)
                         {
-                            // A non-numeric step leaves position at -1. The id is never set on
-                            // this branch, so the check below returns 2.
+                            // A non-numeric step, or one with no closing ')', leaves position at
+                            // -1. The id is never set on this branch, so the check below returns 2.
                             position = -1;
                         }
                     }
@@ -466,9 +466,13 @@ namespace synobex.xbrl.validator.ElementValidators
                         if (fragment.Contains("element("))
                         {
                             // For "element(abc)" the id is "abc", the text between the first '('
-                            // and the first ')'.
+                            // and the first ')'. With no ')' after the '(' the id stays null, so
+                            // the check below returns 2.
                             int start = fragment.IndexOf('(') + 1;
-                            id = fragment.Substring(start, fragment.IndexOf(')') - start);
+                            if (fragment.IndexOf(')') >= start)
+                            {
+                                id = fragment.Substring(start, fragment.IndexOf(')') - start);
+                            }
                         }
                         else
                         {
