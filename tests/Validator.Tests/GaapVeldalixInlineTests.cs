@@ -65,6 +65,30 @@ namespace Validator.Tests
         }
 
         [Fact]
+        public void UsGaapSchemaNamespaceMustEndInARealDate()
+        {
+            string dir;
+            XDocument report = Validate("gaapvelix", "abc-20240331.xsd", "-usgaap", out _, out dir, new[] { "usgaap" },
+                "abc-20240331.xsd", text => text.Replace("http://example.com/20240331", "http://example.com/20241332"));
+            Assert.Equal(new[] { "abc-20240331.xsd 60706" }, Errors(report, "USGAAP", false));
+            Assert.Equal(new[] { "http://example.com/20241332@" }, Details(report, "USGAAP", "60706"));
+        }
+
+        [Fact]
+        public void VeldalixFormNineBalanceWithoutInterestOrChargesMustEqualTheNetBalance()
+        {
+            // The facts are of no schema of the test, hence -schemaDisable.
+            string dir;
+            string form8 = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "gaapvelix", "veldalix", "Form8_2011.xml"));
+            XDocument report = Validate("gaapvelix", "Form IX_2011.xml", "-veldalix -schemaDisable", out _, out dir, new[] { "veldalix" }, "Form IX_2011.xml", none =>
+                form8.Substring(0, form8.IndexOf("  <in-veldalix-rep:")) +
+                "  <in-veldalix-rep:BalancesOutstandingInUnclaimedDepositAccounts contextRef=\"C1\" unitRef=\"INR\" decimals=\"0\">1030</in-veldalix-rep:BalancesOutstandingInUnclaimedDepositAccounts>\n" +
+                "  <in-veldalix-rep:BalancesInUnclaimedDepositAccountsNet contextRef=\"C1\" unitRef=\"INR\" decimals=\"0\">1000</in-veldalix-rep:BalancesInUnclaimedDepositAccountsNet>\n</xbrli:xbrl>\n");
+            Assert.Equal(new[] { "in-veldalix-rep:BalancesOutstandingInUnclaimedDepositAccounts ContextRef : C1 Reported Value : 1030 Expected Value : 1000@10" },
+                Details(report, "VELDALIX", "FormIX_RuleSet2_3"));
+        }
+
+        [Fact]
         public void VeldalixFormEightTotalsMustMatchTheirComponents()
         {
             string dir;

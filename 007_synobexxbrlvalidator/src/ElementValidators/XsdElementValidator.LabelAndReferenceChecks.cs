@@ -118,15 +118,16 @@ namespace synobex.xbrl.validator.ElementValidators
 								if (versionDate.Contains("-"))
 									return 1;
 								else {
-									// SimpleDateFormat is lenient by default, so a value such as
-									// "20231345" parses without error; only text it cannot read
-									// throws and returns 1.
+									// Parsing is strict, so a month above 12 or a day past the
+									// end of its month, as in "20231345", throws and returns 1
+									// like text it cannot read.
 									DateFormat df = new SimpleDateFormat("yyyyMMdd");
+									df.setLenient(false);
 									df.parse(versionDate);
 
 									// Substring(4, 2) throws for strings under six characters, but
-									// lenient parsing would usually throw first; either way the
-									// catch returns 1.
+									// parsing would usually throw first; either way the catch
+									// returns 1.
 									String month = versionDate.Substring(4, 2);
 									// Only February dates go to ValidateLeapYearDate; a result of
 									// 1 marks the date invalid.

@@ -1,4 +1,4 @@
-// Stand-in for java.text.DateFormat/SimpleDateFormat (parse only, lenient as Java is by default),
+// Stand-in for java.text.DateFormat/SimpleDateFormat (parse only, lenient as Java is by default, or strict after setLenient(false)),
 // DecimalFormat (format with a simple #,##0.0# pattern, HALF_EVEN) and ParseException.
 using System.Globalization;
 using java.lang;
@@ -14,14 +14,21 @@ namespace java.text
 
 	public abstract class DateFormat : Object
 	{
+		protected bool lenient = true;
+
 		public abstract java.util.Date parse(string source);
+
+		public virtual void setLenient(bool lenient)
+		{
+			this.lenient = lenient;
+		}
 	}
 
 	/// <summary>
 	/// Parses with a Java date pattern (letters y M d H h m s S, quoted or other literals). As in
 	/// Java, numeric fields directly followed by another numeric field take exactly their pattern
 	/// width, parsing stops after the pattern (trailing text is ignored), and out-of-range values
-	/// roll over (month 13 is January of the next year).
+	/// roll over (month 13 is January of the next year), unless lenient is off: then they throw.
 	/// </summary>
 	public class SimpleDateFormat : DateFormat
 	{
@@ -111,6 +118,10 @@ namespace java.text
 			{
 				System.DateTime date = new System.DateTime(System.Math.Max(1, System.Math.Min(9999, year)), 1, 1)
 					.AddMonths(month - 1).AddDays(day - 1).AddHours(hour).AddMinutes(minute).AddSeconds(second).AddMilliseconds(milli);
+				if (!lenient && (date.Year != year || date.Month != month || date.Day != day || date.Hour != hour || date.Minute != minute || date.Second != second || date.Millisecond != milli))
+				{
+					throw new ParseException("Unparseable date: \"" + source + "\"", 0);
+				}
 				return java.util.Date.FromLocal(date);
 			}
 			catch (System.ArgumentOutOfRangeException)
