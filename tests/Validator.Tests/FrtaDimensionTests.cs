@@ -51,6 +51,12 @@ namespace Validator.Tests
                 "frta-lab.xml frta_3.1.3 Error f_Cash_lbl role : http://example.com/role/odd@7",
             }, Findings(report, "FRTA"));
             AssertCounts(report, 8, 0);
+
+            // the children of a tuple's sequence are read: one refers to the tuple itself, and no presentation link relates them
+            report = Validate("frtadim", "ok.xml", "-frta", out output, out _, null, "ok.xsd", text => text.Replace("</xsd:schema>",
+                "  <xsd:element id=\"o_Loan\" name=\"Loan\" substitutionGroup=\"xbrli:tuple\" nillable=\"true\"><xsd:complexType><xsd:sequence><xsd:element ref=\"o:Cash\"/>" +
+                "<xsd:element ref=\"o:Loan\" minOccurs=\"0\"/></xsd:sequence><xsd:attribute name=\"id\" type=\"xsd:ID\" use=\"optional\"/></xsd:complexType></xsd:element>\n</xsd:schema>"));
+            Assert.Equal(new[] { "ok.xsd frta_2.3.6 Error Loan@5", "ok.xsd frta_3.2.6 Error Loan@5" }, Findings(report, "FRTA"));
         }
 
         [Fact]

@@ -459,30 +459,31 @@ namespace synobex.xbrl.validator.datamodel
 					else if (typeChild.getDisplayName().Contains("sequence"))
 					{
 						AxisIterator elementIterator = typeChild.iterateAxis((byte)3);
-						child = new ConceptItem();
 						while (elementIterator.moveNext())
 						{
+							child = new ConceptItem();
 							NodeInfo element = (NodeInfo)elementIterator.current();
 							AxisIterator attributeIterator = element.iterateAxis((byte)2);
 							while (attributeIterator.moveNext())
 							{
-								if (element.getDisplayName().Contains("maxOccurs"))
+								NodeInfo attribute = (NodeInfo)attributeIterator.current();
+								if (attribute.getDisplayName().Contains("maxOccurs"))
 								{
-									child.SetTag(element.getStringValue());
+									child.SetTag(attribute.getStringValue());
 								}
-								else if (element.getDisplayName().Contains("minOccurs"))
+								else if (attribute.getDisplayName().Contains("minOccurs"))
 								{
-									child.SetVersion(element.getStringValue());
+									child.SetVersion(attribute.getStringValue());
 								}
-								else if (element.getDisplayName().Contains("ref"))
+								else if (attribute.getDisplayName().Contains("ref"))
 								{
-									child.SetDescription(element.getStringValue());
+									child.SetDescription(attribute.getStringValue());
 								}
 							}
-						}
-						if (child.GetDescription() != null && !String.instancehelper_equals(child.GetDescription(), ""))
-						{
-							arrayList.add(child);
+							if (child.GetDescription() != null && !String.instancehelper_equals(child.GetDescription(), ""))
+							{
+								arrayList.add(child);
+							}
 						}
 					}
 					else if (typeChild.getDisplayName().Contains("attribute") || typeChild.getDisplayName().Contains("anyAttribute"))
@@ -1284,7 +1285,7 @@ namespace synobex.xbrl.validator.datamodel
 			logger.log(org.apache.log4j.Level.INFO, "Entering isInvalidElement method of SchemaModel");
 			try
 			{
-				XQResultSequence xqResultSequence = this.expression.executeQuery("let $x := //element or xs:element or xsd:element return $x");
+				XQResultSequence xqResultSequence = this.expression.executeQuery("let $x := //element | //xs:element | //xsd:element return $x");
 				if (xqResultSequence.next())
 				{
 					logger.log(org.apache.log4j.Level.INFO, "Exiting isInvalidElement method of SchemaModel");
