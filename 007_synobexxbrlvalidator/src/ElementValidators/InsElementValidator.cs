@@ -525,8 +525,9 @@ namespace synobex.xbrl.validator.ElementValidators
                 string dataType = ele.GetValue();
                 if (dataType.Contains("decimal"))
                 {
-                    // A decimals value on a fact whose nil flag (the label) is "true" returns 4.
-                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") && ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") && !String.instancehelper_equals(ele.GetLabel(), "")))
+                    // A decimals value on a nil fact, whose flag (the label) is "true" or "1",
+                    // returns 4; a flag of "false" or "0" is not nil.
+                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") && ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") || String.instancehelper_equals(ele.GetLabel(), "1")))
                     {
                         logger.log(Level.INFO, "Exiting chkDecimals method,which takes InsElement as parameter, of InsElementValidator,return 4");
 
@@ -542,7 +543,7 @@ namespace synobex.xbrl.validator.ElementValidators
                 {
                     // The same test is repeated for precision. It is reached only when none of the
                     // earlier checks has already returned.
-                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") && ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") && !String.instancehelper_equals(ele.GetLabel(), "")))
+                    if ((!String.instancehelper_equals(ele.GetPrefix(), "") && ele.GetPrefix() != null) && (String.instancehelper_equals(ele.GetLabel(), "true") || String.instancehelper_equals(ele.GetLabel(), "1")))
                     {
                         logger.log(Level.INFO,"Exiting chkDecimals method,which takes InsElement as parameter, of InsElementValidator,return 5");
 
