@@ -5,6 +5,9 @@ using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
+// Mono 6.8 can crash the test host when two tests start the validator at the same moment, so the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Validator.Tests
 {
     /// <summary>
