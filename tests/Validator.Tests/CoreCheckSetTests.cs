@@ -78,6 +78,16 @@ namespace Validator.Tests
             Assert.Equal(new[] { "xbrl.xbrl XBRL_2.1_4.11.1.3b 20", "xbrl.xbrl xbrl_context_6 8", "xbrl.xbrl xbrl_fact_2 14", "xbrl.xbrl xbrl_measure1 15" }, Errors(report, "XBRL"));
             Assert.Equal(new[] { "XBRL" }, report.Root.Elements().Where(e => e.Name != "ErrorCount" && e.Name != "WarningCount").Select(e => e.Name.LocalName));
             AssertCounts(report, 4, 0);
+
+            // The arc ends at a locator of this document's footnote, which is found by its id: no 4.11.1.3b.
+            report = Validate("core", "xbrl.xbrl", "-xbrl", out output, out _, null, "xbrl.xbrl", text => text
+                .Replace("<link:footnote ", "<link:loc xlink:type=\"locator\" xlink:href=\"xbrl.xbrl#fn1\" xlink:label=\"n2\"/><link:footnote id=\"fn1\" "));
+            Assert.DoesNotContain("xbrl.xbrl XBRL_2.1_4.11.1.3b 20", Errors(report, "XBRL"));
+
+            // The report names a file with an apostrophe and an accented letter as it is.
+            report = Validate("core", "l'été.xbrl", "-xbrl", out output, out _, null, "l'été.xbrl",
+                none => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "core", "xbrl.xbrl")));
+            Assert.Contains("l'été.xbrl XBRL_2.1_4.11.1.3b 20", Errors(report, "XBRL"));
         }
 
         [Fact]

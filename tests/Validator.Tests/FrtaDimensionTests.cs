@@ -57,6 +57,12 @@ namespace Validator.Tests
                 "  <xsd:element id=\"o_Loan\" name=\"Loan\" substitutionGroup=\"xbrli:tuple\" nillable=\"true\"><xsd:complexType><xsd:sequence><xsd:element ref=\"o:Cash\"/>" +
                 "<xsd:element ref=\"o:Loan\" minOccurs=\"0\"/></xsd:sequence><xsd:attribute name=\"id\" type=\"xsd:ID\" use=\"optional\"/></xsd:complexType></xsd:element>\n</xsd:schema>"));
             Assert.Equal(new[] { "ok.xsd frta_2.3.6 Error Loan@5", "ok.xsd frta_3.2.6 Error Loan@5" }, Findings(report, "FRTA"));
+
+            // a tuple whose content is an xsd:all group
+            report = Validate("frtadim", "ok.xml", "-frta", out output, out _, null, "ok.xsd", text => text.Replace("</xsd:schema>",
+                "  <xsd:element id=\"o_Loan\" name=\"Loan\" substitutionGroup=\"xbrli:tuple\" nillable=\"true\"><xsd:complexType><xsd:complexContent><xsd:restriction base=\"xsd:anyType\">" +
+                "<xsd:all><xsd:element ref=\"o:Cash\"/></xsd:all></xsd:restriction></xsd:complexContent></xsd:complexType></xsd:element>\n</xsd:schema>"));
+            Assert.Contains("ok.xsd frta_2.3.7 Error Loan@5", Findings(report, "FRTA"));
         }
 
         [Fact]

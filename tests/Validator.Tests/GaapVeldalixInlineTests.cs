@@ -23,6 +23,12 @@ namespace Validator.Tests
             XDocument report = Validate("gaapvelix", "abc-20240331.xml", "-usgaap", out _, out dir, new[] { "usgaap" });
             Assert.Equal(new[] { "ErrorCount", "WarningCount" }, report.Root.Elements().Select(e => e.Name.LocalName));
             AssertCounts(report, 0, 0);
+
+            // A footnote whose first child is a span, a tag EFM forbids.
+            report = Validate("gaapvelix", "abc-20240331.xml", "-usgaap", out _, out dir, new[] { "usgaap" }, "abc-20240331.xml", text => text.Replace("</xbrli:xbrl>",
+                "<link:footnoteLink xlink:type=\"extended\" xlink:role=\"http://www.xbrl.org/2003/role/link\"><link:footnote xlink:type=\"resource\" xlink:label=\"n1\" " +
+                "xlink:role=\"http://www.xbrl.org/2003/role/footnote\" xml:lang=\"en-US\" xmlns=\"http://www.w3.org/1999/xhtml\"><span>Cash</span><b>at bank.</b></link:footnote></link:footnoteLink>\n</xbrli:xbrl>"));
+            Assert.Contains("abc-20240331.xml 60534", Errors(report, "USGAAP", false));
         }
 
         [Fact]
@@ -144,6 +150,11 @@ namespace Validator.Tests
                 .Replace("contextRef=\"D\">ABC Limited", "contextRef=\"D\" footnoteRefs=\"fn1 fn2\">ABC Limited")
                 .Replace("</body>", "<p><ix:footnote footnoteID=\"fn1\" xml:lang=\"en\">One.</ix:footnote> <ix:footnote footnoteID=\"fn2\" xml:lang=\"en\">Two.</ix:footnote></p></body>"));
             AssertCounts(report, 0, 0);
+
+            // A US long date written with a space after the comma fits ixt:datelongus.
+            report = Validate("gaapvelix", "report.xhtml", "-ixbrl", out _, out dir, new[] { "inline" }, "report.xhtml", text => text
+                .Replace("contextRef=\"D\">2024-03-31</ix:nonNumeric></p>", "contextRef=\"D\" format=\"ixt:datelongus\">March 31, 2024</ix:nonNumeric></p>"));
+            AssertCounts(report, 0, 0);
         }
 
         [Fact]
@@ -167,6 +178,15 @@ namespace Validator.Tests
             AssertCounts(report, 1, 0);
             // Nothing was transformed.
             Assert.False(File.Exists(Path.Combine(dir, "report.xml")));
+
+            // The report names a file with an apostrophe and an accented letter as it is.
+            string inline = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "gaapvelix", "inline", "report.xhtml"));
+            report = Validate("gaapvelix", "l'été.xhtml", "-ixbrl", out _, out dir, new[] { "inline" }, "l'été.xhtml", none => inline.Replace("<html ", "<htm ").Replace("</html>", "</htm>"));
+            Assert.Equal(new[] { "l'été.xhtml cvc-elt.1" }, Errors(report, "Schema", false));
+
+            // A report that is not well-formed gets its parser message as a Schema error.
+            report = Validate("gaapvelix", "report.xhtml", "-ixbrl", out _, out dir, new[] { "inline" }, "report.xhtml", text => text.Replace("<p>Cash: ", "<p>Cash: <b>"));
+            Assert.Equal(new[] { "30" }, Errors(report, "Schema").Select(e => e.Substring(e.LastIndexOf(' ') + 1)));
         }
 
         [Fact]

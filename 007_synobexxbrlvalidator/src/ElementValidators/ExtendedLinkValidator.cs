@@ -722,9 +722,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                 }
             }
-            // Shares labels are checked only when there are fewer shares concepts than both
-            // percent and per-share concepts.
-            if (shares.size() < percents.size() && shares.size() < perShares.size())
+            // Shares labels are checked whenever there are shares concepts.
+            if (shares.size() > 0)
             {
                 for (int i = 0; i < shares.size(); i++)
                 {
@@ -761,9 +760,8 @@ namespace synobex.xbrl.validator.ElementValidators
                     }
                 }
             }
-            // Per-share labels are checked only when there are fewer of them than percent concepts
-            // and more shares concepts than per-share ones.
-            if (perShares.size() < percents.size() && shares.size() > perShares.size())
+            // Per-share labels are checked whenever there are per-share concepts.
+            if (perShares.size() > 0)
             {
                 for (int i = 0; i < perShares.size(); i++)
                 {

@@ -25,11 +25,11 @@ namespace synobex.xbrl.validator.ElementValidators
 			SharedMap.put("ixt:datedoteu", "(0?[1-9]|[12][0-9]|3[01]).(0?[1-9]|1[012]).((19|20)?\\d\\d)");
 			SharedMap.put("ixt:datedotus", "(0?[1-9]|1[012]).(0?[1-9]|[12][0-9]|3[01]).((19|20)?\\d\\d)");
 			SharedMap.put("ixt:datelonguk", "(0?[1-9]|[12][0-9]|3[01]) (January|February|March|April|May|June|July|August|September|October|November|December) ((19|20)?\\d\\d)");
-			// The long and short US forms expect the comma right before the year with no space:
-			// "January 5,2020" fits this pattern, "January 5, 2020" does not.
-			SharedMap.put("ixt:datelongus", "(January|February|March|April|May|June|July|August|September|October|November|December) (0?[1-9]|[12][0-9]|3[01]),((19|20)?\\d\\d)");
+			// The long and short US forms take the comma before the year with or without a space:
+			// "January 5,2020" and "January 5, 2020" both fit.
+			SharedMap.put("ixt:datelongus", "(January|February|March|April|May|June|July|August|September|October|November|December) (0?[1-9]|[12][0-9]|3[01]), ?((19|20)?\\d\\d)");
 			SharedMap.put("ixt:dateshortuk", "(0?[1-9]|[12][0-9]|3[01]) (Jan|Feb|Mar|Apr|May|Jun|Jul|Aug|Sep|Oct|Nov|Dec) ((19|20)?\\d\\d)");
-			SharedMap.put("ixt:dateshortus", "(Jan|Feb|Mar|Apr|May|Jun|Jul|Aug|Sep|Oct|Nov|Dec) (0?[1-9]|[12][0-9]|3[01]),((19|20)?\\d\\d)");
+			SharedMap.put("ixt:dateshortus", "(Jan|Feb|Mar|Apr|May|Jun|Jul|Aug|Sep|Oct|Nov|Dec) (0?[1-9]|[12][0-9]|3[01]), ?((19|20)?\\d\\d)");
 			SharedMap.put("ixt:dateslasheu", "(0?[1-9]|[12][0-9]|3[01])/(0?[1-9]|1[012])/((19|20)?\\d\\d)");
 			SharedMap.put("ixt:dateslashus", "(0?[1-9]|1[012])/(0?[1-9]|[12][0-9]|3[01])/((19|20)?\\d\\d)");
 			SharedMap.put("ixt:datelongdaymonthuk", "(0?[1-9]|[12][0-9]|3[01]) (January|February|March|April|May|June|July|August|September|October|November|December)");

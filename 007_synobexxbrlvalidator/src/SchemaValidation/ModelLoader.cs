@@ -106,8 +106,8 @@ namespace synobex.xbrl.validator.SchemaValidation
 						if (num == 1)
 						{
 							// The file name is shown with %20 turned back into spaces and then
-							// HTML-escaped for the attribute.
-							dao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(dao.Context().FileName.Replace("%20", " "))).append("'>").toString());
+							// XML-escaped for the attribute.
+							dao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeXml(dao.Context().FileName.Replace("%20", " "))).append("'>").toString());
 							dao.Writer.write("<Error code = 'cvc-complex-type.2.4.a_1' Type = 'error'><ErrorDescription><Description>Namespace should not contain space</Description>");
 						}
 						// No line number is known for a namespace attribute, so linenumber is left
@@ -169,7 +169,7 @@ namespace synobex.xbrl.validator.SchemaValidation
 					// Depth counts report entries and becomes the ErrorCount when the run ends.
 					localDao.Depth = localDao.Depth + 1;
 					localDao.IsComplete(true);
-					localDao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(str.Replace("%20", " "))).append("'>").toString());
+					localDao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeXml(str.Replace("%20", " "))).append("'>").toString());
 					// The SAX message is split at its first ':'. The part before it is written as
 					// both the error code and the description, and the rest is escaped into
 					// ElementName. For "cvc-type.3.1.3: Value 'x' is not valid." the code is
@@ -212,11 +212,11 @@ namespace synobex.xbrl.validator.SchemaValidation
 				try
 				{
 					localDao.Depth = localDao.Depth + 1;
-					localDao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(str.Replace("%20", " "))).append("'>").toString());
+					localDao.Writer.write(new global::java.lang.StringBuilder().append("<filename name = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeXml(str.Replace("%20", " "))).append("'>").toString());
 					// Here the whole message is used as both the description and the element text,
-					// while the code is still the text before the first ':'. Unlike error, this
+					// while the code is the text before the first ':', or all of it. Unlike error, this
 					// does not set IsComplete.
-					localDao.Writer.write(new global::java.lang.StringBuilder().append("<Error code = '").append(global::java.lang.String.instancehelper_substring(saxpe.getMessage(), 0, global::java.lang.String.instancehelper_indexOf(saxpe.getMessage(), ":"))).append("' Type = 'error'><ErrorDescription><Description>").append(saxpe.getMessage()).append("</Description><ElementName linenumber = '").append(saxpe.getLineNumber()).append("'>").append(global::org.apache.commons.lang.StringEscapeUtils.escapeHtml(saxpe.getMessage())).append("</ElementName></ErrorDescription></Error>").toString());
+					localDao.Writer.write(new global::java.lang.StringBuilder().append("<Error code = '").append(global::org.apache.commons.lang.StringEscapeUtils.escapeXml(saxpe.getMessage().Split(':')[0])).append("' Type = 'error'><ErrorDescription><Description>").append(global::org.apache.commons.lang.StringEscapeUtils.escapeXml(saxpe.getMessage())).append("</Description><ElementName linenumber = '").append(saxpe.getLineNumber()).append("'>").append(global::org.apache.commons.lang.StringEscapeUtils.escapeXml(saxpe.getMessage())).append("</ElementName></ErrorDescription></Error>").toString());
 					localDao.Writer.write("</filename>");
 				}
 				catch (global::java.io.IOException ex)
@@ -382,6 +382,9 @@ namespace synobex.xbrl.validator.SchemaValidation
 			}
 			catch (global::org.xml.sax.SAXParseException)
 			{
+				// A schema that cannot be parsed ends the check: the entry fatalError wrote is closed.
+				dao.Writer.write(new global::java.lang.StringBuilder().append("</Schema><ErrorCount>").append(dao.Depth).append("</ErrorCount><WarningCount>0</WarningCount></ErrorDetail>").toString());
+				dao.Writer.flush();
 			}
 			catch (global::java.lang.Exception ex)
 			{

@@ -158,7 +158,7 @@ namespace synobex.xbrl.validator.datamodel
                             java.util.TreeMap linelevelmap = (java.util.TreeMap)fileLevelMap.get(outerKey1);
                             if (linelevelmap.size() > 0)
                             {
-                                errorXML.append("<filename name = '" + outerKey1 + "'>");
+                                errorXML.append("<filename name = '" + org.apache.commons.lang.StringEscapeUtils.escapeXml(org.apache.commons.lang.StringEscapeUtils.unescapeHtml(outerKey1)) + "'>");
                                 java.util.Iterator innerKeyIterator2 = linelevelmap.keySet().iterator();
                                 while (innerKeyIterator2.hasNext())
                                 {
@@ -303,7 +303,7 @@ namespace synobex.xbrl.validator.datamodel
                             java.util.TreeMap linelevelmap = (java.util.TreeMap)fileLevelMap.get(outerKey1);
                             if (linelevelmap.size() > 0)
                             {
-                                fostream.write(ToBytes("<filename name = '" + outerKey1 + "'>"));
+                                fostream.write(ToBytes("<filename name = '" + org.apache.commons.lang.StringEscapeUtils.escapeXml(org.apache.commons.lang.StringEscapeUtils.unescapeHtml(outerKey1)) + "'>"));
 
                                 java.util.Iterator innerKeyIterator2 = linelevelmap.keySet().iterator();
                                 while (innerKeyIterator2.hasNext())
@@ -434,7 +434,7 @@ namespace synobex.xbrl.validator.datamodel
                             java.util.TreeMap linelevelmap = (java.util.TreeMap)fileLevelMap.get(outerKey1);
                             if (linelevelmap.size() > 0)
                             {
-                                fostream.write(ToBytes("<filename name = '" + outerKey1 + "'>"));
+                                fostream.write(ToBytes("<filename name = '" + org.apache.commons.lang.StringEscapeUtils.escapeXml(org.apache.commons.lang.StringEscapeUtils.unescapeHtml(outerKey1)) + "'>"));
 
                                 java.util.Iterator innerKeyIterator2 = linelevelmap.keySet().iterator();
                                 while (innerKeyIterator2.hasNext())
@@ -571,7 +571,7 @@ namespace synobex.xbrl.validator.datamodel
                             java.util.TreeMap linelevelmap = (java.util.TreeMap)fileLevelMap.get(outerKey1);
                             if (linelevelmap.size() > 0)
                             {
-                                fostream.write(ToBytes("<filename name = '" + outerKey1 + "'>"));
+                                fostream.write(ToBytes("<filename name = '" + org.apache.commons.lang.StringEscapeUtils.escapeXml(org.apache.commons.lang.StringEscapeUtils.unescapeHtml(outerKey1)) + "'>"));
                                 java.util.Iterator innerKeyIterator2 = linelevelmap.keySet().iterator();
                                 while (innerKeyIterator2.hasNext())
                                 {

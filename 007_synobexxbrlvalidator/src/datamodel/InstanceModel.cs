@@ -229,15 +229,14 @@ namespace synobex.xbrl.validator.datamodel
                         {
                             target.Name(href.Substring(0, href.IndexOf('#')));
                         }
-                        // target is a fresh QueryContext created at the top of this method, so its
-                        // FootnoteLinks list is the one being searched for this link here.
+                        // The footnote is looked up in this link, which ReadFootNoteLinkData has not
+                        // yet added to any context.
                         if (target.Name() != null || target.Name().Equals(dao.Context().Name(), StringComparison.OrdinalIgnoreCase))
                         {
                             try
                             {
-                                // Any failure in this lookup, including a missing link or an index
-                                // of -1, is swallowed by the empty catch below.
-                                FootNoteLink targetLink = (FootNoteLink)target.FootnoteLinks().get(target.FootnoteLinks().indexOf(link));
+                                // Any failure in this lookup is swallowed by the empty catch below.
+                                FootNoteLink targetLink = link;
                                 if (arc.GetType().Equals("http://www.xbrl.org/2003/arcrole/fact-footnote", StringComparison.OrdinalIgnoreCase))
                                 {
                                     for (int o = 0; o < targetLink.GetLocators().size(); o++)
@@ -954,9 +953,7 @@ namespace synobex.xbrl.validator.datamodel
                 iterator = node.iterateAxis(Axis.CHILD);
                 while (iterator.moveNext())
                 {
-                    // next() is used after moveNext(), which advances the iterator a second time,
-                    // so only every other child is visited.
-                    NodeInfo child = (NodeInfo)iterator.next();
+                    NodeInfo child = (NodeInfo)iterator.current();
                     try
                     {
                         // The accumulated marker text is passed back in on each child. Each call

@@ -288,7 +288,7 @@ namespace synobex.xbrl.validator.datamodel
 										}
 										elementIterator.close();
 									}
-									else if (String.instancehelper_equalsIgnoreCase(particle.getDisplayName(), "all"))
+									else if (String.instancehelper_equalsIgnoreCase(particle.getLocalPart(), "all"))
 									{
 										// An xs:all particle marks the parent as a tuple through
 										// SetTuple.
@@ -893,7 +893,7 @@ namespace synobex.xbrl.validator.datamodel
 					}
 					elementIterator.close();
 				}
-				else if (String.instancehelper_equalsIgnoreCase(nodeInfo.getDisplayName(), "all"))
+				else if (String.instancehelper_equalsIgnoreCase(nodeInfo.getLocalPart(), "all"))
 				{
 					// SetTuple is applied to the concept created last by an earlier branch. When
 					// an "all" group comes first, there is no such concept and nothing is marked.
