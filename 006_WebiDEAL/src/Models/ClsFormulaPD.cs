@@ -14,7 +14,7 @@ namespace WebiDEAL.Models
 
         /// <summary>
         /// This function loads an instance xml, checks that each parent value equals the sum of its
-        /// child values and stores the mismatches in a xml document using LINQ
+        /// child values and stores the mismatches in Output.xml beside the instance using LINQ
         /// </summary>
         public void CreateXMLFromInstance(string path, DateTime dtc)
         {
@@ -72,7 +72,7 @@ namespace WebiDEAL.Models
                 catch (Exception ExpObj) { throw; }
             }
             XDocOuput.Add(XElemRoot);
-            XDocOuput.Save(@"C:\Users\user01\Desktop\Output.xml");
+            XDocOuput.Save(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "Output.xml"));
         }
 
         private void ApplyFormulas()
